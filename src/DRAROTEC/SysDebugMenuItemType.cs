@@ -1,0 +1,13 @@
+namespace DRAROTEC
+{
+	/// <summary>
+	/// ToggleValue is 0.
+	/// </summary>
+	public enum SysDebugMenuItemType
+	{
+		ToggleValue,
+		TextValue,
+		ButtonValue,
+		ChildWindow
+	}
+}

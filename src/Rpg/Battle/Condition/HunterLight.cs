@@ -1,0 +1,110 @@
+using System;
+using Rpg.Battle.Tracking;
+using Rpg.Battle.Data;
+using Rpg.Battle.Data.Util;
+
+namespace Rpg.Battle.Condition
+{
+	/// <summary>
+	/// 光.
+	/// </summary>
+	public class HunterLight : HunterBase
+	{
+		/// <summary>
+		/// 効果時間.
+		/// </summary>
+		private float intervalTime;
+		/// <summary>
+		/// 兆候表示済み.
+		/// </summary>
+		private bool isShowSign;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="HunterLight"/> class.
+		/// </summary>
+		public HunterLight()
+			: base(Hunter.ConditionFactor.Light, true, "CONDITION_LIGHT")
+		{
+		}
+
+		/// <summary>
+		/// Update check.
+		/// </summary>
+		/// <param name="battleMaster">Battle master.</param>
+		/// <param name="hunter">Hunter.</param>
+		/// <param name="info">Info.</param>
+		protected override void OnUpdateCheckSelf(BattleMaster battleMaster, Hunter hunter, ConditionSet<Hunter.ConditionFactor>.FactorInfo info)
+		{
+			// A refresh re-arms the aura interval and clears the sign flag, restarting the
+			// countdown from the full optionValue.
+			if (Check) {
+				this.UpdateParam(battleMaster, hunter, info);
+			}
+		}
+
+		/// <summary>
+		/// Action for Activate.
+		/// </summary>
+		/// <param name="battleMaster">Battle master.</param>
+		/// <param name="hunter">Hunter.</param>
+		/// <param name="info">Info.</param>
+		protected override void OnActivateSelf(BattleMaster battleMaster, Hunter hunter, ConditionSet<Hunter.ConditionFactor>.FactorInfo info)
+		{
+			// Clearing effectTime means this condition's life follows only the leader's light
+			// aura.
+			info.effectTime = 0;
+			this.UpdateParam(battleMaster, hunter, info);
+		}
+
+		/// <summary>
+		/// Action for Active.
+		/// </summary>
+		/// <param name="battleMaster">Battle master.</param>
+		/// <param name="hunter">Hunter.</param>
+		/// <param name="info">Info.</param>
+		protected override bool OnActiveSelf(BattleMaster battleMaster, Hunter hunter, ConditionSet<Hunter.ConditionFactor>.FactorInfo info)
+		{
+			// The leader can be null, so every use of it below is guarded.
+			Monster master = battleMaster.LeaderMonster;
+
+			// The countdown is in seconds of frame time. With optionValue 5 and auraSignTime 1,
+			// the sign goes out at about 4 seconds and the light state lands at about 5.
+			this.intervalTime -= UnityEngine.Time.deltaTime;
+			// The sign is sent once per interval, after the time left falls below auraSignTime.
+			if (!this.isShowSign && this.intervalTime < Rpg.Battle.Data.BattleRules.Instance.auraSignTime) {
+				this.isShowSign = true;
+				//兆候を出す（オーラ系統）.
+				if (master != null && hunter.Status.IsMyOwn) {
+					// Only the hunter's own client signals the leader, so the message is not
+					// duplicated.
+					master.Condition.SendMessage(Monster.ConditionFactor.AuraLight, battleMaster, master);
+				}
+			}
+			
+			// Re-arm first, so a blocked strike still starts the next interval.
+			if (this.intervalTime < 0) {
+				this.UpdateParam(battleMaster, hunter, info);
+				// Invincibility or AntiLight cancels only this strike.
+				if (!hunter.IsInvincible && !hunter.Condition.Check(Hunter.ConditionFactor.AntiLight)) {
+					hunter.SetState(battleMaster, "OnLight");
+				}
+			}
+
+			// The condition stays only while a living leader still holds AuraLight.
+			return (master != null && master.Status.IsAlive && master.Condition.Check(Monster.ConditionFactor.AuraLight));
+		}
+
+		/// <summary>
+		/// Updates the parameter.
+		/// </summary>
+		/// <param name="battleMaster">Battle master.</param>
+		/// <param name="hunter">Hunter.</param>
+		/// <param name="info">Info.</param>
+		private void UpdateParam(BattleMaster battleMaster, Hunter hunter, ConditionSet<Hunter.ConditionFactor>.FactorInfo info)
+		{
+			// optionValue is the number of seconds between light strikes.
+			this.intervalTime = info.optionValue;
+			this.isShowSign = false;
+		}
+	}
+}

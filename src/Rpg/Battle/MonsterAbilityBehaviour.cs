@@ -1,0 +1,29 @@
+using UnityEngine;
+
+using Rpg.Battle.Data;
+using Rpg.Utility;
+using Rpg.Battle.Ability;
+
+namespace Rpg.Battle
+{
+    //--
+    //--　モンスターアビリティ
+    //--
+    public class MonsterAbilityBehaviour
+    {
+        //=============================================
+        // Function
+        //=============================================
+        //-- コンストラクタ
+        public MonsterAbilityBehaviour()
+        {
+
+        }
+
+        //-- アビリティをリセット
+        public void Reset()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace Rpg.Battle
+{
+	/// <summary>
+	/// Plays the success title animation.
+	/// </summary>
+	public class ResultSuccessTitleView : MonoBehaviour 
+	{
+		[SerializeField] private Animation anim;
+	}
+}

@@ -1,0 +1,1 @@
+using System;using System.Collections.Generic;namespace Simulation{public class SimJsonContestGuildRankingData{public int guildId;public int guildLv;public int guildLeaderId;public int rank;public int score;public string name=string.Empty;}}

@@ -1,0 +1,15 @@
+namespace Simulation
+{
+    enum EquipDimType
+    {
+        Equip_Favorite
+
+      , LevelMax_LimitMax
+
+      , AwakeMax
+
+      , Tutorial
+
+      , Num
+    }
+}

@@ -1,0 +1,318 @@
+using System;
+using System.Collections.Generic;
+using DRAROTEC;
+
+namespace Simulation
+{
+	/// <summary>
+	/// Maps SimJsonBattleParameterData to and from JSON. Each key appears in the same spelling on
+	/// both the read side and the write side, so renaming one side alone breaks round trips.
+	/// </summary>
+	public class SimJsonBattleParameterDataSerializer
+	{
+		private static Dictionary<string, int> fieldIndexMap;
+
+		public static string Serialize(SimJsonBattleParameterData __data)
+		{
+			return SimJsonBattleParameterDataSerializer.SerializeJsonData(__data).ToString(true, true);
+		}
+
+		/// <summary>
+		/// Reads one battle parameter object until ObjectEnd or EOF. Fields absent from the input
+		/// keep their defaults from SimJsonBattleParameterData.
+		/// </summary>
+		public static SimJsonBattleParameterData DeserializeJsonReader(SysJsonReader __reader)
+		{
+			bool flag = false;
+			SimJsonBattleParameterData simJsonBattleParameterData = new SimJsonBattleParameterData();
+			SysJsonToken sysJsonToken;
+			while (!flag)
+			{
+				sysJsonToken = __reader.GetToken();
+				// The opening brace may or may not have been consumed already, for example when
+				// this is called from an array loop that has already read it.
+				if (sysJsonToken.type == SysJsonToken.Type.ObjectBegin)
+				{
+					continue;
+				}
+				if (sysJsonToken.type == SysJsonToken.Type.ObjectEnd)
+				{
+					break;
+				}
+				if (sysJsonToken.type == SysJsonToken.Type.EOF)
+				{
+					break;
+				}
+				switch (sysJsonToken.GetString())
+				{
+				case "questId":
+					// Integers are read as long and narrowed with an unchecked cast. Values
+					// outside the int range wrap; for example, 4294967297 becomes 1.
+					simJsonBattleParameterData.questId = (int)__reader.GetToken().GetLong();
+					break;
+				case "battlePlayer":
+				{
+					// Array parse pattern used for every array field here: skip ArrayBegin, stop
+					// at ArrayEnd or EOF, and treat every other token as the start of one element.
+					List<SimJsonBattlePlayerData> list = new List<SimJsonBattlePlayerData>();
+					bool flag2 = false;
+					while (!flag2)
+					{
+						SysJsonToken itemToken = __reader.GetToken();
+						if (itemToken.type == SysJsonToken.Type.ArrayBegin)
+						{
+							continue;
+						}
+						if (itemToken.type == SysJsonToken.Type.ArrayEnd)
+						{
+							break;
+						}
+						if (itemToken.type == SysJsonToken.Type.EOF)
+						{
+							break;
+						}
+						// The token just read was the element's ObjectBegin, and the element
+						// reader tolerates it being already consumed.
+						list.Add(SimJsonBattlePlayerDataSerializer.DeserializeJsonReader(__reader));
+					}
+					simJsonBattleParameterData.battlePlayer = list.ToArray();
+					break;
+				}
+				case "battleMonsterSet":
+				{
+					List<SimJsonBattleMonsterSet> list2 = new List<SimJsonBattleMonsterSet>();
+					bool flag3 = false;
+					while (!flag3)
+					{
+						SysJsonToken itemToken = __reader.GetToken();
+						if (itemToken.type == SysJsonToken.Type.ArrayBegin)
+						{
+							continue;
+						}
+						if (itemToken.type == SysJsonToken.Type.ArrayEnd)
+						{
+							break;
+						}
+						if (itemToken.type == SysJsonToken.Type.EOF)
+						{
+							break;
+						}
+						list2.Add(SimJsonBattleMonsterSetSerializer.DeserializeJsonReader(__reader));
+					}
+					simJsonBattleParameterData.battleMonsterSet = list2.ToArray();
+					break;
+				}
+				case "bgTexture":
+					// Strings are taken as given. A JSON null here depends on what
+					// SysJsonToken.GetString returns for it.
+					simJsonBattleParameterData.bgTexture = __reader.GetToken().GetString();
+					break;
+				case "bgmNormal":
+					simJsonBattleParameterData.bgmNormal = __reader.GetToken().GetString();
+					break;
+				case "bgmBoss":
+					simJsonBattleParameterData.bgmBoss = __reader.GetToken().GetString();
+					break;
+				case "continueAdjust":
+				{
+					List<SimJsonContinueAdjustData> list3 = new List<SimJsonContinueAdjustData>();
+					bool flag4 = false;
+					while (!flag4)
+					{
+						SysJsonToken itemToken = __reader.GetToken();
+						if (itemToken.type == SysJsonToken.Type.ArrayBegin)
+						{
+							continue;
+						}
+						if (itemToken.type == SysJsonToken.Type.ArrayEnd)
+						{
+							break;
+						}
+						if (itemToken.type == SysJsonToken.Type.EOF)
+						{
+							break;
+						}
+						list3.Add(SimJsonContinueAdjustDataSerializer.DeserializeJsonReader(__reader));
+					}
+					simJsonBattleParameterData.continueAdjust = list3.ToArray();
+					break;
+				}
+				case "isLimitedContinue":
+					simJsonBattleParameterData.isLimitedContinue = __reader.GetToken().GetBool();
+					break;
+				case "limitedContinueType":
+					simJsonBattleParameterData.limitedContinueType = (int)__reader.GetToken().GetLong();
+					break;
+				case "continuableNum":
+					simJsonBattleParameterData.continuableNum = (int)__reader.GetToken().GetLong();
+					break;
+				case "isGetItemWithoutClear":
+					simJsonBattleParameterData.isGetItemWithoutClear = __reader.GetToken().GetBool();
+					break;
+				case "timeBonus":
+				{
+					List<SimJsonTimeBonusData> list4 = new List<SimJsonTimeBonusData>();
+					bool flag5 = false;
+					while (!flag5)
+					{
+						SysJsonToken itemToken = __reader.GetToken();
+						if (itemToken.type == SysJsonToken.Type.ArrayBegin)
+						{
+							continue;
+						}
+						if (itemToken.type == SysJsonToken.Type.ArrayEnd)
+						{
+							break;
+						}
+						if (itemToken.type == SysJsonToken.Type.EOF)
+						{
+							break;
+						}
+						list4.Add(SimJsonTimeBonusDataSerializer.DeserializeJsonReader(__reader));
+					}
+					simJsonBattleParameterData.timeBonus = list4.ToArray();
+					break;
+				}
+				case "battleAchievement":
+					// Nested objects are read in place from the same reader. The nested reader
+					// consumes through that object's ObjectEnd, so the outer loop resumes at the
+					// next key.
+					simJsonBattleParameterData.battleAchievement = SimJsonBattleAchievementSerializer.DeserializeJsonReader(__reader);
+					break;
+				case "isNoAuto":
+					simJsonBattleParameterData.isNoAuto = __reader.GetToken().GetBool();
+					break;
+				case "isGvG":
+					simJsonBattleParameterData.isGvG = __reader.GetToken().GetBool();
+					break;
+				case "isSimulation":
+					simJsonBattleParameterData.isSimulation = __reader.GetToken().GetBool();
+					break;
+				case "gvgRegulation":
+				{
+					List<SimJsonGvGRegulationData> list5 = new List<SimJsonGvGRegulationData>();
+					bool flag6 = false;
+					while (!flag6)
+					{
+						SysJsonToken itemToken = __reader.GetToken();
+						if (itemToken.type == SysJsonToken.Type.ArrayBegin)
+						{
+							continue;
+						}
+						if (itemToken.type == SysJsonToken.Type.ArrayEnd)
+						{
+							break;
+						}
+						if (itemToken.type == SysJsonToken.Type.EOF)
+						{
+							break;
+						}
+						list5.Add(SimJsonGvGRegulationDataSerializer.DeserializeJsonReader(__reader));
+					}
+					simJsonBattleParameterData.gvgRegulation = list5.ToArray();
+					break;
+				}
+				case "pvpRivalQuestData":
+					simJsonBattleParameterData.pvpRivalQuestData = SimJsonPvPRivalQuestDataSerializer.DeserializeJsonReader(__reader);
+					break;
+				case "allowMonsterEscapeNum":
+					simJsonBattleParameterData.allowMonsterEscapeNum = (int)__reader.GetToken().GetLong();
+					break;
+				case "questGearBonus":
+				{
+					List<SimJsonQuestGearBonusData> list6 = new List<SimJsonQuestGearBonusData>();
+					bool flag7 = false;
+					while (!flag7)
+					{
+						SysJsonToken itemToken = __reader.GetToken();
+						if (itemToken.type == SysJsonToken.Type.ArrayBegin)
+						{
+							continue;
+						}
+						if (itemToken.type == SysJsonToken.Type.ArrayEnd)
+						{
+							break;
+						}
+						if (itemToken.type == SysJsonToken.Type.EOF)
+						{
+							break;
+						}
+						list6.Add(SimJsonQuestGearBonusDataSerializer.DeserializeJsonReader(__reader));
+					}
+					simJsonBattleParameterData.questGearBonus = list6.ToArray();
+					break;
+				}
+				default:
+					// Unknown keys go to CheckOptionParams with this type's name, so new server
+					// fields do not abort the parse.
+					SysJsonUtil.CheckOptionParams("SimJsonBattleParameterData", sysJsonToken.GetString(), __reader);
+					break;
+				}
+			}
+			return simJsonBattleParameterData;
+		}
+
+		public static SysJsonData SerializeJsonData(SimJsonBattleParameterData __data)
+		{
+			SysJsonData sysJsonData = SysJsonData.CreateDictionary();
+			// The int is widened to long to match the GetLong used on read.
+			sysJsonData["questId"] = (long)__data.questId;
+			SimJsonBattlePlayerData[] battlePlayer = __data.battlePlayer;
+			// Every array field must be non-null when serialized. An empty array adds nothing
+			// under its key.
+			for (int i = 0; i < battlePlayer.Length; i++)
+			{
+				SimJsonBattlePlayerData token = battlePlayer[i];
+				sysJsonData["battlePlayer"].Add(SimJsonBattlePlayerDataSerializer.Serialize(token));
+			}
+			SimJsonBattleMonsterSet[] battleMonsterSet = __data.battleMonsterSet;
+			for (int i = 0; i < battleMonsterSet.Length; i++)
+			{
+				SimJsonBattleMonsterSet token2 = battleMonsterSet[i];
+				sysJsonData["battleMonsterSet"].Add(SimJsonBattleMonsterSetSerializer.Serialize(token2));
+			}
+			sysJsonData["bgTexture"] = __data.bgTexture;
+			sysJsonData["bgmNormal"] = __data.bgmNormal;
+			sysJsonData["bgmBoss"] = __data.bgmBoss;
+			SimJsonContinueAdjustData[] continueAdjust = __data.continueAdjust;
+			for (int i = 0; i < continueAdjust.Length; i++)
+			{
+				SimJsonContinueAdjustData token3 = continueAdjust[i];
+				sysJsonData["continueAdjust"].Add(SimJsonContinueAdjustDataSerializer.Serialize(token3));
+			}
+			sysJsonData["isLimitedContinue"] = __data.isLimitedContinue;
+			sysJsonData["limitedContinueType"] = (long)__data.limitedContinueType;
+			sysJsonData["continuableNum"] = (long)__data.continuableNum;
+			sysJsonData["isGetItemWithoutClear"] = __data.isGetItemWithoutClear;
+			SimJsonTimeBonusData[] timeBonus = __data.timeBonus;
+			for (int i = 0; i < timeBonus.Length; i++)
+			{
+				SimJsonTimeBonusData token4 = timeBonus[i];
+				sysJsonData["timeBonus"].Add(SimJsonTimeBonusDataSerializer.Serialize(token4));
+			}
+			// A null battleAchievement or pvpRivalQuestData is passed on to the nested serializer
+			// unchecked.
+			sysJsonData["battleAchievement"] = SimJsonBattleAchievementSerializer.Serialize(__data.battleAchievement);
+			sysJsonData["isNoAuto"] = __data.isNoAuto;
+			sysJsonData["isGvG"] = __data.isGvG;
+			sysJsonData["isSimulation"] = __data.isSimulation;
+			SimJsonGvGRegulationData[] gvgRegulation = __data.gvgRegulation;
+			for (int i = 0; i < gvgRegulation.Length; i++)
+			{
+				SimJsonGvGRegulationData token5 = gvgRegulation[i];
+				sysJsonData["gvgRegulation"].Add(SimJsonGvGRegulationDataSerializer.Serialize(token5));
+			}
+			sysJsonData["pvpRivalQuestData"] = SimJsonPvPRivalQuestDataSerializer.Serialize(__data.pvpRivalQuestData);
+			// Scalar fields are always written, even at their default values, unlike the array
+			// loops.
+			sysJsonData["allowMonsterEscapeNum"] = (long)__data.allowMonsterEscapeNum;
+			SimJsonQuestGearBonusData[] questGearBonus = __data.questGearBonus;
+			for (int i = 0; i < questGearBonus.Length; i++)
+			{
+				SimJsonQuestGearBonusData token6 = questGearBonus[i];
+				sysJsonData["questGearBonus"].Add(SimJsonQuestGearBonusDataSerializer.Serialize(token6));
+			}
+			return sysJsonData;
+		}
+	}
+}

@@ -1,0 +1,14 @@
+namespace Simulation
+{
+    /// <summary>
+    /// Reply to a filtered guild search. guildData starts empty, never null.
+    /// </summary>
+    public class SimJsonGuildSearch
+    {
+
+        public int res;
+        public string msg = string.Empty;
+        public int stat;
+        public SimJsonGuildData[] guildData = new SimJsonGuildData[0];
+    }
+}

@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using DRAROTEC;
+
+namespace Simulation
+{
+    /// <summary>
+    /// Converts SimJsonGuildSearchFriend to and from JSON. The layout matches the other guild
+    /// search replies.
+    /// </summary>
+    public class SimJsonGuildSearchFriendSerializer
+    {
+        public static string Serialize(SimJsonGuildSearchFriend __data)
+        {
+            return SerializeJsonData(__data).ToString(true, true);
+        }
+
+        /// <summary>
+        /// Reads one object. Keys that are absent keep their defaults, and End or ObjectEnd stops
+        /// the loop.
+        /// </summary>
+        public static SimJsonGuildSearchFriend DeserializeJsonReader(SysJsonReader __reader)
+        {
+            SimJsonGuildSearchFriend __result = new SimJsonGuildSearchFriend();
+
+            while (true)
+            {
+                SysJsonToken t = __reader.GetToken();
+                if (t.type == SysJsonToken.Type.ObjectBegin) continue;
+                if (t.type == SysJsonToken.Type.ObjectEnd) break;
+                if (t.type == SysJsonToken.Type.End) break;
+
+                switch (t.GetString())
+                {
+                    case "res":
+                        __result.res = (int)__reader.GetToken().GetLong();
+                        break;
+
+                    case "msg":
+                        __result.msg = __reader.GetToken().GetString();
+                        break;
+
+                    case "stat":
+                        __result.stat = (int)__reader.GetToken().GetLong();
+                        break;
+
+                    case "guildData":
+                        {
+                            List<SimJsonGuildData> __list = new List<SimJsonGuildData>();
+                            // Reads elements until the closing bracket. The opening bracket is
+                            // skipped, and End ends a truncated array.
+                            while (true)
+                            {
+                                SysJsonToken t2 = __reader.GetToken();
+                                if (t2.type == SysJsonToken.Type.ArrayBegin) continue;
+                                if (t2.type == SysJsonToken.Type.ArrayEnd) break;
+                                if (t2.type == SysJsonToken.Type.End) break;
+                                __list.Add(SimJsonGuildDataSerializer.DeserializeJsonReader(__reader));
+                            }
+                            __result.guildData = __list.ToArray();
+                            break;
+                        }
+
+                    default:
+                        // CheckOptionParams is given any key not listed above, along with the
+                        // reader.
+                        SysJsonUtil.CheckOptionParams("SimJsonGuildSearchFriend", t.GetString(), __reader);
+                        break;
+                }
+            }
+
+            return __result;
+        }
+
+        public static SysJsonData SerializeJsonData(SimJsonGuildSearchFriend __data)
+        {
+            SysJsonData __dst = SysJsonData.CreateDictionary();
+
+            __dst["res"] = __data.res;
+            __dst["msg"] = __data.msg;
+            __dst["stat"] = __data.stat;
+            // Adds each guild under guildData. An empty array adds nothing.
+            foreach (SimJsonGuildData __value in __data.guildData)
+            {
+                __dst["guildData"].Add(SimJsonGuildDataSerializer.Serialize(__value));
+            }
+
+            return __dst;
+        }
+    }
+}

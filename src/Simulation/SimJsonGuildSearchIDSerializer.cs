@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using DRAROTEC;
+
+namespace Simulation
+{
+    /// <summary>
+    /// Converts SimJsonGuildSearchID to and from JSON. The layout matches the other guild search
+    /// replies.
+    /// </summary>
+    public class SimJsonGuildSearchIDSerializer
+    {
+        public static string Serialize(SimJsonGuildSearchID __data)
+        {
+            return SerializeJsonData(__data).ToString(true, true);
+        }
+
+        /// <summary>
+        /// Reads one object into a fresh result. guildData stays empty if the key is absent.
+        /// </summary>
+        public static SimJsonGuildSearchID DeserializeJsonReader(SysJsonReader __reader)
+        {
+            SimJsonGuildSearchID __result = new SimJsonGuildSearchID();
+
+            while (true)
+            {
+                SysJsonToken t = __reader.GetToken();
+                if (t.type == SysJsonToken.Type.ObjectBegin) continue;
+                if (t.type == SysJsonToken.Type.ObjectEnd) break;
+                if (t.type == SysJsonToken.Type.End) break;
+
+                switch (t.GetString())
+                {
+                    case "res":
+                        __result.res = (int)__reader.GetToken().GetLong();
+                        break;
+
+                    case "msg":
+                        __result.msg = __reader.GetToken().GetString();
+                        break;
+
+                    case "stat":
+                        __result.stat = (int)__reader.GetToken().GetLong();
+                        break;
+
+                    case "guildData":
+                        {
+                            List<SimJsonGuildData> __list = new List<SimJsonGuildData>();
+                            while (true)
+                            {
+                                // The opening bracket is skipped, the loop stops at the closing
+                                // bracket, and End stops a truncated reply.
+                                SysJsonToken t2 = __reader.GetToken();
+                                if (t2.type == SysJsonToken.Type.ArrayBegin) continue;
+                                if (t2.type == SysJsonToken.Type.ArrayEnd) break;
+                                if (t2.type == SysJsonToken.Type.End) break;
+                                __list.Add(SimJsonGuildDataSerializer.DeserializeJsonReader(__reader));
+                            }
+                            __result.guildData = __list.ToArray();
+                            break;
+                        }
+
+                    default:
+                        // CheckOptionParams is given any key not listed above, along with the
+                        // reader.
+                        SysJsonUtil.CheckOptionParams("SimJsonGuildSearchID", t.GetString(), __reader);
+                        break;
+                }
+            }
+
+            return __result;
+        }
+
+        public static SysJsonData SerializeJsonData(SimJsonGuildSearchID __data)
+        {
+            SysJsonData __dst = SysJsonData.CreateDictionary();
+
+            __dst["res"] = __data.res;
+            __dst["msg"] = __data.msg;
+            __dst["stat"] = __data.stat;
+            // Guilds are written one by one under guildData.
+            foreach (SimJsonGuildData __value in __data.guildData)
+            {
+                __dst["guildData"].Add(SimJsonGuildDataSerializer.Serialize(__value));
+            }
+
+            return __dst;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace Simulation
+{
+	/// <summary>
+	/// Beginner login bonus data. rewards starts as an empty array, so the serializer can loop over
+	/// it before anything is read.
+	/// </summary>
+	public class SimJsonRookieLoginBonusData
+	{
+		public int	days;
+		public int	remain;
+		public SimJsonLoginBonusRewardData[]	rewards = new SimJsonLoginBonusRewardData[0];
+		public int	banner;
+		public int	bg;
+	}
+}

@@ -1,0 +1,9 @@
+namespace Simulation
+{
+	/// <summary>
+	/// プレミアムシステムのユーティリティクラス.
+	/// </summary>
+	public class SimPremiumUtil
+	{
+	}
+}

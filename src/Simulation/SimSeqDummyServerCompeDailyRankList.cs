@@ -1,0 +1,21 @@
+using UnityEngine;
+
+namespace Simulation
+{
+	public class SimSeqDummyServerCompeDailyRankList : DRAROTEC.SimSeqHttpDummyServerBase
+	{
+		private SimSeqHttpRequestCompeDailyRankList request_;
+
+		public SimSeqDummyServerCompeDailyRankList( SimSeqHttpRequestCompeDailyRankList request )
+		{
+			request_ = request;
+		}
+
+		protected override void cmdEntry()
+		{
+			SimJsonCompeDailyRankList json = new SimJsonCompeDailyRankList();
+
+			Done( json );
+		}
+	}
+}

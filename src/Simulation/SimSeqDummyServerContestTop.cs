@@ -1,0 +1,24 @@
+// GVGのtop情報リクエスト
+using Network.Response;
+
+namespace Simulation
+{
+	public class SimSeqDummyServerContestTop : DRAROTEC.SimSeqHttpDummyServerBase
+	{
+		private SimSeqHttpRequestContestTop request_ = null;
+		
+		public SimSeqDummyServerContestTop(SimSeqHttpRequestContestTop request)
+		{
+			request_ = request;
+		}
+		
+		// エントリーポイント
+		protected override void cmdEntry()
+		{
+			// ダミー実装ここから
+			SimJsonContestTop __dummyResult = new SimJsonContestTop();
+			
+			Done( __dummyResult );
+		}
+	}
+}

@@ -1,0 +1,24 @@
+// アカウント作成リクエスト
+using Network.Response;
+
+namespace Simulation
+{
+	public class SimSeqDummyServerCreate : DRAROTEC.SimSeqHttpDummyServerBase
+	{
+		private SimSeqHttpRequestCreate request_ = null;
+		
+		public SimSeqDummyServerCreate(SimSeqHttpRequestCreate request)
+		{
+			request_ = request;
+		}
+		
+		// エントリーポイント
+		protected override void cmdEntry()
+		{
+			// ダミー実装ここから
+			SimJsonCreate __dummyResult = new SimJsonCreate();
+			
+			Done( __dummyResult );
+		}
+	}
+}

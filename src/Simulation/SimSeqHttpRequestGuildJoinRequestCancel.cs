@@ -1,0 +1,91 @@
+using UnityEngine;
+using DRAROTEC;
+
+namespace Simulation {
+    public class SimSeqDummyServerGuildJoinRequestCancel : SimSeqHttpDummyServerBase {
+        public SimSeqDummyServerGuildJoinRequestCancel(SimSeqHttpRequestGuildJoinRequestCancel request) {
+            request_ = request;
+        }
+
+        protected override void cmdEntry()
+        {
+            var __json = new SimJsonGuildJoinRequestCancel();
+            Done(__json);
+        }
+        private SimSeqHttpRequestGuildJoinRequestCancel request_;
+    }
+}
+
+namespace Simulation {
+    public class SimSeqHttpRequestGuildJoinRequestCancel : SimSeqHttpRequestBase {
+        public SimSeqHttpRequestGuildJoinRequestCancel() {
+        }
+
+        public int id {
+            // The setter records that it was set, so assigning 0 still sends "id=0".
+            get { return __id; }
+            set { __id = value; __id__set = true; }
+        }
+        private int __id;
+        private bool __id__set;
+
+        /// <summary>
+        /// ギルド加入申請取消し
+        /// </summary>
+        public Simulation.SimJsonGuildJoinRequestCancel jsonResult {
+            get { return __jsonResult; }
+        }
+        private Simulation.SimJsonGuildJoinRequestCancel __jsonResult;
+
+        protected override string url {
+            get { return "/socialsv/game/guild/GuildJoinRequestCancel.do"; }
+        }
+
+        protected override void setupField_(DRAROTEC.SysHttpRequest httpRequest) {
+            // Omitted from the request unless the setter was called.
+            if(__id__set) httpRequest.AddField("id", __id.ToString());
+        }
+
+        protected override object Deserialize(string __jsonText)
+        {
+             __jsonResult = global::Simulation.SimJsonGuildJoinRequestCancelSerializer.DeserializeJsonReader(new DRAROTEC.SysJsonReader(__jsonText));
+            return __jsonResult;
+        }
+
+        protected override void cmdDummyServer()
+        {
+            switch(phase) {
+            case 0:
+                WaitSequence(setupDummyServer_(new SimSeqDummyServerGuildJoinRequestCancel(this)));
+                phase += 1;
+                break;
+            case 1:
+                // A result of another type becomes null, and the getters then report -1 and an
+                // empty message.
+                __jsonResult = lastRequest.result as Simulation.SimJsonGuildJoinRequestCancel;
+                Done(__jsonResult);
+                break;
+            }
+        }
+
+        /// <summary>
+        /// -1 signals that no reply was parsed.
+        /// </summary>
+        protected override int GetResCode() {
+            if(__jsonResult == null) return -1;
+            return __jsonResult.res;
+        }
+
+        protected override string GetErrorMessage() {
+            if(__jsonResult == null) return string.Empty;
+            return __jsonResult.msg;
+        }
+
+        protected override int GetResStatus() {
+            if(__jsonResult == null) return -1;
+            return __jsonResult.stat;
+        }
+
+        private DRAROTEC.SysCommandRequest request_;
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace Simulation
+{
+    /// <summary>
+    /// Holds the medal exchange tab buttons.
+    /// </summary>
+    public class SimUIMedalExchangeTab : MonoBehaviour
+    {
+        [SerializeField]
+        private SimUIButton[] _buttons;
+
+        public SimUIButton[] buttons { get { return _buttons; } }
+    }
+}

@@ -1,0 +1,50 @@
+using System.Text;
+using System.Runtime.InteropServices;
+
+namespace SphingoForUnity
+{
+	/// <summary>
+	/// 「Join」コマンドのレスポンスを受け取る構造体
+	/// </summary>
+	[StructLayout(LayoutKind.Explicit, Pack = 1, Size = 2 * sizeof(uint))]
+	public struct SPS_RECV_JOIN_RES
+	{
+		/// <summary>
+		/// 結果
+		/// </summary>
+		[FieldOffset(0)]
+		public SPD_RESULT result;
+		/// <summary>
+		/// 識別用
+		/// </summary>
+		[FieldOffset(1 * sizeof(uint))]
+		public SPT_CMD_TICKET ticketNo;
+		/// <summary>
+		/// 予約
+		/// </summary>
+		[FieldOffset(1 * sizeof(uint) + sizeof(ushort))]
+		public short reserved;
+
+		/// <summary>
+		/// 構造体を文字列表現に変換する
+		/// </summary>
+		/// <param name="info">コールバックデータ</param>
+		/// <returns>文字列</returns>
+		public string ToString(ref SPS_RECV_INFO info)
+		{
+			// The text ends each line with "\n", so a log shows one field per line.
+			var sb = new StringBuilder();
+			sb.Append("[Res] Join\n");
+			// The command number and sender SPID come from the callback data, not from this reply,
+			// so the caller must pass the info that came with it.
+			sb.AppendFormat("command  : {0}\n", info.cmdNo);
+			sb.AppendFormat("result   : {0}\n", result);
+			sb.AppendFormat("ticketNo : {0}\n", ticketNo);
+			// The SPID printed here is the reply's sender from the info, because this reply has no
+			// SPID field of its own.
+			sb.AppendFormat("objSPID  : {0}\n", info.srcSPID);
+
+			return sb.ToString();
+		}
+	}
+}

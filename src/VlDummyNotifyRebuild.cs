@@ -1,0 +1,8 @@
+/// <summary>
+/// Has no state or behaviour; constructing it does nothing.
+/// </summary>
+public class VlDummyNotifyRebuild
+{
+	public VlDummyNotifyRebuild()
+	{}
+}
