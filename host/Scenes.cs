@@ -1,0 +1,50 @@
+// The scene table: what each of the game's scenes holds at its root. Unity's scene files can't be had,
+// so each scene is built here from the root behaviour and the singletons that scene carries.
+using System;
+using UnityEngine;
+
+namespace Host
+{
+	public static class Scenes
+	{
+		// Scene name, then the types of the objects it holds (created in this order, each on its own object).
+		// Types not in the build yet are skipped and named in the log.
+		static readonly string[][] table =
+		{
+			new[] { "bootstrap", "Rpg.RpgBootstrap" },
+			new[] { "Title", "DRAROTEC.SysResidentManager", "DRAROTEC.SysCommandManager", "Simulation.SimTitleRoot" },
+			new[] { "SimRoot", "DRAROTEC.SysCommandManager", "Simulation.SimRoot" },
+			new[] { "BattleScene", "DRAROTEC.SysCommandManager", "Rpg.Battle.SeqBattleMain" },
+			new[] { "Rpg", "DRAROTEC.SysCommandManager", "Rpg.RpgRoot" },
+			new[] { "TestHunterView", "viewer.TestHunterView" },
+			new[] { "TestMonsterView", "TestMonsterView" },
+			new[] { "TestResourceLoad", "TestResourceLoad" },
+			new[] { "TestSysDownloader", "TestSysDownloader" },
+			new[] { "TestSysWWWProxy", "TestSysWWWProxy" },
+			new[] { "SampleSphingo", "SampleSphingo" },
+		};
+
+		static bool added_;
+
+		/// <summary>Fills the player's scene table once; level 0 is "bootstrap".</summary>
+		public static void Register()
+		{
+			if (added_) return;
+			added_ = true;
+			System.Reflection.Assembly game = typeof(SysSingletonBase<>).Assembly;
+			foreach (string[] scene in table)
+			{
+				string[] types = scene;
+				Player.AddScene(types[0], () =>
+				{
+					for (int i = 1; i < types.Length; i++)
+					{
+						Type t = game.GetType(types[i]);
+						if (t == null) { UnityEngine.Debug.LogWarning("scene " + types[0] + ": " + types[i] + " is not in the build"); continue; }
+						new GameObject(t.Name).AddComponent(t);
+					}
+				});
+			}
+		}
+	}
+}

@@ -1,0 +1,426 @@
+// Part of the UnityEngine stand-in (the engine can't be had here): the player loop that the host drives.
+// It calls the behaviours' messages as Unity does, runs coroutines and invokes, destroys at frame end and
+// loads scenes from the host's scene table (scenes themselves can't be had: the table builds their roots).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public static class Player
+	{
+		internal static readonly List<GameObject> all_ = new List<GameObject>();
+		internal static readonly List<Object> destroyQueue_ = new List<Object>();
+		static readonly List<KeyValuePair<float, Object>> delayed_ = new List<KeyValuePair<float, Object>>();
+		static readonly List<InvokeEntry> invokes_ = new List<InvokeEntry>();
+		static readonly List<string> sceneNames_ = new List<string>();
+		static readonly Dictionary<string, Action> scenes_ = new Dictionary<string, Action>();
+		static string pendingScene_;
+		static readonly List<AsyncOperation> pendingOps_ = new List<AsyncOperation>();
+
+		class InvokeEntry { public MonoBehaviour target; public string method; public float at; public float repeat; }
+
+		/// <summary>The scene table: name and build index (order of adding) to what builds the scene.</summary>
+		public static void AddScene(string name, Action build) { sceneNames_.Add(name); scenes_[name] = build; }
+		public static IList<string> sceneNames { get { return sceneNames_; } }
+		public static string loadedLevelName { get; private set; } = "";
+		public static int loadedLevel { get { return sceneNames_.IndexOf(loadedLevelName); } }
+		public static int frameCount { get; private set; }
+
+		/// <summary>Every live game object of the scene (not loaded assets).</summary>
+		public static IEnumerable<GameObject> Live()
+		{
+			foreach (GameObject go in all_.ToArray()) if (!go.destroyed_ && !go.transform.root.gameObject_.asset_) yield return go;
+		}
+
+		/// <summary>Asks for a scene by name or build index; it loads at the end of the frame.</summary>
+		public static void RequestScene(string name, AsyncOperation op)
+		{
+			if (!scenes_.ContainsKey(name)) { Debug.LogError("Scene '" + name + "' is not in the scene table"); return; }
+			pendingScene_ = name;
+			if (op != null) pendingOps_.Add(op);
+		}
+		public static string SceneName(int index) { return index >= 0 && index < sceneNames_.Count ? sceneNames_[index] : "#" + index; }
+
+		/// <summary>Loads a scene now: every object not kept by DontDestroyOnLoad goes, then the table builds the new one.</summary>
+		public static void LoadSceneNow(string name)
+		{
+			foreach (GameObject go in Live())
+				if (go.transform.parent_ == null && !go.persistent_) DestroyNow(go);
+			loadedLevelName = name;
+			scenes_[name]();
+			foreach (GameObject go in Live())
+				foreach (Component c in go.components_.ToArray())
+					if (c is MonoBehaviour) CallMessage((MonoBehaviour)c, "OnLevelWasLoaded", loadedLevel);
+		}
+
+		/// <summary>One frame: Start, Update, coroutines, LateUpdate, invokes, then frame-end destroys and scene loads.</summary>
+		public static void RunFrame()
+		{
+			frameCount++;
+			Time.Advance();
+			List<MonoBehaviour> behaviours = ActiveBehaviours();
+			foreach (MonoBehaviour m in behaviours) if (Runs(m) && !m.started_) { m.started_ = true; Call(m, "Start"); }
+			foreach (MonoBehaviour m in behaviours) if (Runs(m)) Call(m, "Update");
+			foreach (MonoBehaviour m in behaviours)
+			{
+				if (!Runs(m)) continue;
+				foreach (Coroutine co in m.coroutines_.ToArray()) co.Step();
+				m.coroutines_.RemoveAll(c => c.done_);
+			}
+			RunInvokes();
+			foreach (MonoBehaviour m in behaviours) if (Runs(m)) Call(m, "LateUpdate");
+			EndOfFrame();
+		}
+
+		static void RunInvokes()
+		{
+			foreach (InvokeEntry e in invokes_.ToArray())
+			{
+				if (Time.time < e.at) continue;
+				if (!e.target || !e.target.isActiveAndEnabled && e.repeat < 0f) { invokes_.Remove(e); continue; }
+				if (e.repeat < 0f) invokes_.Remove(e); else e.at += Mathf.Max(e.repeat, 0.0001f);
+				CallMessage(e.target, e.method, null);
+			}
+		}
+
+		static void EndOfFrame()
+		{
+			foreach (KeyValuePair<float, Object> d in delayed_.ToArray())
+				if (Time.time >= d.Key) { delayed_.Remove(d); destroyQueue_.Add(d.Value); }
+			while (destroyQueue_.Count > 0)
+			{
+				Object[] queue = destroyQueue_.ToArray();
+				destroyQueue_.Clear();
+				foreach (Object o in queue) DestroyNow(o);
+			}
+			if (pendingScene_ != null)
+			{
+				string name = pendingScene_;
+				pendingScene_ = null;
+				LoadSceneNow(name);
+				foreach (AsyncOperation op in pendingOps_) op.isDone = true;
+				pendingOps_.Clear();
+			}
+			all_.RemoveAll(go => go.destroyed_);
+		}
+
+		static bool Runs(MonoBehaviour m) { return !m.destroyed_ && m.enabled_ && m.gameObject_.activeInHierarchy; }
+
+		static List<MonoBehaviour> ActiveBehaviours()
+		{
+			var list = new List<MonoBehaviour>();
+			foreach (GameObject go in Live())
+			{
+				if (!go.activeInHierarchy) continue;
+				foreach (Component c in go.components_) if (c is MonoBehaviour && Runs((MonoBehaviour)c)) list.Add((MonoBehaviour)c);
+			}
+			return list;
+		}
+
+		internal static void DestroyLater(Object obj, float at) { delayed_.Add(new KeyValuePair<float, Object>(at, obj)); }
+
+		internal static void DestroyNow(Object obj)
+		{
+			if (ReferenceEquals(obj, null) || obj.destroyed_) return;
+			var go = obj as GameObject;
+			if (go != null)
+			{
+				foreach (Transform child in go.transform.children_.ToArray()) DestroyNow(child.gameObject_);
+				bool active = go.activeInHierarchy;
+				foreach (Component c in go.components_.ToArray()) DestroyComponent(c, active);
+				if (go.transform.parent_ != null) go.transform.parent_.children_.Remove(go.transform);
+				go.OnDestroyed();
+				return;
+			}
+			var comp = obj as Component;
+			if (comp != null)
+			{
+				if (comp is Transform) { DestroyNow(comp.gameObject_); return; }
+				DestroyComponent(comp, comp.gameObject_.activeInHierarchy);
+				comp.gameObject_.components_.Remove(comp);
+				return;
+			}
+			obj.OnDestroyed();
+		}
+
+		static void DestroyComponent(Component c, bool active)
+		{
+			if (c.destroyed_) return;
+			var m = c as MonoBehaviour;
+			if (m != null)
+			{
+				if (m.onEnabled_) { m.onEnabled_ = false; Call(m, "OnDisable"); }
+				m.coroutines_.Clear();
+				invokes_.RemoveAll(e => e.target == m);
+				if (m.awoken_) Call(m, "OnDestroy");
+			}
+			c.OnDestroyed();
+		}
+
+		internal static void ComponentAdded(Component c)
+		{
+			var m = c as MonoBehaviour;
+			if (m != null && m.gameObject_.activeInHierarchy) Wake(m);
+		}
+
+		static void Wake(MonoBehaviour m)
+		{
+			if (!m.awoken_) { m.awoken_ = true; Call(m, "Awake"); }
+			if (!m.destroyed_ && m.enabled_ && !m.onEnabled_ && m.gameObject_.activeInHierarchy) { m.onEnabled_ = true; Call(m, "OnEnable"); }
+		}
+
+		internal static void ActivationChanged(GameObject go, bool active)
+		{
+			foreach (MonoBehaviour m in Collect<MonoBehaviour>(go, true, true))
+			{
+				if (active) { if (m.gameObject_.activeInHierarchy) Wake(m); }
+				else if (m.onEnabled_)
+				{
+					m.onEnabled_ = false;
+					m.coroutines_.Clear();
+					Call(m, "OnDisable");
+				}
+			}
+		}
+
+		internal static void EnabledChanged(MonoBehaviour m, bool enabled)
+		{
+			if (enabled) Wake(m);
+			else if (m.onEnabled_) { m.onEnabled_ = false; Call(m, "OnDisable"); }
+		}
+
+		internal static T[] Collect<T>(GameObject go, bool children, bool includeInactive)
+		{
+			var list = new List<T>();
+			CollectInto(go, children, includeInactive, list);
+			return list.ToArray();
+		}
+		static void CollectInto<T>(GameObject go, bool children, bool includeInactive, List<T> list)
+		{
+			if (!includeInactive && !go.activeInHierarchy && !go.transform.root.gameObject_.asset_) return;
+			foreach (Component c in go.components_) if (!c.destroyed_ && c is T) list.Add((T)(object)c);
+			if (!children) return;
+			foreach (Transform t in go.transform.children_.ToArray()) CollectInto(t.gameObject_, true, includeInactive, list);
+		}
+
+		// ---- messages ----
+		static readonly Dictionary<string, MethodInfo> methods_ = new Dictionary<string, MethodInfo>();
+		internal static MethodInfo FindMethod(Type type, string name)
+		{
+			string key = type.FullName + "::" + name;
+			MethodInfo m;
+			if (methods_.TryGetValue(key, out m)) return m;
+			for (Type t = type; t != null && m == null; t = t.BaseType)
+			{
+				foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (mi.Name == name && mi.GetParameters().Length <= 1) { m = mi; break; }
+			}
+			methods_[key] = m;
+			return m;
+		}
+
+		static void Call(MonoBehaviour m, string name) { CallMessage(m, name, null); }
+
+		internal static void CallMessage(MonoBehaviour m, string name, object arg)
+		{
+			MethodInfo mi = FindMethod(m.GetType(), name);
+			if (mi == null) return;
+			object[] args = mi.GetParameters().Length == 0 ? null : new[] { arg };
+			try
+			{
+				object result = mi.Invoke(m, args);
+				if (result is IEnumerator && (name == "Start" || name == "Awake")) m.StartCoroutine((IEnumerator)result);
+			}
+			catch (TargetInvocationException e)
+			{
+				Debug.LogException(e.InnerException);
+			}
+		}
+
+		internal static void AddInvoke(MonoBehaviour m, string method, float time, float repeat)
+		{
+			invokes_.Add(new InvokeEntry { target = m, method = method, at = Time.time + time, repeat = repeat });
+		}
+		internal static void CancelInvoke(MonoBehaviour m, string method) { invokes_.RemoveAll(e => e.target == m && (method == null || e.method == method)); }
+		internal static bool IsInvoking(MonoBehaviour m, string method) { return invokes_.Exists(e => e.target == m && (method == null || e.method == method)); }
+
+		// ---- assets and instantiation ----
+
+		/// <summary>A blank asset named after what was asked for: the art does not exist here.</summary>
+		public static GameObject Placeholder(string name)
+		{
+			var go = new GameObject(System.IO.Path.GetFileNameWithoutExtension(name ?? "placeholder"));
+			go.asset_ = true;
+			go.placeholder_ = true;
+			return go;
+		}
+
+		/// <summary>A blank asset of the type asked for (a GameObject, a component on one, or another asset).</summary>
+		public static Object BlankAsset(string name, Type type)
+		{
+			if (type == null || type == typeof(Object) || type == typeof(GameObject)) return Placeholder(name);
+			if (typeof(Component).IsAssignableFrom(type)) return Placeholder(name).GetComponent(type);
+			if (type.IsAbstract) return Placeholder(name);
+			var o = (Object)Activator.CreateInstance(type, true);
+			o.name = System.IO.Path.GetFileNameWithoutExtension(name ?? "");
+			return o;
+		}
+
+		internal static Transform TransformOf(Object o)
+		{
+			if (o is GameObject) return ((GameObject)o).transform;
+			if (o is Component) return ((Component)o).transform;
+			return null;
+		}
+
+		internal static Object Clone(Object original, Transform parent)
+		{
+			if (ReferenceEquals(original, null)) throw new ArgumentException("The Object you want to instantiate is null.");
+			GameObject srcGo = original is Component ? ((Component)original).gameObject_ : original as GameObject;
+			if (srcGo == null)
+			{
+				var copy = (Object)MemberwiseCopy(original);
+				copy.name = original.name + "(Clone)";
+				return copy;
+			}
+			var map = new Dictionary<Object, Object>();
+			GameObject clone = CloneTree(srcGo, map);
+			clone.name = srcGo.name + "(Clone)";
+			foreach (KeyValuePair<Object, Object> pair in map)
+				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
+			if (parent != null) clone.transform.SetParent(parent, false);
+			clone.activeSelf_ = srcGo.activeSelf_;
+			if (clone.activeInHierarchy)
+				foreach (MonoBehaviour m in Collect<MonoBehaviour>(clone, true, false)) Wake(m);
+			return original is Component ? map[original] : clone;
+		}
+
+		static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
+		{
+			var go = new GameObject(src.name);
+			go.activeSelf_ = false;
+			go.layer = src.layer; go.tag = src.tag; go.placeholder_ = src.placeholder_;
+			map[src] = go;
+			map[src.transform] = go.transform;
+			go.transform.localPosition = src.transform.localPosition;
+			go.transform.localRotation = src.transform.localRotation;
+			go.transform.localScale = src.transform.localScale;
+			foreach (Component c in src.components_)
+			{
+				if (c is Transform || c.destroyed_) continue;
+				var nc = (Component)Activator.CreateInstance(c.GetType(), true);
+				nc.gameObject_ = go;
+				go.components_.Add(nc);
+				map[c] = nc;
+			}
+			foreach (Transform child in src.transform.children_)
+			{
+				GameObject cc = CloneTree(child.gameObject_, map);
+				cc.activeSelf_ = child.gameObject_.activeSelf_;
+				cc.transform.parent_ = go.transform;
+				go.transform.children_.Add(cc.transform);
+			}
+			return go;
+		}
+
+		static object MemberwiseCopy(object o)
+		{
+			return typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, null);
+		}
+
+		static IEnumerable<FieldInfo> Fields(Type type, Type stop)
+		{
+			for (Type t = type; t != null && t != stop; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					yield return f;
+		}
+
+		static void CopyFields(Object src, Object dst, Dictionary<Object, Object> map)
+		{
+			foreach (FieldInfo f in Fields(src.GetType(), typeof(Component)))
+			{
+				if (f.IsInitOnly || f.Name.EndsWith("_", StringComparison.Ordinal) && f.DeclaringType.Assembly == typeof(Object).Assembly) continue;
+				object v = f.GetValue(src);
+				var o = v as Object;
+				Object mapped;
+				if (!ReferenceEquals(o, null) && map.TryGetValue(o, out mapped)) v = mapped;
+				f.SetValue(dst, v);
+			}
+		}
+
+		/// <summary>Fills a blank component's null serialized references to engine objects with blank objects, so
+		/// that code that reaches into a prefab that does not exist finds something to talk to.</summary>
+		internal static void FillBlankReferences(Component c) { Fill(c, 0); }
+
+		static void Fill(Component c, int depth)
+		{
+			if (depth > 3) return;
+			foreach (FieldInfo f in Fields(c.GetType(), typeof(Component)))
+			{
+				if (f.IsStatic || f.IsInitOnly || f.DeclaringType.Assembly == typeof(Object).Assembly) continue;
+				if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+				if (f.GetCustomAttribute<NonSerializedAttribute>() != null || f.GetCustomAttribute<HideInInspector>() != null && !f.IsPublic) continue;
+				Type ft = f.FieldType;
+				if (!typeof(Object).IsAssignableFrom(ft) || f.GetValue(c) != null) continue;
+				object blank = null;
+				if (ft == typeof(GameObject) || ft == typeof(Transform))
+				{
+					var child = new GameObject(f.Name);
+					child.placeholder_ = true;
+					child.transform.SetParent(c.transform, false);
+					blank = ft == typeof(GameObject) ? (object)child : child.transform;
+				}
+				else if (typeof(Component).IsAssignableFrom(ft))
+				{
+					if (ft.IsAbstract) continue;
+					var child = new GameObject(f.Name);
+					child.placeholder_ = true;
+					child.activeSelf_ = false;
+					child.transform.SetParent(c.transform, false);
+					var nc = (Component)Activator.CreateInstance(ft, true);
+					nc.gameObject_ = child;
+					child.components_.Add(nc);
+					Fill(nc, depth + 1);
+					child.activeSelf_ = true;
+					if (child.activeInHierarchy) foreach (MonoBehaviour m in Collect<MonoBehaviour>(child, false, false)) Wake(m);
+					blank = nc;
+				}
+				else if (!ft.IsAbstract && ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+				{
+					blank = Activator.CreateInstance(ft, true);
+				}
+				if (blank != null) f.SetValue(c, blank);
+			}
+		}
+	}
+
+	public static class Time
+	{
+		static readonly System.Diagnostics.Stopwatch clock_ = System.Diagnostics.Stopwatch.StartNew();
+		static float unscaledDelta_ = 1f / 30f;
+		public static float timeScale { get; set; } = 1f;
+		public static float deltaTime { get; private set; }
+		public static float unscaledDeltaTime { get { return unscaledDelta_; } }
+		public static float time { get; private set; }
+		public static float unscaledTime { get; private set; }
+		public static float timeSinceLevelLoad { get { return time; } }
+		public static float fixedDeltaTime { get; set; } = 0.02f;
+		public static float fixedTime { get { return time; } }
+		public static float smoothDeltaTime { get { return deltaTime; } }
+		public static float maximumDeltaTime { get; set; } = 0.3333333f;
+		public static int frameCount { get { return Player.frameCount; } }
+		public static float realtimeSinceStartup { get { return (float)clock_.Elapsed.TotalSeconds; } }
+
+		/// <summary>Each frame lasts 1/targetFrameRate of game time (30 frames a second when unset).</summary>
+		internal static void Advance()
+		{
+			int rate = Application.targetFrameRate > 0 ? Application.targetFrameRate : 30;
+			unscaledDelta_ = 1f / rate;
+			deltaTime = unscaledDelta_ * timeScale;
+			time += deltaTime;
+			unscaledTime += unscaledDelta_;
+		}
+	}
+}

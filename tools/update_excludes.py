@@ -1,0 +1,48 @@
+#!/usr/bin/env python3
+"""Rewrites the list of src/ files that don't compile yet (between the EXCLUDED markers of
+Assembly-CSharp.csproj): starts from the whole of src/, builds, leaves out each file the compiler
+names in an error, and repeats until the build is clean. Errors outside src/ stop it."""
+import os, re, subprocess, sys
+
+ROOT = os.path.dirname(os.path.dirname(os.path.abspath(__file__)))
+PROJ = os.path.join(ROOT, 'Assembly-CSharp.csproj')
+BLOCK = re.compile(r'(<!-- BEGIN EXCLUDED -->\n)(.*?)(\s*<!-- END EXCLUDED -->)', re.S)
+ERROR = re.compile(r'^(.*?)\(\d+,\d+\): error (CS\d+): (.*?)(?: \[.*\])?$', re.M)
+
+def write(excluded):
+    text = open(PROJ, encoding='utf-8').read()
+    lines = ''.join('    <Compile Remove="%s" />\n' % p for p in sorted(excluded))
+    text = BLOCK.sub(lambda m: m.group(1) + lines.rstrip('\n') + m.group(3), text)
+    open(PROJ, 'w', encoding='utf-8').write(text)
+
+def build():
+    r = subprocess.run(['dotnet', 'build', PROJ, '-nologo', '-v', 'q', '-clp:NoSummary', '-p:NoWarn=CS8981'],
+                       capture_output=True, text=True, cwd=ROOT)
+    return r.returncode, r.stdout + r.stderr
+
+def main():
+    excluded = set()
+    for round_ in range(200):
+        write(excluded)
+        code, out = build()
+        errors = ERROR.findall(out)
+        bad, outside = set(), set()
+        for path, cs, msg in errors:
+            rel = os.path.relpath(path.strip(), ROOT).replace(os.sep, '/')
+            (bad if rel.startswith('src/') else outside).add((rel, cs, msg))
+        if outside:
+            for e in sorted(outside)[:60]:
+                print('%s: %s %s' % e)
+            sys.exit('errors outside src/: mend them first')
+        if not bad:
+            if code != 0:
+                print(out[-3000:])
+                sys.exit('build failed without a located error')
+            break
+        excluded |= {b[0] for b in bad}
+        print('round %d: %d errors, %d files left out' % (round_, len(errors), len(excluded)), flush=True)
+    total = sum(1 for d, _, fs in os.walk(os.path.join(ROOT, 'src')) for f in fs if f.endswith('.cs'))
+    print('%d of %d files of src/ compile; %d left out' % (total - len(excluded), total, len(excluded)))
+
+if __name__ == '__main__':
+    main()
