@@ -1,0 +1,64 @@
+using DRAROTEC;
+using Simulation;
+using Xunit;
+
+namespace Game.Tests
+{
+	// SysJsonUtil's error log is one per process, as the responses share it.
+	[Collection("player")]
+	public class JsonTests
+	{
+		const string ShrineText = @"{
+			""level"": 3, ""locked"": true,
+			""building"": [
+				{ ""fire"": 1, ""name"": ""Shrine \""A\"" \u795e"", ""futureKey"": { ""a"": [1, { ""b"": null }], ""c"": ""x"" }, ""level"": 2 },
+				{ ""fire"": 2, ""affect"": ""atk"", ""locked"": true }
+			],
+			""unlockLevel"": 5
+		}";
+
+		[Fact]
+		public void ShrineDataRoundTripsAndSkipsAnUnknownKey()
+		{
+			SysJsonUtil.InitErrorLog();
+			SimJsonGuildShrineData data = SimJsonGuildShrineDataSerializer.DeserializeJsonReader(new SysJsonReader(ShrineText));
+
+			Assert.Equal(3, data.level);
+			Assert.Equal(5, data.unlockLevel);
+			Assert.Equal(2, data.building.Length);
+			Assert.Equal("Shrine \"A\" \u795e", data.building[0].name);
+			Assert.Equal(2, data.building[0].level);
+			Assert.Equal("atk", data.building[1].affect);
+			Assert.True(data.building[1].locked);
+			// The unknown key is logged, but the text is not broken.
+			Assert.True(SysJsonUtil.IsError());
+			Assert.Contains("futureKey", SysJsonUtil.GetErrorLog());
+			Assert.False(SysJsonUtil.IsFatalError());
+
+			string text = SimJsonGuildShrineDataSerializer.Serialize(data);
+			SysJsonUtil.InitErrorLog();
+			SimJsonGuildShrineData again = SimJsonGuildShrineDataSerializer.DeserializeJsonReader(new SysJsonReader(text));
+
+			Assert.False(SysJsonUtil.IsError());
+			Assert.Equal(text, SimJsonGuildShrineDataSerializer.Serialize(again));
+			Assert.Equal("Shrine \"A\" \u795e", again.building[0].name);
+			Assert.DoesNotContain("futureKey", text);
+		}
+
+		[Fact]
+		public void BrokenTextIsAFatalErrorAndKeepsWhatWasRead()
+		{
+			SysJsonUtil.InitErrorLog();
+			SimJsonGuildShrineData data = SimJsonGuildShrineDataSerializer.DeserializeJsonReader(
+				new SysJsonReader(@"{ ""level"": 3, ""building"": [ { ""fire"": 1, ""level"" 2 } ], ""unlockLevel"": 5 }"));
+
+			// SimSeqHttpRequestBase retries on IsFatalError.
+			Assert.True(SysJsonUtil.IsFatalError());
+			Assert.Equal(3, data.level);
+			Assert.Single(data.building);
+			Assert.Equal(1, data.building[0].fire);
+			Assert.Equal(0, data.unlockLevel);
+			SysJsonUtil.InitErrorLog();
+		}
+	}
+}
