@@ -43,13 +43,13 @@ namespace DRAROTEC
 					if (pos_ < text_.Length) {
 						return error_("text after the end of the value");
 					}
-					return SysJsonToken.end;
+					return SysJsonToken.endToken;
 				}
 				if (pos_ >= text_.Length) {
 					// An empty text is only an end, not an error.
 					if (pos_ == 0 && expect_ == Expect.Value) {
 						expect_ = Expect.Finished;
-						return SysJsonToken.end;
+						return SysJsonToken.endToken;
 					}
 					return error_("unexpected end of text");
 				}
@@ -302,7 +302,7 @@ namespace DRAROTEC
 			SysJsonUtil.LogFatalError(string.Format("[JSON] {0} at {1}", message, pos_));
 			expect_ = Expect.Finished;
 			pos_ = text_.Length;
-			return SysJsonToken.end;
+			return SysJsonToken.endToken;
 		}
 	}
 }

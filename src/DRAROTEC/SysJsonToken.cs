@@ -58,7 +58,7 @@ namespace DRAROTEC
 		private double double_;
 		private bool bool_;
 
-		internal static readonly SysJsonToken end = new SysJsonToken(Type.End, null);
+		internal static readonly SysJsonToken endToken = new SysJsonToken(Type.End, null);
 
 		internal SysJsonToken(Type type, string text)
 		{
