@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Text;
 using Galvitia;
-using MessagePack;
 using System.Security.Cryptography;
 using System.Collections.Generic;
 using Galvitia.AssetBundles;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DRAROTEC;
-using SocialCoin;
 
 namespace Simulation {
 /// <summary>

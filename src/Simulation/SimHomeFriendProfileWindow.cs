@@ -1,4 +1,3 @@
-using MsgPack;
 using DRAROTEC;
 using UnityEngine;
 using UI = Simulation.SimUIDefinitions.Home.SimHomeFriendWindow;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using DRAROTEC;
 using UTJ;
-using LitJson;
 
 namespace Simulation
 {

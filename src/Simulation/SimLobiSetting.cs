@@ -3,7 +3,6 @@ using System;
 using UnityEngine;
 using DRAROTEC;
 using AnimationOrTween;
-using DG.Tweening;
 using Templates;
 
 namespace Simulation

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using DRAROTEC;
 using UnityEngine;
-using DRAROTEC.InAppPurchaseControl;
+using static DRAROTEC.InAppPurchaseControl;
 
 namespace Simulation {
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using MsgPack;
 using DRAROTEC;
 
 namespace Simulation

@@ -3,7 +3,6 @@ namespace Rpg.Battle.Effector
     using UnityEngine;
     using System;
     using DRAROTEC;
-    using MiniJSON;
 
     /**
     * ハンター用エフェクター
