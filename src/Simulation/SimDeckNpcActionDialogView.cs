@@ -1,6 +1,5 @@
 using UnityEngine;
 using DRAROTEC;
-using Candlelight.SimpleJSONCandlelight;
 
 namespace Simulation
 {

@@ -1,10 +1,8 @@
 using UnityEngine;
 using System;
 using System.Text;
-using Galvitia;
 using System.Security.Cryptography;
 using System.Collections.Generic;
-using Galvitia.AssetBundles;
 using Simulation.PieceData;
 
 namespace Simulation

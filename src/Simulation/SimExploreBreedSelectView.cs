@@ -1,4 +1,3 @@
-using LC.Util;
 using System;
 using DRAROTEC;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Jalnodex;
 using System.Collections.Generic;
 using DRAROTEC;
 using UnityEngine;

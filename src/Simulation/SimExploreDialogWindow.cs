@@ -1,4 +1,3 @@
-using Jalnodex;
 using UnityEngine;
 using DRAROTEC;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using NoahUnity;
-using QL;
 using DRAROTEC;
 
 namespace Simulation

@@ -3,7 +3,6 @@ using System;
 using UnityEngine;
 using DRAROTEC;
 using AnimationOrTween;
-using Templates;
 
 namespace Simulation
 {

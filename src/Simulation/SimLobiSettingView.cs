@@ -1,6 +1,5 @@
 using UnityEngine;
 using DRAROTEC;
-using Templates;
 
 namespace Simulation
 {

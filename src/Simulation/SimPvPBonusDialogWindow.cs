@@ -1,6 +1,5 @@
 using UnityEngine;
 using DRAROTEC;
-using URF.Engine;
 
 namespace Simulation
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using DRAROTEC;
 using AnimationOrTween;
-using Templates;
 
 namespace Simulation
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using QL;
 using DRAROTEC;
 
 namespace Simulation

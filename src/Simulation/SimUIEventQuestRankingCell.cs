@@ -1,5 +1,4 @@
 using UnityEngine;
-using Jalnodex;
 using DRAROTEC;
 
 namespace Simulation

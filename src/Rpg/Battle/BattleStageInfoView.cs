@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using Pelvifen;
 using Rpg.Model;
 using Rpg.Structure;
 using Rpg.Battle.Data;

@@ -1,7 +1,6 @@
 #pragma warning disable 219
 
 using UnityEngine;
-using Wizardtools;
 
 using Rpg.Battle;
 using Rpg.Battle.View;

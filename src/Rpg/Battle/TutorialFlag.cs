@@ -1,6 +1,5 @@
 using UnityEngine;
 using DRAROTEC;
-using Valvobex.MoonShot.Core;
 using Rpg;
 using Simulation;
 

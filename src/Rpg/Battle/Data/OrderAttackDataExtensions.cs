@@ -2,7 +2,6 @@ using UnityEngine;
 using DRAROTEC.SimulationProtocol;
 using Rpg.Battle;
 using Simulation;
-using Wizardtools;
 using DRAROTEC;
 
 namespace Rpg.Battle.Data {

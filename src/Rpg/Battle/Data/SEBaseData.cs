@@ -12,7 +12,6 @@ using UtfBinary;
 using MathExt;
 using Rpg.Battle;
 using Simulation;
-using Wizardtools;
 
 namespace Rpg.Battle.Data {
 	// 注意：

@@ -7,7 +7,6 @@ using DRAROTEC;
 using DRAROTEC.IO;
 using DRAROTEC.SimulationProtocol;
 using UtfBinary;
-using Wizardtools;
 using MathExt;
 using Rpg.Battle;
 using Simulation;

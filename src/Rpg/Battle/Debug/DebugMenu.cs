@@ -5,7 +5,6 @@ using Rpg.Battle;
 using Rpg.Battle.AI;
 using Rpg.Battle.Data;
 using Simulation;
-using Wizardtools;
 using Rpg.Battle.View.Monster;
 
 namespace Rpg.Battle.Debug

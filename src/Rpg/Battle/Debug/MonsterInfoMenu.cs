@@ -4,7 +4,6 @@ using DRAROTEC;
 using Rpg.Battle.AI;
 using Rpg.Battle.Data;
 using Simulation;
-using Wizardtools;
 using Rpg.Battle.View.Monster;
 
 namespace Rpg.Battle.Debug

@@ -8,7 +8,6 @@ using Rpg.Battle.View;
 using Rpg.Battle.View.Monster;
 using Simulation;
 using DRAROTEC;
-using Wizardtools;
 
 namespace Rpg.Battle.Effector
 {
