@@ -1,7 +1,6 @@
 namespace Simulation {
   using System;
   using UnityEngine;
-  using UnityEngine.UI;
   using DRAROTEC;
 
   /// <summary>

@@ -1,7 +1,6 @@
 using DRAROTEC;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
 namespace Simulation
 {
 	/// <summary>

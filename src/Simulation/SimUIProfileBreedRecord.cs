@@ -1,6 +1,5 @@
 using DRAROTEC;
 using UnityEngine ;
-using UnityEngine.UI;
 
 namespace Simulation {
 /// <summary>

@@ -72,6 +72,7 @@ namespace UnityEngine
 			RunInvokes();
 			foreach (MonoBehaviour m in behaviours) if (Runs(m)) Call(m, "LateUpdate");
 			EndOfFrame();
+			Input.EndFrame();
 		}
 
 		static void RunInvokes()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 using Rpg.Battle.Data;
 using RpgCommon.BGMCamera;

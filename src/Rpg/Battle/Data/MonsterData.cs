@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using DRAROTEC;
 using Simulation;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Rpg.Battle.Data;
 using Rpg.Battle.Widget;
 
