@@ -1,5 +1,4 @@
 using DRAROTEC;
-using NGUI.Galvitia;
 
 namespace Simulation {
     /// <summary>

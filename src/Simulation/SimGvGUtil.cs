@@ -1,4 +1,3 @@
-using NGUI.Galvitia;
 using System;
 using System.Linq;
 using DRAROTEC;
