@@ -39,6 +39,7 @@ namespace UnityEngine
 			if (t > 0f) { Player.DestroyLater(obj, Time.time + t); return; }
 			Player.destroyQueue_.Add(obj);
 		}
+		public static void DestroyObject(Object obj) { Destroy(obj); }
 		public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
 		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { Player.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)

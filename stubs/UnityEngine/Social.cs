@@ -1,6 +1,5 @@
 // Part of the UnityEngine stand-in (the engine can't be had here): the social platform (sign-in, achievements).
-// No sign-in service here: unless a platform is made active, the local user never signs in, reports fail and the
-// list of achievements is empty.
+// No sign-in service here: the local user never signs in, reports fail and the list of achievements is empty.
 using System;
 using UnityEngine.SocialPlatforms;
 
@@ -17,34 +16,21 @@ namespace UnityEngine.SocialPlatforms
 		bool authenticated { get; }
 		void Authenticate(Action<bool> callback);
 	}
-
-	public interface ISocialPlatform
-	{
-		ILocalUser localUser { get; }
-		void ReportProgress(string achievementID, double progress, Action<bool> callback);
-		void LoadAchievements(Action<IAchievement[]> callback);
-		void ShowAchievementsUI();
-	}
-
-	sealed class NoSocialPlatform : ISocialPlatform, ILocalUser
-	{
-		public ILocalUser localUser { get { return this; } }
-		public bool authenticated { get { return false; } }
-		public void Authenticate(Action<bool> callback) { callback(false); }
-		public void ReportProgress(string achievementID, double progress, Action<bool> callback) { callback(false); }
-		public void LoadAchievements(Action<IAchievement[]> callback) { callback(new IAchievement[0]); }
-		public void ShowAchievementsUI() { }
-	}
 }
 
 namespace UnityEngine
 {
 	public static class Social
 	{
-		public static ISocialPlatform Active { get; set; } = new NoSocialPlatform();
-		public static ILocalUser localUser { get { return Active.localUser; } }
-		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Active.ReportProgress(achievementID, progress, callback); }
-		public static void LoadAchievements(Action<IAchievement[]> callback) { Active.LoadAchievements(callback); }
-		public static void ShowAchievementsUI() { Active.ShowAchievementsUI(); }
+		sealed class LocalUser : ILocalUser
+		{
+			public bool authenticated { get { return false; } }
+			public void Authenticate(Action<bool> callback) { callback(false); }
+		}
+
+		public static ILocalUser localUser { get; } = new LocalUser();
+		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { callback(false); }
+		public static void LoadAchievements(Action<IAchievement[]> callback) { callback(new IAchievement[0]); }
+		public static void ShowAchievementsUI() { }
 	}
 }
