@@ -1,4 +1,3 @@
-using UnityEngine;
 
 /// <summary>
 /// アプリのデバッグログ（SDK連携部分のログ）

@@ -28,7 +28,7 @@ namespace DRAROTEC
 		public static string installTargetPath
 		{
 			get {
-				string path = SysFileUtil.PathCombine( Application.persistentDataPath, "Contents" );
+				string path = Path.Combine( Application.persistentDataPath, "Contents" );
 				Directory.CreateDirectory( path );
 				return path;
 			}

@@ -8,24 +8,11 @@ namespace DebugMenu
 	public static class DebugGUIStyle
 	{
 		/// <summary>
-		/// 色名の背景の箱（"gray" など Color の名前。知らない名前は灰色）
+		/// 背景の箱（colorName: 背景色の名前。ここでは色付けしない）
 		/// </summary>
 		public static GUIStyle BoxStyle( string colorName )
 		{
-			GUIStyle style = new GUIStyle( GUI.skin.box );
-			Color color;
-			switch( colorName ){
-			case "black": color = Color.black; break;
-			case "white": color = Color.white; break;
-			case "red": color = Color.red; break;
-			case "green": color = Color.green; break;
-			case "blue": color = Color.blue; break;
-			default: color = Color.gray; break;
-			}
-			Texture2D texture = new Texture2D( 1, 1 );
-			texture.SetPixel( 0, 0, color );
-			texture.Apply();
-			style.normal.background = texture;
+			GUIStyle style = "box";
 			return style;
 		}
 
@@ -41,8 +28,8 @@ namespace DebugMenu
 
 		public static void LabelLarge( string text, float width )
 		{
-			GUIStyle style = new GUIStyle( GUI.skin.label );
-			style.fontSize = style.fontSize * 2;
+			GUIStyle style = "label";
+			style.fontSize = 24;
 			GUILayout.Label( text, style, GUILayout.Width( width ) );
 		}
 
