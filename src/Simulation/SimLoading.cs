@@ -1,7 +1,5 @@
 using UnityEngine;
 using DRAROTEC;
-using UTJ;
-using LitJson;
 
 namespace Simulation
 {
