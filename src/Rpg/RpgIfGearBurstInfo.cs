@@ -1,6 +1,5 @@
 using Rpg.Battle;
 using Rpg.Battle.Data;
-using Rpg.Battle.Util;
 using Simulation;
 using DRAROTEC;
 using UnityEngine;

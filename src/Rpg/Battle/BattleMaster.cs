@@ -4499,7 +4499,7 @@ namespace Rpg.Battle {
 			while (waitSeq.MoveNext()) { yield return null; }
 
 			var dialog = DisconnectDialog.Open();
-			while (dialog.NowResponse == DisconnectDialog.Response.Unknown) {
+			while (dialog.NowResponse == DisconnectDialog.Response.None) {
 				yield return null;
 			}
 			// Result is set only in the close callback, so callers see Lose after the dialog has

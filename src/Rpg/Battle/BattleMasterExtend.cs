@@ -6,7 +6,6 @@ using DRAROTEC;
 using Rpg.Battle;
 using Rpg.Battle.Data;
 using Rpg.Battle.State;
-using Rpg.Battle.Ultimate;
 using Rpg.Battle.BuffStatus;
 
 namespace Rpg.Battle

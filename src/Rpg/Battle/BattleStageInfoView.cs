@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using Pelvifen;
-using Rpg.Model;
-using Rpg.Structure;
 using Rpg.Battle.Data;
-using Message;
 
 namespace Rpg.Battle
 {

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Pelvifen;
-using Rpg.Structure;
-using Rpg.Model;
 
 namespace Rpg.Battle
 {

@@ -64,7 +64,7 @@ namespace Rpg.Battle
                     continueDialog.RemainContinueNum = negotiator.RemainContinueNum;
                     // A continue started elsewhere ends the wait even with no answer, so the
                     // dialog can close without Ok.
-                    while (Widget.ConfirmDialog.Response.Unknown == continueDialog.NowResponse) {
+                    while (Widget.ConfirmDialog.Response.None == continueDialog.NowResponse) {
                         if (negotiator.IsInvokeContinue) break;
                         yield return null;
                     }
@@ -98,7 +98,7 @@ namespace Rpg.Battle
                     if (negotiator.IsInvokeContinue) break;
                     // はい: 帰還進行
                     continueDialog = ContinueDialog.Open(ContinueDialog.Mode.Confirm, isGetItemWithoutClear);
-                    while (Widget.ConfirmDialog.Response.Unknown == continueDialog.NowResponse) {
+                    while (Widget.ConfirmDialog.Response.None == continueDialog.NowResponse) {
                         if (negotiator.IsInvokeContinue) break;
                         yield return null;
                     }
@@ -119,7 +119,7 @@ namespace Rpg.Battle
                     float waitTime = 0.0f;
                     ContinueDialog continueDialog = ContinueDialog.Open(ContinueDialog.Mode.Notice, isGetItemWithoutClear);
                     // The notice stays up for at least 0.5 seconds even after an answer.
-                    while ((Widget.ConfirmDialog.Response.Unknown == continueDialog.NowResponse) || (waitTime < 0.5f)) {
+                    while ((Widget.ConfirmDialog.Response.None == continueDialog.NowResponse) || (waitTime < 0.5f)) {
                         if (negotiator.IsExitContinueAll || negotiator.IsInvokeContinue) break;
                         waitTime += Time.deltaTime;
                         yield return null;

@@ -1,18 +1,12 @@
 #pragma warning disable 219
 
 using UnityEngine;
-using Wizardtools;
 
 using Rpg.Battle;
-using Rpg.Battle.View;
 using Simulation;
 using Rpg.Battle.Effector;
 using Rpg.Battle.Data;
 using DRAROTEC;
-using DRAROTEC.IO;
-using DRAROTEC.SimulationProtocol;
-using UtfBinary;
-using MathExt;
 
 namespace Rpg.Battle
 {

@@ -138,7 +138,7 @@ namespace Rpg.Battle
 					continue;
 				}
 
-				if (affect.affectId == (int)Monster.AffectId.TurnDeadCure)
+				if (affect.affectId == (int)AffectId.Resurrection)
 				{
 					resurrection = true;
 					break;

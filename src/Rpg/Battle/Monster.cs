@@ -137,6 +137,11 @@ namespace Rpg.Battle
 			Bleed,								// 出血状態
 		}
 
+		// モード (the factors of a monster's modes; none is defined yet)
+		public enum ModeFactor
+		{
+		}
+
 		public enum ConditionFlagFactor
 		{
 			Substitute,			// 身代わり鳥

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Rpg.Battle.Data;
-using Rpg.Utility;
 using Rpg.Battle.Ability;
 
 namespace Rpg.Battle

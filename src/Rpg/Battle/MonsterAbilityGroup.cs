@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Rpg.Battle.Data;
-using Rpg.Utility;
 
 namespace Rpg.Battle
 {

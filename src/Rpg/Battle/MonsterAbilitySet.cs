@@ -2,7 +2,6 @@ using UnityEngine;
 
 using Rpg.Battle.Ability;
 using Rpg.Battle.Data;
-using Rpg.Utility;
 
 namespace Rpg.Battle
 {

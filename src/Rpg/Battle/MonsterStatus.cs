@@ -1,7 +1,6 @@
 using System;
 using Rpg.Battle;
 using Rpg.Battle.Data;
-using Rpg.Battle.Simulation;
 
 namespace Rpg.Battle {
 	/// <summary>

@@ -65,7 +65,7 @@ namespace Rpg.Battle
                     if (IsAbort) yield break;
                     dialog = RebirthDialog.Open();
                     dialog.RemainContinueNum = negotiator.RemainContinueNum;
-                    while (Widget.ConfirmDialog.Response.Unknown == dialog.NowResponse) {
+                    while (Widget.ConfirmDialog.Response.None == dialog.NowResponse) {
                         if (IsAbort) yield break;
                         yield return null;
                     }

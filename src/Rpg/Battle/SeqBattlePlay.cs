@@ -335,7 +335,7 @@ namespace Rpg.Battle
 
 				// Any open menu is cancelled once a result exists, so its Resume cannot run after
 				// the fight ends.
-				if ( battleMaster.Result != BattleMaster.BattleResult.Playing ) {
+				if ( battleMaster.Result != BattleMaster.BattleResult.Invalid ) {
 					this.CloseMenuDialog();
 
 					++phase;
@@ -497,7 +497,7 @@ namespace Rpg.Battle
 
 							if(jsonRodInfo == null)
 							{
-								Debug.LogError("gear_id:" + hp.weaponBaseData.id + " SimJsonRodInfo　取得失敗");
+								UnityEngine.Debug.LogError("gear_id:" + hp.weaponBaseData.id + " SimJsonRodInfo　取得失敗");
 							}
 							// Only rods with awakeNum 0 or awakeNum up to the weapon's awakeCount
 							// are kept, e.g. with awakeCount 2 the levels 0, 1 and 2 are kept.

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Rpg.Battle;
-using Rpg.Utility;
 using Rpg.Battle.Ability;
 
 namespace Rpg.Battle.Ability

@@ -1,10 +1,7 @@
 using UnityEngine;
 using System;
 
-using RpgCommon.SoundDefinition;
-using Rpg.Menu.PlayUtility;
 using Rpg.Battle.Data;
-using RpgCommon.BGMCamera;
 
 namespace Rpg.Battle.Activity {
 	public class ConfusionActivityOld {

@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 using Rpg.Battle.Data;
-using RpgCommon.BGMCamera;
-using RpgCommon.SoundDefinition;
 
 namespace Rpg.Battle.Activity {
 	public class HunterActivity : NPCHunterActivity {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using Simulation;
 using Rpg.Battle.Data;
-using RpgCommon.BGMCamera;
-using RpgCommon.SoundDefinition;
 
 namespace Rpg.Battle.Activity {
 	public class MonsterActivity {

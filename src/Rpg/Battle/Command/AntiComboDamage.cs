@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using DRAROTEC;
 using UnityEngine;
-using Rpg.Network;
 
 namespace Rpg.Battle.Command
 {

@@ -119,7 +119,7 @@ namespace Rpg.Battle.Command
 
         public void SendPacket(BattleMaster battleMaster)
         {
-            battleMaster.SendData((int)(Rpg.Battle.Packet.BattlePacketCode.CaptureDamage), packet, Marshal.SizeOf(packet));
+            battleMaster.SendData((int)BattleMaster.CommandId.CaptureDamage, packet, Marshal.SizeOf(packet));
         }
 
         /// <summary>
@@ -142,7 +142,7 @@ namespace Rpg.Battle.Command
             // ExportPacket gets the offset where the body goes; the lambda writes the struct
             // straight into chunkBuff at that offset.
             int packetSize = Marshal.SizeOf(packet);
-            return ExportPacket((int)(Rpg.Battle.Packet.BattlePacketCode.CaptureDamage), chunkBuff, dataSize, packetSize,
+            return ExportPacket((int)BattleMaster.CommandId.CaptureDamage, chunkBuff, dataSize, packetSize,
                 (chunkSize) =>
                 {
                     fixed (byte* pBuff = &chunkBuff[chunkSize])

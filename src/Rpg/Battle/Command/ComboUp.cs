@@ -50,7 +50,7 @@ namespace Rpg.Battle.Command
 
         public void SendPacket(BattleMaster battleMaster)
         {
-            battleMaster.SendData((int)(Rpg.Battle.Packet.BattlePacketCode.ComboUp), packet, Marshal.SizeOf(packet));
+            battleMaster.SendData((int)BattleMaster.CommandId.ComboUp, packet, Marshal.SizeOf(packet));
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Rpg.Battle.Command
         public unsafe int ExportPacketData(byte[] chunkBuff, int dataSize)
         {
             int packetSize = Marshal.SizeOf(packet);
-            return ExportPacket((int)(Rpg.Battle.Packet.BattlePacketCode.ComboUp), chunkBuff, dataSize, packetSize,
+            return ExportPacket((int)BattleMaster.CommandId.ComboUp, chunkBuff, dataSize, packetSize,
                 (chunkSize) =>
                 {
                     fixed (byte* pBuff = &chunkBuff[chunkSize])

@@ -166,7 +166,7 @@ namespace Rpg.Battle.Command
 
         public void SendPacket(BattleMaster battleMaster)
         {
-            battleMaster.SendData((int)(Rpg.Battle.Packet.BattlePacketCode.GearBurstAffect), packet, Marshal.SizeOf(packet));
+            battleMaster.SendData((int)BattleMaster.CommandId.GearBurstAffect, packet, Marshal.SizeOf(packet));
         }
 
         public void OnReceive(BattleMaster battleMaster, int dataSize, ref System.IntPtr dataPtr)
@@ -183,7 +183,7 @@ namespace Rpg.Battle.Command
         public unsafe int ExportPacketData(byte[] chunkBuff, int dataSize)
         {
             int packetSize = Marshal.SizeOf(packet);
-            return ExportPacket((int)(Rpg.Battle.Packet.BattlePacketCode.GearBurstAffect), chunkBuff, dataSize, packetSize,
+            return ExportPacket((int)BattleMaster.CommandId.GearBurstAffect, chunkBuff, dataSize, packetSize,
                 (chunkSize) =>
                 {
                     fixed (byte* pBuff = &chunkBuff[chunkSize])

@@ -208,7 +208,7 @@ namespace Rpg.Battle.Command
 
         public void SendPacket(BattleMaster battleMaster)
         {
-            battleMaster.SendData((int)(Rpg.Battle.Packet.BattlePacketCode.GearBurstDamage), packet, Marshal.SizeOf(packet));
+            battleMaster.SendData((int)BattleMaster.CommandId.GearBurstDamage, packet, Marshal.SizeOf(packet));
         }
 
         public void OnReceive(BattleMaster battleMaster, int dataSize, ref System.IntPtr dataPtr)
@@ -225,7 +225,7 @@ namespace Rpg.Battle.Command
         public unsafe int ExportPacketData(byte[] chunkBuff, int dataSize)
         {
             int packetSize = Marshal.SizeOf(packet);
-            return ExportPacket((int)(Rpg.Battle.Packet.BattlePacketCode.GearBurstDamage), chunkBuff, dataSize, packetSize,
+            return ExportPacket((int)BattleMaster.CommandId.GearBurstDamage, chunkBuff, dataSize, packetSize,
                 (chunkSize) =>
                 {
                     fixed (byte* pBuff = &chunkBuff[chunkSize])

@@ -88,7 +88,7 @@ namespace Rpg.Battle.Command
 
         public void SendPacket(BattleMaster battleMaster)
         {
-            battleMaster.SendData((int)(Rpg.Battle.Packet.BattlePacketCode.HunterBuffPowerAll), packet, Marshal.SizeOf(packet));
+            battleMaster.SendData((int)BattleMaster.CommandId.HunterBuffPowerAll, packet, Marshal.SizeOf(packet));
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace Rpg.Battle.Command
         public unsafe int ExportPacketData(byte[] chunkBuff, int dataSize)
         {
             int packetSize = Marshal.SizeOf(packet);
-            return ExportPacket((int)(Rpg.Battle.Packet.BattlePacketCode.HunterBuffPowerAll), chunkBuff, dataSize, packetSize,
+            return ExportPacket((int)BattleMaster.CommandId.HunterBuffPowerAll, chunkBuff, dataSize, packetSize,
                 (chunkSize) =>
                 {
                     fixed (byte* pBuff = &chunkBuff[chunkSize])

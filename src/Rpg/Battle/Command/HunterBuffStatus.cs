@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using UnityEngine;
 using DRAROTEC;
 using Rpg.Battle;
-using Rpg.Database;
 
 namespace Rpg.Battle.Command
 {
@@ -90,7 +89,7 @@ namespace Rpg.Battle.Command
 
         public void SendPacket(BattleMaster battleMaster)
         {
-            battleMaster.SendData((int)(Rpg.Battle.Packet.BattlePacketCode.HunterBuffStatus), packet, Marshal.SizeOf(packet));
+            battleMaster.SendData((int)BattleMaster.CommandId.HunterBuffStatus, packet, Marshal.SizeOf(packet));
         }
 
         /// <summary>
@@ -110,7 +109,7 @@ namespace Rpg.Battle.Command
         public unsafe int ExportPacketData(byte[] chunkBuff, int dataSize)
         {
             int packetSize = Marshal.SizeOf(packet);
-            return ExportPacket((int)(Rpg.Battle.Packet.BattlePacketCode.HunterBuffStatus), chunkBuff, dataSize, packetSize,
+            return ExportPacket((int)BattleMaster.CommandId.HunterBuffStatus, chunkBuff, dataSize, packetSize,
                 (chunkSize) =>
                 {
                     fixed (byte* pBuff = &chunkBuff[chunkSize])

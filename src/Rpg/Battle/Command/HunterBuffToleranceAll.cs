@@ -82,7 +82,7 @@ namespace Rpg.Battle.Command
 
         public void SendPacket(BattleMaster battleMaster)
         {
-            battleMaster.SendData((int)(Rpg.Battle.Packet.BattlePacketCode.HunterBuffToleranceAll), packet, Marshal.SizeOf(packet));
+            battleMaster.SendData((int)BattleMaster.CommandId.HunterBuffToleranceAll, packet, Marshal.SizeOf(packet));
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace Rpg.Battle.Command
         public unsafe int ExportPacketData(byte[] chunkBuff, int dataSize)
         {
             int packetSize = Marshal.SizeOf(packet);
-            return ExportPacket((int)(Rpg.Battle.Packet.BattlePacketCode.HunterBuffToleranceAll), chunkBuff, dataSize, packetSize,
+            return ExportPacket((int)BattleMaster.CommandId.HunterBuffToleranceAll, chunkBuff, dataSize, packetSize,
                 (chunkSize) =>
                 {
                     fixed (byte* pBuff = &chunkBuff[chunkSize])

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using UnityEngine;
-using Rpg.Battle.Simulation;
 
 namespace Rpg.Battle.Command
 {
@@ -178,7 +177,7 @@ namespace Rpg.Battle.Command
 		/// </summary>
 		public void SendPacket(BattleMaster battleMaster)
 		{
-			battleMaster.SendData(BccsNetServiceProtocol.Issue.BATTLE_HUNTER_CANNON_SEQUENCE, packet, Marshal.SizeOf(packet));
+			battleMaster.SendData((int)BattleMaster.CommandId.HunterCannonSequence, packet, Marshal.SizeOf(packet));
 		}
 
 		/// <summary>
@@ -199,7 +198,7 @@ namespace Rpg.Battle.Command
 		{
 			// The struct is written straight into chunkBuff at offset chunkSize, so the buffer
 			// must hold at least Marshal.SizeOf(packet) bytes past that offset.
-			return ExportPacket(BccsNetServiceProtocol.Issue.BATTLE_HUNTER_CANNON_SEQUENCE, chunkBuff, dataSize, Marshal.SizeOf(packet),
+			return ExportPacket((int)BattleMaster.CommandId.HunterCannonSequence, chunkBuff, dataSize, Marshal.SizeOf(packet),
 				chunkSize =>
 				{
 					fixed (byte* fixedPointer = &chunkBuff[chunkSize])

@@ -94,7 +94,7 @@ namespace Rpg.Battle.Command
 		/// </summary>
 		public void SendPacket(BattleMaster battleMaster)
 		{
-			battleMaster.SendData(BccsNetServiceProtocol.Issue.BATTLE_HUNTER_CANNON_SEQUENCE_RESULT, packet, Marshal.SizeOf(packet));
+			battleMaster.SendData((int)BattleMaster.CommandId.HunterCannonSequenceResult, packet, Marshal.SizeOf(packet));
 		}
 
 		/// <summary>
@@ -113,7 +113,7 @@ namespace Rpg.Battle.Command
 		/// <summary>パケットデータをバイト配列化</summary>
 		public unsafe int ExportPacketData(byte[] chunkBuff, int dataSize)
 		{
-			return ExportPacket(BccsNetServiceProtocol.Issue.BATTLE_HUNTER_CANNON_SEQUENCE_RESULT, chunkBuff, dataSize, Marshal.SizeOf(packet),
+			return ExportPacket((int)BattleMaster.CommandId.HunterCannonSequenceResult, chunkBuff, dataSize, Marshal.SizeOf(packet),
 				chunkSize =>
 				{
 					fixed (byte* fixedPointer = &chunkBuff[chunkSize])

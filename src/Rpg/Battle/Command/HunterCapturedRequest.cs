@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using UnityEngine;
-using Rpg.Battle.Simulation;
 
 namespace Rpg.Battle.Command
 {
@@ -92,7 +91,7 @@ namespace Rpg.Battle.Command
 		/// </summary>
 		public void SendPacket(BattleMaster battleMaster)
 		{
-			battleMaster.SendData(BccsNetServiceProtocol.Issue.BATTLE_CAPTURED_REQUEST, packet, Marshal.SizeOf(packet));
+			battleMaster.SendData((int)BattleMaster.CommandId.HunterCapturedRequest, packet, Marshal.SizeOf(packet));
 		}
 
 		/// <summary>
@@ -110,7 +109,7 @@ namespace Rpg.Battle.Command
 		/// <summary>パケットデータをバイト配列化</summary>
 		public unsafe int ExportPacketData(byte[] chunkBuff, int dataSize)
 		{
-			return ExportPacket(BccsNetServiceProtocol.Issue.BATTLE_CAPTURED_REQUEST, chunkBuff, dataSize, Marshal.SizeOf(packet),
+			return ExportPacket((int)BattleMaster.CommandId.HunterCapturedRequest, chunkBuff, dataSize, Marshal.SizeOf(packet),
 				chunkSize =>
 				{
 					fixed (byte* fixedPointer = &chunkBuff[chunkSize])

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using UnityEngine;
-using Rpg.Battle.Simulation;
 
 namespace Rpg.Battle.Command
 {
@@ -77,7 +76,7 @@ namespace Rpg.Battle.Command
 		/// </summary>
 		public void SendPacket(BattleMaster battleMaster)
 		{
-			battleMaster.SendData(BccsNetServiceProtocol.Issue.BATTLE_HUNTER_CLEAR_CONDITION_FLAG, packet, Marshal.SizeOf(packet));
+			battleMaster.SendData((int)BattleMaster.CommandId.HunterClearConditionFlag, packet, Marshal.SizeOf(packet));
 		}
 
 		/// <summary>
@@ -95,7 +94,7 @@ namespace Rpg.Battle.Command
 		/// <summary>パケットデータをバイト配列化</summary>
 		public unsafe int ExportPacketData(byte[] chunkBuff, int dataSize)
 		{
-			return ExportPacket(BccsNetServiceProtocol.Issue.BATTLE_HUNTER_CLEAR_CONDITION_FLAG, chunkBuff, dataSize, Marshal.SizeOf(packet),
+			return ExportPacket((int)BattleMaster.CommandId.HunterClearConditionFlag, chunkBuff, dataSize, Marshal.SizeOf(packet),
 				chunkSize =>
 				{
 					fixed (byte* fixedPointer = &chunkBuff[chunkSize])

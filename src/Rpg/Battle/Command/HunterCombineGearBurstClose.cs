@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using UnityEngine;
-using Rpg.Battle.Simulation;
 
 namespace Rpg.Battle.Command
 {
@@ -123,7 +122,7 @@ namespace Rpg.Battle.Command
 		/// </summary>
 		public void SendPacket(BattleMaster battleMaster)
 		{
-			battleMaster.SendData(BccsNetServiceProtocol.Issue.BATTLE_HUNTER_COMBINE_GEAR_BURST_CLOSE, packet, Marshal.SizeOf(packet));
+			battleMaster.SendData((int)BattleMaster.CommandId.HunterCombineGearBurstClose, packet, Marshal.SizeOf(packet));
 		}
 
 		/// <summary>
@@ -141,7 +140,7 @@ namespace Rpg.Battle.Command
 		/// <summary>パケットデータをバイト配列化</summary>
 		public unsafe int ExportPacketData(byte[] chunkBuff, int dataSize)
 		{
-			return ExportPacket(BccsNetServiceProtocol.Issue.BATTLE_HUNTER_COMBINE_GEAR_BURST_CLOSE, chunkBuff, dataSize, Marshal.SizeOf(packet),
+			return ExportPacket((int)BattleMaster.CommandId.HunterCombineGearBurstClose, chunkBuff, dataSize, Marshal.SizeOf(packet),
 				chunkSize =>
 				{
 					fixed (byte* fixedPointer = &chunkBuff[chunkSize])

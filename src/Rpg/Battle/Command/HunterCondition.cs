@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using UnityEngine;
-using Rpg.Battle.Simulation;
 
 namespace Rpg.Battle.Command
 {
@@ -156,7 +155,7 @@ namespace Rpg.Battle.Command
 		/// </summary>
 		public void SendPacket(BattleMaster battleMaster)
 		{
-			battleMaster.SendData(BccsNetServiceProtocol.Issue.BATTLE_HUNTER_CONDITION, packet, Marshal.SizeOf(packet));
+			battleMaster.SendData((int)BattleMaster.CommandId.HunterCondition, packet, Marshal.SizeOf(packet));
 		}
 
 		/// <summary>
@@ -175,7 +174,7 @@ namespace Rpg.Battle.Command
 		/// <summary>パケットデータをバイト配列化</summary>
 		public unsafe int ExportPacketData(byte[] chunkBuff, int dataSize)
 		{
-			return ExportPacket(BccsNetServiceProtocol.Issue.BATTLE_HUNTER_CONDITION, chunkBuff, dataSize, Marshal.SizeOf(packet),
+			return ExportPacket((int)BattleMaster.CommandId.HunterCondition, chunkBuff, dataSize, Marshal.SizeOf(packet),
 				chunkSize =>
 				{
 					fixed (byte* fixedPointer = &chunkBuff[chunkSize])

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Runtime.InteropServices;
-using Party = GameDatabase.DBTypes.PartyPositionST.position;
 
 namespace Rpg.Battle.Command
 {
@@ -9,7 +8,7 @@ namespace Rpg.Battle.Command
 	/// Extra damage dealt to one hunter, sent as command 1005 with the attacker, the target's life,
 	/// the damage and the damage type.
 	/// </summary>
-	public class HunterExtraDamage : CommandQueue.CommandBase, Command.IBattleCommand
+	public class HunterExtraDamage : CommandQueue.CommandBase, IBattleCommand
 	{
 		/// <summary>
 		/// Pack = 4 sets the wire layout: two 8-byte longs, then four single bytes, so 20 bytes

@@ -1,14 +1,13 @@
 using UnityEngine;
 using System;
 using System.Runtime.InteropServices;
-using Party = GameDatabase.DBTypes.PartyPositionST.position;
 
 namespace Rpg.Battle.Command
 {
 	/// <summary>
 	/// Tells a hunter that the gatling charge finished, as command 2021, with a short result value.
 	/// </summary>
-	public class HunterGatlingCharged : CommandQueue.CommandBase, Command.IBattleCommand
+	public class HunterGatlingCharged : CommandQueue.CommandBase, IBattleCommand
 	{
 		/// <summary>
 		/// With default sequential layout, the short is aligned to 2 bytes, so this struct is 4

@@ -1,14 +1,13 @@
 using UnityEngine;
 using System;
 using System.Runtime.InteropServices;
-using Party = GameDatabase.DBTypes.PartyPositionST.position;
 
 namespace Rpg.Battle.Command
 {
 	/// <summary>
 	/// Ends a hunter's gatling fire, as command 2023, with only the hunter id as payload.
 	/// </summary>
-	public class HunterGatlingEnd : CommandQueue.CommandBase, Command.IBattleCommand
+	public class HunterGatlingEnd : CommandQueue.CommandBase, IBattleCommand
 	{
 		/// <summary>
 		/// This struct is a single sbyte, so the packet is 1 byte long.

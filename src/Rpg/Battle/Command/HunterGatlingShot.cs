@@ -1,14 +1,13 @@
 using UnityEngine;
 using System;
 using System.Runtime.InteropServices;
-using Party = GameDatabase.DBTypes.PartyPositionST.position;
 
 namespace Rpg.Battle.Command
 {
 	/// <summary>
 	/// One gatling shot for a hunter, as command 2022, with a 1-byte packet.
 	/// </summary>
-	public class HunterGatlingShot : CommandQueue.CommandBase, Command.IBattleCommand
+	public class HunterGatlingShot : CommandQueue.CommandBase, IBattleCommand
 	{
 		struct Packet
 		{

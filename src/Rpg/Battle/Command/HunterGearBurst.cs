@@ -1,15 +1,13 @@
 using UnityEngine;
 using System;
 using System.Runtime.InteropServices;
-using GameDatabase.Enums;
-using GameDatabase.DBModel;
 
 namespace Rpg.Battle.Command
 {
 	/// <summary>
 	/// Gear burst for a hunter, as command 2002, with the outcome in Invoke choosing the state.
 	/// </summary>
-	public class HunterGearBurst : CommandQueue.CommandBase, Command.IBattleCommand
+	public class HunterGearBurst : CommandQueue.CommandBase, IBattleCommand
 	{
 		/// <summary>
 		/// Four single bytes, so the packet is 4 bytes and has no padding.

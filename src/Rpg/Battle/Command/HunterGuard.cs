@@ -1,15 +1,13 @@
 using UnityEngine;
 using System;
 using System.Runtime.InteropServices;
-using GameDatabase.Enums;
-using GameDatabase.DBModel;
 
 namespace Rpg.Battle.Command
 {
 	/// <summary>
 	/// Guard on or off for a hunter, as command 2005.
 	/// </summary>
-	public class HunterGuard : CommandQueue.CommandBase, Command.IBattleCommand
+	public class HunterGuard : CommandQueue.CommandBase, IBattleCommand
 	{
 		struct Packet
 		{

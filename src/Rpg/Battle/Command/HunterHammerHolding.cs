@@ -8,7 +8,7 @@ namespace Rpg.Battle.Command
 	/// Hold action for a hammer hunter, as command 2029, with combo count and stock value, each an
 	/// sbyte.
 	/// </summary>
-	public class HunterHammerHolding : CommandQueue.CommandBase, Command.IBattleCommand
+	public class HunterHammerHolding : CommandQueue.CommandBase, IBattleCommand
 	{
 		struct Packet
 		{

@@ -7,7 +7,7 @@ namespace Rpg.Battle.Command
 	/// <summary>
 	/// Hold action with a pair of attack indexes, as command 2006.
 	/// </summary>
-	public class HunterHolding : CommandQueue.CommandBase, Command.IBattleCommand
+	public class HunterHolding : CommandQueue.CommandBase, IBattleCommand
 	{
 		/// <summary>
 		/// Two ints then two sbytes; with default alignment this is 12 bytes, with two trailing pad

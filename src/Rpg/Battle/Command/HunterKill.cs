@@ -1,14 +1,13 @@
 using UnityEngine;
 using System;
 using System.Runtime.InteropServices;
-using Party = GameDatabase.DBTypes.PartyPositionST.position;
 
 namespace Rpg.Battle.Command
 {
 	/// <summary>
 	/// Kills a hunter outright, as command 1032, with only the target id in the packet.
 	/// </summary>
-	public class HunterKill : CommandQueue.CommandBase, Command.IBattleCommand
+	public class HunterKill : CommandQueue.CommandBase, IBattleCommand
 	{
 		struct Packet
 		{

@@ -1,14 +1,13 @@
 using UnityEngine;
 using System;
 using System.Runtime.InteropServices;
-using Party = GameDatabase.DBTypes.PartyPositionST.position;
 
 namespace Rpg.Battle.Command
 {
 	/// <summary>
 	/// Use of a magic potion for a hunter, as command 2017.
 	/// </summary>
-	public class HunterMagicPotion : CommandQueue.CommandBase, Command.IBattleCommand
+	public class HunterMagicPotion : CommandQueue.CommandBase, IBattleCommand
 	{
 		struct Packet
 		{

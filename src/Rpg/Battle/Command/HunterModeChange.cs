@@ -1,14 +1,13 @@
 using UnityEngine;
 using System;
 using System.Runtime.InteropServices;
-using Party = GameDatabase.DBTypes.PartyPositionST.position;
 
 namespace Rpg.Battle.Command
 {
 	/// <summary>
 	/// Mode change for a hunter, as command 2018, with the chosen mode in SelectId.
 	/// </summary>
-	public class HunterModeChange : CommandQueue.CommandBase, Command.IBattleCommand
+	public class HunterModeChange : CommandQueue.CommandBase, IBattleCommand
 	{
 		struct Packet
 		{

@@ -1,15 +1,13 @@
 using UnityEngine;
 using System;
 using System.Runtime.InteropServices;
-using GameDatabase.Enums;
-using GameDatabase.DBModel;
 
 namespace Rpg.Battle.Command
 {
 	/// <summary>
 	/// Monster burst for a hunter, as command 2030.
 	/// </summary>
-	public class HunterMonsterBurst : CommandQueue.CommandBase, Command.IBattleCommand
+	public class HunterMonsterBurst : CommandQueue.CommandBase, IBattleCommand
 	{
 		/// <summary>
 		/// Same 4-byte layout as the gear burst packet.

@@ -1,14 +1,13 @@
 using UnityEngine;
 using System;
 using System.Runtime.InteropServices;
-using Party = GameDatabase.DBTypes.PartyPositionST.position;
 
 namespace Rpg.Battle.Command
 {
 	/// <summary>
 	/// Gives one hunter the same power-up in all five elements, as command 1028.
 	/// </summary>
-	public class HunterMultiBuffPowerUpAll : CommandQueue.CommandBase, Command.IBattleCommand
+	public class HunterMultiBuffPowerUpAll : CommandQueue.CommandBase, IBattleCommand
 	{
 		/// <summary>
 		/// Pack = 4 puts the float right after the long and gives 16 bytes with two trailing pad

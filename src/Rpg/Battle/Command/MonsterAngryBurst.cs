@@ -42,7 +42,7 @@ namespace Rpg.Battle.Command
 
         public void SendPacket(BattleMaster battleMaster)
         {
-            battleMaster.SendData((int)BattleMaster.PacketId.MONSTER_ANGRY_BURST, packet, Marshal.SizeOf(packet));
+            battleMaster.SendData((int)BattleMaster.CommandId.MonsterAngryBurst, packet, Marshal.SizeOf(packet));
         }
 
         public void OnReceive(BattleMaster battleMaster, int dataSize, ref IntPtr dataPtr)
@@ -57,7 +57,7 @@ namespace Rpg.Battle.Command
         unsafe public int ExportPacketData(byte[] chunkBuff, int dataSize)
         {
             return ExportPacket(
-                (int)BattleMaster.PacketId.MONSTER_ANGRY_BURST,
+                (int)BattleMaster.CommandId.MonsterAngryBurst,
                 chunkBuff,
                 dataSize,
                 Marshal.SizeOf(packet),

@@ -87,7 +87,7 @@ namespace Rpg.Battle.Command
 
         public void SendPacket(BattleMaster battleMaster)
         {
-            battleMaster.SendData((int)BattleMaster.PacketId.MONSTER_ATTACK, packet, Marshal.SizeOf(packet));
+            battleMaster.SendData((int)BattleMaster.CommandId.MonsterAttack, packet, Marshal.SizeOf(packet));
         }
 
         public void OnReceive(BattleMaster battleMaster, int dataSize, ref IntPtr dataPtr)
@@ -101,7 +101,7 @@ namespace Rpg.Battle.Command
         unsafe public int ExportPacketData(byte[] chunkBuff, int dataSize)
         {
             return ExportPacket(
-                (int)BattleMaster.PacketId.MONSTER_ATTACK,
+                (int)BattleMaster.CommandId.MonsterAttack,
                 chunkBuff,
                 dataSize,
                 Marshal.SizeOf(packet),

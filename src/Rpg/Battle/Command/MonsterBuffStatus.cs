@@ -59,7 +59,7 @@ namespace Rpg.Battle.Command
 
         public void SendPacket(BattleMaster battleMaster)
         {
-            battleMaster.SendData((int)BattleMaster.PacketId.MONSTER_BUFF_STATUS, packet, Marshal.SizeOf(packet));
+            battleMaster.SendData((int)BattleMaster.CommandId.MonsterBuffStatus, packet, Marshal.SizeOf(packet));
         }
 
         public void OnReceive(BattleMaster battleMaster, int dataSize, ref IntPtr dataPtr)
@@ -73,7 +73,7 @@ namespace Rpg.Battle.Command
         unsafe public int ExportPacketData(byte[] chunkBuff, int dataSize)
         {
             return ExportPacket(
-                (int)BattleMaster.PacketId.MONSTER_BUFF_STATUS,
+                (int)BattleMaster.CommandId.MonsterBuffStatus,
                 chunkBuff,
                 dataSize,
                 Marshal.SizeOf(packet),

@@ -55,7 +55,7 @@ namespace Rpg.Battle.Command
 
         public void SendPacket(BattleMaster battleMaster)
         {
-            battleMaster.SendData((int)BattleMaster.PacketId.MONSTER_CLEAR_CONDITION, packet, Marshal.SizeOf(packet));
+            battleMaster.SendData((int)BattleMaster.CommandId.MonsterClearCondition, packet, Marshal.SizeOf(packet));
         }
 
         public void OnReceive(BattleMaster battleMaster, int dataSize, ref IntPtr dataPtr)
@@ -69,7 +69,7 @@ namespace Rpg.Battle.Command
         unsafe public int ExportPacketData(byte[] chunkBuff, int dataSize)
         {
             return ExportPacket(
-                (int)BattleMaster.PacketId.MONSTER_CLEAR_CONDITION,
+                (int)BattleMaster.CommandId.MonsterClearCondition,
                 chunkBuff,
                 dataSize,
                 Marshal.SizeOf(packet),

@@ -52,7 +52,7 @@ namespace Rpg.Battle.Command
 
         public void SendPacket(BattleMaster battleMaster)
         {
-            battleMaster.SendData((int)BattleMaster.PacketId.MONSTER_CONDITION, packet, Marshal.SizeOf(packet));
+            battleMaster.SendData((int)BattleMaster.CommandId.MonsterCondition, packet, Marshal.SizeOf(packet));
         }
 
         public void OnReceive(BattleMaster battleMaster, int dataSize, ref IntPtr dataPtr)
@@ -67,7 +67,7 @@ namespace Rpg.Battle.Command
         unsafe public int ExportPacketData(byte[] chunkBuff, int dataSize)
         {
             return ExportPacket(
-                (int)BattleMaster.PacketId.MONSTER_CONDITION,
+                (int)BattleMaster.CommandId.MonsterCondition,
                 chunkBuff,
                 dataSize,
                 Marshal.SizeOf(packet),

@@ -4,7 +4,6 @@ using Simulation;
 using Rpg.Battle.Command;
 using Rpg.Battle.Data;
 using Rpg.Battle.State;
-using Rpg.Battle.Simulation;
 
 namespace Rpg.Battle.Command
 {
@@ -709,7 +708,7 @@ namespace Rpg.Battle.Command
         public void SendPacket(BattleMaster battleMaster)
         {
             // 送信.
-            battleMaster.SendData((int)DataType.MonsterDamage, this.packet, Marshal.SizeOf(this.packet));
+            battleMaster.SendData((int)BattleMaster.CommandId.MonsterDamage, this.packet, Marshal.SizeOf(this.packet));
         }
 
         /// <summary>
@@ -737,7 +736,7 @@ namespace Rpg.Battle.Command
         {
             // The packet is copied raw into chunkBuff at chunkSize, so its layout must match what
             // OnReceive reads.
-            return ExportPacket((int)DataType.MonsterDamage, chunkBuff, dataSize, Marshal.SizeOf(this.packet),
+            return ExportPacket((int)BattleMaster.CommandId.MonsterDamage, chunkBuff, dataSize, Marshal.SizeOf(this.packet),
                 (int chunkSize) =>
                 {
                     fixed (byte* p = &chunkBuff[chunkSize])

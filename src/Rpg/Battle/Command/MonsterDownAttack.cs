@@ -116,7 +116,7 @@ namespace Rpg.Battle.Command
         public void SendPacket(BattleMaster battleMaster)
         {
             // 送信.
-            battleMaster.SendData((int)DataType.MonsterDownAttack, this.packet, Marshal.SizeOf(this.packet));
+            battleMaster.SendData((int)BattleMaster.CommandId.MonsterDownAttack, this.packet, Marshal.SizeOf(this.packet));
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace Rpg.Battle.Command
         {
             // The command is copied raw, so Packet layout must match on both ends; dummy is only
             // padding.
-            return ExportPacket((int)DataType.MonsterDownAttack, chunkBuff, dataSize, Marshal.SizeOf(this.packet),
+            return ExportPacket((int)BattleMaster.CommandId.MonsterDownAttack, chunkBuff, dataSize, Marshal.SizeOf(this.packet),
                 (int chunkSize) =>
                 {
                     fixed (byte* p = &chunkBuff[chunkSize])

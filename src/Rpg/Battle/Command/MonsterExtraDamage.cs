@@ -4,7 +4,6 @@ using Simulation;
 using Rpg.Battle.Command;
 using Rpg.Battle.Data;
 using Rpg.Battle.State;
-using Rpg.Battle.Simulation;
 
 namespace Rpg.Battle.Command
 {
@@ -144,7 +143,7 @@ namespace Rpg.Battle.Command
         public void SendPacket(BattleMaster battleMaster)
         {
             // 送信.
-            battleMaster.SendData((int)DataType.MonsterExtraDamage, this.packet, Marshal.SizeOf(this.packet));
+            battleMaster.SendData((int)BattleMaster.CommandId.MonsterExtraDamage, this.packet, Marshal.SizeOf(this.packet));
         }
 
         /// <summary>
@@ -167,7 +166,7 @@ namespace Rpg.Battle.Command
         /// <param name="dataSize"></param>
         public unsafe int ExportPacketData(byte[] chunkBuff, int dataSize)
         {
-            return ExportPacket((int)DataType.MonsterExtraDamage, chunkBuff, dataSize, Marshal.SizeOf(this.packet),
+            return ExportPacket((int)BattleMaster.CommandId.MonsterExtraDamage, chunkBuff, dataSize, Marshal.SizeOf(this.packet),
                 (int chunkSize) =>
                 {
                     fixed (byte* p = &chunkBuff[chunkSize])

@@ -149,7 +149,7 @@ namespace Rpg.Battle.Command
         public void SendPacket(BattleMaster battleMaster)
         {
             // 送信.
-            battleMaster.SendData((int)DataType.MonsterMissDamage, this.packet, Marshal.SizeOf(this.packet));
+            battleMaster.SendData((int)BattleMaster.CommandId.MonsterMissDamage, this.packet, Marshal.SizeOf(this.packet));
         }
 
         /// <summary>
@@ -172,7 +172,7 @@ namespace Rpg.Battle.Command
         /// <param name="dataSize"></param>
         public unsafe int ExportPacketData(byte[] chunkBuff, int dataSize)
         {
-            return ExportPacket((int)DataType.MonsterMissDamage, chunkBuff, dataSize, Marshal.SizeOf(this.packet),
+            return ExportPacket((int)BattleMaster.CommandId.MonsterMissDamage, chunkBuff, dataSize, Marshal.SizeOf(this.packet),
                 (int chunkSize) =>
                 {
                     fixed (byte* p = &chunkBuff[chunkSize])

@@ -89,7 +89,7 @@ namespace Rpg.Battle.Command
         public void SendPacket(BattleMaster battleMaster)
         {
             // 送信.
-            battleMaster.SendData((int)DataType.MonsterStayInfo, this.packet, Marshal.SizeOf(this.packet));
+            battleMaster.SendData((int)BattleMaster.CommandId.MonsterStayInfo, this.packet, Marshal.SizeOf(this.packet));
         }
 
         /// <summary>
@@ -112,7 +112,7 @@ namespace Rpg.Battle.Command
         /// <param name="dataSize"></param>
         public unsafe int ExportPacketData(byte[] chunkBuff, int dataSize)
         {
-            return ExportPacket((int)DataType.MonsterStayInfo, chunkBuff, dataSize, Marshal.SizeOf(this.packet),
+            return ExportPacket((int)BattleMaster.CommandId.MonsterStayInfo, chunkBuff, dataSize, Marshal.SizeOf(this.packet),
                 (int chunkSize) =>
                 {
                     fixed (byte* p = &chunkBuff[chunkSize])

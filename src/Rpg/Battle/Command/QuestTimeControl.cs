@@ -38,7 +38,7 @@ namespace Rpg.Battle.Command
 		{
 			// Sends the raw struct as it is laid out in memory, so both peers have to agree on
 			// this layout.
-			battleMaster.SendData(DistributeType.TimeControl, this.packet, Marshal.SizeOf(this.packet));
+			battleMaster.SendData((int)BattleMaster.CommandId.QuestTimeControl, this.packet, Marshal.SizeOf(this.packet));
 		}
 
 		public void OnReceive(BattleMaster battleMaster, int dataSize, ref IntPtr dataPtr)
@@ -56,7 +56,7 @@ namespace Rpg.Battle.Command
 
 		public unsafe int ExportPacketData(byte[] chunkBuff, int dataSize)
 		{
-			return base.ExportPacket((int)DistributeType.TimeControl, chunkBuff, dataSize, Marshal.SizeOf(this.packet), delegate(int chunkSize)
+			return base.ExportPacket((int)BattleMaster.CommandId.QuestTimeControl, chunkBuff, dataSize, Marshal.SizeOf(this.packet), delegate(int chunkSize)
 			{
 				fixed (byte* ptr = &chunkBuff[chunkSize])
 				{

@@ -26,7 +26,7 @@ namespace Rpg.Battle.Command
 
 		public void SendPacket(BattleMaster battleMaster)
 		{
-			battleMaster.SendData(DistributeType.ResetCombo, this.packet, Marshal.SizeOf(this.packet));
+			battleMaster.SendData((int)BattleMaster.CommandId.ResetChainCombo, this.packet, Marshal.SizeOf(this.packet));
 		}
 
 		public void OnReceive(BattleMaster battleMaster, int dataSize, ref IntPtr dataPtr)
@@ -43,7 +43,7 @@ namespace Rpg.Battle.Command
 
 		public unsafe int ExportPacketData(byte[] chunkBuff, int dataSize)
 		{
-			return base.ExportPacket((int)DistributeType.ResetCombo, chunkBuff, dataSize, Marshal.SizeOf(this.packet), delegate(int chunkSize)
+			return base.ExportPacket((int)BattleMaster.CommandId.ResetChainCombo, chunkBuff, dataSize, Marshal.SizeOf(this.packet), delegate(int chunkSize)
 			{
 				fixed (byte* ptr = &chunkBuff[chunkSize])
 				{

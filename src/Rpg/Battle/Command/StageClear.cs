@@ -42,7 +42,7 @@ namespace Rpg.Battle.Command
 
 		public void SendPacket(BattleMaster battleMaster)
 		{
-			battleMaster.SendData(DistributeType.StageClear, this.packet, Marshal.SizeOf(this.packet));
+			battleMaster.SendData((int)BattleMaster.CommandId.StageClear, this.packet, Marshal.SizeOf(this.packet));
 		}
 
 		public void OnReceive(BattleMaster battleMaster, int dataSize, ref IntPtr dataPtr)
@@ -84,7 +84,7 @@ namespace Rpg.Battle.Command
 
 		public unsafe int ExportPacketData(byte[] chunkBuff, int dataSize)
 		{
-			return base.ExportPacket((int)DistributeType.StageClear, chunkBuff, dataSize, Marshal.SizeOf(this.packet), delegate(int chunkSize)
+			return base.ExportPacket((int)BattleMaster.CommandId.StageClear, chunkBuff, dataSize, Marshal.SizeOf(this.packet), delegate(int chunkSize)
 			{
 				fixed (byte* ptr = &chunkBuff[chunkSize])
 				{

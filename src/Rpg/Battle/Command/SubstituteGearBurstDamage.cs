@@ -66,7 +66,7 @@ namespace Rpg.Battle.Command
 
 		public void SendPacket(BattleMaster battleMaster)
 		{
-			battleMaster.SendData(DistributeType.GBDamageValue, this.packet, Marshal.SizeOf(this.packet));
+			battleMaster.SendData((int)BattleMaster.CommandId.SubstituteGearBurstDamage, this.packet, Marshal.SizeOf(this.packet));
 		}
 
 		public void OnReceive(BattleMaster battleMaster, int dataSize, ref IntPtr dataPtr)
@@ -82,7 +82,7 @@ namespace Rpg.Battle.Command
 
 		public unsafe int ExportPacketData(byte[] chunkBuff, int dataSize)
 		{
-			return base.ExportPacket((int)DistributeType.GBDamageValue, chunkBuff, dataSize, Marshal.SizeOf(this.packet), delegate(int chunkSize)
+			return base.ExportPacket((int)BattleMaster.CommandId.SubstituteGearBurstDamage, chunkBuff, dataSize, Marshal.SizeOf(this.packet), delegate(int chunkSize)
 			{
 				fixed (byte* ptr = &chunkBuff[chunkSize])
 				{

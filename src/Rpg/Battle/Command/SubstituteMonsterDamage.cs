@@ -94,7 +94,7 @@ namespace Rpg.Battle.Command
 
 		public void SendPacket(BattleMaster battleMaster)
 		{
-			battleMaster.SendData(DistributeType.SubstituteMonsterDamageValue, this.packet, Marshal.SizeOf(this.packet));
+			battleMaster.SendData((int)BattleMaster.CommandId.SubstituteMonsterDamage, this.packet, Marshal.SizeOf(this.packet));
 		}
 
 		public void OnReceive(BattleMaster battleMaster, int dataSize, ref IntPtr dataPtr)
@@ -110,7 +110,7 @@ namespace Rpg.Battle.Command
 
 		public unsafe int ExportPacketData(byte[] chunkBuff, int dataSize)
 		{
-			return base.ExportPacket((int)DistributeType.SubstituteMonsterDamageValue, chunkBuff, dataSize, Marshal.SizeOf(this.packet), delegate(int chunkSize)
+			return base.ExportPacket((int)BattleMaster.CommandId.SubstituteMonsterDamage, chunkBuff, dataSize, Marshal.SizeOf(this.packet), delegate(int chunkSize)
 			{
 				fixed (byte* ptr = &chunkBuff[chunkSize])
 				{

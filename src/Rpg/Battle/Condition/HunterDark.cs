@@ -1,9 +1,6 @@
 using System;
 using Rpg.Battle;
 using Rpg.Battle.Data;
-using Rpg.Battle.Data.Util;
-using Rpg.Battle.Sprite;
-using Rpg.Battle.Tracking;
 
 namespace Rpg.Battle.Condition
 {

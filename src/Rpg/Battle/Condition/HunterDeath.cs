@@ -1,6 +1,5 @@
 using System;
 using Rpg.Battle.Data;
-using Rpg.Battle.Data.Util;
 using UnityEngine;
 
 namespace Rpg.Battle.Condition

@@ -1,7 +1,6 @@
 using System;
 using Rpg.Battle;
 using Rpg.Battle.Data;
-using Rpg.Battle.Data.Util;
 using DRAROTEC;
 
 namespace Rpg.Battle.Condition

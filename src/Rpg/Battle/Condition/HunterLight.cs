@@ -1,7 +1,5 @@
 using System;
-using Rpg.Battle.Tracking;
 using Rpg.Battle.Data;
-using Rpg.Battle.Data.Util;
 
 namespace Rpg.Battle.Condition
 {

@@ -1,6 +1,5 @@
 using System;
 using Rpg.Battle.Condition;
-using Rpg.Battle.Sprite;
 using Rpg.Battle;
 
 namespace Rpg.Battle.Condition

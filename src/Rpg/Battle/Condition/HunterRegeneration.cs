@@ -1,7 +1,5 @@
 using System;
 using Rpg.Battle.Data;
-using Rpg.Battle.Data.Util;
-using Rpg.Battle.Tracking;
 
 namespace Rpg.Battle.Condition
 {

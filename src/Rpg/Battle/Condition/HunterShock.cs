@@ -1,9 +1,6 @@
 using System;
 using Rpg.Battle.Condition;
-using Rpg.Battle.Tracking;
 using Rpg.Battle.Data;
-using Rpg.Battle.Data.Util;
-using Rpg.Battle.Sprite;
 
 namespace Rpg.Battle.Condition
 {

@@ -1,7 +1,5 @@
 using System;
 using Rpg.Battle.Condition;
-using Rpg.Battle.Sprite;
-using Rpg.Battle.Data.Util;
 using Rpg.Battle;
 
 namespace Rpg.Battle.Condition

@@ -1,5 +1,4 @@
 using System;
-using Rpg.Battle.Tracking;
 
 
 namespace Rpg.Battle.Condition

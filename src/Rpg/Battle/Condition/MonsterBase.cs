@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Linq;
 using Rpg.Battle.Data;
-using Rpg.Battle.Effect;
 using System;
 
 namespace Rpg.Battle.Condition

@@ -1,4 +1,5 @@
-namespace Rpg.Battle.Data;
+namespace Rpg.Battle.Data
+{
 
 /// <summary>
 /// 効果ID
@@ -572,4 +573,5 @@ public enum AffectId
 	ConditionLight = 301,
     /// <summary>付与：光を防ぐ</summary>
 	ConditionAntiLight = 302,
+}
 }

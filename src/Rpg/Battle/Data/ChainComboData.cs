@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
 using DRAROTEC;
-using Rpg.Simulation;
 
 namespace Rpg.Battle.Data
 {

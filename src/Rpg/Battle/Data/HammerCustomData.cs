@@ -1,5 +1,4 @@
 using System;
-using Rpg.Simulation;
 
 namespace Rpg.Battle.Data
 {

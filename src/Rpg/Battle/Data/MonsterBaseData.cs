@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using DRAROTEC.Motion.Event;
-using DRAROTEC.Motion.Data;
 
 namespace Rpg.Battle.Data
 {

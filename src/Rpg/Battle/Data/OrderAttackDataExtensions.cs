@@ -1,15 +1,12 @@
 using UnityEngine;
-using DRAROTEC.SimulationProtocol;
 using Rpg.Battle;
 using Simulation;
-using Wizardtools;
 using DRAROTEC;
 
 namespace Rpg.Battle.Data {
 	// 注意：
 	// 上のusing句ではなく、この下に【何も書かないこと】！
 	// この場所に記述されたusing句はエクスポートで出力されません
-	using Point = Wizardtools.Point;
 
 public static class OrderAttackDataExtensions
 {

@@ -6,19 +6,13 @@ using System.IO;
 using System.Collections.Generic;
 using System.Linq;
 using DRAROTEC;
-using DRAROTEC.IO;
-using DRAROTEC.SimulationProtocol;
-using UtfBinary;
-using MathExt;
 using Rpg.Battle;
 using Simulation;
-using Wizardtools;
 
 namespace Rpg.Battle.Data {
 	// 注意：
 	// 上のusing句ではなく、この下に【何も書かないこと】！
 	// この場所に記述されたusing句はエクスポートで出力されません
-	using Point = Wizardtools.Point;
 
 #region SEBaseData
 

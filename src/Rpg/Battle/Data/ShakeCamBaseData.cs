@@ -4,11 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using DRAROTEC;
-using DRAROTEC.IO;
-using DRAROTEC.SimulationProtocol;
-using UtfBinary;
-using Wizardtools;
-using MathExt;
 using Rpg.Battle;
 using Simulation;
 
@@ -16,7 +11,6 @@ namespace Rpg.Battle.Data {
 	// 注意：
 	// 上のusing句ではなく、この下に【何も書かないこと】！
 	// この場所に記述されたusing句はエクスポートで出力されません
-	using Point = Wizardtools.Point;
 
 /// <summary>
 /// Camera-shake specs, looked up by string id or by array index.

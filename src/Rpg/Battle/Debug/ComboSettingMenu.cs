@@ -4,7 +4,6 @@ using DRAROTEC;
 using Rpg.Battle;
 using Rpg.Battle.Data;
 using Simulation;
-using Wizardtools;
 
 namespace Rpg.Battle.Debug
 {

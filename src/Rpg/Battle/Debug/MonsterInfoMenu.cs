@@ -1,11 +1,8 @@
 using UnityEngine;
 using DRAROTEC;
 
-using Rpg.Battle.AI;
 using Rpg.Battle.Data;
 using Simulation;
-using Wizardtools;
-using Rpg.Battle.View.Monster;
 
 namespace Rpg.Battle.Debug
 {

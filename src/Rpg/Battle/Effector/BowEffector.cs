@@ -3,12 +3,8 @@ using System;
 
 using Rpg.Battle;
 using Rpg.Battle.Data;
-using Rpg.Battle.Physics;
-using Rpg.Battle.View;
-using Rpg.Battle.View.Monster;
 using Simulation;
 using DRAROTEC;
-using Wizardtools;
 
 namespace Rpg.Battle.Effector
 {

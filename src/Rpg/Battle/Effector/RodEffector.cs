@@ -178,11 +178,11 @@ namespace Rpg.Battle.Effector
             // leave it unchanged.
             if (this.skillSelectView != null)
             {
-                Rpg.Battle.Simulation.SimJsonRodInfo customData = hunter.Status.Profile.customData as Rpg.Battle.Simulation.SimJsonRodInfo;
+                Simulation.SimJsonRodInfo customData = hunter.Status.Profile.customData as Simulation.SimJsonRodInfo;
                 if (customData != null)
                 {
                     // SkillSelectId must be a valid index into info, or the lookup throws.
-                    Rpg.Battle.Simulation.SimJsonRodInfoData data = customData.info[hunter.Status.SkillSelectId];
+                    Simulation.SimJsonRodInfoData data = customData.info[hunter.Status.SkillSelectId];
                     // The third argument is always true here, so isAnim does not affect the call.
                     this.skillSelectView.ShowBalloon(data.effectName, data.iconId, true);
                 }

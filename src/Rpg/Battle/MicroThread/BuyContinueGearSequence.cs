@@ -71,7 +71,7 @@ namespace Rpg.Battle.MicroThread
             shopDialog = Widget.ShopDialog.Open();
 
             // 購入確認
-            while (shopDialog.NowResponse == Widget.DialogButton.ResponseType.None)
+            while (shopDialog.NowResponse == Widget.ConfirmDialog.Response.None)
             {
                 // Leaves the wait when the dialog ends with no button response.
                 if (shopDialog.isEnd)

@@ -1,5 +1,4 @@
 using Rpg.Battle.Data;
-using Rpg.Battle.Simulation;
 using UnityEngine;
 
 namespace Rpg.Battle.State

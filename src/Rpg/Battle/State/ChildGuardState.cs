@@ -1,6 +1,5 @@
 using Rpg.Battle.Command;
 using Rpg.Battle.Data;
-using Rpg.Battle.Simulation;
 using System;
 using UnityEngine;
 

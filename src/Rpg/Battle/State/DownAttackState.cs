@@ -1,7 +1,5 @@
 using Rpg.Battle.Command;
 using Rpg.Battle.Data;
-using Rpg.Battle.Simulation;
-using Rpg.Simulation;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -4,7 +4,6 @@ using UnityEngine;
 using Rpg.Battle;
 using Rpg.Battle.Command;
 using Rpg.Battle.Data;
-using Rpg.Battle.Sequence;
 
 namespace Rpg.Battle.State {
 	/// <summary>

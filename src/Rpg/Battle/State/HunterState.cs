@@ -1,11 +1,8 @@
 using System;
 using UnityEngine;
-using DRAROTEC.E2;
 using DRAROTEC.UI;
 using Rpg.Battle.Data;
-using Rpg.Battle.Equipments;
 using Rpg.Battle.Effector;
-using Rpg.Battle.SeqEvent;
 using Random = UnityEngine.Random;
 
 namespace Rpg.Battle.State

@@ -1,4 +1,5 @@
-namespace Rpg.Battle.State;
+namespace Rpg.Battle.State
+{
 
 /// <summary>
 /// ガンスリンガーのモード
@@ -16,4 +17,5 @@ public interface IGunslingerMode
 	/// <param name="battleMaster"></param>
 	/// <param name="hunter"></param>
 	void OnDismiss(BattleMaster battleMaster, Hunter hunter);
+}
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using Rpg.Battle.State;
 using Rpg.Battle.Data;
 using Rpg.Battle.Widget;
-using Rpg.Battle.View;
 using Simulation;
 using Rpg.Battle.Ability;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using Rpg.Battle.Command;
 using Rpg.Battle.Data;
-using Rpg.Battle.Simulation;
 using DRAROTEC;
 using Rpg.Battle;
 

@@ -1,0 +1,11 @@
+namespace Rpg
+{
+	/// <summary>
+	/// 攻撃エフェクトを出す対象
+	/// </summary>
+	public enum RpgEffectTarget
+	{
+		Self = 0,
+		Target,
+	}
+}

@@ -1,0 +1,9 @@
+namespace Rpg
+{
+	/// <summary>
+	/// ルールの種類 (set on RpgParamManager in the scene)
+	/// </summary>
+	public enum RpgRuleType
+	{
+	}
+}

@@ -1,0 +1,10 @@
+namespace Rpg
+{
+	/// <summary>
+	/// 攻撃範囲
+	/// </summary>
+	public enum RpgUnitAttackRange
+	{
+		Single = 0,
+	}
+}
