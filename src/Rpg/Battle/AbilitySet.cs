@@ -10,11 +10,11 @@ namespace Rpg.Battle
         /// <summary>
         /// 持っているアビリティ群です.
         /// </summary>
-        AbilityGroup[] abilityGroups;
+        HunterAbilityGroup[] abilityGroups;
         /// <summary>
         /// ハンターにかかっているアビリティの判定のためのコンテキスト.
         /// </summary>
-        AbilityContext context;
+        HunterAbilityContext context;
 
         /// <summary>
         /// コンストラクタです.
@@ -23,7 +23,7 @@ namespace Rpg.Battle
         {
             // The context is filled before any ability is built or validated, so validation sees
             // the full per-family gear counts.
-            context = new AbilityContext();
+            context = new HunterAbilityContext(profile.option.weaponId);
             context.weaponId = profile.option.weaponId;
             // A slot with no base data adds no count. For example, helmet and weapon sharing one
             // classis, with armour and gauntlet empty, gives a count of 2 for that classis.
@@ -160,7 +160,7 @@ namespace Rpg.Battle
         /// <summary>
         /// 有効なアビリティを保持しているアビリティ群を戻します.
         /// </summary>
-        public IEnumerator<AbilityGroup> GetAvailableAbilities(
+        public IEnumerator<HunterAbilityGroup> GetAvailableAbilities(
                 BattleMaster battleMaster,
                 Hunter hunter,
                 Monster monster)
@@ -178,10 +178,10 @@ namespace Rpg.Battle
         /// <summary>
         /// 指定されたハンターが保持しているアビリティ群を戻します.
         /// </summary>
-        AbilityGroup[] GetAbilities(Data.HunterProfile profile)
+        HunterAbilityGroup[] GetAbilities(Data.HunterProfile profile)
         {
             // The capacity is only a starting size, because each orb adds its own group.
-            var groupList = new List<AbilityGroup>(4);
+            var groupList = new List<HunterAbilityGroup>(4);
 
             // 兜/鎧/籠手/武器のアビリティを入力.
             if (profile.helmetBaseData != null)
@@ -227,16 +227,16 @@ namespace Rpg.Battle
         /// 指定された名前・アビリティ群をハンターのアビリティの中に登録します.
         /// </summary>
         void EntryAbility(
-                List<AbilityGroup> groupList,
+                List<HunterAbilityGroup> groupList,
                 string name,
-                params AbilityBehaviour[] abilities)
-        { groupList.Add(new AbilityGroup(name, abilities)); }
+                params HunterAbilityBehaviour[] abilities)
+        { groupList.Add(new HunterAbilityGroup(name, abilities)); }
 
         /// <summary>
         /// 指定された部分・狩人の防具データからアビリティを入力します.
         /// </summary>
         void EntryAbility(
-                List<AbilityGroup> groupList,
+                List<HunterAbilityGroup> groupList,
                 GearType gearType,
                 Simulation.SimJsonGearAwakeBaseData gearAwakeBaseData)
         {
@@ -246,7 +246,7 @@ namespace Rpg.Battle
                 // A group is registered even when none of its ids resolve, so a group may hold no
                 // abilities.
                 var abilityList =
-                    new List<AbilityBehaviour>(gearAwakeBaseData.abilityIds.Length);
+                    new List<HunterAbilityBehaviour>(gearAwakeBaseData.abilityIds.Length);
                 foreach (var abilityId in gearAwakeBaseData.abilityIds)
                 {
                     var abilityBaseData = Simulation.SimBaseDataUtil.GetAbilityBaseData(abilityId);
@@ -254,7 +254,7 @@ namespace Rpg.Battle
                     if (abilityBaseData == null)
                         continue;
 
-                    var b = new AbilityBehaviour(gearType, abilityBaseData);
+                    var b = new HunterAbilityBehaviour(gearType, abilityBaseData);
                     if (b != null)
                         abilityList.Add(b);
                 }
@@ -268,7 +268,7 @@ namespace Rpg.Battle
         /// 玉スロットの部位とスロットのリストから、アビリティを入力します.
         /// </summary>
         void EntryAbilitiesFromOrb(
-                List<AbilityGroup> groupList,
+                List<HunterAbilityGroup> groupList,
                 GearType gearType,
                 Simulation.SimJsonGearData gearData)
         {
@@ -281,14 +281,14 @@ namespace Rpg.Battle
                 if (levelBaseData == null)
                     continue;
                 var abilityList =
-                    new List<AbilityBehaviour>(levelBaseData.abilityIds.Length);
+                    new List<HunterAbilityBehaviour>(levelBaseData.abilityIds.Length);
                 foreach (var abilityId in levelBaseData.abilityIds)
                 {
                     var abilityBaseData = Simulation.SimBaseDataUtil.GetAbilityBaseData(abilityId);
                     if (abilityBaseData == null)
                         continue;
 
-                    var b = new AbilityBehaviour(gearType, abilityBaseData);
+                    var b = new HunterAbilityBehaviour(gearType, abilityBaseData);
                     if (b != null)
                         abilityList.Add(b);
                 }

@@ -4083,7 +4083,7 @@ namespace Rpg.Battle {
 
 				// 待機中にバトル情報のバーを表示する.
 				var infoType = (BattleInfoView.InfoType)0;
-				if (MonsterCommon.NowEscapePhase != MonsterCommonStatus.EscapePhase.None) {
+				if (MonsterCommon.NowEscapePhase != MonsterCommonStatus.EscapePhase.Stay) {
 					infoType |= BattleInfoView.InfoType.MonsterStay;
 				}
 				int nowQuestTime = (int)(context.NowQuestTime * 1000);
@@ -4200,7 +4200,7 @@ namespace Rpg.Battle {
 							isRetire = true;
 						}
 					}
-					else if (MonsterCommon.NowEscapePhase <= MonsterCommonStatus.EscapePhase.WarningCanEstimate) {
+					else if (MonsterCommon.NowEscapePhase <= MonsterCommonStatus.EscapePhase.Standby) {
 						if (MyOwnHunter.IsDie && IsEnableRebirth){
 							if (rebirthSeq == null) {
 								rebirthSeq = new RebirthSequence(this);

@@ -11,7 +11,7 @@ namespace Rpg.Battle
         /// Reports the isShow flag, not the animation state, so callers wait until HideSelf clears
         /// it.
         /// </summary>
-        override public bool IsPlaying
+        public bool IsPlaying
         {
             get
             {

@@ -220,7 +220,7 @@ namespace Rpg.Battle.Activity
 									GunslingerAttackState gunState = hunter.GetComponent<GunslingerAttackState>();
 									if (gunState != null)
 									{
-										if (gunState.GunMode == GunMode.Cannon)
+										if (gunState.GunMode == GunslingerAttackState.Mode.Cannon)
 										{
 											CannonModeAttack(hunter, nextIndex);
 										}

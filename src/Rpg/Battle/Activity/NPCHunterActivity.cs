@@ -83,7 +83,7 @@ namespace Rpg.Battle.Activity
             BattleWeapon weapon = status.Profile.option.weaponType;
             // Monsters that are dead or leaving the field no longer count as attacking; this
             // cancels any guard plan.
-            bool isMonsterAttack = battleMaster.MonsterCommon.IsAlive && battleMaster.MonsterCommon.NowEscapePhase < MonsterStatusBase.EscapePhase.Return;
+            bool isMonsterAttack = battleMaster.MonsterCommon.IsAlive && battleMaster.MonsterCommon.NowEscapePhase < MonsterCommonStatus.EscapePhase.Escaping;
             float deltaTime = Time.deltaTime;
             var aiRule = battleRules.aiRules[status.NowAI];
 

@@ -59,7 +59,7 @@ namespace Rpg.Battle.Command
             {
                 MonsterStatus status = monster.Status;
                 // Monsters past the START escape phase no longer attack.
-                if (status.IsAlive && (int)status.CommonStatus.NowEscapePhase <= (int)BattleCommon.EscapePhase.START)
+                if (status.IsAlive && (int)status.CommonStatus.NowEscapePhase <= (int)MonsterCommonStatus.EscapePhase.Standby)
                 {
                     // Seeding the judgment before the action keeps random outcomes the same on
                     // every client.

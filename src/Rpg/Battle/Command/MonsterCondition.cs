@@ -44,7 +44,7 @@ namespace Rpg.Battle.Command
 
             // Unlike attacks, conditions still land during escape and stop only once the FINISH
             // phase is reached.
-            if (target != null && target.Status.IsAlive && (int)target.Status.CommonStatus.NowEscapePhase < (int)BattleCommon.EscapePhase.FINISH)
+            if (target != null && target.Status.IsAlive && (int)target.Status.CommonStatus.NowEscapePhase < (int)MonsterCommonStatus.EscapePhase.Escaped)
             {
                 target.SetCondition(Factor, EffectValue, OptionValue, EffectTime);
             }

@@ -30,7 +30,7 @@ namespace Rpg.Battle.State
 		{
 		}
 		
-		public override Action OnAttackEnter(BattleMaster battleMaster, Hunter hunter, Tuple<int, int> biAttackIndex)
+		public override Action OnAttackEnter(BattleMaster battleMaster, Hunter hunter, Rpg.Tuple<int, int> biAttackIndex)
 		{
 			HunterStatus status = hunter.Status;
 			// A missing combo or param sends the hunter back to idle before any state is touched,
@@ -58,7 +58,7 @@ namespace Rpg.Battle.State
 			return action;
 		}
 		
-		public override void OnAttack(BattleMaster battleMaster, Hunter hunter, Tuple<int, int> biAttackIndex)
+		public override void OnAttack(BattleMaster battleMaster, Hunter hunter, Rpg.Tuple<int, int> biAttackIndex)
 		{
 			if (this.isPowerAttack)
 			{
@@ -70,14 +70,14 @@ namespace Rpg.Battle.State
 				if (this.passedTime <= bowData.optionInfo.powerAttackAcceptTime && status.IsSpTrigger)
 				{
 					status.NowCapability = HunterStatus.Capability.Attack;
-					hunter.SetContinuousBeginAction(new Tuple<int, int>(2, 0));
+					hunter.SetContinuousBeginAction(new Rpg.Tuple<int, int>(2, 0));
 					hunter.IssueAction(battleMaster, false);
 				}
 			}
 			base.OnAttack(battleMaster, hunter, biAttackIndex);
 		}
 		
-		public void OnContinuousBeginEnter(BattleMaster battleMaster, Hunter hunter, Tuple<int, int> biAttackIndex)
+		public void OnContinuousBeginEnter(BattleMaster battleMaster, Hunter hunter, Rpg.Tuple<int, int> biAttackIndex)
 		{
 			HunterView view = hunter.View;
 			HunterStatus status = hunter.Status;
@@ -115,7 +115,7 @@ namespace Rpg.Battle.State
 			status.BulkAttackNum++;
 		}
 		
-		public void OnContinuousBegin(BattleMaster battleMaster, Hunter hunter, Tuple<int, int> biAttackIndex)
+		public void OnContinuousBegin(BattleMaster battleMaster, Hunter hunter, Rpg.Tuple<int, int> biAttackIndex)
 		{
 			HunterView view = hunter.View;
 			if (!view.IsAnimating)

@@ -35,7 +35,7 @@ namespace Rpg.Battle.State
 			}
 		}
 		
-		public Action OnSequenceEnter(BattleMaster battleMaster, Hunter hunter, Tuple<int, int> biAttackIndex)
+		public Action OnSequenceEnter(BattleMaster battleMaster, Hunter hunter, Rpg.Tuple<int, int> biAttackIndex)
 		{
 			CannonCustomData cannonData = HunterData.Instance.cannonData;
 			HunterStatus status = hunter.Status;
@@ -93,7 +93,7 @@ namespace Rpg.Battle.State
 			return action;
 		}
 
-		public void OnSequence(BattleMaster battleMaster, Hunter hunter, Tuple<int, int> biAttackIndex)
+		public void OnSequence(BattleMaster battleMaster, Hunter hunter, Rpg.Tuple<int, int> biAttackIndex)
 		{
 			CannonCustomData cannonData = HunterData.Instance.cannonData;
 			if (cannonData != null)

@@ -28,7 +28,7 @@ namespace Rpg.Battle.State
 		{
 		}
 		
-		public void OnContinuousBeginEnter(BattleMaster battleMaster, Hunter hunter, Tuple<int, int> biAttackIndex)
+		public void OnContinuousBeginEnter(BattleMaster battleMaster, Hunter hunter, Rpg.Tuple<int, int> biAttackIndex)
 		{
 			HunterView view = hunter.View;
 			HunterStatus status = hunter.Status;
@@ -75,7 +75,7 @@ namespace Rpg.Battle.State
 			hunter.Effector.EffBeginAttack(battleMaster, hunter, param.actionType, this.isSpAttack);
 		}
 		
-		public void OnContinuousBegin(BattleMaster battleMaster, Hunter hunter, Tuple<int, int> biAttackIndex)
+		public void OnContinuousBegin(BattleMaster battleMaster, Hunter hunter, Rpg.Tuple<int, int> biAttackIndex)
 		{
 			HunterView view = hunter.View;
 			HunterStatus status = hunter.Status;
