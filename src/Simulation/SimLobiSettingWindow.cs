@@ -1,9 +1,7 @@
 using UnityEngine;
 using DRAROTEC;
 using AnimationOrTween;
-using DG.Tweening;
 
-using Templates;
 
 namespace Simulation
 {
