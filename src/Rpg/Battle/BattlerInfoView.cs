@@ -1,6 +1,4 @@
 using UnityEngine;
-using Rpg.Structure;
-using Rpg.Model;
 
 namespace Rpg.Battle
 {

@@ -3,9 +3,6 @@ using System;
 
 using Rpg.Battle;
 using Rpg.Battle.Data;
-using Rpg.Battle.Physics;
-using Rpg.Battle.View;
-using Rpg.Battle.View.Monster;
 using Simulation;
 using DRAROTEC;
 
