@@ -91,7 +91,7 @@ namespace DalreNor {
             if (ipaddr.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork) {
                 // IPv4
                 addr.aiLength = 8;
-                addr.aiFamily = (short)System.Net.Sockets.AddressFamily.InterNetwork;
+                addr.aiFamily = (byte)System.Net.Sockets.AddressFamily.InterNetwork;
                 // The port is truncated to short before swapping, so 8080 becomes 0x901F in memory
                 // on little-endian.
                 addr.aiPort = (ushort)(System.Net.IPAddress.HostToNetworkOrder((short)(port)));
@@ -127,7 +127,7 @@ namespace DalreNor {
             if (localEnd.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork) {
                 // IPv4
                 local.aiLength = 8;
-                local.aiFamily = (short)System.Net.Sockets.AddressFamily.InterNetwork;
+                local.aiFamily = (byte)System.Net.Sockets.AddressFamily.InterNetwork;
                 local.aiPort = (ushort)localEnd.Port;
                 local.aiAddr.in4.Addr = BitConverter.ToUInt32(localEnd.Address.GetAddressBytes(), 0x0);
             } else {

@@ -6,6 +6,8 @@ using DalreNor;
 
 namespace DalreNor
 {
+    using Sphingo = Dorbetor.Sphingo;
+    using SphingoDef = Dorbetor.SphingoDef;
     /// <summary>
     /// Wraps one native connection to a distribution server. Initialize sets it up once, and
     /// Execute must then be called repeatedly to poll for data and drive the phase.
@@ -275,7 +277,7 @@ namespace DalreNor
 
             return (phase == Phase.Error ? DistributorDef.DistributorStatus.Error :
                 phase == Phase.Terminate ? DistributorDef.DistributorStatus.Terminate :
-                DistributorDef.DistributorStatus.OK);
+                DistributorDef.DistributorStatus.Ok);
         }
 
         /// <summary>

@@ -6,6 +6,8 @@ using Dorbetor;
 
 namespace DalreNor
 {
+	using Sphingo = Dorbetor.Sphingo;
+	using SphingoDef = Dorbetor.SphingoDef;
 	/// <summary>
 	/// Wraps one distributor connection. Call Initialize once, then call Execute every frame;
 	/// results arrive only through the callbacks from inside Execute.
@@ -172,7 +174,7 @@ namespace DalreNor
 				// Error on failure. The next Execute then issues the join.
 				IPv6Context.ResolveServerAddr(host, (IPAddress ipaddr) => {
 					IPv6Context.GetServerAddr(ref dsAddr, ipaddr, 0);
-					dsAddr.aiPort = (this.param.protocol == SphingoDef.SPE_PROTO_TYPE.SPE_PROTO_TCP) ? tcpPort : udpPort; 
+					dsAddr.aiPort = (this.param.protocol == NativeConstants.SPD_TRANSPORT_TCP) ? tcpPort : udpPort; 
 
 					// ディストリビュータ情報設定
 					rc = Sphingo.spcsSetDistributorInfoEx (ref dsAddr, spid, ref param);

@@ -16,4 +16,18 @@ namespace DalreNor
 		/// </summary>
 		int Execute();
 	}
+
+	/// <summary>
+	/// What IConnector.Execute returns: Error -1, Busy 0 while the login or matching runs, Ok 1
+	/// once the distributor to join is known.
+	/// </summary>
+	public static class Connector
+	{
+		public enum Status
+		{
+			Error = -1,
+			Busy = 0,
+			Ok = 1
+		}
+	}
 }

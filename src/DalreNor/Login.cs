@@ -42,7 +42,7 @@ namespace DalreNor {
         public bool Initialize() {
             if (!initialized) {
                 recvPtr = Utils.Malloc(Context.loginRecvSize);
-                int workSize = Dorbetor.Sphingo.SPCSM_CALC_AWORK_SIZE(Context.loginLargeBufNum, Context.loginHeapSize);
+                int workSize = Dorbetor.Sphingo.SPCSM_CALC_AWORK_SIZE(Context.loginLargeBufNum, Context.loginHeapSize, 0);
                 workPtr = Utils.Malloc(workSize);
                 SPE_RETCODE ret = Dorbetor.Sphingo.spcsSetWorkInfo(workPtr, workSize, Context.loginLargeBufNum, Context.loginHeapSize, ref param);
                 if (ret != SPE_RETCODE.SPE_SUCCESS) {
@@ -261,7 +261,7 @@ namespace DalreNor {
         public bool Initialize() {
             if (!initialized) {
                 recvPtr = Utils.Malloc(Context.loginRecvSize);
-                int workSize = Dorbetor.Sphingo.SPCSM_CALC_AWORK_SIZE(Context.loginLargeBufNum, Context.loginHeapSize);
+                int workSize = Dorbetor.Sphingo.SPCSM_CALC_AWORK_SIZE(Context.loginLargeBufNum, Context.loginHeapSize, 0);
                 workPtr = Utils.Malloc(workSize);
                 SPE_RETCODE ret = Dorbetor.Sphingo.spcsSetWorkInfoEx(workPtr, workSize, Context.loginLargeBufNum, Context.loginHeapSize, ref param);
                 if (ret != SPE_RETCODE.SPE_SUCCESS) {

@@ -39,7 +39,7 @@ namespace DalreNor {
         public bool Initialize() {
             if (!initialized) {
                 recvPtr = Utils.Malloc(Context.matchRecvSize);
-                int workSize = Dorbetor.Sphingo.SPCSM_CALC_AWORK_SIZE(Context.matchLargeBufNum, Context.matchHeapSize);
+                int workSize = Dorbetor.Sphingo.SPCSM_CALC_AWORK_SIZE(Context.matchLargeBufNum, Context.matchHeapSize, 0);
                 workPtr = Utils.Malloc(workSize);
                 SPE_RETCODE ret = Dorbetor.Sphingo.spcsSetWorkInfo(workPtr, workSize, Context.matchLargeBufNum, Context.matchHeapSize, ref param);
                 if (ret != SPE_RETCODE.SPE_SUCCESS) {

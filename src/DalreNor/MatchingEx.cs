@@ -3,6 +3,8 @@ using Dorbetor;
 
 namespace DalreNor
 {
+	using Sphingo = Dorbetor.Sphingo;
+	using SphingoDef = Dorbetor.SphingoDef;
 /// <summary>
 /// Polled state machine: Initialize once, then call Execute each frame until it returns 1 (success)
 /// or -1 (error).

@@ -4,9 +4,7 @@ using System.Diagnostics;
 using System.Text;
 using System.Runtime.InteropServices;
 using DRAROTEC;
-using Rpg.LobbySteamer;
 using Simulation;
-using Simulation.Net;
 
 namespace DalreNor
 {

@@ -142,6 +142,21 @@ namespace Dorbetor
 			int numItem,
 			ref byte items,
 			ref ushort ticket){ return spGetProperty(hdl, destSPID, numItem, ref items, ref ticket);}
+		public static unsafe SphingoDef.SPE_RETCODE spcsSetProperty32(System.IntPtr hdl,
+			uint destSPID,
+			int numItem,
+			ref SphingoDef.SPS_PROP_DATA32[] items,
+			ref ushort ticket){ fixed(SphingoDef.SPS_PROP_DATA32* p = items){ return spSetProperty(hdl, destSPID, numItem, p, ref ticket);}}
+		public static unsafe SphingoDef.SPE_RETCODE spcsSetProperty64(System.IntPtr hdl,
+			uint destSPID,
+			int numItem,
+			ref SphingoDef.SPS_PROP_DATA64[] items,
+			ref ushort ticket){ fixed(SphingoDef.SPS_PROP_DATA64* p = items){ return spSetProperty(hdl, destSPID, numItem, p, ref ticket);}}
+		public static unsafe SphingoDef.SPE_RETCODE spcsGatherProperty(System.IntPtr hdl,
+			int propType,
+			ref uint[] spidList,
+			int numSpid,
+			ref ushort ticket){ fixed(uint* p = spidList){ return spGatherProperty(hdl, propType, p, numSpid, ref ticket);}}
 
 		/// <summary>
 		/// attr_mask and attr_cmp are forwarded unchanged as a mask and comparison pair.

@@ -40,6 +40,7 @@ namespace SphingoForUnity
 	{
 		ERR		=	-1,
 		OK		=	0,
+		Success	=	OK,
 		/// <summary>
 		/// AGAIN is positive, so a check for a negative result does not count it as an error.
 		/// </summary>

@@ -12,7 +12,9 @@ namespace DalreNor.DistributorDef
 	{
 		Error = -1,
 		Busy = 0,
-		Ok = 1
+		Ok = 1,
+		Processing = Busy,
+		Terminate = Ok
 	}
 
 	/// <summary>

@@ -9,6 +9,7 @@ namespace Dorbetor.SphingoDef
 		SPE_DATA_NOT_RECEIVED = -1,
 		SPE_ERR = -1,
 		SPE_OK = 0,
+		SPE_SUCCESS = SPE_OK,
 		SPE_AGAIN = 1,
 	}
 }
