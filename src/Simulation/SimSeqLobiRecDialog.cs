@@ -1,8 +1,6 @@
 using UnityEngine;
 using DRAROTEC;
 using AnimationOrTween;
-using DG.Tweening;
-using Templates;
 
 namespace Simulation
 {
