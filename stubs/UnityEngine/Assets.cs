@@ -1,0 +1,192 @@
+// Part of the UnityEngine stand-in (the engine can't be had here): asset loading. The art does not exist, so
+// Resources and asset bundles answer with blank placeholders named after the asset; WWW really fetches
+// http(s):// and file:// addresses on a background task.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public static class Resources
+	{
+		// Where Resources.Load of a text asset looks for the file (beside the program, then the data path).
+		static string find(string path)
+		{
+			foreach (string root in new[] { Path.Combine(AppContext.BaseDirectory, "Resources"), Path.Combine(Application.dataPath, "Resources") })
+				foreach (string ext in new[] { "", ".txt", ".json", ".bytes", ".xml", ".csv" })
+					if (File.Exists(Path.Combine(root, path + ext))) return Path.Combine(root, path + ext);
+			return null;
+		}
+		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			if (systemTypeInstance == typeof(TextAsset))
+			{
+				string file = find(path);
+				return file == null ? null : new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(path) };
+			}
+			return Player.BlankAsset(path, systemTypeInstance);
+		}
+		public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
+		public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
+		public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest(Load(path, type)); }
+		public static Object[] LoadAll(string path) { return new Object[0]; }
+		public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
+		public static void UnloadAsset(Object assetToUnload) { }
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
+	}
+
+	public class ResourceRequest : AsyncOperation
+	{
+		internal ResourceRequest(Object asset) { this.asset = asset; isDone = true; }
+		public Object asset { get; private set; }
+	}
+
+	public sealed class AssetBundle : Object
+	{
+		readonly string path_;
+		internal AssetBundle(string path) { path_ = path; name = path == null ? "bundle" : Path.GetFileName(path); }
+
+		static AssetBundle open(string path) { return File.Exists(path) ? new AssetBundle(path) : null; }
+		public static AssetBundle LoadFromFile(string path) { return open(path); }
+		public static AssetBundle CreateFromFile(string path) { return open(path); }
+		public static AssetBundleCreateRequest LoadFromFileAsync(string path) { return new AssetBundleCreateRequest(open(path)); }
+		public static AssetBundle LoadFromMemory(byte[] binary) { return binary == null ? null : new AssetBundle(null); }
+		public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { return new AssetBundleCreateRequest(LoadFromMemory(binary)); }
+		public static AssetBundleCreateRequest CreateFromMemory(byte[] binary) { return LoadFromMemoryAsync(binary); }
+
+		public Object mainAsset { get { return Player.Placeholder(name); } }
+		public bool Contains(string name) { return true; }
+		public string[] GetAllAssetNames() { return new string[0]; }
+		public Object Load(string name) { return LoadAsset(name); }
+		public Object Load(string name, Type type) { return LoadAsset(name, type); }
+		public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
+		public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
+		public Object LoadAsset(string name, Type type) { return Player.BlankAsset(name, type); }
+		public AssetBundleRequest LoadAssetAsync(string name) { return LoadAssetAsync(name, typeof(Object)); }
+		public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return LoadAssetAsync(name, typeof(T)); }
+		public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest(LoadAsset(name, type)); }
+		public AssetBundleRequest LoadAsync(string name, Type type) { return LoadAssetAsync(name, type); }
+		public Object[] LoadAllAssets() { return new Object[0]; }
+		public void Unload(bool unloadAllLoadedObjects) { OnDestroyed(); }
+	}
+
+	public sealed class AssetBundleCreateRequest : AsyncOperation
+	{
+		internal AssetBundleCreateRequest(AssetBundle bundle) { assetBundle = bundle; isDone = true; }
+		public AssetBundle assetBundle { get; private set; }
+	}
+
+	public sealed class AssetBundleRequest : AsyncOperation
+	{
+		internal AssetBundleRequest(Object asset) { this.asset = asset; isDone = true; }
+		public Object asset { get; private set; }
+		public Object[] allAssets { get { return new[] { asset }; } }
+	}
+
+	public class TextAsset : Object
+	{
+		readonly byte[] bytes_;
+		public TextAsset() : this(new byte[0]) { }
+		public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text ?? "")) { }
+		internal TextAsset(byte[] bytes) { bytes_ = bytes; }
+		public string text { get { return Encoding.UTF8.GetString(bytes_); } }
+		public byte[] bytes { get { return bytes_; } }
+		public override string ToString() { return text; }
+	}
+
+	public class ScriptableObject : Object
+	{
+		public static ScriptableObject CreateInstance(Type type) { return (ScriptableObject)Activator.CreateInstance(type, true); }
+		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
+	}
+
+	public sealed class WWWForm
+	{
+		readonly List<string> fields_ = new List<string>();
+		public Dictionary<string, string> headers { get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; } }
+		public void AddField(string fieldName, string value) { fields_.Add(WWW.EscapeURL(fieldName) + "=" + WWW.EscapeURL(value)); }
+		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
+		public byte[] data { get { return Encoding.UTF8.GetBytes(string.Join("&", fields_)); } }
+	}
+
+	/// <summary>Fetches an address on a background task; a coroutine can wait for it (yield return www).</summary>
+	public class WWW : CustomYieldInstruction, IDisposable
+	{
+		static readonly HttpClient client_ = new HttpClient();
+		readonly Task task_;
+		byte[] bytes_;
+		string error_;
+		Dictionary<string, string> headers_ = new Dictionary<string, string>();
+		AssetBundle bundle_;
+
+		public WWW(string url) : this(url, null, null) { }
+		public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
+		public WWW(string url, byte[] postData) : this(url, postData, null) { }
+		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+		{
+			this.url = url;
+			task_ = Task.Run(() => fetch(url, postData, headers));
+		}
+
+		void fetch(string url, byte[] postData, Dictionary<string, string> headers)
+		{
+			try
+			{
+				Uri uri = new Uri(url.IndexOf("://", StringComparison.Ordinal) < 0 ? "file://" + Path.GetFullPath(url) : url);
+				if (uri.IsFile) { bytes_ = File.ReadAllBytes(uri.LocalPath); return; }
+				var req = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, uri);
+				if (postData != null) req.Content = new ByteArrayContent(postData);
+				if (headers != null)
+					foreach (KeyValuePair<string, string> h in headers)
+						if (!req.Headers.TryAddWithoutValidation(h.Key, h.Value) && req.Content != null)
+						{ req.Content.Headers.Remove(h.Key); req.Content.Headers.TryAddWithoutValidation(h.Key, h.Value); }
+				using (HttpResponseMessage res = client_.SendAsync(req).Result)
+				{
+					var hs = new Dictionary<string, string>();
+					hs["STATUS"] = "HTTP/" + res.Version + " " + (int)res.StatusCode + " " + res.ReasonPhrase;
+					foreach (var h in res.Headers) hs[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
+					foreach (var h in res.Content.Headers) hs[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
+					headers_ = hs;
+					bytes_ = res.Content.ReadAsByteArrayAsync().Result;
+					if (!res.IsSuccessStatusCode) error_ = (int)res.StatusCode + " " + res.ReasonPhrase;
+				}
+			}
+			catch (Exception e)
+			{
+				Exception inner = e is AggregateException ? e.GetBaseException() : e;
+				error_ = inner.Message;
+			}
+		}
+
+		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
+		public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return new WWW(url); }
+		public static string EscapeURL(string s) { return s == null ? null : Uri.EscapeDataString(s).Replace("%20", "+"); }
+		public static string UnEscapeURL(string s) { return s == null ? null : Uri.UnescapeDataString(s.Replace("+", " ")); }
+
+		public string url { get; private set; }
+		public bool isDone { get { return task_.IsCompleted; } }
+		public float progress { get { return isDone ? 1f : 0f; } }
+		public float uploadProgress { get { return isDone ? 1f : 0f; } }
+		public int bytesDownloaded { get { return isDone && bytes_ != null ? bytes_.Length : 0; } }
+		public string error { get { return isDone ? error_ : null; } }
+		public byte[] bytes { get { return isDone && bytes_ != null ? bytes_ : new byte[0]; } }
+		public string text { get { return Encoding.UTF8.GetString(bytes); } }
+		public Dictionary<string, string> responseHeaders { get { return isDone ? headers_ : new Dictionary<string, string>(); } }
+		public AssetBundle assetBundle
+		{
+			get
+			{
+				if (bundle_ == null && isDone && error_ == null) bundle_ = new AssetBundle(null) { name = Path.GetFileName(new Uri(url, UriKind.RelativeOrAbsolute).IsAbsoluteUri ? new Uri(url).LocalPath : url) };
+				return bundle_;
+			}
+		}
+		public Texture2D texture { get { return new Texture2D(2, 2); } }
+		public override bool keepWaiting { get { return !isDone; } }
+		public void Dispose() { }
+	}
+}
