@@ -9,8 +9,10 @@ namespace DalreNor
 	{
 		/// <summary>
 		/// サーバアドレス
+		/// The setting DALRENOR_SERVER (environment) points it at a server; unset, this machine
+		/// (the project's server was 10.25.27.96).
 		/// </summary>
-		public static string matchAddr = "10.25.27.96";
+		public static string matchAddr = System.Environment.GetEnvironmentVariable("DALRENOR_SERVER") ?? "127.0.0.1";
 
 		/// <summary>
 		/// スフィンゴの利用するイベントバッファサイズ
@@ -44,8 +46,9 @@ namespace DalreNor
 
 		/// <summary>
 		/// サーバアドレス
+		/// Set like matchAddr, from DALRENOR_SERVER.
 		/// </summary>
-		public static string loginAddr = "10.25.27.96";
+		public static string loginAddr = System.Environment.GetEnvironmentVariable("DALRENOR_SERVER") ?? "127.0.0.1";
 
 		/// <summary>
 		/// スフィンゴの利用するイベントバッファサイズ

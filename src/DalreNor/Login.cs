@@ -288,6 +288,7 @@ namespace DalreNor {
                     return false;
                 }
 
+                phase = Phase.AsyncWait;
                 // The callbacks may run on a DNS thread and write phase and the address fields
                 // without locking, while Execute reads them on the main thread.
                 IPv6Context.ResolveServerAddr(Context.loginAddr, (servAddr) => {
@@ -297,10 +298,6 @@ namespace DalreNor {
                         phase = Phase.Start;
                     });
                 });
-                // Set after starting resolution. A literal address completes synchronously, so
-                // this overwrites the Start phase the callback just set and Execute never leaves
-                // AsyncWait.
-                phase = Phase.AsyncWait;
                 
                 initialized = true;
             }

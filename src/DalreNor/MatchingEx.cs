@@ -79,6 +79,7 @@ public class MatchingEx : IDisposable, IConnector
 			return false;
 		}
 
+		phase = Phase.AsyncWait;
 		// start ipv6 managed on the background
 		IPv6Context.ResolveServerAddr(
 			Context.matchAddr,
@@ -100,10 +101,6 @@ public class MatchingEx : IDisposable, IConnector
 				});
 		});
 	
-
-		// Set after starting the resolution; if the callbacks run synchronously, this line would
-		// overwrite Start with AsyncWait.
-		phase = Phase.AsyncWait;
 		initialized = true;
 		return true;
 	}

@@ -5,10 +5,9 @@ using System.Runtime.InteropServices;
 namespace SphingoForUnity
 {
     /// <summary>
-    /// Every member shares offset 0, so only the one matching the prop type is meaningful; pointer
-    /// members need the 4-byte pointer layout.
+    /// Every member shares offset 0, so only the one matching the prop type is meaningful.
     /// </summary>
-    [StructLayout(LayoutKind.Explicit, Pack = 1, CharSet = CharSet.Ansi, Size = 4)]
+    [StructLayout(LayoutKind.Explicit, CharSet = CharSet.Ansi)]
     public unsafe struct SPS_PROP_DATA_data
     {
         [FieldOffset(0)] public IntPtr LobbyProperty;
