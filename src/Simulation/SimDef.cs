@@ -544,21 +544,6 @@ public class SimJsonGuildAuthorityDataSerializer
 		return __json_data;
 	}
 }
-/// <summary>
-/// A guild record whose category lists all start empty rather than null.
-/// </summary>
-public class SimJsonGuildBaseData
-{
-	public int gold;
-	public SimJsonGuildCategoryBaseData[] activity = new SimJsonGuildCategoryBaseData[0];
-	public SimJsonGuildCategoryBaseData[] admission = new SimJsonGuildCategoryBaseData[0];
-	public SimJsonGuildCategoryBaseData[] activeTime = new SimJsonGuildCategoryBaseData[0];
-	public SimJsonGuildCategoryBaseData[] scale = new SimJsonGuildCategoryBaseData[0];
-	public SimJsonGuildCategoryBaseData[] level = new SimJsonGuildCategoryBaseData[0];
-	public SimJsonGuildCategoryBaseData[] position = new SimJsonGuildCategoryBaseData[0];
-	public SimJsonGuildCategoryBaseData[] gvgRank = new SimJsonGuildCategoryBaseData[0];
-	public SimJsonGuildLevelBaseData[] levelBase = new SimJsonGuildLevelBaseData[0];
-}
 #endregion
 #region ダミーサーバー
 public class SimSeqDummyServerGetDeckData : DRAROTEC.SimSeqHttpDummyServerBase
