@@ -24,10 +24,12 @@ namespace UnityEngine
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 		public static Object Load(string path, Type systemTypeInstance)
 		{
-			if (systemTypeInstance == typeof(TextAsset))
+			// A text file that ships with the program loads as a TextAsset; a text asset found nowhere is null.
+			if (systemTypeInstance == typeof(TextAsset) || systemTypeInstance == typeof(Object))
 			{
 				string file = find(path);
-				return file == null ? null : new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(path) };
+				if (file != null) return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(path) };
+				if (systemTypeInstance == typeof(TextAsset)) return null;
 			}
 			return cache_.Get(path, systemTypeInstance);
 		}

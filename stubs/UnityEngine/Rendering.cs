@@ -181,6 +181,7 @@ namespace UnityEngine
 	{
 		public Transform[] bones { get; set; } = new Transform[0];
 		public Transform rootBone { get; set; }
+		public bool updateWhenOffscreen { get; set; }
 		public Mesh sharedMesh { get; set; }
 	}
 
