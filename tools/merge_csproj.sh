@@ -16,4 +16,4 @@ for line in open('Assembly-CSharp.csproj').read().splitlines(True):
     out.append(line)
 open('Assembly-CSharp.csproj', 'w').write(''.join(out))
 PY
-python3 tools/update_excludes.py | tail -1
+[ "${1:-}" = "--no-update" ] || python3 tools/update_excludes.py | tail -1
