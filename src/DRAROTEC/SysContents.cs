@@ -280,6 +280,10 @@ namespace DRAROTEC
 			Decompress,		//!< 展開中.
 			Decompress2,	//!< 展開中(ファイルから読み込んだ後).
 			Created,		//!< アセットバンドル化終了.
+			// Other names of the same states, used by the battle and the prototype scene.
+			Loaded = Downloaded,
+			DONE = Downloaded,
+			COMPLETED = Created,
 		}
 		/// <summary>
 		/// One instance handles exactly one file of one bind entry and moves it from download to

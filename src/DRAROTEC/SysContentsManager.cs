@@ -94,6 +94,22 @@ namespace DRAROTEC
 		}
 
 		/// <summary>
+		/// 複数タグのダウンローダリストを取得する (each downloader once).
+		/// </summary>
+		public static List<SysContentsDownloader> GetDownloadersByTag(string[] tags)
+		{
+			var list = new List<SysContentsDownloader> ();
+			foreach (var tag in tags) {
+				foreach (var downloader in GetDownloadersByTag (tag)) {
+					if (!list.Contains (downloader)) {
+						list.Add (downloader);
+					}
+				}
+			}
+			return list;
+		}
+
+		/// <summary>
 		/// ダウンローダーの状態をもった文字列を返す.
 		/// </summary>
 		/// <returns>文字列.</returns>
@@ -114,7 +130,7 @@ namespace DRAROTEC
 		/// ファイルリストをロードする.
 		/// </summary>
 		/// <param name="builtin">リストファイルか.</param>
-		public void LoadListFile(bool builtin)
+		public void LoadListFile(bool builtin = false)
 		{
 			// Each kind of list loads at most once per manager lifetime.
 			if (builtinListLoaded_ && builtin) return;

@@ -18,7 +18,7 @@ namespace DRAROTEC
 			return request;
 		}
 
-		public static SysResourceRequest Load( string path, bool isAsync, bool cache )
+		public static SysResourceRequest Load( string path, bool isAsync, bool cache = true )
 		{
 			return Load( path, isAsync ? SysResourceLoadType.Async : SysResourceLoadType.Immediate, cache );
 		}

@@ -314,7 +314,7 @@ namespace Simulation
 						{
 							continue;
 						}
-						SysContentsDownloader[] downloadersByTag = SysContentsManager.GetDownloadersByTag(text2);
+						SysContentsDownloader[] downloadersByTag = SysContentsManager.GetDownloadersByTag(text2).ToArray();
 						SysContentsDownloader[] array5 = downloadersByTag;
 						foreach (SysContentsDownloader sysContentsDownloader4 in array5)
 						{
@@ -339,7 +339,7 @@ namespace Simulation
 						{
 							continue;
 						}
-						SysContentsDownloader[] downloadersByTag2 = SysContentsManager.GetDownloadersByTag(text3);
+						SysContentsDownloader[] downloadersByTag2 = SysContentsManager.GetDownloadersByTag(text3).ToArray();
 						SysContentsDownloader[] array7 = downloadersByTag2;
 						foreach (SysContentsDownloader sysContentsDownloader5 in array7)
 						{

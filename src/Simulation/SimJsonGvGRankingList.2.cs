@@ -1,5 +1,4 @@
 using DRAROTEC;
-using DRAROTEC.SimpleJSON;
 using System.Collections.Generic;
 using System;
 

@@ -59,7 +59,7 @@ namespace Simulation
 					Done(false);
 					break;
 				}
-				WaitSequence<SimSeqHttpRequestBase>(httpRequest_(itemType_));
+				WaitSequence(httpRequest_(itemType_));
 				phase++;
 				break;
 			case 102: // 回復通信

@@ -1,5 +1,4 @@
 using Simulation;
-using DRAROTEC.FileDownload;
 
 namespace Simulation
 {

@@ -286,7 +286,7 @@ namespace Simulation
 			// Which button was chosen is read again from the dialog after the confirmation closes,
 			// so result must not be reset in between. 1 marks the item choice, 2 marks currency.
 			case 202:
-				if( lastRequest.result == SysMessageBoxResult.YES )
+				if( (SysMessageDialog.RESULT)lastRequest.result == SysMessageDialog.RESULT.YES )
 				{
 					if ( view_.dialog.result == 2 )
 					{
@@ -347,11 +347,11 @@ namespace Simulation
 				break;
 
 			case 302:
-				switch ( lastRequest.result )
+				switch ( (SysMessageDialog.RESULT)lastRequest.result )
 				{
 				// Cancel and any unexpected result both just close. Only YES replaces the window
 				// stack with the shop.
-				case SysMessageBoxResult.NO:
+				case SysMessageDialog.RESULT.NO:
 				default:
 					Done( new SimWindowInputResult()
 						{
@@ -359,7 +359,7 @@ namespace Simulation
 						} );
 					break;
 					
-				case SysMessageBoxResult.YES:
+				case SysMessageDialog.RESULT.YES:
 					Done( new SimWindowInputResult()
 						{
 							changeType	= SimWindowChangeType.Top,

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UILabel = DRAROTEC.UIWidgets.UILabel;
 
 
 namespace Simulation

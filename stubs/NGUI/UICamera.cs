@@ -12,6 +12,9 @@ public class UICamera : MonoBehaviour
 	/// <summary>Whether more than one finger may touch at a time.</summary>
 	public bool allowMultiTouch = true;
 
+	/// <summary>The layers whose objects receive touches (all by default).</summary>
+	public int eventReceiverMask = -1;
+
 	/// <summary>The object the last press went to.</summary>
 	static public GameObject currentTouch;
 
@@ -43,6 +46,7 @@ public class UICamera : MonoBehaviour
 	/// <summary>A press on the object, or its release.</summary>
 	static public void Press (GameObject go, bool pressed)
 	{
+		if (!Reaches(go)) return;
 		currentTouch = pressed ? go : null;
 		Notify(go, "OnPress", pressed);
 	}
@@ -50,9 +54,17 @@ public class UICamera : MonoBehaviour
 	/// <summary>A tap: press, release, then click.</summary>
 	static public void Click (GameObject go)
 	{
+		if (!Reaches(go)) return;
 		Press(go, true);
 		Press(go, false);
 		Notify(go, "OnClick", null);
+	}
+
+	/// <summary>Whether a touch reaches the object: the event camera's mask holds its layer.</summary>
+	static bool Reaches (GameObject go)
+	{
+		UICamera cam = eventHandler;
+		return go == null || cam == null || (cam.eventReceiverMask & (1 << go.layer)) != 0;
 	}
 
 	protected void Awake () { list.Add(this); }

@@ -106,4 +106,10 @@ namespace NoahUnity
 			}
 		}
 	}
+
+	/// <summary>The size the screen is drawn at, which banner sizes are measured against: the screen's own.</summary>
+	public static class ScreenInfo
+	{
+		public static int GetRenderScreenWidth() { return Screen.width; }
+	}
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace DebugMenu
+namespace DRAROTEC.DebugMenu
 {
 	/// <summary>
 	/// デバッグGUIの部品（指定の幅・高さで描く）
