@@ -32,5 +32,30 @@ namespace Game.Tests
 			Assert.Equal(-1, reread.GetInt("missing", -1));
 		}
 
+		[Fact]
+		public void PooledLoadsOfOnePathShareOneRequestUntilUnusedAndCollected()
+		{
+			string path = "Assets/Test Assets/Resources/Prefabs/Box" + Guid.NewGuid().ToString("N") + ".prefab";
+			SysResourceRequest first = SysResourceLoader.LoadAsync(path);
+			Assert.True(first.isDone);
+			Assert.False(first.isError);
+			Assert.Equal(System.IO.Path.GetFileNameWithoutExtension(path), first.prefab.name);
+
+			SysResourceRequest second = SysResourceLoader.Load(path, SysResourceLoadType.Async);
+			Assert.Same(first, second);
+			Assert.NotSame(first, SysResourceLoader.Load(path, SysResourceLoadType.Immediate, false));
+
+			// One user left: collecting keeps the request.
+			first.UnloadAsset();
+			SysResourceRequestPool.GarbageCollect();
+			Assert.NotNull(second.asset);
+
+			// No user left: collecting drops it, and the next load starts a new request.
+			second.UnloadAsset();
+			SysResourceRequestPool.GarbageCollect();
+			Assert.Null(second.asset);
+			Assert.NotSame(second, SysResourceLoader.LoadAsync(path));
+		}
+
 	}
 }

@@ -40,6 +40,10 @@ public static class SysTransformExtension{
 	public static void SetLocalScale( this Transform trs, Vector3 localScale ) {
 		trs.localScale = localScale;
 	}
+	// One value scales all three axes alike.
+	public static void SetLocalScale( this Transform trs, float scale ) {
+		trs.localScale = new Vector3( scale, scale, scale );
+	}
 	// With two values z is kept.
 	public static void SetLocalScale( this Transform trs, float x, float y ) {
 		trs.localScale = new Vector3( x, y, trs.localScale.z );
