@@ -3,15 +3,10 @@
 using UnityEngine;
 
 using Rpg.Battle;
-using Rpg.Battle.View;
 using Simulation;
 using Rpg.Battle.Effector;
 using Rpg.Battle.Data;
 using DRAROTEC;
-using DRAROTEC.IO;
-using DRAROTEC.SimulationProtocol;
-using UtfBinary;
-using MathExt;
 
 namespace Rpg.Battle
 {

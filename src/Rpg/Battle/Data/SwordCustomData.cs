@@ -3,10 +3,6 @@
 using UnityEngine;
 using System;
 using DRAROTEC;
-using DRAROTEC.IO;
-using DRAROTEC.SimulationProtocol;
-using UtfBinary;
-using MathExt;
 using Rpg.Battle;
 using Simulation;
 
@@ -14,7 +10,6 @@ namespace Rpg.Battle.Data {
 	// 注意：
 	// 上のusing句ではなく、この下に【何も書かないこと】！
 	// この場所に記述されたusing句はエクスポートで出力されません
-	using Point = Wizardtools.Point;
 
 #region SwordCustomData
 
