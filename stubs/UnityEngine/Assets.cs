@@ -29,8 +29,9 @@ namespace UnityEngine
 				string file = find(path);
 				return file == null ? null : new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(path) };
 			}
-			return Player.BlankAsset(path, systemTypeInstance);
+			return cache_.Get(path, systemTypeInstance);
 		}
+		static readonly AssetCache cache_ = new AssetCache();
 		public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
 		public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
 		public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest(Load(path, type)); }
@@ -38,6 +39,19 @@ namespace UnityEngine
 		public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
 		public static void UnloadAsset(Object assetToUnload) { }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
+	}
+
+	// The same name and type load the same blank asset again, as a loaded asset stays loaded.
+	sealed class AssetCache
+	{
+		readonly Dictionary<string, Object> assets_ = new Dictionary<string, Object>();
+		public Object Get(string name, Type type)
+		{
+			string key = (type == null ? "" : type.FullName) + ":" + name;
+			Object o;
+			if (!assets_.TryGetValue(key, out o) || o == null) assets_[key] = o = Player.BlankAsset(name, type);
+			return o;
+		}
 	}
 
 	public class ResourceRequest : AsyncOperation
@@ -66,7 +80,8 @@ namespace UnityEngine
 		public Object Load(string name, Type type) { return LoadAsset(name, type); }
 		public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
 		public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
-		public Object LoadAsset(string name, Type type) { return Player.BlankAsset(name, type); }
+		readonly AssetCache cache_ = new AssetCache();
+		public Object LoadAsset(string name, Type type) { return cache_.Get(name, type); }
 		public AssetBundleRequest LoadAssetAsync(string name) { return LoadAssetAsync(name, typeof(Object)); }
 		public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return LoadAssetAsync(name, typeof(T)); }
 		public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest(LoadAsset(name, type)); }
@@ -181,7 +196,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (bundle_ == null && isDone && error_ == null) bundle_ = new AssetBundle(null) { name = Path.GetFileName(new Uri(url, UriKind.RelativeOrAbsolute).IsAbsoluteUri ? new Uri(url).LocalPath : url) };
+				if (bundle_ == null && isDone && error_ == null) bundle_ = new AssetBundle(url.Split('?')[0]);
 				return bundle_;
 			}
 		}
