@@ -196,7 +196,7 @@ namespace Simulation {
 				view_.UpdateView(originGearData_);
 			}
 
-			SimUIManager.ticker.Setup(SimConst.SysMessageID.EQUIP0039);
+			SimUIManager.ticker.Setup(TickerDef.EQUIP_AROUSAL_CHECK);
 			SelfCommand(base.cmdShow, args[0]);
 			Done();
 		}

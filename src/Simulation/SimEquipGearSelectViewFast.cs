@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using GameDatabase.Enum;
-using GameDatabase.DataModel;
 
 namespace Simulation
 {

@@ -68,7 +68,7 @@ namespace Simulation
                 case 0:
                     // Only DIRTY_SHOW plays the open animation; other flags use the base show
                     // immediately.
-                    if ((int)args[0] != (int)SimConstants.DIRTYFLAG.DIRTY_SHOW)
+                    if ((int)args[0] != (int)SimWindowChangeType.Open)
                     {
                         SelfCommand(base.cmdShow, args);
                         Done();
@@ -97,7 +97,7 @@ namespace Simulation
                 case 0:
                     // Only DIRTY_HIDE plays the animation in reverse; other flags use the base
                     // hide.
-                    if ((int)args[0] != (int)SimConstants.DIRTYFLAG.DIRTY_HIDE)
+                    if ((int)args[0] != (int)SimWindowChangeType.Close)
                     {
                         SelfCommand(base.cmdHide, args);
                         Done();

@@ -121,7 +121,7 @@ namespace Simulation
 
         public override void cmdShow()
         {
-            SimUIManager.ticker.Setup((int)SimTextConst.Type.FACE_TICKER);
+            SimUIManager.ticker.Setup((int)TickerDef.TUTORIAL_FACE);
 
             SelfCommand(base.cmdShow, args[(int)ArgsType.OLD_WINDOW_NO]);
             Done();

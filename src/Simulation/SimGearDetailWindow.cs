@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using DRAROTEC;
-using DRAROTEC.IO;
 using Simulation;
 
 namespace Simulation

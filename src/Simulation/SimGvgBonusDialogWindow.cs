@@ -1,4 +1,3 @@
-using GameDataBank;
 using DRAROTEC;
 using UnityEngine;
 

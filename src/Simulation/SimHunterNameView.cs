@@ -43,8 +43,8 @@ namespace Simulation
                     
                     // Camera culling uses the model's layer mask, so the camera renders only this
                     // hunter.
-                    hunterName_.hunterModel.SetupFaceSelect(SimConsts.FACE_BASE_WEAPON_ID,
-                        SimConsts.FACE_BASE_A_ARMOR_ID, SimConsts.FACE_BASE_B_ARMOR_ID, SimConsts.FACE_BASE_ARMOR_ID,
+                    hunterName_.hunterModel.SetupFaceSelect(GameDef.GEAR_INITIAL_WEAPON_LEADER,
+                        GameDef.GEAR_INITIAL_HEAD, GameDef.GEAR_INITIAL_BODY, GameDef.GEAR_INITIAL_ARM,
                         SimParamManager.jsonPlayerData.hunter.gender,
                         SimParamManager.jsonPlayerData.hunter.face,
                         SimHunterUtil.GetCullingLayerName((int)SimHunterUtil.HUNTER_COLOR.NORMAL));

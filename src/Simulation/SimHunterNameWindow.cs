@@ -48,7 +48,7 @@ namespace Simulation
 
         public override void cmdShow()
         {
-            SimUIManager.ticker.Setup((int)SimTextConst.Type.NAME_TICKER);
+            SimUIManager.ticker.Setup((int)TickerDef.TUTORIAL_NAME);
 
             SelfCommand(base.cmdShow, args[(int)ArgsType.OLD_WINDOW_NO]);
             Done();

@@ -46,6 +46,25 @@ namespace Simulation
 			Done();
 		}
 
+		/// <summary>
+		/// スライドせずにパネルを表示する（自前のアニメで開くダイアログ用）
+		/// </summary>
+		protected void ShowPanel()
+		{
+			UIPanel panel = SysUIPanelManager.GetPanel(panelId_).panel;
+			panel.transform.SetLocalPosition(0, 0, 0);
+			panel.alpha = 1;
+			panel.enabled = true;
+		}
+
+		/// <summary>
+		/// パネルの描画順
+		/// </summary>
+		protected void SetDepth(int depth)
+		{
+			SysUIPanelManager.GetPanel(panelId_).panel.depth = depth;
+		}
+
 		protected override void OnDestroy()
 		{
 			SysUIPanelManager.DestroyPanel(panelId_);

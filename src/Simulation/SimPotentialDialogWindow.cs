@@ -1,7 +1,6 @@
 using System;
 using DRAROTEC;
 using UnityEngine;
-using DRAROTEC.UIWidgets;
 
 namespace Simulation
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using DRAROTEC;
-using DRAROTEC.Coroutine;
 using UnityEngine;
 
 namespace Simulation {

@@ -1,5 +1,4 @@
 using DRAROTEC;
-using DRAROTEC.Coroutine;
 using UnityEngine;
 
 namespace Simulation {

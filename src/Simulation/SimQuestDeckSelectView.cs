@@ -1,6 +1,5 @@
 using UnityEngine;
 using DRAROTEC;
-using DRAROTEC.UI;
 using System;
 
 namespace Simulation

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using DRAROTEC;
-using DRAROTEC.IO;
 
 namespace Simulation
 {

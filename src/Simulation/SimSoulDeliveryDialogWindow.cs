@@ -3,7 +3,6 @@ using System;
 
 
 using DRAROTEC;
-using DRAROTEC.IO;
 
 namespace Simulation
 {

@@ -1,4 +1,3 @@
-using DRAROTEC.IO;
 
 namespace Simulation
 {

@@ -487,7 +487,7 @@ namespace Simulation
 		public override void cmdShow()
 		{
 			SimUIManager.ticker.Setup(
-				SimSystemMessageTextData.MESSAGE_ID.GEARLEVELUP_ASSIST
+				TickerDef.EQUIP_STRENGTH_RESULT
 			);
 			SelfCommand( base.cmdShow, args[0] );
 			Done();

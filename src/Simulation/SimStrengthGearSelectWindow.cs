@@ -165,7 +165,7 @@ namespace Simulation
 			
 			  
 			SimUIManager.ticker.Setup(
-				SimSystemMessageTextData.MESSAGE_ID.RECEIVED_ITEM_LIST
+				TickerDef.EQUIP_STRENGTH_CHECK_MATERIAL
 			);
 			SelfCommand( base.cmdShow, args[0] );
 			Done();

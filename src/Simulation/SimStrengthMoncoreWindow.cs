@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using DRAROTEC;
-using SimulationData;
-using DRAROTEC.Http;
 
 namespace Simulation
 {

@@ -1,4 +1,3 @@
-using GameUtility;
 using UnityEngine;
 
 namespace Simulation

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DRAROTEC;
-using GameUtility;
 
 namespace Simulation
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameUtility;
 using UnityEngine;
 
 namespace Simulation

@@ -74,7 +74,7 @@ namespace Simulation {
 			_AbilityTextBeforeLabel.text = gearBaseData.awake[gearData.awakeCount].abilityDetail;
 			foreach (var label in _labelAbilityTitle)
 			{
-				label.text = SysTextData.GetText(gearBaseData.type == SimLocalDefinition.GearType.HEAD ? "common_head_ability" : "common_ability");
+				label.text = SysTextData.GetText(gearBaseData.type == GameDef.GEAR_TYPE_G_HEAD ? "common_head_ability" : "common_ability");
 			}
 			// At the last awake level there is no next ability, so the "after" column is cleared.
 			if (gearData.awakeCount + 1 >= gearBaseData.awake.Length) {

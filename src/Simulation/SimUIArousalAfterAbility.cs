@@ -60,8 +60,8 @@ namespace Simulation {
 			abilityCount[1] = (gearBaseData.awake.Length - 1).ToString();
 			_AbilityTextLabel.text = gearBaseData.awake[gearData.awakeCount].abilityDetail;
 			_AbilityCountLabel.text = SysTextData.GetText("equip_fraction", abilityCount[0], abilityCount[1]);
-			_labelAbilityTitle.text = SysTextData.GetText(gearBaseData.type == SimLocalDefinition.GearType.HEAD ? "common_head_ability" : "common_ability");
-			_labelAbility.text = SysTextData.GetText(gearBaseData.type == SimLocalDefinition.GearType.HEAD ? "common_head_ability" : "common_ability");
+			_labelAbilityTitle.text = SysTextData.GetText(gearBaseData.type == GameDef.GEAR_TYPE_G_HEAD ? "common_head_ability" : "common_ability");
+			_labelAbility.text = SysTextData.GetText(gearBaseData.type == GameDef.GEAR_TYPE_G_HEAD ? "common_head_ability" : "common_ability");
 			if(_iconTransform != null && gearIcon_ == null) {
 				// 武具アイコンデータの読み込み・追加
 				gearIcon_ = SysGameObjectExtension.InstantiateAsChild(SimResourceManager.GetPrefab("Assets/Sim Assets/Interfaces/Prefabs/Icon/SimUIGearIcon.prefab"), _iconTransform).GetComponent<SimUIGearIcon>();

@@ -182,12 +182,12 @@ namespace Simulation
 			// raw status.
 			if(jsonContestTop_.contestEventType == 1)
 			{
-				contestStatus = SimGameConstant.ContestStatus.None;
+				contestStatus = GameDef.CONTEST_STATUS_NONE;
 			}
 
 			switch (contestStatus)
 			{
-				case SimGameConstant.ContestStatus.None:
+				case GameDef.CONTEST_STATUS_NONE:
 				// Status values that are not known fall back to the "none" layout.
 				default:
 				{
@@ -203,7 +203,7 @@ namespace Simulation
 					_labelTitleRanking.text = SysTextData.GetText ("contest_player_ranking_none");
 					break;
 				}
-				case SimGameConstant.ContestStatus.TermPrepare:
+				case GameDef.CONTEST_STATUS_PREPARE:
 				{
 					_goSchedule.SetActive (true);
 					_goBanner.SetActive (false);
@@ -215,7 +215,7 @@ namespace Simulation
 
 					break;
 				}
-				case SimGameConstant.ContestStatus.TermOpen:
+				case GameDef.CONTEST_STATUS_OPEN:
 				{
 					_goSchedule.SetActive (true);
 					_goBanner.SetActive (false);
@@ -226,7 +226,7 @@ namespace Simulation
 					_labelTitleRanking.text = SysTextData.GetText ("contest_player_ranking_open");
 					break;
 				}
-				case SimGameConstant.ContestStatus.TermJudge:
+				case GameDef.CONTEST_STATUS_JUDGE:
 				{
 					_goSchedule.SetActive (true);
 					_goBanner.SetActive (false);
@@ -266,7 +266,7 @@ namespace Simulation
 			TimeSpan endTimeSpan = endTime.Subtract (SysTime.GetDateTime ());
 			// The quest button is enabled only while the raw status is TermOpen and the end time
 			// has not passed.
-			if (jsonContestTop_.status != SimGameConstant.ContestStatus.TermOpen || endTimeSpan.TotalSeconds < 0.0)
+			if (jsonContestTop_.status != GameDef.CONTEST_STATUS_OPEN || endTimeSpan.TotalSeconds < 0.0)
 			{
 				_buttonQuest.isEnable = false;
 				_labelRestTime.text = SysTextData.GetText ("common_hhmmss", "--", "--", "--");

@@ -26,21 +26,21 @@ namespace Simulation
 			// Any other value falls through to the "none" label.
 			switch (status)
 			{
-				case SimGameConstant.ContestStatus.None:
+				case GameDef.CONTEST_STATUS_NONE:
 				default:
 					_label.text = SysTextData.GetText ("contest_button_none");
 					break;
-				case SimGameConstant.ContestStatus.TermPrepare:
+				case GameDef.CONTEST_STATUS_PREPARE:
 				{
 					_label.text = SysTextData.GetText ("contest_button_prepare");
 					break;
 				}
-				case SimGameConstant.ContestStatus.TermOpen:
+				case GameDef.CONTEST_STATUS_OPEN:
 				{
 					_label.text = SysTextData.GetText ("contest_button_open");
 					break;
 				}
-				case SimGameConstant.ContestStatus.TermJudge:
+				case GameDef.CONTEST_STATUS_JUDGE:
 				{
 					_label.text = SysTextData.GetText ("contest_button_judge");
 					break;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DRAROTEC = UnityLibraryJalvezo;
 
 namespace Simulation{
 	/// <summary>

@@ -106,8 +106,8 @@ namespace Simulation
             // The default is female, but ModelSetup shows the male model; the tutorial path keeps
             // them out of step until a gender button is pressed.
             gender_ = FACE_FEMALE;
-            _maleButton.buttonNo = SimConsts.TYPE_GENDER_MALE;
-            _femaleButton.buttonNo = SimConsts.TYPE_GENDER_FEMALE;
+            _maleButton.buttonNo = GameDef.GENDER_MALE;
+            _femaleButton.buttonNo = GameDef.GENDER_FAMALE;
 
             // After the full loop, faceNo has wrapped back to the start index, so the start face
             // is shown as selected.
@@ -126,16 +126,16 @@ namespace Simulation
             foreach (var faceModel in cellFaces_)
             {
                 faceModel.hunterModels[FACE_MALE].layerName = SimHunterUtil.GetCullingLayerName((int)SimHunterUtil.HUNTER_COLOR.NORMAL);
-                faceModel.hunterModels[FACE_MALE].SetupFaceSelect(SimConsts.FACE_BASE_WEAPON_ID,
-                    SimConsts.FACE_BASE_A_ARMOR_ID, SimConsts.FACE_BASE_B_ARMOR_ID, SimConsts.FACE_BASE_ARMOR_ID,
-                    SimConsts.TYPE_GENDER_MALE,
+                faceModel.hunterModels[FACE_MALE].SetupFaceSelect(GameDef.GEAR_INITIAL_WEAPON_LEADER,
+                    GameDef.GEAR_INITIAL_HEAD, GameDef.GEAR_INITIAL_BODY, GameDef.GEAR_INITIAL_ARM,
+                    GameDef.GENDER_MALE,
                     faceModel.faceData.face_id);
                 faceModel.hunterModels[FACE_MALE].gameObject.SetActive(true);
 
                 faceModel.hunterModels[FACE_FEMALE].layerName = SimHunterUtil.GetCullingLayerName((int)SimHunterUtil.HUNTER_COLOR.NORMAL);
-                faceModel.hunterModels[FACE_FEMALE].SetupFaceSelect(SimConsts.FACE_BASE_WEAPON_ID,
-                    SimConsts.FACE_BASE_A_ARMOR_ID, SimConsts.FACE_BASE_B_ARMOR_ID, SimConsts.FACE_BASE_ARMOR_ID,
-                    SimConsts.TYPE_GENDER_FEMALE,
+                faceModel.hunterModels[FACE_FEMALE].SetupFaceSelect(GameDef.GEAR_INITIAL_WEAPON_LEADER,
+                    GameDef.GEAR_INITIAL_HEAD, GameDef.GEAR_INITIAL_BODY, GameDef.GEAR_INITIAL_ARM,
+                    GameDef.GENDER_FAMALE,
                     faceModel.faceData.face_id);
                 faceModel.hunterModels[FACE_FEMALE].gameObject.SetActive(false);
             }
@@ -145,9 +145,9 @@ namespace Simulation
         {
             // nowGender and preGender index hunterModels, so they are always 0 or 1, while gender_
             // stores the SimConsts gender value.
-            int nowGender = (gender == SimConsts.TYPE_GENDER_MALE) ? FACE_MALE : FACE_FEMALE;
-            int preGender = (gender == SimConsts.TYPE_GENDER_MALE) ? FACE_FEMALE : FACE_MALE;
-            gender_ = (gender == SimConsts.TYPE_GENDER_MALE) ? SimConsts.TYPE_GENDER_MALE : SimConsts.TYPE_GENDER_FEMALE;
+            int nowGender = (gender == GameDef.GENDER_MALE) ? FACE_MALE : FACE_FEMALE;
+            int preGender = (gender == GameDef.GENDER_MALE) ? FACE_FEMALE : FACE_MALE;
+            gender_ = (gender == GameDef.GENDER_MALE) ? GameDef.GENDER_MALE : GameDef.GENDER_FAMALE;
 
             foreach (var cellModel in cellFaces_)
             {

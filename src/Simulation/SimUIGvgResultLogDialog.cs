@@ -1,5 +1,4 @@
 using DRAROTEC;
-using GameDataBank;
 using UnityEngine;
 
 namespace Simulation

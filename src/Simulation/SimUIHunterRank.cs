@@ -1,7 +1,5 @@
 using UnityEngine;
 using DRAROTEC;
-using Rpg.Ui;
-using Rpg.Network.Sd;
 
 namespace Simulation
 {

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using DRAROTEC;
-using DRAROTEC.Constants;
-using DRAROTEC.IO;
 using UnityEngine ;
 
 namespace Simulation {

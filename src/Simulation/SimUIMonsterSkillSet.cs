@@ -1,6 +1,5 @@
 using UnityEngine;
 using DRAROTEC;
-using DRAROTEC.IO;
 
 namespace Simulation {
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using DRAROTEC;
-using DRAROTEC.Constants;
 using UnityEngine;
 
 namespace Simulation {
