@@ -188,7 +188,7 @@ namespace Simulation
                     break;
                 case 2:
                     {
-                        if ((int)lastRequest.result == (int)SimSeqWebViewDialogResult.Cancel)
+                        if ((int)lastRequest.result == (int)SimSeqWebViewDialog.RESULT.NO)
                         {
                             Done();
                             return;
