@@ -42,7 +42,7 @@ namespace DalreNor {
         public bool Initialize() {
             if (!initialized) {
                 recvPtr = Utils.Malloc(Context.loginRecvSize);
-                int workSize = Dorbetor.Sphingo.SPCSM_CALC_AWORK_SIZE(Context.loginLargeBufNum, Context.loginHeapSize);
+                int workSize = Dorbetor.Sphingo.SPCSM_CALC_AWORK_SIZE(Context.loginLargeBufNum, Context.loginHeapSize, 0);
                 workPtr = Utils.Malloc(workSize);
                 SPE_RETCODE ret = Dorbetor.Sphingo.spcsSetWorkInfo(workPtr, workSize, Context.loginLargeBufNum, Context.loginHeapSize, ref param);
                 if (ret != SPE_RETCODE.SPE_SUCCESS) {
@@ -261,7 +261,7 @@ namespace DalreNor {
         public bool Initialize() {
             if (!initialized) {
                 recvPtr = Utils.Malloc(Context.loginRecvSize);
-                int workSize = Dorbetor.Sphingo.SPCSM_CALC_AWORK_SIZE(Context.loginLargeBufNum, Context.loginHeapSize);
+                int workSize = Dorbetor.Sphingo.SPCSM_CALC_AWORK_SIZE(Context.loginLargeBufNum, Context.loginHeapSize, 0);
                 workPtr = Utils.Malloc(workSize);
                 SPE_RETCODE ret = Dorbetor.Sphingo.spcsSetWorkInfoEx(workPtr, workSize, Context.loginLargeBufNum, Context.loginHeapSize, ref param);
                 if (ret != SPE_RETCODE.SPE_SUCCESS) {
@@ -288,6 +288,7 @@ namespace DalreNor {
                     return false;
                 }
 
+                phase = Phase.AsyncWait;
                 // The callbacks may run on a DNS thread and write phase and the address fields
                 // without locking, while Execute reads them on the main thread.
                 IPv6Context.ResolveServerAddr(Context.loginAddr, (servAddr) => {
@@ -297,10 +298,6 @@ namespace DalreNor {
                         phase = Phase.Start;
                     });
                 });
-                // Set after starting resolution. A literal address completes synchronously, so
-                // this overwrites the Start phase the callback just set and Execute never leaves
-                // AsyncWait.
-                phase = Phase.AsyncWait;
                 
                 initialized = true;
             }
