@@ -650,7 +650,7 @@ public class AffectDispatcher {
 				// A hunter affecter's Heal gear potential adds to the percentage before scaling.
 				// The sum is floored at 0, so a negative potential can cancel the heal but never
 				// turn it into damage. Example: 30 plus -40 gives 0.
-				affectValue = DRAROTEC.SysUtil.Max(0, affectValue + hunter.GearPotential.Affect(Hunter.Potential.AffectType.Heal));
+				affectValue = DRAROTEC.SysUtil.Max(0, affectValue + hunter.GearPotential.Affect(GearPotentialAffectDef.GEAR_POTENTIAL_AFFECT_HEAL));
 			}
 			// affectValue is read as a rate over 100 of the target's max life. Example: max 2000
 			// with 25 heals 500.
@@ -2252,7 +2252,7 @@ public class AffectDispatcher {
 		var hunter = affecter as Hunter;
 		if(hunter != null)
 		{
-			long value = hunter.GearPotential.Affect(Hunter.Potential.AffectType.PoisonRate);
+			long value = hunter.GearPotential.Affect(GearPotentialAffectDef.GEAR_POTENTIAL_AFFECT_POISON_RATE);
 			affectRate = UnityEngine.Mathf.Max(0, affectRate + (value > int.MaxValue ? int.MaxValue : (int)value));
 		}
 		return AffectMonsterCondition(
@@ -2286,7 +2286,7 @@ public class AffectDispatcher {
 		var hunter = affecter as Hunter;
 		if(hunter != null)
 		{
-			long value = hunter.GearPotential.Affect(Hunter.Potential.AffectType.BlindRate);
+			long value = hunter.GearPotential.Affect(GearPotentialAffectDef.GEAR_POTENTIAL_AFFECT_BLIND_RATE);
 			affectRate = UnityEngine.Mathf.Max(0, affectRate + (value > int.MaxValue ? int.MaxValue : (int)value));
 		}
 		return AffectMonsterCondition(
@@ -2320,7 +2320,7 @@ public class AffectDispatcher {
 		var hunter = affecter as Hunter;
 		if(hunter != null)
 		{
-			long value = hunter.GearPotential.Affect(Hunter.Potential.AffectType.StunRate);
+			long value = hunter.GearPotential.Affect(GearPotentialAffectDef.GEAR_POTENTIAL_AFFECT_STUN_RATE);
 			affectRate = UnityEngine.Mathf.Max(0, affectRate + (value > int.MaxValue ? int.MaxValue : (int)value));
 		}
 		return AffectMonsterCondition(
@@ -2354,7 +2354,7 @@ public class AffectDispatcher {
 		var hunter = affecter as Hunter;
 		if(hunter != null)
 		{
-			long value = hunter.GearPotential.Affect(Hunter.Potential.AffectType.SleepRate);
+			long value = hunter.GearPotential.Affect(GearPotentialAffectDef.GEAR_POTENTIAL_AFFECT_SLEEP_RATE);
 			affectRate = UnityEngine.Mathf.Max(0, affectRate + (value > int.MaxValue ? int.MaxValue : (int)value));
 		}
 		return AffectMonsterCondition(
@@ -2388,7 +2388,7 @@ public class AffectDispatcher {
 		var hunter = affecter as Hunter;
 		if(hunter != null)
 		{
-			long value = hunter.GearPotential.Affect(Hunter.Potential.AffectType.FlamesRate);
+			long value = hunter.GearPotential.Affect(GearPotentialAffectDef.GEAR_POTENTIAL_AFFECT_FLAMES_RATE);
 			affectRate = UnityEngine.Mathf.Max(0, affectRate + (value > int.MaxValue ? int.MaxValue : (int)value));
 		}
 		return AffectMonsterCondition(
@@ -2422,7 +2422,7 @@ public class AffectDispatcher {
 		var hunter = affecter as Hunter;
 		if(hunter != null)
 		{
-			long value = hunter.GearPotential.Affect(Hunter.Potential.AffectType.FreezeRate);
+			long value = hunter.GearPotential.Affect(GearPotentialAffectDef.GEAR_POTENTIAL_AFFECT_FREEZE_RATE);
 			affectRate = UnityEngine.Mathf.Max(0, affectRate + (value > int.MaxValue ? int.MaxValue : (int)value));
 		}
 		return AffectMonsterCondition(
@@ -2456,7 +2456,7 @@ public class AffectDispatcher {
 		var hunter = affecter as Hunter;
 		if(hunter != null)
 		{
-			long value = hunter.GearPotential.Affect(Hunter.Potential.AffectType.BindRate);
+			long value = hunter.GearPotential.Affect(GearPotentialAffectDef.GEAR_POTENTIAL_AFFECT_BIND_RATE);
 			affectRate = UnityEngine.Mathf.Max(0, affectRate + (value > int.MaxValue ? int.MaxValue : (int)value));
 		}
 		return AffectMonsterCondition(
@@ -2490,7 +2490,7 @@ public class AffectDispatcher {
 		var hunter = affecter as Hunter;
 		if(hunter != null)
 		{
-			long value = hunter.GearPotential.Affect(Hunter.Potential.AffectType.ShockRate);
+			long value = hunter.GearPotential.Affect(GearPotentialAffectDef.GEAR_POTENTIAL_AFFECT_SHOCK_RATE);
 			affectRate = UnityEngine.Mathf.Max(0, affectRate + (value > int.MaxValue ? int.MaxValue : (int)value));
 		}
 		return AffectMonsterCondition(
@@ -2524,7 +2524,7 @@ public class AffectDispatcher {
 		var hunter = affecter as Hunter;
 		if(hunter != null)
 		{
-			long value = hunter.GearPotential.Affect(Hunter.Potential.AffectType.WeakRate);
+			long value = hunter.GearPotential.Affect(GearPotentialAffectDef.GEAR_POTENTIAL_AFFECT_WEAK_RATE);
 			affectRate = UnityEngine.Mathf.Max(0, affectRate + (value > int.MaxValue ? int.MaxValue : (int)value));
 		}
 		return AffectMonsterCondition(

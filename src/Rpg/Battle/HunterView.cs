@@ -876,6 +876,11 @@ namespace Rpg.Battle
 			if ( subView != null ) subView.ShowAttrIcon( attr );
 		}
 
+		public void ShowAttrIcon( BattleAttrIconView.AttrImageType attr )
+		{
+			ShowAttrIcon( (int)attr );
+		}
+
 		/// <summary>
 		/// Balloon the message.
 		/// </summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using DRAROTEC;
 using Rpg.Battle.Data;
 using Simulation;
-using GameSettings = Valvobex.MoonShot.Core.GameSettings; //流れでGameSettingsにしています
 
 namespace Rpg.Battle
 {

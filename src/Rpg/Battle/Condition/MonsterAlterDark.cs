@@ -15,16 +15,16 @@ namespace Rpg.Battle.Condition
 		protected override void OnInactivateSelf( BattleMaster battleMaster, Monster monster, ConditionSet<Monster.ConditionFactor>.FactorInfo info )
 		{
 			// The icon falls back to None unless another attribute change still applies.
-			monster.AlterAttribute = (int)Monster.Data.AttributeType.None;
+			monster.AlterAttribute = (int)Data.MonsterData.Attribute.None;
 
 			// 属性状態に応じてアイコン更新
-			monster.View.ShowAttrIcon( monster.IsAttributeChanged ? monster.Attribute : (int)Monster.Data.AttributeType.None );
+			monster.View.ShowAttrIcon( monster.IsAttributeChanged ? monster.Attribute : (int)Data.MonsterData.Attribute.None );
 		}
 
 		//--------------------------------------------
 		protected override void OnActivateSelf( BattleMaster battleMaster, Monster monster, ConditionSet<Monster.ConditionFactor>.FactorInfo info )
 		{
-			monster.AlterAttribute = (int)Monster.Data.AttributeType.Dark;
+			monster.AlterAttribute = (int)Data.MonsterData.Attribute.Dark;
 			monster.View.ShowAttrIcon( monster.Attribute );
 		}
 	}

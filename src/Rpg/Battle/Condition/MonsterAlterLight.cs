@@ -16,16 +16,16 @@ namespace Rpg.Battle.Condition
 		{
 			// Clearing the alter shows the Attribute icon only while IsAttributeChanged is still
 			// set.
-			monster.AlterAttribute = (int)Monster.Data.AttributeType.None;
+			monster.AlterAttribute = (int)Data.MonsterData.Attribute.None;
 
 			// 属性状態に応じてアイコン更新
-			monster.View.ShowAttrIcon( monster.IsAttributeChanged ? monster.Attribute : (int)Monster.Data.AttributeType.None );
+			monster.View.ShowAttrIcon( monster.IsAttributeChanged ? monster.Attribute : (int)Data.MonsterData.Attribute.None );
 		}
 
 		//--------------------------------------------
 		protected override void OnActivateSelf( BattleMaster battleMaster, Monster monster, ConditionSet<Monster.ConditionFactor>.FactorInfo info )
 		{
-			monster.AlterAttribute = (int)Monster.Data.AttributeType.Light;
+			monster.AlterAttribute = (int)Data.MonsterData.Attribute.Light;
 
 			monster.View.ShowAttrIcon( monster.Attribute );
 		}

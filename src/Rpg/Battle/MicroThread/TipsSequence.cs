@@ -1,4 +1,3 @@
-using Rpg.Battle.UI;
 using Rpg.Battle.Widget;
 using Simulation;
 using System.Collections;

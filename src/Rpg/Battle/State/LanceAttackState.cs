@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using DRAROTEC.UI;
 using Rpg.Battle.Data;
 using Rpg.Battle.Effector;
 using Random = UnityEngine.Random;

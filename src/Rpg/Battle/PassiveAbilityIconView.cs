@@ -1,0 +1,20 @@
+using UnityEngine;
+
+namespace Rpg.Battle
+{
+	/// <summary>
+	/// 特性効果アイコン
+	/// </summary>
+	public class PassiveAbilityIconView : MonoBehaviour
+	{
+		[SerializeField]
+		private UISprite dispIcon = null;
+
+		[SerializeField]
+		private UILabel dispLabel = null;
+
+		public string IconName { set { dispIcon.spriteName = value; } }
+
+		public string Label { set { dispLabel.text = value; } }
+	}
+}
