@@ -27,6 +27,8 @@ namespace SphingoForUnity
         public bool isNull { get { return buf == 0; } }
         public static explicit operator uint(SPT_SPID spid) { return spid.buf; }
         public static explicit operator SPT_SPID(uint value) { SPT_SPID spid; spid.buf = value; return spid; }
+        public string ToString(string format) { return buf.ToString(format); }
+        public override string ToString() { return buf.ToString("X8"); }
     }
 
     /// <summary>

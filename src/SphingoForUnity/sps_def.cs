@@ -554,7 +554,7 @@ namespace SphingoForUnity
     /// last error = 264.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Pack = 1, Size = 264)]
-    public unsafe struct SPS_STATISTICS
+    public unsafe partial struct SPS_STATISTICS
     {
         
         [FieldOffset(0)]

@@ -794,8 +794,7 @@ SP_API int spCreateLobby(void *hdl, uint32_t attr, uint16_t *ticket) {
 	if (!res) {
 		obj_t *o = lobby_create(c, attr);
 		if (!o) RET(fail(ERR_TCB_FULL));
-		src = o->spid;
-		lobby_join(c, o->spid);
+		src = o->spid;                       /* the creator joins it with spJoinToLobby */
 	}
 	reply_basic(c, CMD_CREATE_LOBBY, src, res, *ticket);
 	RET(SPE_OK);
