@@ -12,7 +12,9 @@ namespace Host
 		static readonly string[][] table =
 		{
 			new[] { "bootstrap", "Rpg.RpgBootstrap" },
-			new[] { "Title", "DRAROTEC.SysResidentManager", "DRAROTEC.SysCommandManager", "Simulation.SimTitleRoot" },
+			new[] { "Title", "DRAROTEC.SysResidentManager", "DRAROTEC.SysCommandManager", "DRAROTEC.SysThreadPool", "DRAROTEC.SysUIRoot",
+				"DRAROTEC.SysUIPanelManager", "DRAROTEC.SysTextData", "Simulation.SimParamManager", "Simulation.SimSeqHttpRequestManager",
+				"Simulation.SimLoading", "Simulation.SimUIManager", "Simulation.SimTitleRoot" },
 			new[] { "SimRoot", "DRAROTEC.SysCommandManager", "Simulation.SimRoot" },
 			new[] { "BattleScene", "DRAROTEC.SysCommandManager", "Rpg.Battle.SeqBattleMain" },
 			new[] { "Rpg", "DRAROTEC.SysCommandManager", "Rpg.RpgRoot" },

@@ -86,6 +86,11 @@ namespace DRAROTEC
 		/// </summary>
 		public static string serverName { get { return serverName_ ?? get_( "serverName", string.Empty ); } }
 
+		/// <summary>
+		/// 時刻サーバー（SimNTP）
+		/// </summary>
+		public static string ntpServer { get { return get_( "ntpServer", string.Empty ); } }
+
 		public static string romVersion { get { return get_( "romVersion", string.Empty ); } }
 
 		public static string romName { get { return get_( "romName", string.Empty ); } }

@@ -7,7 +7,7 @@ namespace Simulation
 {
     public class SimNTP
     {
-        private static readonly string NTP_URL = "https://ntp-a1.nict.go.jp/cgi-bin/json";
+        private static string NTP_URL { get { return SysBuildSetting.ntpServer; } }
 
         //サーバから日時を取得する
         public void GetTimestamp(Action<DateTime?> callback)

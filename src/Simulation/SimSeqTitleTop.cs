@@ -3,8 +3,6 @@ using System.Runtime.Serialization.Json;
 using Rpg;
 
 using DRAROTEC;
-using DRAROTEC.MVC;
-using DRAROTEC.UI;
 
 namespace Simulation
 {
