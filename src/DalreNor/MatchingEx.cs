@@ -3,6 +3,8 @@ using Dorbetor;
 
 namespace DalreNor
 {
+	using Sphingo = Dorbetor.Sphingo;
+	using SphingoDef = Dorbetor.SphingoDef;
 /// <summary>
 /// Polled state machine: Initialize once, then call Execute each frame until it returns 1 (success)
 /// or -1 (error).
@@ -77,6 +79,7 @@ public class MatchingEx : IDisposable, IConnector
 			return false;
 		}
 
+		phase = Phase.AsyncWait;
 		// start ipv6 managed on the background
 		IPv6Context.ResolveServerAddr(
 			Context.matchAddr,
@@ -98,10 +101,6 @@ public class MatchingEx : IDisposable, IConnector
 				});
 		});
 	
-
-		// Set after starting the resolution; if the callbacks run synchronously, this line would
-		// overwrite Start with AsyncWait.
-		phase = Phase.AsyncWait;
 		initialized = true;
 		return true;
 	}
