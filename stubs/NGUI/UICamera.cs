@@ -12,6 +12,23 @@ public class UICamera : MonoBehaviour
 	/// <summary>Whether more than one finger may touch at a time.</summary>
 	public bool allowMultiTouch = true;
 
+	/// <summary>The layers whose objects a touch seen through this camera may reach. The host names the object
+	/// touched itself (art and scenes, and so the layers of the UI, are not here), so it is kept, not applied.</summary>
+	public LayerMask eventReceiverMask = -1;
+
+	Camera mCam;
+
+	/// <summary>The camera the UI is seen through, on the same object.</summary>
+	public Camera cachedCamera
+	{
+		get
+		{
+			if (mCam == null) mCam = GetComponent<Camera>();
+			if (mCam == null) mCam = gameObject.AddComponent<Camera>();
+			return mCam;
+		}
+	}
+
 	/// <summary>The object the last press went to.</summary>
 	static public GameObject currentTouch;
 

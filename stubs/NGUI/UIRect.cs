@@ -58,6 +58,12 @@ public abstract class UIRect : MonoBehaviour
 		}
 	}
 
+	/// <summary>Anchors the four sides to the target's sides.</summary>
+	public void SetAnchor (Transform t)
+	{
+		SetAnchor(t != null ? t.gameObject : null, 0, 0, 0, 0);
+	}
+
 	/// <summary>Anchors the four sides to the target's sides, each moved in by the given pixels.</summary>
 	public void SetAnchor (GameObject go, int left, int bottom, int right, int top)
 	{

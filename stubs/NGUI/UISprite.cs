@@ -39,6 +39,22 @@ public class UITexture : UIWidget
 {
 	/// <summary>A second tint the texture is drawn with.</summary>
 	public Color color2 = Color.white;
+
+	[SerializeField] Texture mTexture;
+	[SerializeField] Shader mShader;
+
+	/// <summary>The texture shown: the one set, else the material's.</summary>
+	public override Texture mainTexture
+	{
+		get { return mTexture != null ? mTexture : base.mainTexture; }
+		set { if (mTexture != value) { RemoveFromPanel(); mTexture = value; mChanged = true; } }
+	}
+
+	public override Shader shader
+	{
+		get { return mShader != null ? mShader : base.shader; }
+		set { if (mShader != value) { mShader = value; mChanged = true; } }
+	}
 }
 
 /// <summary>The place and size of one sprite in an atlas texture, in pixels.</summary>
@@ -56,6 +72,16 @@ public class UIAtlas : MonoBehaviour
 {
 	[SerializeField] List<UISpriteData> mSprites = new List<UISpriteData>();
 	[SerializeField] bool mPremultipliedAlpha = false;
+	[SerializeField] Material mMaterial;
+
+	/// <summary>The material the sprites are drawn with; its texture holds them.</summary>
+	public Material spriteMaterial
+	{
+		get { return mMaterial; }
+		set { mMaterial = value; }
+	}
+
+	public Texture texture { get { return mMaterial != null ? mMaterial.mainTexture : null; } }
 
 	public List<UISpriteData> spriteList
 	{

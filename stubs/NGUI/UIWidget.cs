@@ -24,6 +24,29 @@ public class UIWidget : UIRect
 	/// <summary>The draw call the widget is drawn in; nothing is drawn here, so there is none.</summary>
 	public UIDrawCall drawCall;
 
+	[SerializeField] protected Material mMat;
+
+	/// <summary>The material the widget is drawn with.</summary>
+	public virtual Material material
+	{
+		get { return mMat; }
+		set { if (mMat != value) { RemoveFromPanel(); mMat = value; mChanged = true; } }
+	}
+
+	/// <summary>The texture the widget is drawn with: its material's.</summary>
+	public virtual Texture mainTexture
+	{
+		get { Material mat = material; return mat != null ? mat.mainTexture : null; }
+		set { throw new System.NotImplementedException(GetType() + " has no mainTexture setter"); }
+	}
+
+	/// <summary>The shader the widget is drawn with: its material's.</summary>
+	public virtual Shader shader
+	{
+		get { Material mat = material; return mat != null ? mat.shader : null; }
+		set { throw new System.NotImplementedException(GetType() + " has no shader setter"); }
+	}
+
 	public Color color
 	{
 		get { return mColor; }
@@ -95,6 +118,12 @@ public class UIWidget : UIRect
 			for (int i = 0; i < 4; ++i) c[i] = transform.TransformPoint(c[i]);
 			return c;
 		}
+	}
+
+	public void SetDimensions (int w, int h)
+	{
+		width = w;
+		height = h;
 	}
 
 	public void MarkAsChanged () { mChanged = true; }

@@ -6,6 +6,11 @@ namespace UnityEngine
 {
 	public struct LayerMask
 	{
+		int mask_;
+		public int value { get { return mask_; } set { mask_ = value; } }
+		public static implicit operator int(LayerMask mask) { return mask.mask_; }
+		public static implicit operator LayerMask(int mask) { return new LayerMask { mask_ = mask }; }
+
 		// The project's layer table (its settings) is not here: the built-in layers keep their numbers, and each
 		// other name gets the next free user layer the first time it is asked for.
 		static readonly List<string> layers_ = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
