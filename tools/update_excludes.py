@@ -26,6 +26,8 @@ def main():
         write(excluded)
         code, out = build()
         errors = ERROR.findall(out)
+        with open(os.path.join(ROOT, 'obj', 'excludes-round%d.log' % round_), 'w') as log:
+            log.write(out)
         bad, outside = set(), set()
         for path, cs, msg in errors:
             rel = os.path.relpath(path.strip(), ROOT).replace(os.sep, '/')
