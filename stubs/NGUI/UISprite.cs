@@ -39,6 +39,14 @@ public class UITexture : UIWidget
 {
 	/// <summary>A second tint the texture is drawn with.</summary>
 	public Color color2 = Color.white;
+
+	[SerializeField] Texture mTexture;
+
+	public override Texture mainTexture
+	{
+		get { return mTexture; }
+		set { if (mTexture != value) { mTexture = value; mChanged = true; } }
+	}
 }
 
 /// <summary>The place and size of one sprite in an atlas texture, in pixels.</summary>
@@ -56,6 +64,11 @@ public class UIAtlas : MonoBehaviour
 {
 	[SerializeField] List<UISpriteData> mSprites = new List<UISpriteData>();
 	[SerializeField] bool mPremultipliedAlpha = false;
+	[SerializeField] Material material;
+
+	/// <summary>The material the sprites are drawn with, and its texture.</summary>
+	public Material spriteMaterial { get { return material; } set { material = value; } }
+	public Texture texture { get { return material != null ? material.mainTexture : null; } }
 
 	public List<UISpriteData> spriteList
 	{

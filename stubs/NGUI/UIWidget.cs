@@ -99,6 +99,11 @@ public class UIWidget : UIRect
 
 	public void MarkAsChanged () { mChanged = true; }
 
+	/// <summary>What the widget is drawn with; a plain widget has none, and its texture and shader are the material's.</summary>
+	public virtual Material material { get { return null; } set { } }
+	public virtual Texture mainTexture { get { Material mat = material; return mat != null ? mat.mainTexture : null; } set { } }
+	public virtual Shader shader { get { Material mat = material; return mat != null ? mat.shader : null; } set { } }
+
 	/// <summary>Forgets the panel, so that the widget looks its panel up again.</summary>
 	public void RemoveFromPanel () { mPanel = null; }
 
