@@ -41,11 +41,19 @@ public class UITexture : UIWidget
 	public Color color2 = Color.white;
 
 	[SerializeField] Texture mTexture;
+	[SerializeField] Shader mShader;
 
+	/// <summary>The texture shown: the one set, else the material's.</summary>
 	public override Texture mainTexture
 	{
-		get { return mTexture; }
-		set { if (mTexture != value) { mTexture = value; mChanged = true; } }
+		get { return mTexture != null ? mTexture : base.mainTexture; }
+		set { if (mTexture != value) { RemoveFromPanel(); mTexture = value; mChanged = true; } }
+	}
+
+	public override Shader shader
+	{
+		get { return mShader != null ? mShader : base.shader; }
+		set { if (mShader != value) { mShader = value; mChanged = true; } }
 	}
 }
 
@@ -64,11 +72,16 @@ public class UIAtlas : MonoBehaviour
 {
 	[SerializeField] List<UISpriteData> mSprites = new List<UISpriteData>();
 	[SerializeField] bool mPremultipliedAlpha = false;
-	[SerializeField] Material material;
+	[SerializeField] Material mMaterial;
 
-	/// <summary>The material the sprites are drawn with, and its texture.</summary>
-	public Material spriteMaterial { get { return material; } set { material = value; } }
-	public Texture texture { get { return material != null ? material.mainTexture : null; } }
+	/// <summary>The material the sprites are drawn with; its texture holds them.</summary>
+	public Material spriteMaterial
+	{
+		get { return mMaterial; }
+		set { mMaterial = value; }
+	}
+
+	public Texture texture { get { return mMaterial != null ? mMaterial.mainTexture : null; } }
 
 	public List<UISpriteData> spriteList
 	{

@@ -24,6 +24,29 @@ public class UIWidget : UIRect
 	/// <summary>The draw call the widget is drawn in; nothing is drawn here, so there is none.</summary>
 	public UIDrawCall drawCall;
 
+	[SerializeField] protected Material mMat;
+
+	/// <summary>The material the widget is drawn with.</summary>
+	public virtual Material material
+	{
+		get { return mMat; }
+		set { if (mMat != value) { RemoveFromPanel(); mMat = value; mChanged = true; } }
+	}
+
+	/// <summary>The texture the widget is drawn with: its material's.</summary>
+	public virtual Texture mainTexture
+	{
+		get { Material mat = material; return mat != null ? mat.mainTexture : null; }
+		set { throw new System.NotImplementedException(GetType() + " has no mainTexture setter"); }
+	}
+
+	/// <summary>The shader the widget is drawn with: its material's.</summary>
+	public virtual Shader shader
+	{
+		get { Material mat = material; return mat != null ? mat.shader : null; }
+		set { throw new System.NotImplementedException(GetType() + " has no shader setter"); }
+	}
+
 	public Color color
 	{
 		get { return mColor; }
@@ -97,12 +120,13 @@ public class UIWidget : UIRect
 		}
 	}
 
-	public void MarkAsChanged () { mChanged = true; }
+	public void SetDimensions (int w, int h)
+	{
+		width = w;
+		height = h;
+	}
 
-	/// <summary>What the widget is drawn with; a plain widget has none, and its texture and shader are the material's.</summary>
-	public virtual Material material { get { return null; } set { } }
-	public virtual Texture mainTexture { get { Material mat = material; return mat != null ? mat.mainTexture : null; } set { } }
-	public virtual Shader shader { get { Material mat = material; return mat != null ? mat.shader : null; } set { } }
+	public void MarkAsChanged () { mChanged = true; }
 
 	/// <summary>Forgets the panel, so that the widget looks its panel up again.</summary>
 	public void RemoveFromPanel () { mPanel = null; }
