@@ -12,8 +12,9 @@ public class UICamera : MonoBehaviour
 	/// <summary>Whether more than one finger may touch at a time.</summary>
 	public bool allowMultiTouch = true;
 
-	/// <summary>The layers whose objects receive touches (all by default).</summary>
-	public int eventReceiverMask = -1;
+	/// <summary>The layers whose objects a touch seen through this camera may reach. The host names the object
+	/// touched itself (art and scenes, and so the layers of the UI, are not here), so it is kept, not applied.</summary>
+	public LayerMask eventReceiverMask = -1;
 
 	Camera mCam;
 
@@ -59,7 +60,6 @@ public class UICamera : MonoBehaviour
 	/// <summary>A press on the object, or its release.</summary>
 	static public void Press (GameObject go, bool pressed)
 	{
-		if (!Reaches(go)) return;
 		currentTouch = pressed ? go : null;
 		Notify(go, "OnPress", pressed);
 	}
@@ -67,17 +67,9 @@ public class UICamera : MonoBehaviour
 	/// <summary>A tap: press, release, then click.</summary>
 	static public void Click (GameObject go)
 	{
-		if (!Reaches(go)) return;
 		Press(go, true);
 		Press(go, false);
 		Notify(go, "OnClick", null);
-	}
-
-	/// <summary>Whether a touch reaches the object: the event camera's mask holds its layer.</summary>
-	static bool Reaches (GameObject go)
-	{
-		UICamera cam = eventHandler;
-		return go == null || cam == null || (cam.eventReceiverMask & (1 << go.layer)) != 0;
 	}
 
 	protected void Awake () { list.Add(this); }
