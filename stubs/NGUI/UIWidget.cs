@@ -80,7 +80,7 @@ public class UIWidget : UIRect
 		set { if (value < 0) value = 0; if (mHeight != value) { mHeight = value; mChanged = true; } }
 	}
 
-	public Vector2 localSize { get { return new Vector2(mWidth, mHeight); } }
+	public Vector2 localSize { get { return new Vector2(width, height); } }
 
 	public int depth
 	{
@@ -104,9 +104,20 @@ public class UIWidget : UIRect
 		get
 		{
 			Vector2 po = pivotOffset;
-			float x0 = -po.x * mWidth, y0 = -po.y * mHeight;
-			float x1 = x0 + mWidth, y1 = y0 + mHeight;
+			int w = width, h = height;
+			float x0 = -po.x * w, y0 = -po.y * h;
+			float x1 = x0 + w, y1 = y0 + h;
 			return new Vector3[] { new Vector3(x0, y0), new Vector3(x0, y1), new Vector3(x1, y1), new Vector3(x1, y0) };
+		}
+	}
+
+	/// <summary>The drawn rectangle in the widget's own space: left, bottom, right, top.</summary>
+	public virtual Vector4 drawingDimensions
+	{
+		get
+		{
+			Vector3[] c = localCorners;
+			return new Vector4(c[0].x, c[0].y, c[2].x, c[2].y);
 		}
 	}
 
