@@ -213,7 +213,7 @@ public class SimGachaMedalExchangeView : SimPanelView {
 				
 				medalExchange_ = medalCell.GetComponent<SimUIGachaMedalExchange>();
 				medalExchange_.SetupBannerNoneButton(SimParamManager.jsonGachaLineup);
-				medalExchange_.scrollBanner.Setup(SimParamManager.jsonGachaLineup.banners, (int)SimJsonGachaBanner.Type.Medal);
+				medalExchange_.scrollBanner.Setup(SimParamManager.jsonGachaLineup.banners, (int)SimUIScrollBanner.BannerType.Medal);
 				medalExchange_.SetupLayer(0, scrollView_.widget);
 				medalExchange_.nextSceneButton.gameObject.SetActive(false);
 				

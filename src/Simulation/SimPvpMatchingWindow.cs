@@ -207,8 +207,8 @@ namespace Simulation
 
 		private void OnPressSub(int buttonNo)//情報ボタン
 		{
-			SimJsonPvPBonus monsterBonus = SimParamManager.jsonPvPHome.monsterBonus;
-			SimJsonPvPBonus equipBonus = SimParamManager.jsonPvPHome.equipBonus;
+			SimJsonPvPBonusData[] monsterBonus = SimParamManager.jsonPvPHome.monsterBonus;
+			SimJsonPvPBonusData[] equipBonus = SimParamManager.jsonPvPHome.equipBonus;
 
 			inputResult_ = new SimWindowInputResult(){changeType = SimWindowChangeType.Open,nextWindow=new SimPvPBonusDialogWindow(equipBonus,monsterBonus)};
 		}

@@ -1,5 +1,4 @@
 // CP商品一覧取得リクエスト
-using Network.Response;
 
 namespace Simulation
 {

@@ -1,5 +1,4 @@
 // ContestsRaidquestJoinの存在チェックリクエスト
-using Network.Response;
 
 namespace Simulation
 {

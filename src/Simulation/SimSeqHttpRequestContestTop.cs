@@ -1,5 +1,4 @@
 // GVGのtop情報リクエスト
-using Network.Response;
 
 namespace Simulation
 {

@@ -1,5 +1,4 @@
 // アカウント作成リクエスト
-using Network.Response;
 
 namespace Simulation
 {

@@ -1,0 +1,12 @@
+namespace Simulation
+{
+	/// <summary>
+	/// Reply to a monster name change.
+	/// </summary>
+	public class SimJsonMonsterNameSet
+	{
+		public int res;
+		public string msg = string.Empty;
+		public int stat;
+	}
+}
