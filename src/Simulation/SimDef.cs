@@ -3,7 +3,6 @@ using System;
 using System.Text;
 using System.Security.Cryptography;
 using System.Collections.Generic;
-using Simulation.PieceData;
 
 namespace Simulation
 {
