@@ -224,12 +224,12 @@ namespace Simulation
                     int result = (int)cmdOverDialogRequest_.result;
                     // Yes on the overflow warning still leads to the normal confirm, which
                     // RequestDiaLog stores; 202 then moves to 100 to wait for it.
-                    if (result == (int)SimMessageDialogResult.Yes)
+                    if (result == (int)SimSeqMessageDialog.Result.Yes)
                     {
                         RequestDiaLog();
                         phase++;
                     }
-                    else if (result == (int)SimMessageDialogResult.No)
+                    else if (result == (int)SimSeqMessageDialog.Result.No)
                     {
                         // No returns to state 0, which re-registers the handlers removed in 200.
                         goto case 0;
@@ -254,12 +254,12 @@ namespace Simulation
 
                     // Phase advances before the request is built, so 102 polls the request created
                     // here.
-                    if (result == (int)SimMessageDialogResult.Yes)
+                    if (result == (int)SimSeqMessageDialog.Result.Yes)
                     {
                         phase++;
                         RequestAlchemy();
                     }
-                    else if (result == (int)SimMessageDialogResult.No)
+                    else if (result == (int)SimSeqMessageDialog.Result.No)
                     {
                         goto case 0;
                     }

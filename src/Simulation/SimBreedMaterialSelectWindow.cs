@@ -169,12 +169,12 @@ public class SimBreedMaterialSelectWindow : SimWindowBase
             // No closes the window with Back and yes returns to input. Any other result leaves
             // phase at 201, so this case runs again on the next tick.
             var dialogResult = (int)cmdDialogRequest_.result;
-            if (dialogResult == (int)SimSeqMessageDialog.Result.no)
+            if (dialogResult == (int)SimSeqMessageDialog.Result.No)
             {
                 inputResult_ = new SimWindowInputResult { changeType = SimWindowChangeType.Back };
                 goto case 202;
             }
-            if (dialogResult == (int)SimSeqMessageDialog.Result.yes)
+            if (dialogResult == (int)SimSeqMessageDialog.Result.Yes)
             {
                 goto case 0;
             }

@@ -223,13 +223,13 @@ namespace Simulation
 			case 101:
 				int btnNo = (int)cmdDialogRequest_.result;
 
-				if( btnNo == (int)SimMessageDialog.ButtonId.Yes )
+				if( btnNo == (int)SimSeqMessageDialog.Result.Yes )
 				{
 					//短縮なし
 					RequestEvolution(0);
 					phase = 102;
 				}
-				else if( btnNo == (int)SimMessageDialog.ButtonId.No )
+				else if( btnNo == (int)SimSeqMessageDialog.Result.No )
 				{
 					//キャンセル
 					phase	= 0;

@@ -271,9 +271,9 @@ namespace Simulation
 				break;
 			case 1:
 				//Ok
-				switch((SimMessageDialogResult)lastRequest.result)
+				switch((SimSeqMessageDialog.Result)lastRequest.result)
 				{
-				case SimMessageDialogResult.Ok:
+				case SimSeqMessageDialog.Result.Ok:
 					//ここからは解除
 					phase = 100;
 					break;
@@ -324,9 +324,9 @@ namespace Simulation
 				break;
 			case 1:
 				//Ok
-				switch((SimMessageDialogResult)lastRequest.result)
+				switch((SimSeqMessageDialog.Result)lastRequest.result)
 				{
-				case SimMessageDialogResult.Ok:
+				case SimSeqMessageDialog.Result.Ok:
 					//ここから撤退実行
 					phase = 100;
 					break;
@@ -406,9 +406,9 @@ namespace Simulation
 				break;
 			case 1:
 				//Ok
-				switch((SimMessageDialogResult)lastRequest.result)
+				switch((SimSeqMessageDialog.Result)lastRequest.result)
 				{
-				case SimMessageDialogResult.Ok:
+				case SimSeqMessageDialog.Result.Ok:
 					//ここから撤退実行
 					phase = 100;
 					break;

@@ -236,17 +236,17 @@ namespace Simulation
                 phase++;
                 break;
 			case 1:
-                switch (this.lastRequest.result)
+                switch ((SimSeqMessageDialog.Result)this.lastRequest.result)
                 {
-                case SimMessageDialog.Result.Button1:				//	「あとで決める」.
+                case SimSeqMessageDialog.Result.Button1:				//	「あとで決める」.
                     this.Done(null);
                     return;
 
-                case SimMessageDialog.Result.Button2:				//	No
+                case SimSeqMessageDialog.Result.Button2:				//	No
                     this.phase = 100;
                     break;
 
-                case SimMessageDialog.Result.Button3:				//	Yes
+                case SimSeqMessageDialog.Result.Button3:				//	Yes
                     this.phase = 200;
                     break;
                 }
@@ -317,13 +317,13 @@ namespace Simulation
                 phase++;
                 break;
             case 301:
-                switch (this.lastRequest.result)
+                switch ((SimSeqMessageDialog.Result)this.lastRequest.result)
                 {
-                case SimMessageDialog.Result.Button1:				//	No
+                case SimSeqMessageDialog.Result.Button1:				//	No
                     this.Done(null);
                     return;
 
-                case SimMessageDialog.Result.Button2:				//	Yes
+                case SimSeqMessageDialog.Result.Button2:				//	Yes
                     phase++;
                     break;
                 }
@@ -372,13 +372,13 @@ namespace Simulation
                 phase++;
                 break;
 			case 1:
-                switch (this.lastRequest.result)
+                switch ((SimSeqMessageDialog.Result)this.lastRequest.result)
                 {
-                case SimMessageDialog.Result.Button1:				//	No
+                case SimSeqMessageDialog.Result.Button1:				//	No
                     this.Done(null);
                     return;
 
-                case SimMessageDialog.Result.Button2:				//	Yes
+                case SimSeqMessageDialog.Result.Button2:				//	Yes
                     this.phase = 100;
                     break;
                 }

@@ -134,7 +134,7 @@ namespace Simulation
 				
 				// On YES the flow branches by list type; the phase value set at each target keeps
 				// the later steps on that branch.
-				if ((SimDialog.RESULT)cmdRequest_.result == SimDialog.RESULT.YES)
+				if ((SimSeqMessageDialog.Result)cmdRequest_.result == SimSeqMessageDialog.Result.Yes)
 				{
 					switch (listType_)
 					{
@@ -224,7 +224,7 @@ namespace Simulation
 			// Expulsion asks a second time; a NO goes back to phase 0 and resets input, so nothing
 			// is sent.
 			case 301:
-				if ((SimDialog.RESULT)lastRequest.result == SimDialog.RESULT.YES)
+				if ((SimSeqMessageDialog.Result)lastRequest.result == SimSeqMessageDialog.Result.Yes)
 				{
 					WaitSequence(new SimSeqHttpRequestGuildMemberBanish()
 					             {

@@ -117,7 +117,7 @@ namespace Simulation
 				// The branch follows the cell that opened the dialog; Transfer with no deputy
 				// opens a confirm dialog, so that branch is reached only if the dialog returns
 				// YES.
-				if ((SimDialog.RESULT)cmdRequest_.result == SimDialog.RESULT.YES)
+				if ((SimSeqMessageDialog.Result)cmdRequest_.result == SimSeqMessageDialog.Result.Yes)
 				{
 					switch (clickCellType_)
 					{
@@ -229,7 +229,7 @@ namespace Simulation
 			case 401:
 				// Dissolution asks a second time; a NO returns to phase 0 without sending
 				// anything.
-				if ((SimDialog.RESULT)lastRequest.result == SimDialog.RESULT.YES)
+				if ((SimSeqMessageDialog.Result)lastRequest.result == SimSeqMessageDialog.Result.Yes)
 				{
 					WaitSequence(new SimSeqHttpRequestGuildDissolve());
 					++phase;

@@ -52,7 +52,7 @@ namespace Simulation
 		protected void ShowPanel()
 		{
 			UIPanel panel = SysUIPanelManager.GetPanel(panelId_).panel;
-			panel.transform.SetLocalPosition(0, 0, 0);
+			panel.transform.localPosition = Vector3.zero;
 			panel.alpha = 1;
 			panel.enabled = true;
 		}

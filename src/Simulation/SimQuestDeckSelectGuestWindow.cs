@@ -169,7 +169,7 @@ namespace Simulation
 					break;
 
 				case 102:
-					if ( lastRequest.result == SimSeqMessageDialog.Result.Yes )
+					if ( lastRequest.result == SysCommandResult.Yes )
 					{
 						Done( inputResult_ );
 					}
@@ -188,7 +188,7 @@ namespace Simulation
 					break;
 
 				case 201:
-					if ( lastRequest.result == SimSeqMessageDialog.Result.Yes )
+					if ( lastRequest.result == SysCommandResult.Yes )
 					{
 						Done( inputResult_ );
 					}

@@ -285,7 +285,7 @@ namespace Simulation
 					goto case 200;
 				} else {
 					if (!kickDialog_.request.isDone) return;
-					if (kickDialog_.request.result == SimSeqMessageDialog.Result.Yes) {
+					if (kickDialog_.request.result == SysCommandResult.Yes) {
 						// The player is identified by the spid captured at press time, not by slot
 						// index, because the slot may be refilled.
 						SysSingletonBase<RpgNegotiator>.instance.RejectUser(status_spid_);

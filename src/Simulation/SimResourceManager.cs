@@ -8,7 +8,7 @@ namespace Simulation
 	/// Singleton holding the resident asset requests; callers go through the static wrappers, which
 	/// forward to the instance.
 	/// </summary>
-	public class SimResourceManager : DRAROTEC.SysSingletonBase<SimResourceManager>
+	public class SimResourceManager : SysSingletonBase<SimResourceManager>
 	{
 		#region static method
 		static public void LoadResidentFile() { instance.loadResidentFile_(); }

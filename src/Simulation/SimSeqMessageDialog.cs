@@ -12,6 +12,20 @@ namespace Simulation
 	/// </summary>
 	public class SimSeqMessageDialog : SysSequenceBase
 	{
+		/// <summary>
+		/// 押されたボタンの番号（１から。「いいえ」「はい」ダイアログは No=1, Yes=2）
+		/// </summary>
+		public enum Result
+		{
+			None = 0,
+			Button1 = 1,
+			Button2 = 2,
+			Button3 = 3,
+			No = 1,
+			Yes = 2,
+			Ok = 2,
+		}
+
 		#region シーケンス実装
 
 		#region シーケンスの機能
