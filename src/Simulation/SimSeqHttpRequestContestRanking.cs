@@ -1,4 +1,3 @@
-using SimSeqConfig;
 
 namespace Simulation
 {
