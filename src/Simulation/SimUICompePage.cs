@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Simulation
+{
+	/// <summary>
+	/// コンテスト戦績画面の下部ページ（表示はプレハブのみ）
+	/// </summary>
+	public class SimUICompePage : MonoBehaviour
+	{
+	}
+}
