@@ -9,6 +9,9 @@ namespace Simulation
     /// </summary>
     public class SimLoginBonusComebackView : SimPanelView
     {
+        private const int Phase0 = 0;
+        private const int Phase1 = 1;
+        private const int Phase2 = 2;
         //List
         private enum ResourceType
         {

@@ -7,6 +7,10 @@ namespace Simulation
     /// </summary>
     public class SimLoginBonusComebackWindow : SimWindowBase
     {
+        private const int Phase0 = 0;
+        private const int Phase1 = 1;
+        private const int Phase2 = 2;
+        private const int P_END = 300;
         private const int P_REWARD_WAIT = 100;
         private const int P_REWARD_OPEN = 101;
         private const int P_REWARD_RESULT = 102;

@@ -5,6 +5,16 @@ namespace Simulation
     /// </summary>
     public class SimLoginBonusEventWindow : SimWindowBase
     {
+        private const int Phase0 = 0;
+        private const int Phase1 = 1;
+        private const int Phase2 = 2;
+        private const int P_NORMAL_START = 100;
+        private const int P_STAMP_START = 101;
+        private const int P_STAMP_WAIT = 102;
+        private const int P_STAMP_DISPLAY_WAIT = 103;
+        private const int P_ITEM_OPEN = 104;
+        private const int P_ITEM_RESULT = 105;
+        private const int P_END = 300;
         private SimLoginBonusEventView view_ = null;
         public SimJsonEventLoginBonusData loginBonus_ = null;
         private SimWindowInputResult inputResult_ = null;

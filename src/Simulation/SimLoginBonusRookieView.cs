@@ -10,6 +10,9 @@ namespace Simulation
     /// </summary>
     public class SimLoginBonusRookieView : SimPanelView
     {
+        private const int Phase0 = 0;
+        private const int Phase1 = 1;
+        private const int Phase2 = 2;
         //List
         private enum ResourceType
         {

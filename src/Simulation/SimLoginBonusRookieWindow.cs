@@ -6,6 +6,21 @@ namespace Simulation
     /// </summary>
     public class SimLoginBonusRookieWindow : SimWindowBase
     {
+        private const int Phase0 = 0;
+        private const int Phase1 = 1;
+        private const int Phase2 = 2;
+        private const int P_NORMAL_START = 100;
+        private const int P_STAMP_START = 101;
+        private const int P_STAMP_WAIT = 102;
+        private const int P_STAMP_DISPLAY_WAIT = 103;
+        private const int P_ITEM_OPEN = 104;
+        private const int P_ITEM_RESULT = 105;
+        private const int P_CONTINUE_START = 200;
+        private const int P_CONTINUE_WAIT = 201;
+        private const int P_CONTINUE_DISPLAY_WAIT = 202;
+        private const int P_CONTINUE_OPEN = 203;
+        private const int P_CONTINUE_RESULT = 204;
+        private const int P_END = 300;
         private SimLoginBonusRookieView view_ = null;
         public SimJsonRookieLoginBonusData loginBonus_ = null;
         private SimWindowInputResult inputResult_ = null;
