@@ -210,7 +210,7 @@ namespace Simulation
 		public override void
 		cmdShow()
 		{
-			SimUIManager.ticker.Setup(SimPopupTickerChildWindow.TickerType.Equip);
+			SimUIManager.ticker.Setup(TickerDef.EQUIP_TOP);
 
 			// args[0] is the window change type.
 			SelfCommand(base.cmdShow, args[0]);

@@ -156,7 +156,7 @@ namespace Simulation
 				// ソート.
 				view_.Sort(SimParamManager.jsonEquipDatas.gear, sortInfo_, true, null, null);
 			}
-			SimUIManager.ticker.Setup(SimPopupTickerChildWindow.TickerType.GearSelect);
+			SimUIManager.ticker.Setup(TickerDef.EQUIP_GEAR_BOX);
 
 			SelfCommand(base.cmdShow, args[0]);
 			Done();

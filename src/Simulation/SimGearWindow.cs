@@ -146,7 +146,7 @@ namespace Simulation
 		public override void
 		cmdShow()
 		{
-			SimUIManager.ticker.Setup(SimPopupTickerChildWindow.TickerType.Equip);
+			SimUIManager.ticker.Setup(TickerDef.EQUIP_TOP);
 
 			SelfCommand(base.cmdShow, args[0]);
 			Done();
