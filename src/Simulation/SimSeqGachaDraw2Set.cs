@@ -153,7 +153,7 @@ namespace Simulation
                     bgSet_ = requests_[(int)ResourceType.BgSet].prefab.InstantiateAsChild( gachaMain_.rootBgSets[0] ).GetComponent<SimUIGachaBgSet>();
                     // New-arrival draws use the fixed normal art; others pick art by body number
                     // padded to two digits, e.g. body 7 gives bg_07.png and stand_07.png.
-                    if( gachaData_.gachaType == (int)SimGachaConst.GachaType.NEW_ARRIVAL ) {
+                    if( gachaData_.gachaType == GameDef.GACHA_TYPE_NORMAL ) {
                         bgSet_.texGachaBg.filename = "Assets/DLC/2DTextures/Gacha/bg_normal.png";
                         bgSet_.texGachaStand.filename = "Assets/DLC/2DTextures/Gacha/stand_normal.png";
                     } else {
