@@ -6,14 +6,15 @@ import os, re, subprocess, sys
 
 ROOT = os.path.dirname(os.path.dirname(os.path.abspath(__file__)))
 PROJ = os.path.join(ROOT, 'Assembly-CSharp.csproj')
-BLOCK = re.compile(r'(<!-- BEGIN EXCLUDED -->\n)(.*?)(\s*<!-- END EXCLUDED -->)', re.S)
 ERROR = re.compile(r'^(.*?)\(\d+,\d+\): error (CS\d+): (.*?)(?: \[.*\])?$', re.M)
 
 def write(excluded):
     text = open(PROJ, encoding='utf-8').read()
+    begin = text.index('<!-- BEGIN EXCLUDED -->\n') + len('<!-- BEGIN EXCLUDED -->\n')
+    end = text.rindex('<!-- END EXCLUDED -->')
+    end = text.rindex('\n', 0, end) + 1
     lines = ''.join('    <Compile Remove="%s" />\n' % p for p in sorted(excluded))
-    text = BLOCK.sub(lambda m: m.group(1) + lines.rstrip('\n') + m.group(3), text)
-    open(PROJ, 'w', encoding='utf-8').write(text)
+    open(PROJ, 'w', encoding='utf-8').write(text[:begin] + lines + text[end:])
 
 def build():
     r = subprocess.run(['dotnet', 'build', PROJ, '-nologo', '-v', 'q', '-clp:NoSummary', '-p:NoWarn=CS8981'],
