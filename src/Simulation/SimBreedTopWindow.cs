@@ -517,7 +517,7 @@ namespace Simulation
 
         // On failure, the field and data go back to the last saved name and input starts over. The
         // pending transition is dropped.
-        if( monsterNameRequest_.resCode != SimHttpRequest.ResCode.Success )
+        if( !monsterNameRequest_.isSuccess )
         {
           // 失敗
           ErrorNickName();

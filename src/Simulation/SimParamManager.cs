@@ -165,7 +165,7 @@ public class SimParamManager : SysSingletonBase<SimParamManager> {
         // 無い場合は全部そろっていることがないので定義無し
         // 通常ｸｴｽﾄとする
         var retKind = new SimQuestKind();
-        retKind.questType = SimQuestCategory.Normal;
+        retKind.questType = (int)SimQuestType.Normal;
         return retKind;
     }
 

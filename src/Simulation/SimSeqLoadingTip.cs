@@ -85,13 +85,13 @@ namespace Simulation
 						return;
 					}
 				}
-				// Only the Tutorial and License types create a view. Any other type leaves tips_
+				// Only the Tips and License types create a view. Any other type leaves tips_
 				// and the data null, and the null data makes the update methods return early.
-				if (loadingType_ == SimLoadingTipsType.Tutorial)
+				if (loadingType_ == SimLoadingTipsType.Tips)
 				{
 					goTips_ = SysUIPanelManager.Instantiate2d(SysUIPanelId.Dialog,SysUIAnchorType.CenterScale, (GameObject)requests_[(int)ResourceType.Tips].prefab);
 					tips_ = goTips_.GetComponent<SimUILoadingTips>();
-					// Tutorial tips use timing 1, License tips use timing 3.
+					// Tips use timing 1, License tips use timing 3.
 					tipsBaseDatas_ = SimParamManager.jsonGameBaseData.tipsBaseData.Where(p => p.timing == 1).ToArray();
 				}
 				else if (loadingType_ == SimLoadingTipsType.License)
@@ -163,7 +163,7 @@ namespace Simulation
 			{
 				return string.Empty;
 			}
-			if(loadingType == SimLoadingTipsType.Tutorial)
+			if(loadingType == SimLoadingTipsType.Tips)
 			{
 				// The number is zero-padded to four digits, e.g. 7 gives tips_0007.png.
 				return "Assets/DLC/2DTextures/Tips/tips_{0:d4}.png".FormatString(pictureId);
