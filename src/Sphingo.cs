@@ -5,7 +5,7 @@ using System;
 /// Singleton network front end that keeps one connector and one distributor, which share the same
 /// common work and event handler; most public members only forward to these two.
 /// </summary>
-public class Sphingo : MonoBehaviour
+public partial class Sphingo : MonoBehaviour
 {
     static Sphingo s_instance = null;
 

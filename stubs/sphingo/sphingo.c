@@ -468,7 +468,8 @@ SP_API int spInit(void *work, int worksize, int LBufNum, int Heapsize, int funda
 	LOCK();
 	if (G.initialized) RET(fail(ERR_ALREADY_INITIALIZED));
 	if (!work) RET(fail(ERR_NULL_POINTER));
-	if (LBufNum <= 0 || Heapsize <= 0 || worksize < SPCM_CALC_BWORK_SIZE(LBufNum, Heapsize)) RET(fail(ERR_INVALID_VALUE));
+	/* at least the receive buffers: the callers size the rest of the work by their own structs */
+	if (LBufNum <= 0 || Heapsize <= 0 || worksize < sbuf_work(LBufNum, Heapsize, 1)) RET(fail(ERR_INVALID_VALUE));
 	server_reset();
 	G.recvHeap = Heapsize;
 	obj_new(DIST_SPID, 0, ATTR_PERMIT_JOIN);     /* the distributor server starts */
