@@ -43,7 +43,11 @@ namespace Host
 					{
 						Type t = game.GetType(types[i]);
 						if (t == null) { UnityEngine.Debug.LogWarning("scene " + types[0] + ": " + types[i] + " is not in the build"); continue; }
-						new GameObject(t.Name).AddComponent(t);
+						// The references the scene wires (panels, cameras, ...) can't be had: each object is blank,
+						// its serialized references filled with blank objects, as a prefab without art is.
+						var go = (GameObject)UnityEngine.Object.Instantiate(Player.Placeholder(t.Name));
+						go.name = t.Name;
+						go.AddComponent(t);
 					}
 				});
 			}

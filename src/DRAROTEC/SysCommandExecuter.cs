@@ -363,6 +363,12 @@ namespace DRAROTEC
 
 		protected virtual void OnDestroy(){}
 
+		//  Unityオブジェクトの破棄（コマンドが作ったオブジェクトを消す）
+		protected static void Destroy( UnityEngine.Object obj )
+		{
+			UnityEngine.Object.Destroy( obj );
+		}
+
 		public virtual void OnGUI(){}
 
 		public bool isDestroying{ get{ return isDestroyed_; } }

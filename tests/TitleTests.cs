@@ -1,0 +1,48 @@
+using System.Linq;
+using Simulation;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The start from level 0 on the game-server stand-in (stubs/GameServer), which also answers the time.
+	[Collection("player")]
+	public class TitleTests
+	{
+		static void start_(int frames)
+		{
+			Host.Scenes.Register();
+			Player.LoadSceneNow(Player.SceneName(0));
+			for (int i = 0; i < frames; i++) Player.RunFrame();
+		}
+
+		[Fact]
+		public void StartEndsAtTheServiceEndedNotice()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				start_(120);
+
+				Assert.Contains(GameServer.Server.TimePath, server.asked);
+				Assert.Equal("Title", Application.loadedLevelName);
+				Assert.Equal(3, SimParamManager.endingState);
+				Assert.Contains(Object.FindObjectsOfType<SimUITitle>(), t => t.gameObject.activeInHierarchy && t.name.StartsWith("TitleEnding"));
+				Assert.Contains("_labelVersion: Ver：1.0.0", Host.Program.Screen());
+			}
+		}
+
+		[Fact]
+		public void WithoutTheTimeTheTitleShowsItsNetworkErrorDialog()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				server.answerTime = false;
+				start_(120);
+
+				Assert.Equal("Title", Application.loadedLevelName);
+				Assert.Empty(Object.FindObjectsOfType<SimUITitle>());
+				Assert.Contains(Host.Program.Screen(), line => line.Contains("通信エラーが発生しました。"));
+			}
+		}
+	}
+}
