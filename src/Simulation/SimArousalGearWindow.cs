@@ -52,7 +52,7 @@ namespace Simulation {
 					// A non-None shortTimeType is set once the shortcut dialog has closed with a
 					// choice. It is checked before cmdRequest_ so that a pending shortcut takes
 					// priority.
-					if (SimParamManager.shortTimeType != SimShortTimeCategory.None) {
+					if (SimParamManager.shortTimeType != (int)SimShortTimeType.None) {
 						requestGearAwake(SimParamManager.shortTimeType);
 						// The phase is set to 200 and then incremented, so the next frame runs
 						// case 201 after WaitRequest has completed.
@@ -281,10 +281,10 @@ namespace Simulation {
 			};
 			// None marks the shortcut dialog as open. Case 1 then treats any change away from None
 			// as a confirmed shortcut.
-			SimParamManager.shortTimeType = SimShortTimeCategory.None;
+			SimParamManager.shortTimeType = (int)SimShortTimeType.None;
 		}
 
-		private void requestGearAwake(SimShortTimeCategory type = SimShortTimeCategory.None) {
+		private void requestGearAwake(int type = (int)SimShortTimeType.None) {
 			awakeRequest_ = null;
 			if (originGearData_.uniqueId == 0) {
 				return;
@@ -356,7 +356,7 @@ namespace Simulation {
 			// replaced by the recipe item.
 			int itemId = 10000002;
 			int num = SimBaseDataUtil.GetBaseData(originGearData_).awake[nextCount].shortRecipe.rainbowNum;
-			if(SimParamManager.shortTimeType == SimShortTimeCategory.Rainbow) {
+			if(SimParamManager.shortTimeType == (int)SimShortTimeType.Rainbow) {
 				SimParamManager.jsonHome.userParam.cp -= num;
 				// 虹結晶 無償優先
 				if (SimParamManager.jsonHome.userParam.rainbowGearFree >= num) {

@@ -76,7 +76,7 @@ public class SimBreedSelectView : SimPanelView
 
     // 初期表示
 
-    public void Sort(SimSortRule sortRule, SimSortAttribute sortAttributes, int selectedTab, SimSortOrder sortOrder = SimSortOrder.Normal)
+    public void Sort(SimSortRule sortRule, SimSortAttribute sortAttributes, int selectedTab, SimSortOrder sortOrder = SimSortOrder.Ascending)
     {
         buttonSort.Setup(sortRule, sortAttributes, true, string.Empty);
 

@@ -54,7 +54,7 @@ namespace Simulation
 		/// Rebuilds the gallery from the full item list each time, so switching tab or rule never
 		/// loses items filtered out before.
 		/// </summary>
-		public void Sort( SimSortRule sortRule, SimSortAttribute sortAttributes, int selectedTab, SimSortOrder sortOrder = SimSortOrder.Incremental )
+		public void Sort( SimSortRule sortRule, SimSortAttribute sortAttributes, int selectedTab, SimSortOrder sortOrder = SimSortOrder.Ascending )
 		{
 		    buttonSort.Setup( sortRule, sortAttributes, true, string.Empty );
 			iconGallery.Setup( itemDatas_, SimSortRule.GachaQuest, sortAttributes, sortOrder, 

@@ -14,7 +14,7 @@ namespace Simulation
 
 		private SimSortRule sortRule_ = SimSortRule.Numerical;
 		private SimSortAttribute sortAttributes_ = SimSortAttribute.All;
-		private SimSortOrder sortOrder_ = SimSortOrder.Incremental;
+		private SimSortOrder sortOrder_ = SimSortOrder.Ascending;
 
 		private SimSeqHttpRequestGachaQuestList gachaQuestList_ = null;
 		private SimSeqHttpRequestQuestList questList_ = null;

@@ -1,6 +1,5 @@
 using DRAROTEC;
 using UnityEngine;
-using UI = Simulation.SimUIDefinitions.Home.SimHomeFriendWindow;
 namespace Simulation
 {
   /// <summary>
@@ -85,7 +84,7 @@ namespace Simulation
 
           // Only a Next transition plays the open animation and spreads the neighbours; any other
           // type finishes at once with the UI already in its final state.
-          if ((int) args[0] != (int)UI.AnimType.Next) {
+          if ((int) args[0] != (int)SimWindowChangeType.Next) {
             Done();
             break;
           }
@@ -189,7 +188,7 @@ namespace Simulation
           
           // For a non-Back hide the carousel stays frozen and profileEasy stays active, because
           // only phase 2 undoes that.
-          if ((int) args[0] != (int)UI.AnimType.Back) {
+          if ((int) args[0] != (int)SimWindowChangeType.Back) {
             Done();
             break;
           }

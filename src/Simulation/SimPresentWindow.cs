@@ -82,7 +82,7 @@ namespace Simulation
 							WaitCommand(view_, view_.cmdCreate, jsonPresentList_);
 							// The view flags are set after cmdCreate is queued. The actual sort
 							// runs in phase 1, once the view has built its cells.
-							view_.sortOrderFlag = (sortOrder_ == SimSortOrder.Desc) ? true : false;
+							view_.sortOrderFlag = (sortOrder_ == SimSortOrder.Decending) ? true : false;
 							view_.sortGetOrderFlag = (sortRule_ == SimSortRule.GetOrder) ? true : false;
 						}
 						phase++;
@@ -331,7 +331,7 @@ namespace Simulation
 					// does not keep stale subscriptions.
 					sortDialog_.onSortChangeItem -= OnSortChangeItem;
 					sortDialog_.onSortChangeOrderRule -= OnSortChangeOrderRule;
-					view_.sortOrderFlag = (sortDialog_.sortOrder == SimSortOrder.Desc) ? true : false;
+					view_.sortOrderFlag = (sortDialog_.sortOrder == SimSortOrder.Decending) ? true : false;
 					view_.sortGetOrderFlag = (sortDialog_.sortRule == SimSortRule.GetOrder) ? true : false;
 					sortDialog_ = null;
 					goto case 0;

@@ -91,7 +91,7 @@ namespace Simulation
 		}
 
 		// ソート.
-		public void Sort(SimSortRule sortRule, SimSortAttribute attributes = SimSortAttribute.All, SimSortOrder sortOrder = SimSortOrder.Descend, Func<SimUICommonIcon, bool> selector = null)
+		public void Sort(SimSortRule sortRule, SimSortAttribute attributes = SimSortAttribute.All, SimSortOrder sortOrder = SimSortOrder.Decending, Func<SimUICommonIcon, bool> selector = null)
 		{
 			if (selector == null) selector = A => true ;
 
@@ -266,7 +266,7 @@ namespace Simulation
 		private Comparison<SimUICommonIcon> getSortRule_(SimSortRule sortRule, SimSortOrder sortOrder)
 		{
 			// Descend flips the sign of the whole comparison, including the default tie-break.
-			int order = sortOrder == SimSortOrder.Descend ? -1 : 1 ;
+			int order = sortOrder == SimSortOrder.Decending ? -1 : 1 ;
 			return delegate(SimUICommonIcon p, SimUICommonIcon q)
 				   {
 					   return order * getSortRuleCore_(p, q, sortRule) ;
