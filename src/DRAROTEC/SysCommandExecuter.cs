@@ -369,6 +369,12 @@ namespace DRAROTEC
 			UnityEngine.Object.Destroy( obj );
 		}
 
+		//  Unityオブジェクトの複製
+		protected static UnityEngine.Object Instantiate( UnityEngine.Object original, Vector3 position, Quaternion rotation )
+		{
+			return UnityEngine.Object.Instantiate( original, position, rotation );
+		}
+
 		public virtual void OnGUI(){}
 
 		public bool isDestroying{ get{ return isDestroyed_; } }

@@ -62,6 +62,54 @@ namespace Rpg
 		#region Private Methods
 		
 		/// <summary>
+		/// 攻撃
+		/// </summary>
+		private void sendActivityAttack_ ( int unitId )
+		{
+			RpgSpPacketTransfer<RpgSpPacketActivityAttack>.SendData( toAttackPacket_( (RpgUnitStateAttackParam)param, unitId ) );
+		}
+
+		/// <summary>
+		/// カウンター
+		/// </summary>
+		private void sendActivityCounter_ ( int unitId )
+		{
+			var counter = (RpgUnitStateCounterParam)param;
+			var send = new RpgSpPacketActivityCounter( );
+			send.attackParam = toAttackPacket_( counter.attackParam, unitId );
+			send.spAttackTime = counter.spAttackTime;
+			RpgSpPacketTransfer<RpgSpPacketActivityCounter>.SendData( send );
+		}
+
+		/// <summary>
+		/// ホールド
+		/// </summary>
+		private void sendActivityHolding_ ( int unitId )
+		{
+			var holding = (RpgUnitStateHoldingParam)param;
+			var send = new RpgSpPacketActivityHolding( );
+			send.attackParam = toAttackPacket_( holding.attackParam, unitId );
+			send.spAttackTime = holding.spAttackTime;
+			RpgSpPacketTransfer<RpgSpPacketActivityHolding>.SendData( send );
+		}
+
+		/// <summary>
+		/// Up to four targets fit in the packet.
+		/// </summary>
+		private static unsafe RpgSpPacketActivityAttack toAttackPacket_ ( RpgUnitStateAttackParam attack, int unitId )
+		{
+			var send = new RpgSpPacketActivityAttack( );
+			send.unitId = unitId;
+			send.attackNo = attack.attackNo;
+			send.numTargetUnit = Mathf.Min( attack.targetUnitIds.Length, 4 );
+			for ( int i = 0; i < send.numTargetUnit; ++i )
+			{
+				send.targetUnitIds[i] = attack.targetUnitIds[i];
+			}
+			return send;
+		}
+
+		/// <summary>
 		/// 防御
 		/// </summary>
 		private void sendActivityGuard_ ( int unitId )

@@ -135,7 +135,7 @@ namespace Rpg
 				} else if( targetUnit.param.type == RpgUnitType.Enemy ) {
 					RpgParamManager.chainCombo++;
 				}
-				RpgUIManager.comboCtrl.SetCombo( RpgParamManager.chainCombo );
+				RpgUIManager.comboCtrl.SetCombo( RpgParamManager.chainCombo, 0 );
 			}
 		}
 	}

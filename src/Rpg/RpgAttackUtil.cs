@@ -50,7 +50,7 @@ namespace Rpg
 			}
 
 			// レンジが１体ならターゲットを絞る.
-			if( param.range == RpgUnitBiattackRange.Rnd ) {
+			if( param.range == RpgUnitAttackRange.Single ) {
 				RpgUnit targetUnit = null;
 				float num = 0.0f;
 				foreach( RpgUnit unit in targetUnits ) {

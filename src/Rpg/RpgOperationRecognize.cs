@@ -366,6 +366,15 @@ namespace Rpg
 
 
         /// <summary>
+        /// ユニットのタッチ.
+        /// </summary>
+        public void onUnitPressDown(RpgInteraction interaction)
+        {
+            isTouchUnit_ = true;
+        }
+
+
+        /// <summary>
         /// 更新.
         /// </summary>
         private void Update()

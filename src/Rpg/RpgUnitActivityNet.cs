@@ -48,6 +48,33 @@ namespace Rpg
 		}
 
 		/// <summary>
+		/// 攻撃
+		/// </summary>
+		public void ReceiveActivityAttack ( RpgSpPacketActivityAttack packet )
+		{
+			RpgActivityInfo info = new RpgActivityInfo{ type = RpgActivityType.Attack, param = toAttackParam_( packet ) };
+			infos_.Enqueue( info );
+		}
+
+		/// <summary>
+		/// カウンター
+		/// </summary>
+		public void ReceiveActivityCounter ( RpgSpPacketActivityCounter packet )
+		{
+			RpgActivityInfo info = new RpgActivityInfo{ type = RpgActivityType.Counter, param = new RpgUnitStateCounterParam{ attackParam = toAttackParam_( packet.attackParam ), spAttackTime = packet.spAttackTime } };
+			infos_.Enqueue( info );
+		}
+
+		/// <summary>
+		/// ホールド
+		/// </summary>
+		public void ReceiveActivityHolding ( RpgSpPacketActivityHolding packet )
+		{
+			RpgActivityInfo info = new RpgActivityInfo{ type = RpgActivityType.Holding, param = new RpgUnitStateHoldingParam{ attackParam = toAttackParam_( packet.attackParam ), spAttackTime = packet.spAttackTime } };
+			infos_.Enqueue( info );
+		}
+
+		/// <summary>
 		/// 防御
 		/// </summary>
 		public void ReceiveActivityGuard ( RpgSpPacketActivityGuard packet )
@@ -157,5 +184,15 @@ namespace Rpg
 			}
 		}
 		#endregion
+
+		private static unsafe RpgUnitStateAttackParam toAttackParam_ ( RpgSpPacketActivityAttack packet )
+		{
+			var targetUnitIds = new int[packet.numTargetUnit];
+			for ( int i = 0; i < targetUnitIds.Length; ++i )
+			{
+				targetUnitIds[i] = packet.targetUnitIds[i];
+			}
+			return new RpgUnitStateAttackParam{ targetUnitIds = targetUnitIds, attackNo = packet.attackNo };
+		}
 	}
 }

@@ -196,6 +196,16 @@ namespace Rpg
 				/// モンスターの溢れ出す。
 				/// </summary>
 				MonsterBurst,
+
+				/// <summary>
+				/// 防御ボタン。
+				/// </summary>
+				Guard,
+
+				/// <summary>
+				/// 回避。
+				/// </summary>
+				Dodge,
 		}
 
 		/// <summary>
@@ -368,6 +378,9 @@ namespace Rpg
 				HitSword = 12,
 				HitLance = 13,
 				BreathBackfire = 14,
+				Grade0 = 15,
+				Grade1 = 16,
+				Grade2 = 17,
 		}
 
 		public enum RpgResourceResultEffect {
