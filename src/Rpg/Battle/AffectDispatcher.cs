@@ -1980,8 +1980,8 @@ public class AffectDispatcher {
 			// with gearUpNum of 0 or less. The result is still true if the roll passed.
 			if(nextNum > judgment.ChainComboGearCount)
 			{
-				var curGear = Rpg.Battle.RpgComboTable.GetTable(judgment.ChainComboGearCount);
-				var nextGearValue = Rpg.Battle.RpgComboTable.GetTable(nextNum);
+				var curGear = Rpg.RpgComboTable.GetTable(judgment.ChainComboGearCount);
+				var nextGearValue = Rpg.RpgComboTable.GetTable(nextNum);
 
 				var proc = battleMaster.Enqueue<Rpg.Battle.Command.ComboUp>();
 				proc.PrevComboCount = judgment.ChainComboCount;
@@ -2095,7 +2095,7 @@ public class AffectDispatcher {
 		if (result)
 		{
 			// affectOption and affectValue are passed unchanged; isRate comes from the affect ID.
-			battleMaster.JudgeGearBurstCharge(target, affectOption, affectValue, isRate);
+			battleMaster.JudgeGearBurstCharge(target, affectOption, affectValue, isRate, false);
 		}
 		return result;
 	}

@@ -813,9 +813,9 @@ namespace Rpg.Battle
                     node.CachedTrans.localRotation = Quaternion.identity;
                     node.CachedTrans.localScale = new Vector3(spec.scale_x, spec.scale_y, spec.scale_z);
                     node.TargetNode = targetTrans;
-                    // Only TargetStrict uses world-space offsets; the other Target and Position
-                    // methods use UI offsets.
-                    node.NowOffsetUsage = (spec.method == EffectSpec.Method.TargetStrict) ? BattleEffectNode.OffsetUsage.World : BattleEffectNode.OffsetUsage.UI;
+                    // Only TargetStrict follows the target's rotation; the other Target and Position
+                    // methods use plain world-space offsets.
+                    node.NowOffsetUsage = (spec.method == EffectSpec.Method.TargetStrict) ? BattleEffectNode.OffsetUsage.WorldStrict : BattleEffectNode.OffsetUsage.World;
                     node.OffsetPosition = new Vector3(spec.offset_x, spec.offset_y, spec.offset_z);
                     node.OffsetRotation = new Vector3(spec.rotation_x, spec.rotation_y, spec.rotation_z);
                     break;

@@ -826,7 +826,7 @@ namespace Rpg.Battle {
 
 			// A just guard turns the hit into armour damage. An ordinary guard still takes a plain
 			// hit.
-			hunter.ApplyDamage(this, monster, life, damage, isJustGuard ? DamageType.Armor : DamageType.None);
+			hunter.ApplyDamage(this, monster, life, damage, isJustGuard ? DamageType.JustGuard : DamageType.Normal);
 			MonsterCommon.TotalDamage += damage;
 
 			// GvGスコア用.
@@ -1100,7 +1100,7 @@ namespace Rpg.Battle {
 				command.TargetId = target.Id;
 				// Damage is clamped to at least 1. Life never drops below zero. Example: 500
 				// damage on 300 life leaves 0.
-				damage = damage.Clamp(1, damageMax);
+				damage = SysUtil.Clamp(damage, 1, damageMax);
 				command.Damage = damage;
 				command.Life = (damage > target.Status.Life) ? 0 : target.Status.Life - damage;
 				command.DamageType = damageType;
@@ -1175,7 +1175,7 @@ namespace Rpg.Battle {
 
 				var command = Enqueue<MonsterExtraDamage>(); ;
 				command.AffecterId = (affecter != null) ? affecter.Id : -1;
-				damage = damage.Clamp(1, damageMax);
+				damage = SysUtil.Clamp(damage, 1, damageMax);
 				command.Damage = damage;
 				command.Life = (damage > MonsterCommon.Life) ? 0 : MonsterCommon.Life - damage;
 				command.DamageType = damageType;
@@ -1916,33 +1916,26 @@ namespace Rpg.Battle {
 
                     monster.PassiveAbility.AffectEx(this, hunter, monster, 
                         33,
-                        0,0,
-                        PassiveAbilityEffect.ActionType.Damage);
+                        0,0);
 
                     monster.PassiveAbility.AffectEx(this, hunter, monster,
                         34,
-                        0, 0,
-                        PassiveAbilityEffect.ActionType.Damage);
+                        0, 0);
                     monster.PassiveAbility.AffectEx(this, hunter, monster,
                         35,
-                        0, 0,
-                        PassiveAbilityEffect.ActionType.Damage);
+                        0, 0);
                     monster.PassiveAbility.AffectEx(this, hunter, monster,
                         36,
-                        0, 0,
-                        PassiveAbilityEffect.ActionType.Damage);
+                        0, 0);
                     monster.PassiveAbility.AffectEx(this, hunter, monster,
                         37,
-                        0, 0,
-                        PassiveAbilityEffect.ActionType.Damage);
+                        0, 0);
                     monster.PassiveAbility.AffectEx(this, hunter, monster,
                         38,
-                        0, 0,
-                        PassiveAbilityEffect.ActionType.Damage);
+                        0, 0);
                     monster.PassiveAbility.AffectEx(this, hunter, monster,
                         39,
-                        0, 0,
-                        PassiveAbilityEffect.ActionType.Damage);
+                        0, 0);
                 }
                 command2.IsCritical = monsterCritical;
 			} else {

@@ -247,7 +247,9 @@ namespace Rpg.Battle
                 critical,
                 heart,
                 isDropHeart,
-                isSpAtk
+                isSpAtk,
+                false,
+                false
             );
         }
 

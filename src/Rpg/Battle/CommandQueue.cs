@@ -71,7 +71,7 @@ namespace Rpg.Battle
 				// Rounds the body up to a multiple of 8. For example, 12 becomes 16 and 1 becomes
 				// 8.
 				packetSize = (packetSize + 7 & -8);
-				int num = Marshal.SizeOf(typeof(DistributorDef.PacketHeader));
+				int num = Marshal.SizeOf(typeof(DalreNor.DistributorDef.PacketHeader));
 				// Returns 0 when the header and body would not fit. The check uses >=, so a buffer
 				// that fits exactly is also rejected.
 				if (dataSize + num + packetSize >= chunkBuff.Length)
@@ -80,12 +80,12 @@ namespace Rpg.Battle
 				}
 				fixed (byte* ptr = &chunkBuff[dataSize])
 				{
-					DistributorDef.PacketHeader packetHeader = new DistributorDef.PacketHeader
+					DalreNor.DistributorDef.PacketHeader packetHeader = new DalreNor.DistributorDef.PacketHeader
 					{
 						id = id,
 						dataSize = packetSize
 					};
-                    *(DistributorDef.PacketHeader*)ptr = packetHeader;
+                    *(DalreNor.DistributorDef.PacketHeader*)ptr = packetHeader;
 				}
 				// The body is written right after the header. The return value is how far the
 				// caller should advance dataSize.

@@ -2706,7 +2706,7 @@ namespace Rpg.Battle
                     // 他のハンターが発動者の場合
                     button.isEnable = isEnable;
                     button.progress = 1.0f;
-                    button.NowCombineType = isEnable ? RpgGearBurstButton.CombineType.Valid : RpgGearBurstButton.CombineType.Invalid2;
+                    button.NowCombineType = isEnable ? RpgGearBurstButton.CombineType.Join : RpgGearBurstButton.CombineType.JoinSealed;
                 }
                 else
                 {
@@ -2715,7 +2715,7 @@ namespace Rpg.Battle
                         button.isEnable = isEnable;
                         if (isJoin)
                         {
-                            button.NowCombineType = isEnable ? RpgGearBurstButton.CombineType.Active : RpgGearBurstButton.CombineType.Invalid;
+                            button.NowCombineType = isEnable ? RpgGearBurstButton.CombineType.Invoke : RpgGearBurstButton.CombineType.InvokeSealed;
                         }
                         else
                         {

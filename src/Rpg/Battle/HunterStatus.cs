@@ -66,6 +66,12 @@ namespace Rpg.Battle
             StartAction = (1 << 4),
             /// <summary>アクションを遅延する.</summary>
             HoldAction = (1 << 5),
+            /// <summary>攻撃入力受付中.</summary>
+            InputAttackAction = (1 << 6),
+            /// <summary>走りでキャンセル可能.</summary>
+            RunCancelable = (1 << 7),
+            /// <summary>ハンマーのパワーアタック中.</summary>
+            HammerPowerAttack = (1 << 8),
             /// <summary>無し.</summary>
             None = 0,
         }

@@ -1,6 +1,7 @@
 using System;
 using Rpg.Battle;
 using Rpg.Battle.Data;
+using Simulation;
 
 namespace Rpg.Battle {
 	/// <summary>
@@ -74,6 +75,14 @@ namespace Rpg.Battle {
 		/// サブ行動
 		/// </summary>
 		public int SubAction { get; set; }
+
+		/// <summary>
+		/// サブ行動の値 (MonsterStateBase: 1 弱点, 4 弱点で捕獲チャンス).
+		/// </summary>
+		public static class SubActionType {
+			public const int 打倒可能 = 1;
+			public const int 捕獲中 = 4;
+		}
 		/// <summary>
 		/// 部位壊し部位
 		/// </summary>

@@ -638,7 +638,7 @@ namespace Rpg.Battle
 					DRAROTEC.SysDebug.LogWarning( "Hunter Weapon ID " + weaponId + " : effect trigger is null" );
 				}
 				
-				hp.type				= ( jsonBPD.isNpc ) ? ActivityType.Npc : ActivityType.Human;
+				hp.type				= ( jsonBPD.isNpc ) ? ActivityType.AI : ActivityType.Player;
 				// In multiplayer, only the local user's hunter is controlled here; in solo every
 				// hunter is.
 				hp.isResponsible		= !negotiator.IsMultiPlay || ( hp.userSpid == negotiator.UserSPID );

@@ -433,6 +433,33 @@ namespace Rpg.Battle.Command
             packet.weakHeartNum = num;
         }
 
+        /// <summary>
+        /// ハンターごとのハートの数をクリア.
+        /// </summary>
+        public unsafe void ClearHeartNum()
+        {
+            fixed (int* heartNum = packet.heartNum)
+            {
+                for (int i = 0; i < 4; i++)
+                {
+                    heartNum[i] = 0;
+                }
+            }
+        }
+
+        /// <summary>
+        /// ハンターのハートの数を設定.
+        /// </summary>
+        /// <param name="hunterId">ハンターId</param>
+        /// <param name="num"></param>
+        public unsafe void SetHeartNum(int hunterId, int num)
+        {
+            fixed (int* heartNum = packet.heartNum)
+            {
+                heartNum[hunterId] = num;
+            }
+        }
+
         #region IBattleCommand members
         /// <summary>
         /// 適用.
@@ -819,6 +846,32 @@ namespace Rpg.Battle.Command
             }
         }
         
+        /// <summary>
+        /// ハート生成.
+        /// </summary>
+        /// <param name="battleMaster"></param>
+        /// <param name="attacker"></param>
+        /// <param name="target"></param>
+        unsafe void DispatchDropHeart(BattleMaster battleMaster, Battler attacker, Hunter target)
+        {
+            // ハートの数
+            int heartNum;
+            fixed (int* nums = packet.heartNum)
+            {
+                heartNum = nums[target.Id];
+            }
+
+            if (heartNum > 0)
+            {
+                long recover = (long)heartNum * BattleContext.Instance.RecoverLifePerHeart;
+
+                target.Effector.EffGetHeart1(battleMaster, target, heartNum, () =>
+                {
+                    battleMaster.JudgeHunterHeal(attacker, target, recover);
+                });
+            }
+        }
+
         /// <summary>
         /// ハート生成.
         /// </summary>

@@ -78,7 +78,7 @@ namespace Rpg.Battle.Condition
 				if (master != null && hunter.Status.IsMyOwn) {
 					// Only the hunter's own client sends the sign, so the leader gets one message
 					// rather than one from each copy of the hunter.
-					master.Condition.SendMessage(Monster.ConditionFactor.AuraCold, battleMaster, master);
+					master.Condition.SendMessage(Monster.ConditionFactor.AuraCold, battleMaster, master, 0);
 				}
 			}
 

@@ -85,7 +85,7 @@ namespace Rpg.Battle.Condition
 				if (master != null && hunter.Status.IsMyOwn) {
 					// Only the hunter's own client signals the leader, which avoids duplicate
 					// messages.
-					master.Condition.SendMessage(Monster.ConditionFactor.AuraDark, battleMaster, master);
+					master.Condition.SendMessage(Monster.ConditionFactor.AuraDark, battleMaster, master, 0);
 				}
 			}
 

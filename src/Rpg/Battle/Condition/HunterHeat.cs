@@ -75,7 +75,7 @@ namespace Rpg.Battle.Condition
 				if (master != null && hunter.Status.IsMyOwn) {
 					// Only the hunter's own client sends the sign, which keeps the leader from
 					// getting duplicates.
-					master.Condition.SendMessage(Monster.ConditionFactor.AuraHeat, battleMaster, master);
+					master.Condition.SendMessage(Monster.ConditionFactor.AuraHeat, battleMaster, master, 0);
 				}
 			}
 			

@@ -75,7 +75,7 @@ namespace Rpg.Battle.Condition
 				if (master != null && hunter.Status.IsMyOwn) {
 					// Only the hunter's own client signals the leader, so the message is not
 					// duplicated.
-					master.Condition.SendMessage(Monster.ConditionFactor.AuraLight, battleMaster, master);
+					master.Condition.SendMessage(Monster.ConditionFactor.AuraLight, battleMaster, master, 0);
 				}
 			}
 			

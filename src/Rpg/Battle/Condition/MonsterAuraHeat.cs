@@ -139,7 +139,7 @@ namespace Rpg.Battle.Condition
 				// every frame reapplies heat as soon as it wears off.
 				AffectDispatcher.AffectHunterCondition(
 					battleMaster, monster, hunter,
-					Hunter.ConditionFactor.Heat, 0, 0, info.effectValue, info.optionValue, info.effectTime);
+					Hunter.ConditionFactor.Heat, 0, 0, info.effectValue, info.optionValue, info.effectTime, true);
 			}
 
 			//	継続時間をタイマーに描画させる

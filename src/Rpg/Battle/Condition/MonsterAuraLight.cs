@@ -137,7 +137,7 @@ namespace Rpg.Battle.Condition
 				// every frame reapplies light as soon as it wears off.
 				AffectDispatcher.AffectHunterCondition(
 					battleMaster, monster, hunter,
-					Hunter.ConditionFactor.Light, 0, 0, info.effectValue, info.optionValue, info.effectTime);
+					Hunter.ConditionFactor.Light, 0, 0, info.effectValue, info.optionValue, info.effectTime, true);
 			}
 
 			//	継続時間をタイマーに描画させる

@@ -1,4 +1,5 @@
 using System;
+using Simulation;
 
 namespace Rpg.Battle.Data
 {

@@ -16,12 +16,12 @@ namespace Rpg.Battle.Data
 		public Profile GetProfile(int weaponId)
 		{
 			// These logs run before the assert, so a null profiles array throws here first.
-			Debug.LogFormat("GetProfile: weaponId={0}", weaponId);
-			Debug.LogFormat("GetProfile: profiles={0}", profiles);
-			Debug.LogFormat("GetProfile: profiles.Length={0}", profiles.Length);
+			UnityEngine.Debug.LogFormat("GetProfile: weaponId={0}", weaponId);
+			UnityEngine.Debug.LogFormat("GetProfile: profiles={0}", profiles);
+			UnityEngine.Debug.LogFormat("GetProfile: profiles.Length={0}", profiles.Length);
 			foreach (var idata in profiles){
-				Debug.LogFormat("GetProfile: profile.option={0} ", idata.option);
-				Debug.LogFormat("GetProfile: profile.option.weaponId={0} ", idata.option.weaponId);
+				UnityEngine.Debug.LogFormat("GetProfile: profile.option={0} ", idata.option);
+				UnityEngine.Debug.LogFormat("GetProfile: profile.option.weaponId={0} ", idata.option.weaponId);
 			}
 			// The fallback below reads profiles[0], so at least one profile is required.
 			SysDebug.Assert(profiles.Length > 0);

@@ -1,5 +1,6 @@
 using Rpg.Battle.Data;
 using UnityEngine;
+using Simulation;
 
 namespace Rpg.Battle.State
 {

@@ -2,6 +2,7 @@ using Rpg.Battle.Command;
 using Rpg.Battle.Data;
 using System;
 using UnityEngine;
+using Simulation;
 
 namespace Rpg.Battle.State
 {

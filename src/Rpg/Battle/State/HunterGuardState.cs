@@ -24,7 +24,7 @@ namespace Rpg.Battle.State
 			return delegate
 			{
 				guardTime = status.GuardTime;
-				status.NowActionPolicy &= ~HunterStatus.ActionPolicy.Guard;
+				status.NowActionPolicy &= ~HunterStatus.ActionPolicy.GuardAction;
 				status.GuardTime = 0f;
 			};
 		}
@@ -62,7 +62,7 @@ namespace Rpg.Battle.State
 			}
 			return delegate
 			{
-				status.NowActionPolicy &= ~HunterStatus.ActionPolicy.Guard;
+				status.NowActionPolicy &= ~HunterStatus.ActionPolicy.GuardAction;
 			};
 		}
 

@@ -4,6 +4,7 @@ using Rpg.Battle.Command;
 using Rpg.Battle.Data;
 using DRAROTEC;
 using Rpg.Battle;
+using Simulation;
 
 
 namespace Rpg.Battle.State
