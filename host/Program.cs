@@ -21,13 +21,15 @@ namespace Host
 			return 0;
 		}
 
-		/// <summary>What is on screen: the text of every active label, with the object that shows it.</summary>
+		/// <summary>What is on screen: every shown window or view (an instantiated prefab, its art blank here) and the
+		/// text of every active label, with the object that shows it.</summary>
 		public static List<string> Screen()
 		{
 			var lines = new List<string>();
 			foreach (GameObject go in Player.Live())
 			{
 				if (!go.activeInHierarchy) continue;
+				if (go.name.EndsWith("(Clone)")) lines.Add("shown: " + go.name.Substring(0, go.name.Length - "(Clone)".Length));
 				foreach (Component c in go.GetComponents<Component>())
 				{
 					var b = c as Behaviour;
