@@ -91,6 +91,11 @@ namespace DRAROTEC
 		/// </summary>
 		public static string ntpServer { get { return get_( "ntpServer", string.Empty ); } }
 
+		/// <summary>
+		/// 対戦サーバー（DalreNor のマッチングとログイン）
+		/// </summary>
+		public static string multiServer { get { return get_( "multiServer", "127.0.0.1" ); } }
+
 		public static string romVersion { get { return get_( "romVersion", string.Empty ); } }
 
 		public static string romName { get { return get_( "romName", string.Empty ); } }

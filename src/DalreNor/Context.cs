@@ -9,10 +9,9 @@ namespace DalreNor
 	{
 		/// <summary>
 		/// サーバアドレス
-		/// The setting DALRENOR_SERVER (environment) points it at a server; unset, this machine
-		/// (the project's server was 10.25.27.96).
+		/// The build setting multiServer points it at a server; unset, this machine.
 		/// </summary>
-		public static string matchAddr = System.Environment.GetEnvironmentVariable("DALRENOR_SERVER") ?? "127.0.0.1";
+		public static string matchAddr = DRAROTEC.SysBuildSetting.multiServer;
 
 		/// <summary>
 		/// スフィンゴの利用するイベントバッファサイズ
@@ -46,9 +45,9 @@ namespace DalreNor
 
 		/// <summary>
 		/// サーバアドレス
-		/// Set like matchAddr, from DALRENOR_SERVER.
+		/// Set like matchAddr, from multiServer.
 		/// </summary>
-		public static string loginAddr = System.Environment.GetEnvironmentVariable("DALRENOR_SERVER") ?? "127.0.0.1";
+		public static string loginAddr = DRAROTEC.SysBuildSetting.multiServer;
 
 		/// <summary>
 		/// スフィンゴの利用するイベントバッファサイズ

@@ -94,6 +94,8 @@ namespace Rpg
             bool changed = stat != lastDistStat_;
             lastDistStat_ = stat;
             if (changed) { isQuery_ = false; if (stat != SpDistStat.InRoom) { users_.Clear(); } }
+            // The room's creator is told of the others only; it heads its own list.
+            if (changed && stat == SpDistStat.InRoom && !users_.Contains(userSpid)) { users_.Insert(0, userSpid); }
             if (isQuery_) { return; }
             queryWait_ -= Time.deltaTime;
             if (stat == SpDistStat.InDistributor && changed) {

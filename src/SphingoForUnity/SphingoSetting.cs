@@ -8,7 +8,7 @@ namespace SphingoForUnity
 	public class SpLoginSetting
 	{
 		// ログイン・ルータ
-		public string loginAddrStr; // IPアドレス(dotted decimal表現 該当："192.168.1.1"等)
+		public string loginAddrStr = DRAROTEC.SysBuildSetting.multiServer; // IPアドレス(dotted decimal表現 該当："192.168.1.1"等)
 		/// <summary>
 		/// loginAddrStr above holds dotted-decimal text. It can be turned into a 32-bit value with
 		/// SphingoUtil.ConvertIPAddressStringToNboUInt32, which throws on text that does not parse.

@@ -422,17 +422,12 @@ static conn_t *login_start(int kind, const char *username) {
 	conn_t *c = conn_new(kind);
 	if (!c) return NULL;
 	SPS_RECV_LOGIN_RES *r = &c->login_res;
-	if (username && !username[0]) {
-		r->result = RES_LOGIN_AUTH_INFO_ERR;
-		strcpy(r->reason_string, "no user name");
-		r->reason_len = (uint8_t)strlen(r->reason_string);
-	} else {
-		obj_t *u = obj_new(SPID_USER | ++G.nextUser, 0, 0);
-		if (!u) { conn_free(c); return NULL; }
-		r->userSPID = u->spid;
-		r->MinKeepAlive = 1; r->MaxKeepAlive = 60;
-		r->numDistributor = 1;
-	}
+	(void)username;                             /* any name (the callers log in with none) */
+	obj_t *u = obj_new(SPID_USER | ++G.nextUser, 0, 0);
+	if (!u) { conn_free(c); return NULL; }
+	r->userSPID = u->spid;
+	r->MinKeepAlive = 1; r->MaxKeepAlive = 60;
+	r->numDistributor = 1;
 	c->user = r->userSPID;
 	c->login_state = 1;
 	return c;
