@@ -14,7 +14,7 @@ namespace Host
 			new[] { "bootstrap", "Rpg.RpgBootstrap" },
 			new[] { "Title", "DRAROTEC.SysResidentManager", "DRAROTEC.SysCommandManager", "DRAROTEC.SysThreadPool", "DRAROTEC.SysUIRoot",
 				"DRAROTEC.SysUIPanelManager", "DRAROTEC.SysTextData", "Simulation.SimParamManager", "Simulation.SimSeqHttpRequestManager",
-				"Simulation.SimLoading", "Simulation.SimUIManager", "Simulation.SimTitleRoot" },
+				"Simulation.SimLoading", "Simulation.SimUIManager", "Simulation.SimResourceLoadManager", "Simulation.SimTitleRoot" },
 			new[] { "SimRoot", "DRAROTEC.SysCommandManager", "Simulation.SimRoot" },
 			new[] { "BattleScene", "DRAROTEC.SysCommandManager", "Rpg.Battle.SeqBattleMain" },
 			new[] { "Rpg", "DRAROTEC.SysCommandManager", "Rpg.RpgRoot" },
