@@ -23,7 +23,7 @@ namespace Host
 			new[] { "TestResourceLoad", "TestResourceLoad" },
 			new[] { "TestSysDownloader", "TestSysDownloader" },
 			new[] { "TestSysWWWProxy", "TestSysWWWProxy" },
-			new[] { "SampleSphingo", "SampleSphingo" },
+			new[] { "SampleSphingo", "Sphingo", "SampleSphingo" },
 		};
 
 		static bool added_;
