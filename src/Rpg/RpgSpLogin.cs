@@ -37,8 +37,8 @@ namespace Rpg
                 }
             }
         }
-        // 一覧の問い合わせ中
-        public static bool isQuery { get { return instance != null && instance.isQuery_; } }
+        // 一覧の問い合わせ中(状態が変わって問い合わせる前も含む)
+        public static bool isQuery { get { return instance != null && (instance.isQuery_ || Sphingo.instance.distStatus != instance.lastDistStat_); } }
         public static uint userSpid { get { return (uint)Sphingo.instance.userSpid; } }
         public static bool isCreatedRoom { get { return Sphingo.instance.isCreatedRoom; } }
 
