@@ -37,6 +37,15 @@ namespace Game.Tests
 				runUntil_(() => RpgSpLogin.state == RpgSpLoginState.InRoom);
 				Assert.True(RpgSpLogin.isCreatedRoom);
 				Assert.Equal(new[] { RpgSpLogin.userSpid }, RpgSpLogin.GetUserList());
+
+				// Game data that arrives goes to the packet's transfer by its id.
+				int dodged = 0;
+				RpgSpPacketTransfer<RpgSpPacketActivityDodge>.RegistPacket(RpgSpPacketId.ActivityDodge, RpgSpPacketActivityDodge.ToPacket);
+				RpgSpPacketTransfer<RpgSpPacketActivityDodge>.AddReceiveCallback((spid, packet) => dodged = packet.unitId);
+				uint seqNo;
+				Assert.True(sphingo.SendDataLoopback(new RpgSpPacketActivityDodge { unitId = 3 }, (int)RpgSpPacketId.ActivityDodge, 0, out seqNo));
+				Assert.Equal(3, dodged);
+				RpgSpPacketTransfer<RpgSpPacketActivityDodge>.UnRegistPacket();
 			}
 			finally
 			{
