@@ -14,7 +14,7 @@ namespace Host
 			new[] { "bootstrap", "Rpg.RpgBootstrap" },
 			new[] { "Title", "DRAROTEC.SysResidentManager", "DRAROTEC.SysCommandManager", "DRAROTEC.SysThreadPool", "DRAROTEC.SysUIRoot",
 				"DRAROTEC.SysUIPanelManager", "DRAROTEC.SysTextData", "Simulation.SimParamManager", "Simulation.SimSeqHttpRequestManager",
-				"Simulation.SimLoading", "Simulation.SimUIManager", "Simulation.SimTitleRoot" },
+				"Simulation.SimLoading", "Simulation.SimUIManager", "Simulation.SimResourceLoadManager", "Simulation.SimTitleRoot" },
 			new[] { "SimRoot", "DRAROTEC.SysCommandManager", "Simulation.SimRoot" },
 			new[] { "BattleScene", "DRAROTEC.SysCommandManager", "Rpg.Battle.SeqBattleMain" },
 			new[] { "Rpg", "DRAROTEC.SysCommandManager", "Rpg.RpgRoot" },
@@ -23,7 +23,7 @@ namespace Host
 			new[] { "TestResourceLoad", "TestResourceLoad" },
 			new[] { "TestSysDownloader", "TestSysDownloader" },
 			new[] { "TestSysWWWProxy", "TestSysWWWProxy" },
-			new[] { "SampleSphingo", "SampleSphingo" },
+			new[] { "SampleSphingo", "Sphingo", "SampleSphingo" },
 		};
 
 		static bool added_;
@@ -43,7 +43,11 @@ namespace Host
 					{
 						Type t = game.GetType(types[i]);
 						if (t == null) { UnityEngine.Debug.LogWarning("scene " + types[0] + ": " + types[i] + " is not in the build"); continue; }
-						new GameObject(t.Name).AddComponent(t);
+						// The references the scene wires (panels, cameras, ...) can't be had: each object is blank,
+						// its serialized references filled with blank objects, as a prefab without art is.
+						var go = (GameObject)UnityEngine.Object.Instantiate(Player.Placeholder(t.Name));
+						go.name = t.Name;
+						go.AddComponent(t);
 					}
 				});
 			}
