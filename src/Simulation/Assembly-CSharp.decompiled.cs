@@ -380,11 +380,11 @@ namespace Simulation
 				SysStopwatch.Start("Loading");
 				SimOptionDownloadUtil.ClearComplete();
 				progress_ = SysUIPanelManager.Instantiate2d(SysUIPanelId.Dialog, SysUIAnchorType.BottomLeft, requests_[0].prefab).GetComponent<SimUILoadingProgress>();
-				if (loadingType_ == SimLoadingType.Game)
+				if (loadingType_ == SimLoadingType.Tips)
 				{
 					goTips_ = SysUIPanelManager.Instantiate2d(SysUIPanelId.Main, SysUIAnchorType.CenterScale, requests_[3].prefab);
 					tips_ = goTips_.GetComponent<SimUILoadingTips>();
-					// Game loading uses tips with timing 1 in random order. License loading uses
+					// Tips loading uses tips with timing 1 in random order. License loading uses
 					// timing 3 tips in list order and falls back to timing 1 when none exist.
 					tipsBaseDatas_ = SimParamManager.jsonGameBaseData.tipsBaseData.Where((SimJsonTipsBaseData p) => p.timing == 1).ToArray();
 					shuffleTips_();
@@ -602,10 +602,10 @@ namespace Simulation
 			{
 				return string.Empty;
 			}
-			if (loadingType == SimLoadingType.Game)
+			if (loadingType == SimLoadingType.Tips)
 			{
 				// The id is padded to four digits, so 7 gives tips_0007.png. Every type other than
-				// Game uses the tutorial folder.
+				// Tips uses the tutorial folder.
 				return "Assets/DLC/2DTextures/Tips/tips_{0:d4}.png".FormatString(pictureId);
 			}
 			return "Assets/DLC/2DTextures/Tips_tutorial/tips_tutorial_{0:d4}.png".FormatString(pictureId);
