@@ -175,7 +175,7 @@ namespace Simulation
         {
             switch ((SimMoncoreCelltype)buttonNo)
             {
-                case SimMoncoreCelltype.GemGrind:
+                case SimMoncoreCelltype.Gem_Box:
                     {
                         inputResult_ = new SimWindowInputResult()
                         {
@@ -184,7 +184,7 @@ namespace Simulation
                         };
                     }
                     break;
-                case SimMoncoreCelltype.Strength:
+                case SimMoncoreCelltype.Moncore_Strength:
                     {
                         inputResult_ = new SimWindowInputResult()
                         {
@@ -193,7 +193,7 @@ namespace Simulation
                         };
                     }
                     break;
-                case SimMoncoreCelltype.GearStrength:
+                case SimMoncoreCelltype.Moncore_Equip:
                     {
                         inputResult_ = new SimWindowInputResult()
                         {

@@ -124,7 +124,7 @@ namespace Simulation
 				// overCharacter is reset so the dialog appears once per overflow.
 				if (view_.profileComment.overCharacter > 0)
 				{
-					SysUIPanel ui = SimSeqMessageDialog.CreateConfirm(SysTextData.GetText("option_over_character", view_.profileComment.overCharacter), SysUIPanelId.Dialog);
+					SimSeqMessageDialog ui = SimSeqMessageDialog.CreateConfirm(SysTextData.GetText("option_over_character", view_.profileComment.overCharacter), SysUIPanelId.Dialog);
 					WaitSequence(ui);
 					view_.profileComment.overCharacter = 0;
 				}

@@ -11,6 +11,15 @@ namespace Simulation
 	{
 		private const int ORB_LEVEL_ONE = 1;
 
+		private enum Phase
+		{
+			Initialize,
+			Main,
+			Update,
+			DialogSort,
+			DialogSortEnd,
+		}
+
 		// Properties
 
 		// Fields

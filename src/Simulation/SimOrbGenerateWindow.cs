@@ -11,6 +11,18 @@ namespace Simulation
 		/// </summary>
 		private const int MATERIAL_MAX = 10;		// 作成に使用出来るソウルの数
 
+		private enum Phase
+		{
+			Initialize,
+			Main,
+			Update,
+			UpdateWait,
+			UpdateDataWait,
+			Done,
+			MainDialog,
+			MainDialogResult,
+		}
+
 		/// <summary>
 		/// Set after a successful craft, so the next Initialize pass shows the acquisition dialog
 		/// and then finishes the window.

@@ -8,6 +8,16 @@ namespace Simulation
 	/// </summary>
 	public class SimOrbProfileDialogWindow : SimWindowBase
 	{
+		private enum Phase
+		{
+			Initialize,
+			Main,
+			CommandBack,
+			CommandBackWait,
+			CommandRequest,
+			CommandRequestWait,
+		}
+
 		/// <summary>
 		/// ビュー
 		/// </summary>

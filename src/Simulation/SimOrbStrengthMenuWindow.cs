@@ -260,14 +260,14 @@ namespace Simulation
             // unchanged.
             switch ((SimOrbStrCellType)buttonNo)
             {
-            case SimOrbStrCellType.Equip:
+            case SimOrbStrCellType.Cell_Gear:
                 inputResult_ = new SimWindowInputResult()
                 {
                     changeType = SimWindowChangeType.Next,
                     nextWindow = new SimOrbGearSelectWindow(0)
                 };
                 break;
-            case SimOrbStrCellType.Strengthen:
+            case SimOrbStrCellType.Cell_Orb:
                 inputResult_ = new SimWindowInputResult()
                 {
                     changeType = SimWindowChangeType.Next,

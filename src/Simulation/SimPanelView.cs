@@ -65,6 +65,14 @@ namespace Simulation
 			SysUIPanelManager.GetPanel(panelId_).panel.depth = depth;
 		}
 
+		/// <summary>
+		/// 列挙値を int に (switch・配列長に使う)
+		/// </summary>
+		protected static int cast_i(System.Enum value)
+		{
+			return System.Convert.ToInt32(value);
+		}
+
 		protected override void OnDestroy()
 		{
 			SysUIPanelManager.DestroyPanel(panelId_);

@@ -112,7 +112,7 @@ namespace Simulation
 			case 0:
 				// Any transition other than OPEN falls back to the base show with no window
 				// animation.
-				if((int)args[0]!=cast_i(MenuTransitionEvent.OPEN))
+				if((int)args[0]!=cast_i(SimWindowChangeType.Open))
 				{
 					SelfCommand(base.cmdShow, args);
 					Done();
@@ -142,7 +142,7 @@ namespace Simulation
 			{
 			case 0:
 				// Only CLOSE plays the reverse animation; other transitions use the base hide.
-				if((int)args[0]!=cast_i(MenuTransitionEvent.CLOSE))
+				if((int)args[0]!=cast_i(SimWindowChangeType.Close))
 				{
 					SelfCommand(base.cmdHide, args);
 					Done();

@@ -122,7 +122,7 @@ namespace Simulation
 			{
 			case 0:
 				// Only OPEN plays the window animation; other transitions use the base show.
-				if((int)args[0]!=cast_i(MenuTransitionEvent.OPEN))
+				if((int)args[0]!=cast_i(SimWindowChangeType.Open))
 				{
 					SelfCommand(base.cmdShow, args);
 					Done();
@@ -150,7 +150,7 @@ namespace Simulation
 			{
 			case 0:
 				// Only CLOSE plays the reverse animation.
-				if((int)args[0]!=cast_i(MenuTransitionEvent.CLOSE))
+				if((int)args[0]!=cast_i(SimWindowChangeType.Close))
 				{
 					SelfCommand(base.cmdHide, args);
 					Done();

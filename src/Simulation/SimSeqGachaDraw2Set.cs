@@ -11,6 +11,12 @@ namespace Simulation
         //---------------------------------------------------------
         private const string STATE_START = "Base Layer.start_set";
         private const string STATE_START_HIGH_RARE = "Base Layer.start_set_new";
+        // フェーズ (0..3 は番号のまま使われる)
+        private enum Phase
+        {
+            FinishHide = 4,
+            Finish,
+        }
         /// <summary>
         /// The order here must match ResourceNames, since each value is used as an index into that
         /// array and into requests_.

@@ -86,7 +86,7 @@ namespace Simulation
                         // One cell per SimSoulCelltype value; the text key is "equip_" plus the
                         // lower-cased name, e.g. Box gives "equip_box", and the button number
                         // equals the enum value.
-                        for (int i = 0; i < (int)SimSoulCelltype.End; ++i)
+                        for (int i = 0; i < (int)SimSoulCelltype.Num; ++i)
                         {
                             SimUICellText cell = SysUIPanelManager.Instantiate2d(panelId, SysUIAnchorType.Center, requests_[(int)ResourceType.Cell].prefab).GetComponent<SimUICellText>();
                             cell.labelText.text = SysTextData.GetText("equip_" + ((SimSoulCelltype)i).ToString().ToLower());

@@ -224,13 +224,13 @@ namespace Simulation
             switch (buttonNo)
             {
                 // Both choices reach their list with tab 0, so every soul type is shown first.
-                case (int)SimSoulCelltype.Delivery:
+                case (int)SimSoulCelltype.Soul_Delivery:
                     inputResult_ = new SimWindowInputResult {
                         changeType = SimWindowChangeType.Next,
                         nextWindow = new SimSoulSellSelectWindow(0),
                     };
                     break;
-                case (int)SimSoulCelltype.Box:
+                case (int)SimSoulCelltype.Soul_Box:
                     inputResult_ = new SimWindowInputResult{
                         changeType = SimWindowChangeType.Next,
                         nextWindow = new SimSoulSelectWindow(/*type*/0),

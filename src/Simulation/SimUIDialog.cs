@@ -1,15 +1,21 @@
 namespace Simulation
 {
 	/// <summary>
-	/// ダイアログのボタン番号（１から）
+	/// ダイアログのボタン番号（１から。「いいえ」「はい」ダイアログは No=1, Yes=2: SimSeqMessageDialog.CreateYesNo）
 	/// </summary>
 	public static class SimUIDialog
 	{
 		public enum Event
 		{
 			None,
-			Yes,
 			No,
+			Yes,
+		}
+		public enum Result
+		{
+			None,
+			No,
+			Yes,
 		}
 	}
 }

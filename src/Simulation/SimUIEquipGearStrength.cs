@@ -1,6 +1,7 @@
 namespace Simulation
 {
   using UnityEngine;
+  using DRAROTEC;
   /// <summary>
   /// 武具強化の対象武具（アイコン、名前、強化前後のレベル、上限突破回数）
   /// </summary>

@@ -923,4 +923,30 @@ namespace Simulation
 		/// </summary>
 		public SimJsonAbilityMoncoreBaseData moncoreBaseData;
 	}
+	/// <summary>
+	/// モンコアのベースデータ種別 (GetMoncoreBaseData の type) と効果ID (effect_id、GameDef の値).
+	/// </summary>
+	public enum MoncoreType
+	{
+		MoncoreAbility			= GameDef.MONCORE_EFFECT_ABILITY,
+		MoncorePotential		= GameDef.MONCORE_EFFECT_GEAR_POTENTIAL,
+		MoncoreBurst			= GameDef.MONCORE_EFFECT_MONSTERBURST,
+		MoncoreStatus			= GameDef.MONCORE_EFFECT_BUFFSTATUS,
+
+		Atk						= GameDef.MONCORE_EFFECT_STATUS_UP_ATTACK,
+		Hp						= GameDef.MONCORE_EFFECT_STATUS_UP_HP,
+		AttributeFireAttack		= GameDef.MONCORE_EFFECT_STATUS_UP_FIRE_ATTACK,
+		AttributeWaterAttack	= GameDef.MONCORE_EFFECT_STATUS_UP_WATER_ATTACK,
+		AttributeWoodAttack		= GameDef.MONCORE_EFFECT_STATUS_UP_WOOD_ATTACK,
+		AttributeDarkAttack		= GameDef.MONCORE_EFFECT_STATUS_UP_DARK_ATTACK,
+		AttributeLightAttack	= GameDef.MONCORE_EFFECT_STATUS_UP_LIGHT_ATTACK,
+		AttributeFireDefense	= GameDef.MONCORE_EFFECT_STATUS_UP_FIRE_DEFENSE,
+		AttributeWaterDefense	= GameDef.MONCORE_EFFECT_STATUS_UP_WATER_DEFENSE,
+		AttributeWoodDefense	= GameDef.MONCORE_EFFECT_STATUS_UP_WOOD_DEFENSE,
+		AttributeDarkDefense	= GameDef.MONCORE_EFFECT_STATUS_UP_DARK_DEFENSE,
+		AttributeLightDefense	= GameDef.MONCORE_EFFECT_STATUS_UP_LIGHT_DEFENSE,
+		AttributeAttack			= AttributeFireAttack,		// 属性攻撃の先頭
+		AttributeDefense		= AttributeFireDefense,		// 属性防御の先頭
+		EquipMax				= AttributeLightDefense + 1,
+	}
 }

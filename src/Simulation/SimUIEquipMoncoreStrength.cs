@@ -1,6 +1,7 @@
 namespace Simulation
 {
   using UnityEngine;
+  using DRAROTEC;
 
   /// <summary>
   /// 強化素材をセットするところのUI。

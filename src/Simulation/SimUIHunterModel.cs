@@ -1049,4 +1049,21 @@ namespace Simulation
 			}
 		}
 	}
+
+	/// <summary>
+	/// 武具種別 (SimJsonGearBaseData.type、GameDef の値). 武器の番号はエフェクトの種類 (swd, dgr, bow, hmr, lnc, cnn, rod) の順.
+	/// </summary>
+	public static class EquipGearType
+	{
+		public const int HELMET		= GameDef.GEAR_TYPE_G_HEAD;
+		public const int ARMOR		= GameDef.GEAR_TYPE_G_BODY;
+		public const int GAUNTLET	= GameDef.GEAR_TYPE_G_ARM;
+		public const int WEAPON_1	= GameDef.GEAR_TYPE_W_L_SWORD;
+		public const int WEAPON_2	= GameDef.GEAR_TYPE_W_T_SWORD;
+		public const int WEAPON_3	= GameDef.GEAR_TYPE_W_BOW;
+		public const int WEAPON_4	= GameDef.GEAR_TYPE_W_HAMMER;
+		public const int WEAPON_5	= GameDef.GEAR_TYPE_W_LANCE;
+		public const int WEAPON_6	= GameDef.GEAR_TYPE_W_CANNON;
+		public const int WEAPON_7	= GameDef.GEAR_TYPE_W_ROD;
+	}
 }

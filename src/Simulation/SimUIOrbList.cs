@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
+using DRAROTEC;
 
 namespace Simulation {
 	/// <summary>

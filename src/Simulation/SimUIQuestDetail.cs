@@ -148,7 +148,7 @@ namespace Simulation
 			{
 				bossIcon_.SetupSecret();
 			}
-			bossIcon_.gameObject.AddDepthRecursively(10);
+			SysUIUtil.AddDepthRecursively(bossIcon_.gameObject, 10);
 
 			if (questBaseData.monster.Length != 0)
 			{
@@ -167,7 +167,7 @@ namespace Simulation
 					{
 						monsterIcons_[i].SetupSecret();
 					}
-					monsterIcons_[i].gameObject.AddDepthRecursively(10);
+					SysUIUtil.AddDepthRecursively(monsterIcons_[i].gameObject, 10);
 				}
 			}
 		}

@@ -189,23 +189,23 @@ namespace Simulation
             if ( bannerType == (int)BannerType.Shop ) { // ショップのガチャバナー
                 const string Path = "Assets/Sim Assets/Interfaces/Prefabs/Cell/SimCellShopBanner.prefab";
                 var prefab = SimResourceManager.GetPrefab( Path );
-                return _trsCenter.InstantiateAsChild( prefab ).GetComponent<SimUICellBanner>();
+                return prefab.InstantiateAsChild(_trsCenter).GetComponent<SimUICellBanner>();
             } else if ( bannerType == (int)BannerType.Quest ) { // クエストメニューのイベントバナー
                 const string Path = "Assets/Sim Assets/Interfaces/Prefabs/Cell/SimCellQuestBanner.prefab";
                 var prefab = SimResourceManager.GetPrefab( Path );
-                return _trsCenter.InstantiateAsChild( prefab ).GetComponent<SimUICellBanner>();
+                return prefab.InstantiateAsChild(_trsCenter).GetComponent<SimUICellBanner>();
             } else if (bannerType == (int)BannerType.Medal || bannerType == (int)BannerType.Alchemy) { // クエストメニューのメダルバナー
                 const string Path = "Assets/Sim Assets/Interfaces/Prefabs/Cell/SimCellMedalBanner.prefab";
                 var prefab = SimResourceManager.GetPrefab(Path);
-                return _trsCenter.InstantiateAsChild(prefab).GetComponent<SimUICellBanner>();
+                return prefab.InstantiateAsChild(_trsCenter).GetComponent<SimUICellBanner>();
             } else if (bannerType == (int)BannerType.Event) { // クエストメニューのイベントクエストバナー
                 const string Path = "Assets/Sim Assets/Interfaces/Prefabs/Cell/SimCellEventBanner.prefab";
                 var prefab = SimResourceManager.GetPrefab(Path);
-                return _trsCenter.InstantiateAsChild(prefab).GetComponent<SimUICellBanner>();
+                return prefab.InstantiateAsChild(_trsCenter).GetComponent<SimUICellBanner>();
             } else { // ホーム画面のガチャバナー
                 const string Path = "Assets/Sim Assets/Interfaces/Prefabs/Cell/SimCellBanner.prefab";
                 var prefab = SimResourceManager.GetPrefab( Path );
-                return _trsCenter.InstantiateAsChild( prefab ).GetComponent<SimUICellBanner>();
+                return prefab.InstantiateAsChild(_trsCenter).GetComponent<SimUICellBanner>();
             }
         }
 

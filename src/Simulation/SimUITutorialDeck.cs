@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using DRAROTEC;
 
 namespace Simulation {
 	/// <summary>

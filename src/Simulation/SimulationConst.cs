@@ -421,7 +421,42 @@ namespace Simulation
 	{
 		Select,
 		Active,
-		Dark
+		Dark,
+		// 選択タブ (SimSortInfo.selectedTab: 0 は全て、他は武具種別)
+		All = 0,
+		Weapon = GameDef.GEAR_TYPE_W_ALL,
+		Fhelmet = GameDef.GEAR_TYPE_G_HEAD,
+		Body = GameDef.GEAR_TYPE_G_BODY,
+		Hand = GameDef.GEAR_TYPE_G_ARM
+	}
+	/// <summary>
+	/// SimMoncoreGemSelectWindow の mode (2: ジェムボックスとして詳細を開く)
+	/// </summary>
+	public enum SimSelectType
+	{
+		GemGrind = 2
+	}
+	/// <summary>
+	/// 武具一覧のタブ (SimSortInfo.selectedTab: 0 は全て、他は武具種別)
+	/// </summary>
+	public enum SimSortGearTab
+	{
+		All = 0,
+		Weapon = GameDef.GEAR_TYPE_W_ALL,
+		Head = GameDef.GEAR_TYPE_G_HEAD,
+		Body = GameDef.GEAR_TYPE_G_BODY,
+		Hand = GameDef.GEAR_TYPE_G_ARM
+	}
+	/// <summary>
+	/// 宝玉一覧のタブ (SimSortInfo.selectedTab: 0 は全て、他は装着する武具種別)
+	/// </summary>
+	public enum SimSortOrbTab
+	{
+		All = 0,
+		Attack = GameDef.GEAR_TYPE_W_ALL,
+		Hp = GameDef.GEAR_TYPE_G_HEAD,
+		Def = GameDef.GEAR_TYPE_G_BODY,
+		Recover = GameDef.GEAR_TYPE_G_ARM
 	}
 	/// <summary>
 	/// Default is an alias of Rival (3).
