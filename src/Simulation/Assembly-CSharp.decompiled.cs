@@ -380,7 +380,7 @@ namespace Simulation
 				SysStopwatch.Start("Loading");
 				SimOptionDownloadUtil.ClearComplete();
 				progress_ = SysUIPanelManager.Instantiate2d(SysUIPanelId.Dialog, SysUIAnchorType.BottomLeft, requests_[0].prefab).GetComponent<SimUILoadingProgress>();
-				if (loadingType_ == SimLoadingType.Game)
+				if (loadingType_ == SimLoadingType.Tips)
 				{
 					goTips_ = SysUIPanelManager.Instantiate2d(SysUIPanelId.Main, SysUIAnchorType.CenterScale, requests_[3].prefab);
 					tips_ = goTips_.GetComponent<SimUILoadingTips>();
@@ -602,7 +602,7 @@ namespace Simulation
 			{
 				return string.Empty;
 			}
-			if (loadingType == SimLoadingType.Game)
+			if (loadingType == SimLoadingType.Tips)
 			{
 				// The id is padded to four digits, so 7 gives tips_0007.png. Every type other than
 				// Game uses the tutorial folder.

@@ -109,7 +109,7 @@ public class SimAlchemySelectWindow : SimWindowBase {
 						// phase 0 of cmdInput raises it again above the window panel.
 						view_.scrollView.scrollView.panel.depth = -100;
 						Done(new SimWindowInputResult(){
-							nextWindow=		new SimOrbProfileDialogWindow(view_.lineupData[lineupIndex_].itemData[buttonNo_].itemuId),
+							nextWindow=		new SimOrbProfileDialogWindow(view_.lineupData[lineupIndex_].itemData[buttonNo_].itemuId, 1),
 							changeType=		SimWindowChangeType.Open});
 						break;
 					case SimItemType.Soul:

@@ -184,7 +184,7 @@ namespace Simulation
                             return;
                         }
                     }
-                    SysUIPanel panel;
+                    GameObject panel;
 
                     panel = SysUIPanelManager.Instantiate2d(panelId, SysUIAnchorType.TopLeft, requests_[(int)ResourceType.EquipRandomButton].prefab);
                     randomButton_ = panel.GetComponent<SimUIButton>();

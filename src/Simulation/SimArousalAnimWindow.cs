@@ -188,7 +188,7 @@ namespace Simulation
 				view_.compositionBg.SetActive(false);
 				view_.compositionBase.gameObject.SetActive(false);
 
-				if(view_.viewType == SimArousalAnimView.ANIM_VIEW_TYPE.SLOT )
+				if(view_.viewType == 1 )
 				{
 					view_.arousalSlot.gameObject.SetActive(true);
 				}

@@ -94,7 +94,7 @@ namespace Simulation
 		
 		public override void cmdShow()
 		{
-			SimUIManager.ticker.Setup( TickerMessage.Type.BLACKLIST_TOP );
+			SimUIManager.ticker.Setup( TickerDef.OPTION_BLACKLIST );
 			SelfCommand( base.cmdShow, args[ 0 ] );
 			Done( null );
 		}

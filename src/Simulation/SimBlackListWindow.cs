@@ -155,7 +155,7 @@ namespace Simulation
 		
 		public override void cmdShow()
 		{
-			SimUIManager.ticker.Setup( TickerMessage.Type.BLACKLIST_LIST );
+			SimUIManager.ticker.Setup( TickerDef.OPTION_BLACKLIST_ALL );
 			SelfCommand( base.cmdShow, args[ 0 ] );
 			Done( null );
 		}
@@ -235,7 +235,7 @@ namespace Simulation
 							nextWindow = new SimGuildWindow( 
 								requestGuildInfo_.jsonResult, 
 								SimGuildWinodwType.Browse, 
-								isLatestData: true
+								true
 							)
 						};
 					}

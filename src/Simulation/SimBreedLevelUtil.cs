@@ -283,7 +283,7 @@ namespace Simulation
 			}
 
 			// ToDictionary throws if skillLvup or skill holds duplicate ids.
-			Dictionary<int, float> monsterLvup = baseData.skillLvup.ToDictionary (p => p.id, p => p.rate);
+			Dictionary<int, float> monsterLvup = baseData.skillLvup.ToDictionary (p => p.id, p => (float)p.rate);
 
 			Func<int, float> monsterLvupValue = id => {
 				float value;

@@ -192,7 +192,7 @@ namespace Simulation
                         }
                         else
                         {
-                            compositionAdd_.Setup(index, null);
+                            compositionAdd_.Setup(index);
                         }
                     }
 

@@ -113,7 +113,7 @@ namespace Simulation {
 			// isSetDummyHelper is read from a freshly created object, so its value comes only from
 			// how the object builds itself.
 			if( !jsonData.isSetDummyHelper && baseData.fixedDeck ){
-				inputResult_ = new SimWindowInputResult { changeType = SimWindowChangeType.Next, nextWindow = new SimQuestDeckSelectWindow( jsonData ) };
+				inputResult_ = new SimWindowInputResult { changeType = SimWindowChangeType.Next, nextWindow = new SimQuestDeckSelectWindow( jsonData, null ) };
 			}else{
 				inputResult_ = new SimWindowInputResult { changeType = SimWindowChangeType.Next, nextWindow = new SimQuestHelperListWindow( jsonData ) };
 			}

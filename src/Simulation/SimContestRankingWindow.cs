@@ -361,7 +361,7 @@ namespace Simulation
                         if (requestGuildInfo_.isSuccess)
                         {
                             //ギルド情報に遷移する処理
-                            SimGuildWinodwType type = (SimParamManager.jsonPlayerData.guildStatus == 2 ? SimGuildWinodwType.TabOther : SimGuildWinodwType.TabNone);
+                            SimGuildWinodwType type = (SimParamManager.jsonPlayerData.guildStatus == 2 ? SimGuildWinodwType.Browse : SimGuildWinodwType.Request);
                             inputResult_ = new SimWindowInputResult()
                             {
                                 changeType = SimWindowChangeType.Next,

@@ -80,7 +80,7 @@ namespace Simulation
 				bgTypeFront_ = bgTypeFront;
 
 				// Invalid clears this layer and loads nothing.
-				if(bgTypeFront_ == SimBGType.Invalid)
+				if(bgTypeFront_ == SimBGType.None)
 				{
 					releaseFront_();
 
@@ -142,7 +142,7 @@ namespace Simulation
 
 				bgType_ = bgType;
 
-				if(bgType_ == SimBGType.Invalid)
+				if(bgType_ == SimBGType.None)
 				{
 					releaseBack_();
 

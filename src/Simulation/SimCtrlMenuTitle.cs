@@ -314,7 +314,7 @@ public class SimCtrlMenuTitle : DRAROTEC.SysCommandExecuter {
 
                     // Quit is requested only on Yes; either way the priority is restored and the
                     // flow ends.
-                    if ((int)cmdRequest_.result == (int)SimMsgDlgResult.Yes)
+                    if ((int)cmdRequest_.result == (int)SimSeqMessageDialog.Result.Yes)
                     {
                         Application.Quit();
                     }

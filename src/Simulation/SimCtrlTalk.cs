@@ -69,7 +69,7 @@ public class SimCtrlTalk : SysCommandExecuter
 
 	int										eventTransition_;				//!< 会話終了時に次に遷移するイベント
 	
-	SimTalkMode								talkMode_			= SimTalkMode.Normal;	//!< 会話モード
+	SimTalkMode								talkMode_			= SimTalkMode.Mode3D;	//!< 会話モード
 
 	List<SimTalkLog>						logs_				= new List<SimTalkLog>();
 
@@ -99,8 +99,8 @@ public class SimCtrlTalk : SysCommandExecuter
 	{
 		get
 		{
-			// Every mode other than Normal uses the 2D balloon.
-			if(this.talkMode == SimTalkMode.Normal)
+			// Every mode other than Mode3D uses the 2D balloon.
+			if(this.talkMode == SimTalkMode.Mode3D)
 			{
 				return balloon_;
 			}

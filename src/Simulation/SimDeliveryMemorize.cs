@@ -4,11 +4,11 @@ namespace Simulation
 {
 	/// <summary>
 	/// Keeps the last package delivery condition for as long as the process runs. It starts as
-	/// DEFAULT.
+	/// None (no condition chosen).
 	/// </summary>
 	public class SimDeliveryMemorize
 	{
-		private static SimPackageDeliveryCondition values_ = SimPackageDeliveryCondition.DEFAULT;
+		private static SimPackageDeliveryCondition values_ = SimPackageDeliveryCondition.None;
 		
 		public static void Save(SimPackageDeliveryCondition condition)
 		{

@@ -346,20 +346,20 @@ namespace Simulation {
         ++phase;
         break;
       case 201:
-        SimSeqMessageDialogResult result = (SimSeqMessageDialogResult)cmdDialogRequest_.result;
-        // Button0 is Cancel. Button1 (head) auto-equips around the current helmet; Button2
+        SimSeqMessageDialog.Result result = (SimSeqMessageDialog.Result)cmdDialogRequest_.result;
+        // Button1 is Cancel. Button2 (head) auto-equips around the current helmet; Button3
         // (weapon) auto-equips around the current weapon. The order matches the buttons built in
         // OnPressHeadAbility.
-        if(result == SimSeqMessageDialogResult.Button0) {
+        if(result == SimSeqMessageDialog.Result.Button1) {
           cmdDialogRequest_ = null;
           goto case TUTORIAL_PHASE_INIT;
         }
-        else if(result == SimSeqMessageDialogResult.Button1) {
+        else if(result == SimSeqMessageDialog.Result.Button2) {
           ChangeAutoEquip(SimParamManager.jsonDeckDatas[deckId_].hunterData[hunterId_].helmet);
           ++phase;
           break;
         }
-        else if(result == SimSeqMessageDialogResult.Button2) {
+        else if(result == SimSeqMessageDialog.Result.Button3) {
           ChangeAutoEquip(SimParamManager.jsonDeckDatas[deckId_].hunterData[hunterId_].weapon);
           ++phase;
           break;
@@ -385,7 +385,7 @@ namespace Simulation {
         if(!changeRequest_.request.isDone) {
           return;
         }
-        if(changeRequest_.resCode == SimResCode.Success) {
+        if(changeRequest_.resCode == 0) {
           // On success the server's deck list replaces the local one, so hunterData_ and the saved
           // uniqueIds are rebound to the new objects.
           SimParamManager.jsonDeckDatas = changeRequest_.jsonResult.deckData;

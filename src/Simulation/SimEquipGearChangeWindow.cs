@@ -150,15 +150,15 @@ namespace Simulation
 
                 case 101: // cmdRequest_ 完了待ち.
                     inputResult_ = cmdRequest_.result as SimWindowInputResult;
-                    // The dialog result is cast to int and compared with GearChangeAnswerType;
-                    // only TradeGear falls through to wait for the change request.
+                    // The dialog result is cast to int and compared with the Yes/No result;
+                    // only Yes (trade) falls through to wait for the change request.
                     switch ((int)cmdRequest_.result)
                     {
-                        case (int)GearChangeAnswerType.TradeGear: // 入れ替え
+                        case (int)SimSeqMessageDialog.Result.Yes: // 入れ替え
                             tradeGearData();
 
                             break;
-                        case (int)GearChangeAnswerType.Cancel: // キャンセル.
+                        case (int)SimSeqMessageDialog.Result.No: // キャンセル.
                             inputResult_ = new SimWindowInputResult()
                             {
                                 changeType = SimWindowChangeType.Close,     // キャンセルを種類を指定.

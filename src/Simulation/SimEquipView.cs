@@ -99,20 +99,20 @@ namespace Simulation
 
 					cell.labelText.text = SysTextData.GetText("equip_" + ((SimEquipCellType)i).ToString().ToLower());
 					cell.labelNonActiveText.text = SysTextData.GetText("equip_" + ((SimEquipCellType)i).ToString().ToLower());
-					// Every cell but RankingMonster takes an equip icon whose enum value matches
-					// the cell index; RankingMonster shows the book icon.
-					if(i != (int)SimEquipCellType.RankingMonster) {
+					// Every cell but Monster_Dictionary takes an equip icon whose enum value matches
+					// the cell index; Monster_Dictionary shows the book icon.
+					if(i != (int)SimEquipCellType.Monster_Dictionary) {
 						cell.isIconType = false;
 						cell.equipIconType = (SimEquipCellTextIconType)i;
 					}else{
 						cell.isIconType = true;
 						cell.iconType = SimCellTextIconType.Book;
 					}
-					if(i == (int)SimEquipCellType.ArousalGear && !string.IsNullOrEmpty(SimParamManager.jsonEquipDatas.gearMergeMsg)) {
+					if(i == (int)SimEquipCellType.Gear_Strengs && !string.IsNullOrEmpty(SimParamManager.jsonEquipDatas.gearMergeMsg)) {
 						cell.labelInfoText = SimParamManager.jsonEquipDatas.gearMergeMsg;
-					}else if(i == (int)SimEquipCellType.GearCombination && !string.IsNullOrEmpty(SimParamManager.jsonEquipDatas.breedMergeMsg)) {
+					}else if(i == (int)SimEquipCellType.Monster_Breed && !string.IsNullOrEmpty(SimParamManager.jsonEquipDatas.breedMergeMsg)) {
 						cell.labelInfoText = SimParamManager.jsonEquipDatas.breedMergeMsg;
-					}else if(i == (int)SimEquipCellType.GearCombination && !string.IsNullOrEmpty(SimParamManager.jsonEquipDatas.skillGetMsg)) {
+					}else if(i == (int)SimEquipCellType.Monster_Breed && !string.IsNullOrEmpty(SimParamManager.jsonEquipDatas.skillGetMsg)) {
 						cell.labelInfoText = SimParamManager.jsonEquipDatas.skillGetMsg;
 					}
 					cell.buttonHelp.gameObject.SetActive(true);
@@ -211,7 +211,7 @@ namespace Simulation
 				return;
 			}
 
-			cells_[(int)SimEquipCellType.RankingMonster].batch = badgeData.newMonster;
+			cells_[(int)SimEquipCellType.Monster_Dictionary].batch = badgeData.newMonster;
 		}
 	}
 }

@@ -251,7 +251,7 @@ namespace Simulation
 		{
 			switch(buttonNo)
 			{
-			case (int)SimEquipCellType.Gear:
+			case (int)SimEquipCellType.Gear_Equip:
 				if(SimUIManager.tutorialArrow != null)
 				{
 					WaitCommand(SimUIManager.tutorialArrow, SimUIManager.tutorialArrow.cmdDestroy);
@@ -261,19 +261,19 @@ namespace Simulation
 					nextWindow = new SimEquipGearWindow(),
 				};
 				break;
-			case (int)SimEquipCellType.ArousalGear:
+			case (int)SimEquipCellType.Gear_Strengs:
 				inputResult_ = new SimWindowInputResult() {
 					changeType = SimWindowChangeType.Next,
 					nextWindow = new SimStrengthGearSelectWindow(0),
 				};
 				break;
-			case (int)SimEquipCellType.Deliver:
+			case (int)SimEquipCellType.Gear_Menu:
 				inputResult_ = new SimWindowInputResult() {
 					changeType = SimWindowChangeType.Next,
 					nextWindow = new SimGearWindow(),
 				};
 				break;
-			case (int)SimEquipCellType.Orb:
+			case (int)SimEquipCellType.Orb_Menu:
 				inputResult_ = new SimWindowInputResult() {
 					changeType = SimWindowChangeType.Next,
 					nextWindow = new SimOrbWindow(),
@@ -285,19 +285,19 @@ namespace Simulation
 					nextWindow = new SimMoncoreWindow(),
 				};
 				break;
-			case (int)SimEquipCellType.Soul:
+			case (int)SimEquipCellType.Soul_Menu:
 				inputResult_ = new SimWindowInputResult() {
 					changeType = SimWindowChangeType.Next,
 					nextWindow = new SimSoulWindow(),
 				};
 				break;
-			case (int)SimEquipCellType.GearCombination:
+			case (int)SimEquipCellType.Monster_Breed:
 				inputResult_ = new SimWindowInputResult() {
 					changeType = SimWindowChangeType.Next,
 					nextWindow = new SimBreedTopWindow(SimParamManager.jsonPlayerData.userId, true, true, false, true, true),
 				};
 				break;
-			case (int)SimEquipCellType.RankingMonster:
+			case (int)SimEquipCellType.Monster_Dictionary:
 				inputResult_ = new SimWindowInputResult() {
 					changeType = SimWindowChangeType.Next,
 					nextWindow = new SimReferenceWindow(),

@@ -233,7 +233,7 @@ public class SimEventQuestRankingView : SimPanelView
     
     if(emptyMessage_ == null)
     {
-        if(round_ == SimPvpRankingRound.Result)
+        if(round_ == SimPvpRankingRound.Last)
         {
             emptyMessage_			= SimUIEmptyMessage.AddMessage(scrollView_, SimEmptyMessageType.contest_ranking);
         }

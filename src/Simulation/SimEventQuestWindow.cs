@@ -230,10 +230,10 @@ namespace Simulation
                 case 101:
                     switch ((int)this.lastRequest.result)
                     {
-                        case (int)SimMessageDialogButtonType.YES:
+                        case (int)SimSeqMessageDialog.Result.Yes:
                             phase = 200;
                             break;
-                        case (int)SimMessageDialogButtonType.NO:
+                        case (int)SimSeqMessageDialog.Result.No:
                         default:
                             this.Done();
                             break;

@@ -37,7 +37,7 @@ namespace Simulation
 				equipData_ = new SimSeqHttpRequestGetEquipData ();
 		}
 
-			view_ = new SimEquipGearSelectViewFast (null, EquipCategory.Equipment, SimEquipGearSelectViewParam.EquipMoncoreView);
+			view_ = new SimEquipGearSelectViewFast (null, 99, SimEquipGearSelectViewParam.EquipMoncoreView);
 
 
 		return view_;

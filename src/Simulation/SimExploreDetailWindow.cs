@@ -250,7 +250,7 @@ namespace Simulation
 					text = SysTextData.GetText("explore_lock_dialog_detail", SimItemUtil.GetItemName(SimParamManager.jsonExploreData.needItemId), confirmText
 					                           , SimItemUtil.GetItemName(SimParamManager.jsonExploreData.needItemId)
 					                           , SimItemUtil.GetItemNum(SimParamManager.jsonExploreData.needItemId, SimParamManager.jsonExploreData.needItemOwnNum));
-					WaitSequence(SimSeqMessageDialog.CreateYesNo(text, (int)SysUIPanelId.Dialog));
+					WaitSequence(SimSeqMessageDialog.CreateYesNo(text, SysUIPanelId.Dialog));
 				}
 				else
 				{
@@ -258,7 +258,7 @@ namespace Simulation
 					string confirmText = SimItemUtil.GetItemName(SimParamManager.jsonExploreData.needItemId) + SysTextData.GetText("common_possession", SimItemUtil.GetItemNum(SimParamManager.jsonExploreData.needItemId, SimParamManager.jsonExploreData.needItemNum));
 					text = SysTextData.GetText("explore_lock_dialog_detail_error", confirmText, SimItemUtil.GetItemName(SimParamManager.jsonExploreData.needItemId)
 					                           , SimItemUtil.GetItemNum(SimParamManager.jsonExploreData.needItemId, SimParamManager.jsonExploreData.needItemOwnNum));
-					WaitSequence(SimSeqMessageDialog.CreateConfirm(text, (int)SysUIPanelId.Dialog));
+					WaitSequence(SimSeqMessageDialog.CreateConfirm(text, SysUIPanelId.Dialog));
 					addCallback_();
 					SimUIManager.BeginAcceptButtonPress();
 					// On shortage, input is re-enabled while the confirm is still queued, and the
@@ -319,7 +319,7 @@ namespace Simulation
 			{
 			case 0:
 				phase = 0;
-				WaitSequence(SimSeqMessageDialog.CreateYesNo(SysTextData.GetText("explore_return_detail"), (int)SysUIPanelId.Dialog));
+				WaitSequence(SimSeqMessageDialog.CreateYesNo(SysTextData.GetText("explore_return_detail"), SysUIPanelId.Dialog));
 				phase++;
 				break;
 			case 1:
@@ -401,7 +401,7 @@ namespace Simulation
 			{
 			case 0:
 				phase = 0;
-				WaitSequence(SimSeqMessageDialog.CreateYesNo(SysTextData.GetText("explore_retire_detail"), (int)SysUIPanelId.Dialog));
+				WaitSequence(SimSeqMessageDialog.CreateYesNo(SysTextData.GetText("explore_retire_detail"), SysUIPanelId.Dialog));
 				phase++;
 				break;
 			case 1:
@@ -462,7 +462,7 @@ namespace Simulation
 			{
 			case 0:
 				phase = 0;
-				WaitSequence(SimSeqMessageDialog.CreateConfirm("モンスター達が戻ってきました", (int)SysUIPanelId.Dialog));
+				WaitSequence(SimSeqMessageDialog.CreateConfirm("モンスター達が戻ってきました", SysUIPanelId.Dialog));
 				phase++;
 				break;
 			case 1:
@@ -545,7 +545,7 @@ namespace Simulation
 
 		void OnPressSoloDisable(int buttonNo)
 		{
-			WaitSequence(SimSeqMessageDialog.CreateConfirm(SysTextData.GetText("quest_limit_multi"), (int)SysUIPanelId.Dialog));
+			WaitSequence(SimSeqMessageDialog.CreateConfirm(SysTextData.GetText("quest_limit_multi"), SysUIPanelId.Dialog));
 		}
 
 		void OnPressMonsterSelect(int buttonNo)

@@ -32,7 +32,7 @@ namespace Simulation
         
         private SimUIScrollView			  scrollView_	= null;
         private SimJsonPlayerData[]		  playerDatas_	= null;
-        private SimUICellFriend.CellType  cellType_		= SimUICellFriend.CellType.Search;
+        private SimUICellFriend.CellType  cellType_		= SimUICellFriend.CellType.Request;
         private SimUIFriendTitle		  friendTitle_	= null;
         private SimUICompeTab2			  friendTab_	= null;
         private SimFriendOfferedListType  listType_		= SimFriendOfferedListType.Decide;
@@ -171,7 +171,7 @@ namespace Simulation
                     {
                         if (this.emptyMessage_ == null)
                         {
-                            SimEmptyMessageType emptyMessageType = (this.listType_ == SimFriendOfferedListType.Cancel) ? SimEmptyMessageType.OFFER_SEARCH : SimEmptyMessageType.OFFER_RECEIVE;
+                            SimEmptyMessageType emptyMessageType = (this.listType_ == SimFriendOfferedListType.Cancel) ? SimEmptyMessageType.friend_request : SimEmptyMessageType.friend_require;
                             emptyMessage_ = SimUIEmptyMessage.AddMessage(this.scrollView_, emptyMessageType);
                         }
                         buttonRefusal_.isEnable = false;

@@ -210,7 +210,7 @@ namespace Simulation
 				break;
 
 			case 101:
-				gachaDraw2_ = new SimSeqGachaDraw2(gachaData_, jsonData_.capsule[index_], view_.panel.gameObject.GetComponentsInChildren<UIPanel>(), true);
+				gachaDraw2_ = new SimSeqGachaDraw2(gachaData_, jsonData_.capsule[index_], SysUIPanelManager.GetPanel(view_.panelId).panel.gameObject.GetComponentsInChildren<UIPanel>(), true);
 				phase++;
 				break;
 
@@ -289,7 +289,7 @@ namespace Simulation
 				break;
 
 			case 301:
-				gachaDraw2Set_ = new SimSeqGachaDraw2Set(gachaData_, view_.gearList.gearSets[index_].jsonData, view_.panel.gameObject.GetComponentsInChildren<UIPanel>());
+				gachaDraw2Set_ = new SimSeqGachaDraw2Set(gachaData_, view_.gearList.gearSets[index_].jsonData, SysUIPanelManager.GetPanel(view_.panelId).panel.gameObject.GetComponentsInChildren<UIPanel>());
 				phase++;
 				break;
 
@@ -367,7 +367,7 @@ namespace Simulation
 				break;
 
 			case 501:
-				gachaDraw2_ = new SimSeqGachaDraw2(gachaData_, view_.gearList.gearSets[index_].jsonData.set[index2_], view_.panel.gameObject.GetComponentsInChildren<UIPanel>(), true);
+				gachaDraw2_ = new SimSeqGachaDraw2(gachaData_, view_.gearList.gearSets[index_].jsonData.set[index2_], SysUIPanelManager.GetPanel(view_.panelId).panel.gameObject.GetComponentsInChildren<UIPanel>(), true);
 				phase++;
 				break;
 

@@ -82,7 +82,7 @@ public class SimGachaLineupWindow : SimWindowBase {
 			SimJsonGachaFeatureData feature = view_.lineups[i].feature;
 			
 			// 交換リスト(大)コールバック設定
-			if (feature.cell == SimGachaUtil.Feature.Cell.List_Bigger)
+			if (feature.cell == 1)
 			{
 				lineup.commonParts.buttonLarge.onLongTap += OnLongTapLargeButton;
 				lineup.commonParts.buttonLarge.buttonNo = i;
@@ -128,7 +128,7 @@ public class SimGachaLineupWindow : SimWindowBase {
 			SimJsonGachaFeatureData feature = view_.lineups[i].feature;
 			
 			// 交換リスト(大)コールバック削除
-			if (feature.cell == SimGachaUtil.Feature.Cell.List_Bigger)
+			if (feature.cell == 1)
 			{
 				lineup.commonParts.buttonLarge.onLongTap -= OnLongTapLargeButton;
 			}
@@ -155,7 +155,7 @@ public class SimGachaLineupWindow : SimWindowBase {
 			SimJsonGachaFeatureData feature = view_.lineups[i].feature;
 
 			// 交換リスト(大)コールバック削除
-			if (feature.cell == SimGachaUtil.Feature.Cell.List_Bigger)
+			if (feature.cell == 1)
 			{
 				lineup.commonParts.buttonLarge.onLongTap -= OnLongTapLargeButton;
 			}
@@ -189,7 +189,7 @@ public class SimGachaLineupWindow : SimWindowBase {
 		SimJsonGachaFeatureData feature = view_.lineups[buttonNo].feature;
 		
 		// ギアセット交換リスト
-		if (feature.cell == SimGachaUtil.Feature.Cell.List_Bigger)
+		if (feature.cell == 1)
 		{
 			// 武具詳細へ
 			inputResult_ = new SimWindowInputResult()

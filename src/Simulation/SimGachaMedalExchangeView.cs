@@ -229,7 +229,7 @@ public class SimGachaMedalExchangeView : SimPanelView {
 				int index=0;
 				if(tradeLineupData != null){
 					foreach(SimJsonTradeData trade in tradeLineupData.trade){
-						if(trade.cell == (int)CellType.gacha_special){		
+						if(trade.cell == 1){		
 							//ギアセットリスト作成
 							medalCell = requests_[(int)ResourceType.SimGachaSoubiList_new].prefab.InstantiateAsChild(goScrollView_.transform).GetComponent<SimUICell>();
 							scrollView_.AddCell(medalCell);

@@ -269,7 +269,7 @@ public class SimGachaMedalExchangeWindow : SimWindowBase {
 				foreach(SimJsonTradeLineupData tradeLineup in SimParamManager.jsonGachaLineup.tradeLineup){
 					foreach(SimJsonTradeData trade in tradeLineup.trade){
 						if(trade.tradeId == tradeId){
-							if(trade.cell == (int)CellType.gacha_special){
+							if(trade.cell == 1){
 								currentTrade_ = TradeInfo.CreateTradeInfoSet(trade);
 							}else{
 								currentTrade_ = TradeInfo.CreateTradeInfo(trade);
@@ -561,8 +561,8 @@ public class SimGachaMedalExchangeWindow : SimWindowBase {
 		gearDatas_.Clear();
 		foreach(SimJsonTradeLineupData tradeLineup in lineup.tradeLineup){
 			foreach(SimJsonTradeData trade in tradeLineup.trade){
-				if(trade.cell == (int)CellType.gear) gearDatas_[trade.tradeId] = trade.gear;
-				if(trade.cell == (int)CellType.gacha_special){
+				if(trade.cell == 2) gearDatas_[trade.tradeId] = trade.gear;
+				if(trade.cell == 1){
 					gearDatas_[trade.weapon.tradeId] = trade.weapon.gear;
 					gearDatas_[trade.armor.tradeId] = trade.armor.gear;
 					gearDatas_[trade.helmet.tradeId] = trade.helmet.gear;

@@ -182,14 +182,14 @@ namespace Simulation
 				}
 			}
 
-			// Stored rarity 2 or lower uses the 03 marker set, the same bound as tab 1.
+			// Stored rarity 2 or lower uses the silver marker set, the same bound as tab 1.
 			if ( icon.gearIcon.monsterBaseData.rarity <= 2 )
 			{
-				icon.gearIcon.rewardIcon = questClear ? SimUIGearIcon.RewardIcon.Clear03 : SimUIGearIcon.RewardIcon.New03;
+				icon.gearIcon.rewardIcon = questClear ? SimUIGearIcon.RewardIcon.RewardGetSilver : SimUIGearIcon.RewardIcon.RewardSilver;
 			}
 			else
 			{
-				icon.gearIcon.rewardIcon = questClear ? SimUIGearIcon.RewardIcon.Clear : SimUIGearIcon.RewardIcon.New;
+				icon.gearIcon.rewardIcon = questClear ? SimUIGearIcon.RewardIcon.RewardGetRainbow : SimUIGearIcon.RewardIcon.RewardRainbow;
 			}
 		}
 

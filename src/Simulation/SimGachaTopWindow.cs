@@ -636,7 +636,7 @@ public class SimGachaTopWindow : SimWindowBase
 						breakField = "(有償：" + SimParamManager.jsonHome.userParam.rainbowGearPaid + "個　無償：" + SimParamManager.jsonHome.userParam.rainbowGearFree + "個)";
 					}
 					
-					WaitSequence(new SimSeqMessageDialog(isRetry ? SysTextData.GetText("gacha_retry_title", currentGacha_.title) : currentGacha_.title, SysTextData.GetText("gacha_dialog_item2", SimItemUtil.GetItemName(itemId), SimItemUtil.GetItemNum(itemId, num), multi.ToString(), SimItemUtil.GetItemName(itemId), SimItemUtil.GetItemNum(itemId, drawByItem_.num), breakField), SimDialogButtonInfo.NoEnable, new SimDialogButtonInfo{text = SysTextData.GetText(isRetry ? "common_retry" : "common_yes"), color = isRetry ? SimDialogButtonColor.Yellow : SimDialogButtonColor.Blue}));
+					WaitSequence(new SimSeqMessageDialog(isRetry ? SysTextData.GetText("gacha_retry_title", currentGacha_.title) : currentGacha_.title, SysTextData.GetText("gacha_dialog_item2", SimItemUtil.GetItemName(itemId), SimItemUtil.GetItemNum(itemId, num), multi.ToString(), SimItemUtil.GetItemName(itemId), SimItemUtil.GetItemNum(itemId, drawByItem_.num), breakField), SimDialogButtonInfo.NoEnable, new SimDialogButtonInfo{text = SysTextData.GetText(isRetry ? "common_retry" : "common_yes"), color = isRetry ? SimDialogButtonColor.Yellow : SimDialogButtonColor.Green}));
 				}
 				else
 				{
@@ -650,12 +650,12 @@ public class SimGachaTopWindow : SimWindowBase
 					}
 					
 					
-					WaitSequence(new SimSeqMessageDialog(isRetry ? SysTextData.GetText("gacha_retry_title", currentGacha_.title) : currentGacha_.title, SysTextData.GetText("gacha_dialog_item2", freeField + SimItemUtil.GetItemName(itemId), SimItemUtil.GetItemNum(itemId, num), multi.ToString(), SimItemUtil.GetItemName(itemId), SimItemUtil.GetItemNum(itemId, drawByItem_.num), breakField), SimDialogButtonInfo.No, new SimDialogButtonInfo{text = SysTextData.GetText(isRetry ? "common_retry" : "common_yes"), color = isRetry ? SimDialogButtonColor.Yellow : SimDialogButtonColor.Blue}));
+					WaitSequence(new SimSeqMessageDialog(isRetry ? SysTextData.GetText("gacha_retry_title", currentGacha_.title) : currentGacha_.title, SysTextData.GetText("gacha_dialog_item2", freeField + SimItemUtil.GetItemName(itemId), SimItemUtil.GetItemNum(itemId, num), multi.ToString(), SimItemUtil.GetItemName(itemId), SimItemUtil.GetItemNum(itemId, drawByItem_.num), breakField), SimDialogButtonInfo.No, new SimDialogButtonInfo{text = SysTextData.GetText(isRetry ? "common_retry" : "common_yes"), color = isRetry ? SimDialogButtonColor.Yellow : SimDialogButtonColor.Green}));
 				}
 			}
 			else
 			{
-				WaitSequence(new SimSeqMessageDialog(currentGacha_.title, SysTextData.GetText("gacha_dialog_item_free", multi.ToString()), SimDialogButtonInfo.No, new SimDialogButtonInfo{text = SysTextData.GetText(isRetry ? "common_retry" : "common_yes"), color = isRetry ? SimDialogButtonColor.Yellow : SimDialogButtonColor.Blue}));
+				WaitSequence(new SimSeqMessageDialog(currentGacha_.title, SysTextData.GetText("gacha_dialog_item_free", multi.ToString()), SimDialogButtonInfo.No, new SimDialogButtonInfo{text = SysTextData.GetText(isRetry ? "common_retry" : "common_yes"), color = isRetry ? SimDialogButtonColor.Yellow : SimDialogButtonColor.Green}));
 			}
 			++phase;
 			break;
@@ -726,7 +726,7 @@ public class SimGachaTopWindow : SimWindowBase
 			++phase;
 			break;
 		case 401:
-			view_.panel.gameObject.SetActive(false);
+			SysUIPanelManager.GetPanel(view_.panelId).panel.gameObject.SetActive(false);
 			gachaDraw_ = new SimSeqGachaDraw(currentGacha_, purchase_, SysUIPanelId.Main);
 			addCallback2_();						// 当リザルト待機中に処理されるべくオン
 			++phase;
@@ -745,7 +745,7 @@ public class SimGachaTopWindow : SimWindowBase
 				goto case 500;
 			}
 			
-			gachaDraw2_ = new SimSeqGachaDraw2(currentGacha_, purchase_.capsule[0], view_.panel.gameObject.GetComponentsInChildren<UIPanel>(), false);
+			gachaDraw2_ = new SimSeqGachaDraw2(currentGacha_, purchase_.capsule[0], SysUIPanelManager.GetPanel(view_.panelId).panel.gameObject.GetComponentsInChildren<UIPanel>(), false);
 			++phase;
 			break;
 		case 403:
@@ -785,7 +785,7 @@ public class SimGachaTopWindow : SimWindowBase
 			++phase;
 			break;
 		case 405:
-			view_.panel.gameObject.SetActive(true);
+			SysUIPanelManager.GetPanel(view_.panelId).panel.gameObject.SetActive(true);
 
 			view_.PlayGachaBanner();				//バナーアニメ
 
@@ -818,7 +818,7 @@ public class SimGachaTopWindow : SimWindowBase
 
 		case 500:
 			phase = 500;
-			gachaDraw2Set_ = new SimSeqGachaDraw2Set(currentGacha_, purchase_.capsule[0], view_.panel.gameObject.GetComponentsInChildren<UIPanel>());
+			gachaDraw2Set_ = new SimSeqGachaDraw2Set(currentGacha_, purchase_.capsule[0], SysUIPanelManager.GetPanel(view_.panelId).panel.gameObject.GetComponentsInChildren<UIPanel>());
 			++phase;
 			break;
 		case 501:
@@ -896,7 +896,7 @@ public class SimGachaTopWindow : SimWindowBase
 			
 		case 1200:
 			phase = 1200;
-			int need1 = SimItemUtil.GetItemNum(10000004, num);		//必要スタミナ
+			string need1 = SimItemUtil.GetItemNum(10000004, num);		//必要スタミナ
 			WaitSequence(SimSeqMessageDialog.CreateConfirm(SysTextData.GetText("gacha_dialog_lack_fp", need1, multi.ToString()), SysUIPanelId.Dialog));
 			++phase;
 			break;
@@ -907,7 +907,7 @@ public class SimGachaTopWindow : SimWindowBase
 			
 		case 1300:
 			phase = 1300;
-			int need2 = SimItemUtil.GetItemNum(10000005, num);
+			string need2 = SimItemUtil.GetItemNum(10000005, num);
 			WaitSequence(SimSeqMessageDialog.CreateConfirm(SysTextData.GetText("gacha_dialog_lack_competition", need2), SysUIPanelId.Dialog));
 			++phase;
 			break;
@@ -919,7 +919,7 @@ public class SimGachaTopWindow : SimWindowBase
 		case 1400:
 			phase = 1400;
 			string itemName = SimItemUtil.GetItemName(itemId);
-			int itemNum = SimItemUtil.GetItemNum(itemId, num);
+			string itemNum = SimItemUtil.GetItemNum(itemId, num);
 			WaitSequence(SimSeqMessageDialog.CreateConfirm(SysTextData.GetText("gacha_dialog_lack_item", itemName, currentGacha_.title, itemNum), SysUIPanelId.Dialog));
 			++phase;
 			break;

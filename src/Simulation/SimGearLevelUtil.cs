@@ -10,7 +10,7 @@ namespace Simulation {
     public	class	SimGearLevelUtil
     {
 		// ギア生成
-		public static SimJsonGearData	CreateGearData(int gearId, int level) {
+		public static SimJsonGearData	CreateGearData(int gearId, int level = 1) {
 			// Returns null when the id is not in the gear table, so callers must handle a missing
 			// gear.
 			SimJsonGearBaseData	gearData = SimParamManager.jsonGameBaseData.gearBase.Find (p => p.id == gearId);

@@ -95,7 +95,7 @@ namespace Simulation {
             }
 
             // The key is resolved to display text, so each key must exist in the text data.
-            return result.GetText();
+            return SysTextData.GetText(result);
         }
 
         public static string	GetModelPostFix(int equipType, int gender = 1) {

@@ -186,37 +186,37 @@ namespace Simulation
 		{
 			switch(buttonNo)
 			{
-			case (int)SimEquipGearCellType.ArousalGear:
+			case (int)SimEquipGearCellType.Gear_Arousal:
 				inputResult_ = new SimWindowInputResult() {
 					changeType = SimWindowChangeType.Next,
 					nextWindow = new SimArousalGearSelectWindow(0),
 				};
 				break;
-			case (int)SimEquipGearCellType.Evolution:
+			case (int)SimEquipGearCellType.Gear_Evolution:
 				inputResult_ = new SimWindowInputResult() {
 					changeType = SimWindowChangeType.Next,
 					nextWindow = new SimEvolutionGearSelectWindow(0),
 				};
 				break;
-			case (int)SimEquipGearCellType.Deliver:
+			case (int)SimEquipGearCellType.Gear_Delivery:
 				inputResult_ = new SimWindowInputResult() {
 					changeType = SimWindowChangeType.Next,
 					nextWindow = new SimDeliverySelectWindow(0),
 				};
 				break;
-			case (int)SimEquipGearCellType.Gear:
+			case (int)SimEquipGearCellType.Gear_Box:
 				inputResult_ = new SimWindowInputResult() {
 					changeType = SimWindowChangeType.Next,
 					nextWindow = new SimGearSelectWindow(0),
 				};
 				break;
-			case (int)SimEquipGearCellType.OrbSlot:
+			case (int)SimEquipGearCellType.Gear_OrbSlot:
 				inputResult_ = new SimWindowInputResult() {
 					changeType = SimWindowChangeType.Next,
 					nextWindow = new SimOrbSlotGearSelectWindow(0),
 				};
 				break;
-			case (int)SimEquipGearCellType.Moncore:
+			case (int)SimEquipGearCellType.Moncore_Strength:
 				inputResult_ = new SimWindowInputResult() {
 					changeType = SimWindowChangeType.Next,
 					nextWindow = new SimStrengthMoncoreSelectWindow(0),

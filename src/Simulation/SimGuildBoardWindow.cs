@@ -99,7 +99,7 @@ namespace Simulation
             SimUIManager.ticker.Setup(10090); // ギルド掲示板ページのティッカーを開く
 
             //既読処理
-            if (boardType_ == SimGuildBoardType.Guild) SimParamManager.jsonBadgeData.guildLog = 0;
+            if (boardType_ == SimGuildBoardType.Normal) SimParamManager.jsonBadgeData.guildLog = 0;
             if (boardType_ == SimGuildBoardType.GvG) SimParamManager.jsonBadgeData.gvgGuildLog = 0; // GVG掲示板は別扱いなのでガードが必要
             SimParamManager.OnBadgeData();
 

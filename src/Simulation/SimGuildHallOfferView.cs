@@ -228,7 +228,7 @@ public class SimGuildHallOfferView : SimPanelView
 				if(emptyMessage_ == null) {
 					// A list type of 0 is Scout and gets the scout empty message; any other value
 					// gets the apply message.
-					SimEmptyMessageType type = ((int)listType_ == 0) ? SimEmptyMessageType.FriendScout : SimEmptyMessageType.FriendApply;
+					SimEmptyMessageType type = ((int)listType_ == 0) ? SimEmptyMessageType.guild_scout : SimEmptyMessageType.guild_apply;
 					emptyMessage_ = SimUIEmptyMessage.AddMessage(scrollView_, type);
 				}
 

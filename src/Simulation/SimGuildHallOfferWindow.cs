@@ -75,7 +75,7 @@ public class SimGuildHallOfferWindow : SimWindowBase
 			playerDatas_		= (listType_ == SimGuildHallOfferListType.Scout) ? requestList_.jsonResult.scoutPlayer : requestList_.jsonResult.player;
 			// Position 3 gets Offered cells, and every other position gets Request cells with
 			// action buttons.
-			var data			= ((SimParamManager.jsonGuildHome.myPosition != 3) ? SimUICellFriend.CellType.Request : SimUICellFriend.CellType.Offered);
+			var data			= ((SimParamManager.jsonGuildHome.myPosition != 3) ? SimUICellFriend.CellType.Request : SimUICellFriend.CellType.GuildLodge);
 
 			// create a view.
 			if(view_ != null) {
@@ -201,7 +201,7 @@ public class SimGuildHallOfferWindow : SimWindowBase
 
 			// set.
 			playerDatas_		= (listType_ == SimGuildHallOfferListType.Scout) ? requestList_.jsonResult.scoutPlayer : requestList_.jsonResult.player;
-			var cellType		= ((SimParamManager.jsonGuildHome.myPosition != 3) ? SimUICellFriend.CellType.Request : SimUICellFriend.CellType.Offered);
+			var cellType		= ((SimParamManager.jsonGuildHome.myPosition != 3) ? SimUICellFriend.CellType.Request : SimUICellFriend.CellType.GuildLodge);
 
 			WaitCommand(view_, view_.cmdCreateCell, listType_, playerDatas_, cellType);
 			++phase;

@@ -72,10 +72,10 @@ namespace Simulation {
         }
 
         /// <summary>
-        /// gvgStatus 2 selects the day background; every other value selects night.
+        /// gvgStatus 2 selects the guild battle background; every other value the guild one.
         /// </summary>
         public static SimBGType GetBGType() {
-            return SimParamManager.jsonBadgeData.gvgStatus == 2 ? SimBGType.RAID_TOKYO : SimBGType.RAID_TOKYO_NIGHT;
+            return SimParamManager.jsonBadgeData.gvgStatus == 2 ? SimBGType.BgGVGQuest : SimBGType.BgGuild;
         }
     }
 }

@@ -24,11 +24,11 @@ namespace Simulation {
 
             for (int index = 0; index < logData.Length; ++index) {
                 SimJsonGvGLogData jsonLog = logData[index];
-                string time = jsonLog.time.ConvertDateTime(DRAROTEC.SysTimeLocale.Default).ToString("HH:mm");
+                string time = SysUnixTime.ConvertDateTime(jsonLog.time, DRAROTEC.SysTimeLocale.Default).ToString("HH:mm");
                 // Log text is escaped so it cannot inject NGUI markup; the [-] at the end closes
                 // the color tag.
                 string msg = NGUIText.EscapeSymbol(jsonLog.text);
-                strings[index] = String.Format("{0}({1})[{2}]:\n{3}[-]", LOG_COLOR[jsonLog.category], time, LOG_CATEGORY[jsonLog.category].GetText(), msg);
+                strings[index] = String.Format("{0}({1})[{2}]:\n{3}[-]", LOG_COLOR[jsonLog.category], time, SysTextData.GetText(LOG_CATEGORY[jsonLog.category]), msg);
             }
 
             return strings;

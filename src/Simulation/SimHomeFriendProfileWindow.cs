@@ -354,7 +354,7 @@ namespace Simulation
 
           if (requestGuildIfo_.isSuccess) {
             // guildStatus 2 selects the variant shown when the player belongs to no guild.
-            var type = (SimParamManager.jsonPlayerData.guildStatus == 2) ? SimGuildWinodwType.OtherGuildNotBelong : SimGuildWinodwType.Default;
+            var type = (SimParamManager.jsonPlayerData.guildStatus == 2) ? SimGuildWinodwType.Browse : SimGuildWinodwType.Request;
 
             inputResult_ = new SimWindowInputResult
             {

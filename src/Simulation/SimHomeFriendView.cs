@@ -129,7 +129,7 @@ namespace Simulation
             }
           }
           rankingButtons_ = SysUIPanelManager.Instantiate2d( panelId, SysUIAnchorType.Top, requests_[(int) ResourceType.SimMainRanking].prefab).GetComponent<SimUIRankingButtons>();
-          rankingButtons_.buttonMemberType = SimParamManager.showGuildMemberOnHome ? RankingMemberButtonType.Guild : RankingMemberButtonType.Ranking;
+          rankingButtons_.buttonMemberType = SimParamManager.showGuildMemberOnHome ? RankingMemberButtonType.Guild : RankingMemberButtonType.Friend;
           // The member button is usable only when guildStatus is 2.
           rankingButtons_.buttonMember.isEnable = (SimParamManager.jsonPlayerData.guildStatus == 2);
 
@@ -158,7 +158,7 @@ namespace Simulation
       }
       charas_.Clear();
 
-      rankingButtons_.buttonMemberType = SimParamManager.showGuildMemberOnHome ? RankingMemberButtonType.Guild : RankingMemberButtonType.Ranking;
+      rankingButtons_.buttonMemberType = SimParamManager.showGuildMemberOnHome ? RankingMemberButtonType.Guild : RankingMemberButtonType.Friend;
       
       homeRanking_  = SysUIPanelManager.Instantiate2d( panelId, SysUIAnchorType.Top, requests_[(int) ResourceType.SimHomeRanking].prefab).GetComponent<SimUIHomeRanking>();
       var parent = homeRanking_.wrapContent.transform;

@@ -405,9 +405,8 @@ namespace Simulation
                     // press.
                     if( requestGuildIfo_.isSuccess )
                     {
-                        // A viewer whose guild status is Lead opens the guild window as Lead;
-                        // every other status opens it as Subleader.
-                        var type = SimParamManager.jsonPlayerData.guildStatus == (int)SimGuildMemberStatus.Lead ? SimGuildWinodwType.Lead : SimGuildWinodwType.Subleader;
+                        // A viewer in a guild (status 2) browses the other guild; else may request to join.
+                        var type = SimParamManager.jsonPlayerData.guildStatus == 2 ? SimGuildWinodwType.Browse : SimGuildWinodwType.Request;
 
                         inputResult_ = new SimWindowInputResult { changeType = SimWindowChangeType.Next, nextWindow = new SimGuildWindow( requestGuildIfo_.jsonResult, type, true ) };
                     }

@@ -269,7 +269,7 @@ namespace Simulation
             inputResult_ = new SimWindowInputResult
             {
                 changeType   = SimWindowChangeType.Top,
-                nextWindow   = new SimAlchemyTopWindow(GachaType.YesOrNo),
+                nextWindow   = new SimAlchemyTopWindow(),
                 select       = SimMenuButtonSelect.Gacha,
             };
         }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using DRAROTEC;
 
 namespace Simulation
 {
@@ -141,7 +142,7 @@ namespace Simulation
 					
 					topButtons_  = DRAROTEC.SysUIPanelManager.Instantiate2d(panelId, DRAROTEC.SysUIAnchorType.TopRight, requests_[(int)ResourceType.SimMainTopButtons].prefab).GetComponent<SimUITopButtons>();
 					rankingButtons_ = DRAROTEC.SysUIPanelManager.Instantiate2d(panelId, DRAROTEC.SysUIAnchorType.Top, requests_[(int)ResourceType.SimMainRanking].prefab).GetComponent<SimUIRankingButtons>();
-					rankingButtons_.buttonMemberType = SimParamManager.showGuildMemberOnHome ? RankingMemberButtonType.GuildMemberButton : RankingMemberButtonType.FreindListButton;
+					rankingButtons_.buttonMemberType = SimParamManager.showGuildMemberOnHome ? RankingMemberButtonType.Guild : RankingMemberButtonType.Friend;
 					rankingButtons_.buttonMember.isEnable = SimParamManager.jsonPlayerData.guildStatus == 2;
 					homeRanking_ = DRAROTEC.SysUIPanelManager.Instantiate2d(panelId, DRAROTEC.SysUIAnchorType.Top, requests_[(int)ResourceType.SimHomeRanking].prefab).GetComponent<SimUIHomeRanking>();
 					infoButton_ = DRAROTEC.SysUIPanelManager.Instantiate2d(panelId, DRAROTEC.SysUIAnchorType.Top, requests_[(int)ResourceType.SimMainInfo].prefab).GetComponent<SimUIButton>();

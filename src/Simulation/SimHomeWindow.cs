@@ -904,7 +904,7 @@ namespace Simulation
 
 		void OnPressAlchemy(int index)
 		{
-			inputResult_ = new SimWindowInputResult { changeType = SimWindowChangeType.Top, nextWindow = new SimAlchemyTopWindow(AlchemyTab.EGG), select = SimMenuButtonSelect.Gacha };
+			inputResult_ = new SimWindowInputResult { changeType = SimWindowChangeType.Top, nextWindow = new SimAlchemyTopWindow(), select = SimMenuButtonSelect.Gacha };
 		}
     }
 }

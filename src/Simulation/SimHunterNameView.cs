@@ -47,7 +47,7 @@ namespace Simulation
                         GameDef.GEAR_INITIAL_HEAD, GameDef.GEAR_INITIAL_BODY, GameDef.GEAR_INITIAL_ARM,
                         SimParamManager.jsonPlayerData.hunter.gender,
                         SimParamManager.jsonPlayerData.hunter.face,
-                        SimHunterUtil.GetCullingLayerName((int)SimHunterUtil.HUNTER_COLOR.NORMAL));
+                        SimHunterUtil.GetCullingLayerName(0));
 
                     hunterName_.hunterCamera.cullingMask = hunterName_.hunterModel.layerMask;
 

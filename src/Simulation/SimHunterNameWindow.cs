@@ -50,7 +50,7 @@ namespace Simulation
         {
             SimUIManager.ticker.Setup((int)TickerDef.TUTORIAL_NAME);
 
-            SelfCommand(base.cmdShow, args[(int)ArgsType.OLD_WINDOW_NO]);
+            SelfCommand(base.cmdShow, args[0]);
             Done();
         }
 

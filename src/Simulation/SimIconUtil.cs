@@ -173,12 +173,6 @@ namespace Simulation
 			// ソートが得意表示の場合は得意表示（装備品のみ）
 			switch (sortRule)
 			{
-				// 名前
-				case SimSortRule.Name:
-				case SimSortRule.TabClassis:
-				case SimSortRule.TabType:
-					break;
-
 				// 攻撃の得意属性
 				case SimSortRule.AttributeAttack:
 					ret |= SimUIGearIcon.IconLabel.AttributeAttack;
@@ -192,7 +186,7 @@ namespace Simulation
 					ret |= SimUIGearIcon.IconLabel.Critical;
 					break;
 				// HP増加
-				case SimSortRule.Hp:
+				case SimSortRule.HP:
 					ret |= SimUIGearIcon.IconLabel.HP;
 					break;
 				// 攻撃量,防御Ptt

@@ -254,11 +254,11 @@ namespace Simulation
 					// exchange button.
 					this.view_.itemGetWindow.buttonObj01.SetActive(false);
 					this.view_.itemGetWindow.buttonObj02.SetActive(true);
-					// A menu limit entry for the medal gacha disables the exchange button; one
+					// A menu limit entry for the medal exchange (menuId 3, as in SimGachaTopWindow) disables the exchange button; one
 					// match is enough.
 					foreach(SimJsonMenuLimitData data in SimParamManager.jsonHome.menuLimit)
 					{
-						if(data.menuId == (int)SimSortieSelectBaseWindow.SelectType.HunterMedalGacha)
+						if(data.menuId == 3)
 						{
 							this.view_.itemGetWindow.ExchangeButton.isEnable = false;
 							break;

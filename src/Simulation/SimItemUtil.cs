@@ -117,7 +117,7 @@ namespace Simulation
 					SimJsonOrbBaseData jsonOrbBase = SimBaseDataUtil.GetOrbBaseData(orbId);
 					if (jsonOrbBase != null)
 					{
-						return "equip_orb_recipe".GetText(jsonOrbBase.name);
+						return SysTextData.GetText("equip_orb_recipe", jsonOrbBase.name);
 					}
 					break;
 				}
@@ -144,7 +144,7 @@ namespace Simulation
 					SimJsonMonsterBaseData jsonBase = SimBaseDataUtil.GetMonsterBaseData(jsonItemBase.monsterId);
 					if(jsonBase != null)
 					{
-						return "common_breed_monster".GetText(jsonBase.name);
+						return SysTextData.GetText("common_breed_monster", jsonBase.name);
 					}
 					break;
 				}
@@ -197,11 +197,11 @@ namespace Simulation
 			// These types all share the same count unit text.
 			if (itemType == SimItemType.Gear || itemType == SimItemType.Orb || itemType == SimItemType.Soul || itemType == SimItemType.Recipe || itemType == SimItemType.Gem)
 			{
-				return "item_count_ko".GetText();
+				return SysTextData.GetText("item_count_ko");
 			}
 			if(itemType == SimItemType.BreedMonster)
 			{
-				return "item_count_tai".GetText();
+				return SysTextData.GetText("item_count_tai");
 			}
 			return string.Empty;
 		}
@@ -211,19 +211,19 @@ namespace Simulation
 		{
 			switch (itemId)
 			{
-				case SimItemConstantId.Gold: return "gold";
-				case SimItemConstantId.RainbowGear: return "gear_rainbow";
-				case SimItemConstantId.HunterMedal: return "hunter_medal";
-				case SimItemConstantId.SilverGear: return "gear_silver";
-				case SimItemConstantId.Competition: return "competition_medal";
-				case SimItemConstantId.Stamina: return "stamina";
-				case SimItemConstantId.HunterPermit: return "permit";
-				case SimItemConstantId.AutoHuntTicket: return "ticket";
-				case SimItemConstantId.KeyGold: return "key_gold";
-				case SimItemConstantId.KeyPremium: return "key_platinum";
-				case SimItemConstantId.OrbRemove: return "orb_remove";
-				case SimItemConstantId.KeyAdvent: return "key_advent";
-				case SimItemConstantId.AlchemyResetter:return "alchemy_resetter";
+				case GameDef.RESOURCE_ID_GOLD: return "gold";
+				case GameDef.RESOURCE_ID_CP: return "gear_rainbow";
+				case GameDef.RESOURCE_ID_HUNTER_MEDAL: return "hunter_medal";
+				case GameDef.RESOURCE_ID_FP: return "gear_silver";
+				case GameDef.RESOURCE_ID_COMPETITION_ITEM: return "competition_medal";
+				case GameDef.ITEM_ID_STAMINA_RECOVER: return "stamina";
+				case GameDef.ITEM_ID_LICENSE_RECOVER: return "permit";
+				case GameDef.ITEM_ID_PREMIUM_TICKET: return "ticket";
+				case GameDef.ITEM_ID_KEY_GOLD: return "key_gold";
+				case GameDef.ITEM_ID_KEY_PLATINUM: return "key_platinum";
+				case GameDef.ITEM_ID_REMOVE_ORB: return "orb_remove";
+				case GameDef.ITEM_ID_KEY_ADVENT: return "key_advent";
+				case GameDef.ITEM_ID_ALCHEMY_RESETTER:return "alchemy_resetter";
 				default: return string.Empty;
 			}
 		}
@@ -261,7 +261,7 @@ namespace Simulation
 			switch(itemId)
 			{
 				// Sim側は２色使った
-				case (SimItemConstantId.RainbowGear):
+				case (GameDef.RESOURCE_ID_CP):
 					SimParamManager.jsonHome.userParam.cp += num;
 					if(paidOnly)
 					{
@@ -284,19 +284,19 @@ namespace Simulation
 						}
 					}
 					break;
-				case (SimItemConstantId.HunterMedal):
+				case (GameDef.RESOURCE_ID_HUNTER_MEDAL):
 					SimParamManager.jsonHome.userParam.coin += num;
 					break;
-				case (SimItemConstantId.Gold):
+				case (GameDef.RESOURCE_ID_GOLD):
 					SimParamManager.jsonHome.userParam.gold += num;
 					break;
-				case (SimItemConstantId.SilverGear):
+				case (GameDef.RESOURCE_ID_FP):
 					SimParamManager.jsonHome.userParam.fp += num;
 					if(SimParamManager.jsonBadgeData != null)
 						SimParamManager.jsonBadgeData.fp += num;	//装備プラメダルブッジカウント加算
 					SimParamManager.OnBadgeData();	//バッジ表示更新
 					break;
-				case (SimItemConstantId.Competition):
+				case (GameDef.RESOURCE_ID_COMPETITION_ITEM):
 					SimParamManager.jsonHome.userParam.competition += num;
 					SimParamManager.OnBadgeData();	//バッジ表示更新
 					break;
@@ -484,7 +484,7 @@ namespace Simulation
 					SimJsonOrbBaseData jsonOrbBase = SimBaseDataUtil.GetOrbBaseData(orbId);
 					if(jsonOrbBase != null)
 					{
-						return new global::Rpg.Tuple<string, string>("equip_orb_recipe".GetText(jsonOrbBase.name), "equip_orb_recipe_text".GetText(jsonOrbBase.name));
+						return new global::Rpg.Tuple<string, string>(SysTextData.GetText("equip_orb_recipe", jsonOrbBase.name), SysTextData.GetText("equip_orb_recipe_text", jsonOrbBase.name));
 					}
 					break;
 				}

@@ -60,7 +60,7 @@ namespace Simulation
 				result.battlePlayer = new SimJsonBattlePlayerData[battlePlayerJsonData.Count] ;
 				for (int i = 0 ; i < battlePlayerJsonData.Count ; i++)
 				{
-					result.battlePlayer[i] = SimJsonBattlePlayerDataSerializer.DeserializeJsonData(battlePlayerJsonData[i]) ;
+					result.battlePlayer[i] = SimJsonBattlePlayerDataSerializer.DeserializeJsonReader(new SysJsonReader(battlePlayerJsonData[i].ToString())) ;
 				}
 			}
 			SysJsonData battleMonsterSetJsonData = __jsonData.Pickout("battleMonsterSet");
@@ -69,7 +69,7 @@ namespace Simulation
 				result.battleMonsterSet = new SimJsonBattleMonsterSet[battleMonsterSetJsonData.Count] ;
 				for (int i = 0 ; i < battleMonsterSetJsonData.Count ; i++)
 				{
-					result.battleMonsterSet[i] = SimJsonBattleMonsterSetSerializer.DeserializeJsonData(battleMonsterSetJsonData[i]) ;
+					result.battleMonsterSet[i] = SimJsonBattleMonsterSetSerializer.DeserializeJsonReader(new SysJsonReader(battleMonsterSetJsonData[i].ToString())) ;
 				}
 			}
 			SysJsonData bgTextureJsonData = __jsonData.Pickout("bgTexture");
@@ -88,7 +88,7 @@ namespace Simulation
 				result.entryPlayer = new SimJsonCompeEntryPlayerData[entryPlayerJsonData.Count] ;
 				for (int i = 0 ; i < entryPlayerJsonData.Count ; i++)
 				{
-					result.entryPlayer[i] = SimJsonCompeEntryPlayerDataSerializer.DeserializeJsonData(entryPlayerJsonData[i]) ;
+					result.entryPlayer[i] = SimJsonCompeEntryPlayerDataSerializer.DeserializeJsonReader(new SysJsonReader(entryPlayerJsonData[i].ToString())) ;
 				}
 			}
 			// Called after all known keys are picked out, so only unexpected keys are left in

@@ -7,7 +7,7 @@ namespace Simulation {
 		/// Returns indented JSON text, not the SysJsonData tree.
 		/// </summary>
 		public static string Serialize(SimJsonGachaData __data) {
-			return SerializeJsonData(__data).ToString(view : true, indent : true);
+			return SerializeJsonData(__data).ToString(true, true);
 		}
 		
 		/// <summary>

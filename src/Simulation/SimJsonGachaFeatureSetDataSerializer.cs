@@ -3,7 +3,7 @@ using DRAROTEC;
 namespace Simulation {
 	public class SimJsonGachaFeatureSetDataSerializer {
 		public static string Serialize(SimJsonGachaFeatureSetData __data) {
-			return SerializeJsonData(__data).ToString(view : true, indent : true);
+			return SerializeJsonData(__data).ToString(true, true);
 		}
 		
 		/// <summary>

@@ -4,7 +4,7 @@ using DRAROTEC;
 namespace Simulation {
 	public class SimJsonGachaLineupSerializer {
 		public static string Serialize(SimJsonGachaLineup __data) {
-			return SerializeJsonData(__data).ToString(view : true, indent : true);
+			return SerializeJsonData(__data).ToString(true, true);
 		}
 		
 		/// <summary>

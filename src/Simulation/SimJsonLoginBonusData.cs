@@ -9,5 +9,7 @@ namespace Simulation
 		public SimJsonRookieLoginBonusData rookie;
 		public SimJsonComebackLoginBonusData comeback;
 		public SimJsonEventLoginBonusData[] events = new SimJsonEventLoginBonusData[0];
+		public SimJsonContinueLoginBonusData continuation;
+		public int totalDays;
 	}
 }

@@ -39,6 +39,12 @@ namespace Simulation
 				case "comeback":
 					__data.comeback = SimJsonComebackLoginBonusDataSerializer.DeserializeJsonReader(__reader);
 					break;
+				case "continuation":
+					__data.continuation = SimJsonContinueLoginBonusDataSerializer.DeserializeJsonReader(__reader);
+					break;
+				case "totalDays":
+					__data.totalDays = (int)__reader.GetToken().GetLong();
+					break;
 				case "events":
 					{
 						List<SimJsonEventLoginBonusData> list = new List<SimJsonEventLoginBonusData>();
@@ -69,6 +75,11 @@ namespace Simulation
 		public static DRAROTEC.SysJsonData SerializeJsonData(SimJsonLoginBonusData __data)
 		{
 			DRAROTEC.SysJsonData json = DRAROTEC.SysJsonData.CreateDictionary();
+			if (__data.continuation != null)
+			{
+				json["continuation"] = SimJsonContinueLoginBonusDataSerializer.SerializeJsonData(__data.continuation);
+			}
+			json["totalDays"] = __data.totalDays;
 			if (__data.normal != null)
 			{
 				json["normal"] = SimJsonNormalLoginBonusDataSerializer.SerializeJsonData(__data.normal);

@@ -103,7 +103,7 @@ namespace Simulation {
 					for(int scan = 0; scan < elementData.Count; scan++) {
 						// Each element goes to the formation serializer as a subtree, so its own
 						// leftover keys are checked there.
-						v_data.formation[scan] = SimJsonPvPFormationDataSerializer.DeserializeJsonData(elementData[scan]);
+						v_data.formation[scan] = SimJsonPvPFormationDataSerializer.DeserializeJsonReader(new DRAROTEC.SysJsonReader(elementData[scan].ToString()));
 					}
 				}
 			}
@@ -112,7 +112,7 @@ namespace Simulation {
 				// Must be an object; the nested serializer fills a new instance and replaces the
 				// default.
 				if(DRAROTEC.SysJsonUtil.Verify("SimJsonPvPBattleHunerData.rivalQuestData", ref elementData, DRAROTEC.SysJsonType.Dictionary, isNecessary: true)) {
-					v_data.rivalQuestData = SimJsonPvPRivalQuestDataSerializer.DeserializeJsonData(elementData);
+					v_data.rivalQuestData = SimJsonPvPRivalQuestDataSerializer.DeserializeJsonReader(new DRAROTEC.SysJsonReader(elementData.ToString()));
 				}
 			}
 

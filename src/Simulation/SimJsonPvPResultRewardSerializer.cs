@@ -58,7 +58,7 @@ namespace Simulation {
 				DRAROTEC.SysJsonData elementData = __jsonData.Pickout("reward");
 				// Optional: a missing reward leaves the empty instance from the field initializer.
 				if(DRAROTEC.SysJsonUtil.Verify("SimJsonPvPResultReward.reward", ref elementData, DRAROTEC.SysJsonType.Dictionary)) {
-					v_data.reward = SimJsonMultiRewardDataSerializer.DeserializeJsonData(elementData);
+					v_data.reward = SimJsonMultiRewardDataSerializer.DeserializeJsonReader(new DRAROTEC.SysJsonReader(elementData.ToString()));
 				}
 			}
 

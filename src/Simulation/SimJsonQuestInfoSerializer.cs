@@ -63,7 +63,7 @@ namespace Simulation {
 				// The lookup key is capitalised and must match exactly.
 				DRAROTEC.SysJsonData elementData = __jsonData.Pickout("QuestQualifyData");
 				if(DRAROTEC.SysJsonUtil.Verify("SimJsonQuestInfo.QuestQualifyData", ref elementData, DRAROTEC.SysJsonType.Dictionary)) {
-					v_data.QuestQualifyData = SimJsonQuestQualifyDataSerializer.DeserializeJsonData(elementData);
+					v_data.QuestQualifyData = SimJsonQuestQualifyDataSerializer.DeserializeJsonReader(new DRAROTEC.SysJsonReader(elementData.ToString()));
 				}
 			}
 

@@ -68,7 +68,7 @@ namespace Simulation {
 					// An empty worldBase list gives a zero-length array.
 					v_data.worldBase = new SimJsonWorldBaseData[elementData.Count];
 					for(int scan = 0; scan < elementData.Count; scan++) {
-						v_data.worldBase[scan] = SimJsonWorldBaseDataSerializer.DeserializeJsonData(elementData[scan]);
+						v_data.worldBase[scan] = SimJsonWorldBaseDataSerializer.DeserializeJsonReader(new DRAROTEC.SysJsonReader(elementData[scan].ToString()));
 					}
 				}
 			}

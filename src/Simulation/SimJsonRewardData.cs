@@ -7,6 +7,9 @@ namespace Simulation
 	/// </summary>
 	public class SimJsonRewardData
 	{
+		/// <summary>A login bonus day's status: already got, and the one received today.</summary>
+		public const int REWARD_STATE_GET = 1;
+		public const int REWARD_STATE_RECEIVE = 2;
 		public int itemId;
 		public int num;
 		public bool isFirst;

@@ -164,7 +164,7 @@ namespace Simulation
                 case 1:
                     {
                         // ページに遷移する
-                        if ((int)lastRequest.result == (int)SimSeqMessageResult.Left)
+                        if ((int)lastRequest.result == (int)SimSeqMessageDialog.Result.Button1)
                         {
                             Done();
                             return;
