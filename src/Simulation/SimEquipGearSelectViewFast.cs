@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using DRAROTEC;
 
 namespace Simulation
 {
@@ -122,7 +123,7 @@ namespace Simulation
         {
 	        this.gearList_ = gearList;
 	        
-	        buttonSort.Setup( sortInfo, isSort: false ); // In / Ex / 武器 / 防具
+	        buttonSort.Setup( sortInfo, false ); // In / Ex / 武器 / 防具
 	        
 	        // ギャラリー(中央のボタン達 → さらにページングしていく)
 	        if (this.selectViewParam_ != SimEquipGearSelectViewParam.Moncore)

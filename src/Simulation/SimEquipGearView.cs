@@ -144,7 +144,7 @@ namespace Simulation
                     }
 
                     this.questDeckSelect_ = SysUIPanelManager.Instantiate2d(this.panelId, SysUIAnchorType.CenterScale, this.requests_[(int)ResourceType.QuestDeckSelect].prefab).GetComponent<SimUIQuestDeckSelect>();
-                    this.questDeckSelect_.SetupQuestLimitation();
+                    this.questDeckSelect_.SetupQuestLimitation(null);
                     this.questDeckSelect_.Setup(this.requests_[(int)ResourceType.CellQuestDeck].prefab, null, this.questData_);
                     this.questDeckSelect_.objectUserName.SetActive(true);
                     this.questDeckSelect_.buttonChange1.isDisplay = false;

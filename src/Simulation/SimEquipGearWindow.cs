@@ -137,7 +137,7 @@ namespace Simulation
 					requestChangeDeck_.Add(false);
 				}
 				
-				if (SimParamManager.jsonLoginData.nextTutorialId == (int)SimTutorialType.EditEquipGear) {
+				if (SimParamManager.jsonLoginData.nextTutorialId == 8) {
 					SimUIManager.menuButtons.isEnable = false;
 					TutorialEnable();
 					
@@ -258,7 +258,7 @@ namespace Simulation
 					inputResult_ = SimUIManager.inputResult;
 					if (inputResult_ == null) { break; }
 				
-					if (SimParamManager.jsonLoginData.nextTutorialId == (int)SimTutorialType.None) {
+					if (SimParamManager.jsonLoginData.nextTutorialId == 0) {
 						changePlayerHunter();
 						requestChangeEquip();
 						requestDeckNoChange();
@@ -808,7 +808,7 @@ namespace Simulation
 			string equip = string.Empty;
 			string[] deckName = new string[requestChangeDeck_.Count];
 			// During a tutorial nothing is sent and changeRequest_ is left null.
-			if (SimParamManager.jsonLoginData.nextTutorialId != (int)SimTutorialType.None) {
+			if (SimParamManager.jsonLoginData.nextTutorialId != 0) {
 				return;
 			}
 
@@ -1095,7 +1095,7 @@ namespace Simulation
 					requestChangeDeck_[i] = true;
 				}
 			}
-			view_.questDeckSelect.updateDeckName_(SimParamManager.jsonDeckDatas[nowDeckNo]);
+			view_.questDeckSelect.updateDeckName_(SimParamManager.jsonDeckDatas[nowDeckNo], false);
 		}
 		
 		/// <summary>

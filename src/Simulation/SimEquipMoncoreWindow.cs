@@ -320,7 +320,7 @@ public class SimEquipMoncoreWindow : SimWindowBase
                 // The decide button's dim state is used as the marker for an unconfirmed change.
                 if (!view_.equipMoncore.equipDecideButton.isDim) {
                     //モンコアを変更しているか
-                    SimWindowBase window = SimSeqMessageDialog.CreateYesNo (SysTextData.GetText ("equip_moncore_change_text"), SysUIPanelId.Dialog);
+                    SimSeqMessageDialog window = SimSeqMessageDialog.CreateYesNo (SysTextData.GetText ("equip_moncore_change_text"), SysUIPanelId.Dialog);
                     cmdRequest_ = window.request;
                     waitDialog_ ();
                     break;

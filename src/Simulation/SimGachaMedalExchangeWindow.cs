@@ -389,7 +389,7 @@ public class SimGachaMedalExchangeWindow : SimWindowBase {
 					case 1:
 					
 						// （「強化画面→戻る→強化したい装備品を選択する」フローがあるので、強化選択ウィンドウをスキップして強化詳細へ遷移するわけにはいかない）
-						Done(new SimWindowInputResult(){changeType = SimWindowChangeType.Next, nextWindow = new SimStrengthGearSelectWindow()});
+						Done(new SimWindowInputResult(){changeType = SimWindowChangeType.Next, nextWindow = new SimStrengthGearSelectWindow(0)});
 						break;
 				
 				    // 装備納品へ遷移

@@ -139,13 +139,13 @@ namespace Simulation
 					switch (listType_)
 					{
 					case SimGuildHallLodgeWindowType.PostAppoint:
-						goto case 200;
+						phase = 200; return;
 						
 					case SimGuildHallLodgeWindowType.TactistAppoint:
-						goto case 400;
+						phase = 400; return;
 						
 					case SimGuildHallLodgeWindowType.Expulsion:
-						goto case 300;
+						phase = 300; return;
 					}
 					
 				}

@@ -122,16 +122,16 @@ namespace Simulation
 					switch (clickCellType_)
 					{
 					case SimGuildHallMembarCellType.Personnel://メンバー編成
-						goto case 200;
+						phase = 200; return;
 						
 					case SimGuildHallMembarCellType.Tactist://戦術担当
-						goto case 500;
+						phase = 500; return;
 						
 					case SimGuildHallMembarCellType.Transfer://団長権限委譲
-						goto case 300;
+						phase = 300; return;
 						
 					case SimGuildHallMembarCellType.Dissolution://ギルド解散
-						goto case 400;
+						phase = 400; return;
 					}
 				}
 				

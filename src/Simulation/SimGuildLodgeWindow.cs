@@ -215,15 +215,15 @@ namespace Simulation
 				}
 
 				switch (jsonResult.offer_result) {
-				case SimParamManager.OfferResult.REQUEST_SEND:
+				case 0:
 					WaitSequence (SimSeqMessageDialog.CreateConfirm (SysTextData.GetText ("friend_request_send", playerData_.name), SysUIPanelId.Dialog));
 					break;
 
-				case SimParamManager.OfferResult.FRIEND_MAKE:
+				case 1:
 					WaitSequence (SimSeqMessageDialog.CreateConfirm (SysTextData.GetText ("friend_make_friend", playerData_.name), SysUIPanelId.Dialog));
 					break;
 
-				case SimParamManager.OfferResult.FREE_FRIEND:
+				case 2:
 					WaitSequence (SimSeqMessageDialog.CreateConfirm (SysTextData.GetText ("friend_make_real_friend", playerData_.name), SysUIPanelId.Dialog));
 					break;
 				}

@@ -193,7 +193,7 @@ public class SimGuildSearchWindow : SimWindowBase
 
 	public override void cmdShow()
 	{
-		SimUIManager.ticker.Setup(SimUITicker.TickerType.TickerATapEnd);
+		SimUIManager.ticker.Setup(TickerDef.GUILD_INFO_SEARCH);
 		SelfCommand (base.cmdShow, args[0]);
 		Done();
 	}

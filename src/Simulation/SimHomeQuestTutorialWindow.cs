@@ -22,15 +22,15 @@ namespace Simulation
 			switch( phase )
 			{
 				case 0:
-				{	if( SimParamManager.jsonLoginData.nextTutorialId == (int)SimParamManager.TutorialId.tutorial_6 )
+				{	if( SimParamManager.jsonLoginData.nextTutorialId == 6 )
 					{	UnityEngine.Vector2	offset = new UnityEngine.Vector2( 0.0f, 50.0f );
 						WaitCommand( SimUIManager.tutorialArrow, SimUIManager.tutorialArrow.cmdCreateAsChild, topView_.leadButtons.buttonDailyMission.transform, false, offset );
 					}
-					if( SimParamManager.jsonLoginData.nextTutorialId == (int)SimParamManager.TutorialId.tutorial_9 )
+					if( SimParamManager.jsonLoginData.nextTutorialId == 9 )
 					{	UnityEngine.Vector2	offset = new UnityEngine.Vector2( 0.0f, 50.0f );
 						WaitCommand( SimUIManager.tutorialArrow, SimUIManager.tutorialArrow.cmdCreateAsChild, topView_.leadButtons.buttonDailyMission.transform, false, offset );
 					}
-					if( SimParamManager.jsonLoginData.nextTutorialId == (int)SimParamManager.TutorialId.tutorial_12 )
+					if( SimParamManager.jsonLoginData.nextTutorialId == 12 )
 					{	tutorialEnd_ = new SimSeqHttpRequestEndTutorial();
 						tutorialEnd_.tutorialId = SimParamManager.jsonLoginData.nextTutorialId;
 						goto case 2;
@@ -74,7 +74,7 @@ namespace Simulation
 					removeCallback_();
 					
 					//----- ボタン配置チェック -----//
-					if( SimParamManager.jsonLoginData.nextTutorialId == (int)SimParamManager.TutorialId.tutorial_6 )
+					if( SimParamManager.jsonLoginData.nextTutorialId == 6 )
 					{	SimUIManager.menuButtons.isEnable = false;
 						
 						SimSeqScenario seqScenario = new SimSeqScenario( 10005 );
@@ -83,7 +83,7 @@ namespace Simulation
 						// callbacks are only enabled in case 201, after it ends.
 						goto case 200;
 					}
-					if( SimParamManager.jsonLoginData.nextTutorialId == (int)SimParamManager.TutorialId.tutorial_9 )
+					if( SimParamManager.jsonLoginData.nextTutorialId == 9 )
 					{	SimUIManager.menuButtons.isEnable = false;
 						
 						SimSeqScenario seqScenario = new SimSeqScenario( 10012 );
@@ -92,7 +92,7 @@ namespace Simulation
 					}
 
 					//--------------------//
-       if (SimParamManager.jsonLoginData.nextTutorialId == (int)SimParamManager.TutorialId.tutorial_12)
+       if (SimParamManager.jsonLoginData.nextTutorialId == 12)
        {
         // Tutorial 12 sends the analytics events and starts the closing scenario; case 1 then
         // waits for that scenario to be destroyed before leaving.
