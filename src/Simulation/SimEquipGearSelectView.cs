@@ -77,9 +77,9 @@ namespace Simulation
 		/// </summary>
 		public void Sort (SimSortRule sortRule, SimSortAttribute sortAttributes, int selectedTab, bool isActive = false)
 		{
-			buttonSort.sortRule = sortRule;
+			buttonSort.Setup (sortRule, sortAttributes);
 
-			iconGallery.Sort (sortRule, sortAttributes, (icon) => {
+			iconGallery.Sort (sortRule, sortAttributes, selector: (icon) => {
 				// Tab 110 collects every gear type of 110 or above; any other tab matches its
 				// exact type, and tab 0 shows everything.
 				return (icon.gearIcon.gearBaseData.type >= 110 && selectedTab == 110) ||
