@@ -137,10 +137,10 @@ namespace Rpg.Battle
                         // The retire result is read only when the dialog finished; a break from
                         // the wait leaves it unread.
                         if (retireDialog.request.isDone) {
-                            Simulation.SimUIDialog.Result result = retireDialog.request.result;
+                            Simulation.SimSeqMessageDialog.Result result = (Simulation.SimSeqMessageDialog.Result)retireDialog.request.result;
                             // Retire runs on any result other than Yes; a Yes shows the notice
                             // again.
-                            if (result != Simulation.SimUIDialog.Result.Yes) {
+                            if (result != Simulation.SimSeqMessageDialog.Result.Yes) {
                                 battleMaster.Retire();
                                 isLoop = false;
                             }

@@ -11,6 +11,14 @@ namespace Rpg.Battle
 	public class HunterView : BattlerView
 	{
 		/// <summary>
+		/// Balloon ids of BalloonMsg: a rebirth shout is of the pinch/help/death kind (1).
+		/// </summary>
+		public static class TalkMsgType
+		{
+			public const int Continue = 1;
+		}
+
+		/// <summary>
 		/// The sub view.
 		/// </summary>
 		[SerializeField]

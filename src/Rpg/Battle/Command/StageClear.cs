@@ -66,7 +66,7 @@ namespace Rpg.Battle.Command
 				// Life is set to zero before the death states are applied, so the monsters already
 				// read as dead when OnDead runs.
 				monsterCommon.Life = 0L;
-				using (List<Monster>.Enumerator enumerator = battleMaster.MonsterList.GetEnumerator())
+				using (IEnumerator<Monster> enumerator = ((IEnumerable<Monster>)battleMaster.MonsterList).GetEnumerator())
 				{
 					while (enumerator.MoveNext())
 					{

@@ -1,0 +1,12 @@
+namespace Rpg.Ability
+{
+	/// <summary>
+	/// Hunter ability effects (the affect id of HunterAbilitySet.HasAbility).
+	/// </summary>
+	public static class TEffect
+	{
+		// Numbered in order from 1 (0 is an empty ability slot); the numbers are not known from the code.
+		public const int Parry = 1;
+		public const int ParryHunt = 2;
+	}
+}
