@@ -5,7 +5,7 @@ public class SimDef
 {
     /// <summary>
     /// Who a monster attack's affect goes to (SimJsonMonsterAttackHitInfo.affectTarget). The numbers
-    /// are those of Rpg.Battle.Data.AffectTarget and of GearBurstAffect's target codes.
+    /// are those of Rpg.Battle.Data.MonsterData.AffectTarget and of GearBurstAffect's target codes.
     /// </summary>
     public enum AffectTargetType
     {

@@ -81,7 +81,7 @@ namespace Rpg
 				switch (level) {
 					case 0: // 待機なし
 						hunter.CreateEffect(battleMaster, atkAffectCombo[0,atkLv]);
-						hunter.View.BalloonMsg(strCannonSuccess);
+						hunter.View.BalloonMsg(strCannonSuccess, 2);
 						SysAudioPlayer.PlaySE("se_cannon_special");
 						break;
 					case 1: // 待機あり
@@ -89,25 +89,25 @@ namespace Rpg
 						// it appears with the damage number rather than with the attack.
 						hitAffectCache = hitAffectCombo[0,hitLv];
 						hunter.CreateEffect(battleMaster, atkAffectCombo[0,atkLv]);
-						hunter.View.BalloonMsg(strCannonNormal);
+						hunter.View.BalloonMsg(strCannonNormal, 2);
 						SysAudioPlayer.PlaySE("se_cannon_special");
 						break;
 					case 2: // 追撃のみ
 						hitAffectCache = hitAffectCombo[0,hitLv];
 						hunter.CreateEffect(battleMaster, atkAffectCombo[0,atkLv]);
-						hunter.View.BalloonMsg(strCannonSuccess);
+						hunter.View.BalloonMsg(strCannonSuccess, 2);
 						SysAudioPlayer.PlaySE("se_cannon_special");
 						break;
 					case 3: // パフェ
 						hitAffectCache = hitAffectCombo[1,hitLv];
 						hunter.CreateEffect(battleMaster, atkAffectCombo[1,atkLv]);
-						hunter.View.BalloonMsg(strCannonCritical);
+						hunter.View.BalloonMsg(strCannonCritical, 2);
 						SysAudioPlayer.PlaySE("se_cannon_special_success");
 						break;
 					case 4: // パフェ & フィニッシュ
 						hitAffectCache = hitAffectCombo[1,hitLv];
 						hunter.CreateEffect(battleMaster, atkAffectCombo[1,atkLv]);
-						hunter.View.BalloonMsg(strCannonFinish);
+						hunter.View.BalloonMsg(strCannonFinish, 2);
 						SysAudioPlayer.PlaySE("se_cannon_special_success");
 						break;
 				}

@@ -6,7 +6,7 @@ namespace Rpg
 	/// </summary>
 	public static class TargetMonsterAffectChangeType_Change
 	{
-		// Numbered in the order of Rpg.Battle.Data.Attribute (Fire 1 .. Dark 5); the numbers are not known from the code.
+		// Numbered in the order of Rpg.Battle.Data.MonsterData.Attribute (Fire 1 .. Dark 5); the numbers are not known from the code.
 		public const int Fire_Absorb = 1;
 		public const int Water_Absorb = 2;
 		public const int Wood_Absorb = 3;

@@ -351,25 +351,25 @@ namespace Rpg.Battle
 				return;
 			}
 
-			switch ((Rpg.Model.Attribute)attr)
+			switch ((Rpg.Battle.Data.MonsterData.Attribute)attr)
 			{
-			case Rpg.Model.Attribute.fire:
+			case Rpg.Battle.Data.MonsterData.Attribute.Fire:
 				attrIcon.spriteName = "spr_attribute_fire";
 				break;
 
-			case Rpg.Model.Attribute.water:
+			case Rpg.Battle.Data.MonsterData.Attribute.Water:
 				attrIcon.spriteName = "spr_attribute_water";
 				break;
 
-			case Rpg.Model.Attribute.wood:
+			case Rpg.Battle.Data.MonsterData.Attribute.Wood:
 				attrIcon.spriteName = "spr_attribute_wood";
 				break;
 
-			case Rpg.Model.Attribute.light:
+			case Rpg.Battle.Data.MonsterData.Attribute.Light:
 				attrIcon.spriteName = "spr_attribute_light";
 				break;
 
-			case Rpg.Model.Attribute.dark:
+			case Rpg.Battle.Data.MonsterData.Attribute.Dark:
 				attrIcon.spriteName = "spr_attribute_dark";
 				break;
 			}

@@ -16,25 +16,25 @@ namespace Rpg.Battle
             /// <summary>
             /// Fly specs are looked up once per instance when the sequence is created.
             /// </summary>
-            private Battle.Data.FlySpec dropCoin1Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.Data.BattlerType.Monster, "EF_DROPITEM_COIN_01");
-            private Battle.Data.FlySpec dropCoin2Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.Data.BattlerType.Monster, "EF_DROPITEM_COIN_02");
-            private Battle.Data.FlySpec dropCoin3Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.Data.BattlerType.Monster, "EF_DROPITEM_COIN_03");
-            private Battle.Data.FlySpec dropSoul1Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.Data.BattlerType.Monster, "EF_DROPITEM_SOUL_01");
-            private Battle.Data.FlySpec dropSoul2Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.Data.BattlerType.Monster, "EF_DROPITEM_SOUL_02");
-            private Battle.Data.FlySpec dropSoul3Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.Data.BattlerType.Monster, "EF_DROPITEM_SOUL_03");
-            private Battle.Data.FlySpec dropGear1Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.Data.BattlerType.Monster, "EF_DROPITEM_GEAR_01");
-            private Battle.Data.FlySpec dropGear2Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.Data.BattlerType.Monster, "EF_DROPITEM_GEAR_02");
-            private Battle.Data.FlySpec dropGear3Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.Data.BattlerType.Monster, "EF_DROPITEM_GEAR_03");
-            private Battle.Data.FlySpec dropOrb1Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.Data.BattlerType.Monster, "EF_DROPITEM_ORB_01");
-            private Battle.Data.FlySpec dropOrb2Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.Data.BattlerType.Monster, "EF_DROPITEM_ORB_02");
-            private Battle.Data.FlySpec dropOrb3Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.Data.BattlerType.Monster, "EF_DROPITEM_ORB_03");
-            private Battle.Data.FlySpec dropRecipe1Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.Data.BattlerType.Monster, "EF_DROPITEM_RECIPE_01");
-            private Battle.Data.FlySpec dropRecipe2Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.Data.BattlerType.Monster, "EF_DROPITEM_RECIPE_02");
-            private Battle.Data.FlySpec dropRecipe3Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.Data.BattlerType.Monster, "EF_DROPITEM_RECIPE_03");
-            private Battle.Data.FlySpec dropEgg1Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.Data.BattlerType.Monster, "EF_DROPITEM_EGG_01");
-            private Battle.Data.FlySpec dropEgg2Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.Data.BattlerType.Monster, "EF_DROPITEM_EGG_02");
-            private Battle.Data.FlySpec dropEgg3Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.Data.BattlerType.Monster, "EF_DROPITEM_EGG_03");
-            private Battle.Data.FlySpec dropOtherSpec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.Data.BattlerType.Monster, "EF_DROPITEM_OTHER");
+            private Battle.Data.FlySpec dropCoin1Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.BattlerType.Monster, "EF_DROPITEM_COIN_01");
+            private Battle.Data.FlySpec dropCoin2Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.BattlerType.Monster, "EF_DROPITEM_COIN_02");
+            private Battle.Data.FlySpec dropCoin3Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.BattlerType.Monster, "EF_DROPITEM_COIN_03");
+            private Battle.Data.FlySpec dropSoul1Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.BattlerType.Monster, "EF_DROPITEM_SOUL_01");
+            private Battle.Data.FlySpec dropSoul2Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.BattlerType.Monster, "EF_DROPITEM_SOUL_02");
+            private Battle.Data.FlySpec dropSoul3Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.BattlerType.Monster, "EF_DROPITEM_SOUL_03");
+            private Battle.Data.FlySpec dropGear1Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.BattlerType.Monster, "EF_DROPITEM_GEAR_01");
+            private Battle.Data.FlySpec dropGear2Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.BattlerType.Monster, "EF_DROPITEM_GEAR_02");
+            private Battle.Data.FlySpec dropGear3Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.BattlerType.Monster, "EF_DROPITEM_GEAR_03");
+            private Battle.Data.FlySpec dropOrb1Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.BattlerType.Monster, "EF_DROPITEM_ORB_01");
+            private Battle.Data.FlySpec dropOrb2Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.BattlerType.Monster, "EF_DROPITEM_ORB_02");
+            private Battle.Data.FlySpec dropOrb3Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.BattlerType.Monster, "EF_DROPITEM_ORB_03");
+            private Battle.Data.FlySpec dropRecipe1Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.BattlerType.Monster, "EF_DROPITEM_RECIPE_01");
+            private Battle.Data.FlySpec dropRecipe2Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.BattlerType.Monster, "EF_DROPITEM_RECIPE_02");
+            private Battle.Data.FlySpec dropRecipe3Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.BattlerType.Monster, "EF_DROPITEM_RECIPE_03");
+            private Battle.Data.FlySpec dropEgg1Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.BattlerType.Monster, "EF_DROPITEM_EGG_01");
+            private Battle.Data.FlySpec dropEgg2Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.BattlerType.Monster, "EF_DROPITEM_EGG_02");
+            private Battle.Data.FlySpec dropEgg3Spec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.BattlerType.Monster, "EF_DROPITEM_EGG_03");
+            private Battle.Data.FlySpec dropOtherSpec = Battle.Data.FlyBaseData.Instance.GetFlySpec(Battle.BattlerType.Monster, "EF_DROPITEM_OTHER");
 
             // アイテム種類
             public enum ItemKind

@@ -22,7 +22,7 @@ public static class DropItemUtils
         var prefabIconChip2 = BattleResources.GetPrefab(BattleResources.UIModelPath("ItemIconChip2"));
 
         int ai = 0;
-        foreach (var itemData in BattleContext.Instance) {
+        foreach (Tuple<int, int> itemData in BattleContext.Instance) {
             if (ai >= placeHolders.Length)
                 break;
             {

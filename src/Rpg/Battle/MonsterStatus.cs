@@ -122,7 +122,16 @@ namespace Rpg.Battle {
 			RestartAction		= 0x08, // 現在のアクションを先頭から繰り返す.
 			KeepStayTime		= 0x10, // 滞在時間を通常維持
 			UpdateSpeed			= 0x20, // モーション速度更新
+			Bypass				= 0x40, // バイパス（次の行動選択で消える。値はコードから分からず、次のビット）
 			None				= 0x00, // ポリシーなし(指定しないと必ず0)
+		}
+
+		/// <summary>
+		/// 攻撃の種類
+		/// </summary>
+		public static class AttackType {
+			// Numbered in order; the number is not known from the code.
+			public const int Normal = 0;
 		}
 
 		/// <summary> 生成 </summary>

@@ -13,7 +13,7 @@ namespace Rpg.Battle
 		[SerializeField]
 		private UILabel dispLabel = null;
 
-		public string IconName { set { dispIcon.spriteName = value; } }
+		public string IconName { get { return dispIcon.spriteName; } set { dispIcon.spriteName = value; } }
 
 		public string Label { set { dispLabel.text = value; } }
 	}

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Simulation;
+using Rpg.Battle.Data;
 
 namespace Rpg.Battle
 {

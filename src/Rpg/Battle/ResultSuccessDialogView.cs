@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using DRAROTEC;
 using Simulation;
+using Rpg.Battle.Data;
 
 namespace Rpg.Battle
 {

@@ -270,7 +270,7 @@ namespace Rpg.Battle.Activity
 							if (status.IsMaxBurstGauge(gearType))
 							{
 								SimJsonGearBurstBaseData baseData = status.Profile.GetGearBurstBaseData(gearType);
-								GearBurstInvokeType invokeType = (battleMaster.Judgment.IsEnableCombineGearBurst(baseData) ? GearBurstInvokeType.Combine : GearBurstInvokeType.Single);
+								GearBurstInvokeType invokeType = (battleMaster.Judgment.IsEnableCombineGearBurst(baseData) ? GearBurstInvokeType.Combine : GearBurstInvokeType.Normal);
 								hunter.SetGearBurstAction(gearType, invokeType);
 							}
 						}
@@ -400,7 +400,7 @@ namespace Rpg.Battle.Activity
 			if ((status.NowCapability & (HunterStatus.Capability.Defence | HunterStatus.Capability.DefenceInput)) != 0)
 			{
 				DefenceType defenceType = status.Profile.option.defenceType;
-				if (defenceType == DefenceType.Normal)
+				if (defenceType == DefenceType.Guard)
 				{
 					if (!hunter.Status.IsGuard)
 					{
@@ -420,7 +420,7 @@ namespace Rpg.Battle.Activity
 			// Release has no capability check, so the guard is always dropped.
 			HunterStatus status = hunter.Status;
 			DefenceType defenceType = status.Profile.option.defenceType;
-			if (defenceType == DefenceType.Normal)
+			if (defenceType == DefenceType.Guard)
 			{
 				if (status.IsGuard)
 				{

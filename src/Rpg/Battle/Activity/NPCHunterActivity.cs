@@ -149,7 +149,7 @@ namespace Rpg.Battle.Activity
                     // Gatling-type SP keeps firing while the monster attacks, unless a guard mode
                     // has been chosen.
                     bool is_gatling = status.BiAttackIndex.Value1 > 0 && (weapon == BattleWeapon.Bow || weapon == BattleWeapon.Hammer || (gunState != null && gunState.GunMode == GunslingerAttackState.Mode.Gatling));
-                    if (hunter.NextAction == HunterCommonState.ActionType.None)
+                    if (hunter.NextAction == Hunter.Action.None)
                     {
                         // SPチャージ終了の瞬間にガード準備モード状態になってしまうとSP攻撃が途中でキャンセルされてしまう
                         if (!isMonsterAttack || !is_gatling || guardMode != GuardMode.None)

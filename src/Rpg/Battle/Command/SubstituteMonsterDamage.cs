@@ -77,19 +77,19 @@ namespace Rpg.Battle.Command
 			Monster leaderMonster = battleMaster.LeaderMonster;
 			if (this.Damage > 0L)
 			{
-				// Special attacks trigger Dispel and normal hits trigger AntiStagger, and only
+				// Special attacks trigger the SP hit timing and normal hits the combo hit timing, only
 				// when damage is positive.
 				if (this.IsSpAttack)
 				{
-					hunter.Ability.AffectAny(battleMaster, hunter, leaderMonster, Hunter.ConditionFactor.Dispel);
+					hunter.Ability.AffectAny(battleMaster, hunter, leaderMonster, Rpg.Ability.TEffectTiming.EffectTiming_HitSpAttack);
 				}
 				else
 				{
-					hunter.Ability.AffectAny(battleMaster, hunter, leaderMonster, Hunter.ConditionFactor.AntiStagger);
+					hunter.Ability.AffectAny(battleMaster, hunter, leaderMonster, Rpg.Ability.TEffectTiming.EffectTiming_HitCombo);
 				}
 			}
 			// Runs for every hunter that resolves, even when damage is zero.
-			hunter.Ability.AffectAny(battleMaster, hunter, leaderMonster, Hunter.ConditionFactor.AntiSkin);
+			hunter.Ability.AffectAny(battleMaster, hunter, leaderMonster, Rpg.Ability.TEffectTiming.EffectTiming_HitNormal);
 		}
 
 		public void SendPacket(BattleMaster battleMaster)

@@ -229,7 +229,7 @@ namespace Rpg.Battle.MicroThread
 			var pause = true;
 			var slideFade = SlideFade.Create();
 			slideFade.onAfterTransition = ( transition ) => {
-				if( transition.CurrentState == SceneTransition.State.Idle )
+				if( transition.CurrentState == SceneTransition.State.In )
 					pause = false;
 			};
 			while( pause == true )

@@ -76,7 +76,7 @@ namespace Rpg.Battle.MicroThread
                     this.tipsDialog = TipsDialog.Open();
                     // Waits for any response from the player, then closes the dialog. Clearing the
                     // field keeps Dispose from closing it a second time.
-                    while( this.tipsDialog.NowResponse == SimpleDialog.Response.NONE )
+                    while( this.tipsDialog.NowResponse == ConfirmDialog.Response.None )
                     {
                         yield return null;
                     }

@@ -649,7 +649,7 @@ namespace Rpg.Battle.State
 			addAngry = addAngry * State.SpAngryRate / 100;
 
 			BattleJudgment judgment = battleMaster.Judgment;
-			bool roulettePlayResult = judgment.PlayRoulette();
+			int roulettePlayResult = judgment.PlayRoulette();
 			// counter is negated before it is passed to JudgeHunterAttack.
 			bool counter = judgment.DecideWithRoulette(roulettePlayResult, timingInfo.affectRate, 0);
 

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using Rpg.Battle.Data;
 using Rpg.Battle.Effector;
+using static Rpg.Battle.HunterEquipment;
 using Random = UnityEngine.Random;
 
 namespace Rpg.Battle.State

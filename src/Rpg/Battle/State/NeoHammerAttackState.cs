@@ -445,7 +445,7 @@ namespace Rpg.Battle.State
 					}
 
 					if ( nowParam.specialType == BiAttackData.SpecialType.Invincible && frame >= nowParam.specialParam ) {
-						status.NowCapability &= ~HunterStatus.Capability.DamageArmor;
+						status.NowCapability &= ~HunterStatus.Capability.TargetNoDamage;
 					}
 
 					// Returning here keeps the state active; falling through resets the combo and

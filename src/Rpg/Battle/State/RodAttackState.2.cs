@@ -230,7 +230,7 @@ namespace Rpg.Battle.State
 			// 魔法発動メッセージ
 			msgSkill = null;
 			if (skillInfo.spellMessage != null && skillInfo.spellMessage.Length >= 2) {
-				var isMale = (status.Profile.hunterData.gender == (int)Generic.Gender.Male);
+				var isMale = (status.Profile.hunterData.gender == GameDef.GENDER_MALE);
 				// spellMessage holds the male line at index 0 and the female line at index 1; with
 				// fewer than two entries, the effect name is used instead.
 				msgSkill = isMale ? skillInfo.spellMessage[0] : skillInfo.spellMessage[1];

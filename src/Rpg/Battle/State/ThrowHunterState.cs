@@ -87,7 +87,7 @@ namespace Rpg.Battle.State
                                     {
                                         if (checkHunter.Status.IsAlive)
                                         {
-                                            battleMaster.JudgeMonsterAttack(monster, checkHunter, hitInfo, withoutDodgeMagicChance);
+                                            battleMaster.JudgeMonsterAttack(monster, checkHunter, hitInfo, withoutDodgeMagicChance, 0);
                                         }
                                     }
                                     battleMaster.JudgeMonsterAffect(monster, hitInfo);

@@ -82,7 +82,7 @@ namespace Rpg.Battle.State
                                 // Only the held hunter is judged, unlike the throw, which strikes
                                 // all living hunters.
                                 int withoutDodgeMagicChance = battleMaster.Judgment.PlayRouletteWithSeed();
-                                battleMaster.JudgeMonsterAttack(monster, hunter, hitInfo, withoutDodgeMagicChance);
+                                battleMaster.JudgeMonsterAttack(monster, hunter, hitInfo, withoutDodgeMagicChance, 0);
                                 battleMaster.JudgeMonsterAffect(monster, hitInfo);
                             }
                         }
