@@ -422,17 +422,12 @@ static conn_t *login_start(int kind, const char *username) {
 	conn_t *c = conn_new(kind);
 	if (!c) return NULL;
 	SPS_RECV_LOGIN_RES *r = &c->login_res;
-	if (username && !username[0]) {
-		r->result = RES_LOGIN_AUTH_INFO_ERR;
-		strcpy(r->reason_string, "no user name");
-		r->reason_len = (uint8_t)strlen(r->reason_string);
-	} else {
-		obj_t *u = obj_new(SPID_USER | ++G.nextUser, 0, 0);
-		if (!u) { conn_free(c); return NULL; }
-		r->userSPID = u->spid;
-		r->MinKeepAlive = 1; r->MaxKeepAlive = 60;
-		r->numDistributor = 1;
-	}
+	(void)username;                             /* any name (the callers log in with none) */
+	obj_t *u = obj_new(SPID_USER | ++G.nextUser, 0, 0);
+	if (!u) { conn_free(c); return NULL; }
+	r->userSPID = u->spid;
+	r->MinKeepAlive = 1; r->MaxKeepAlive = 60;
+	r->numDistributor = 1;
 	c->user = r->userSPID;
 	c->login_state = 1;
 	return c;
@@ -468,7 +463,8 @@ SP_API int spInit(void *work, int worksize, int LBufNum, int Heapsize, int funda
 	LOCK();
 	if (G.initialized) RET(fail(ERR_ALREADY_INITIALIZED));
 	if (!work) RET(fail(ERR_NULL_POINTER));
-	if (LBufNum <= 0 || Heapsize <= 0 || worksize < SPCM_CALC_BWORK_SIZE(LBufNum, Heapsize)) RET(fail(ERR_INVALID_VALUE));
+	/* at least the receive buffers: the callers size the rest of the work by their own structs */
+	if (LBufNum <= 0 || Heapsize <= 0 || worksize < sbuf_work(LBufNum, Heapsize, 1)) RET(fail(ERR_INVALID_VALUE));
 	server_reset();
 	G.recvHeap = Heapsize;
 	obj_new(DIST_SPID, 0, ATTR_PERMIT_JOIN);     /* the distributor server starts */
