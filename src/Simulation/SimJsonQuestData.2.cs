@@ -21,6 +21,7 @@ public class SimJsonQuestData
 	public int				guildMemberClearTimeMulti = new Int32();
 	public string			guildMemberNameMulti = string.Empty;
 	public int				stamina = new Int32();
+	public int				license = new Int32();
 	public string			scenario = string.Empty;
 	public bool				isLimitedContinue = new Boolean();
 	public int				continuableNum = new Int32();
@@ -103,6 +104,9 @@ public class SimJsonQuestDataSerializer
 			case "stamina":
 				__data.stamina = (int)__reader.GetToken().GetLong();
 				break;
+			case "license":
+				__data.license = (int)__reader.GetToken().GetLong();
+				break;
 			case "scenario":
 				__data.scenario = __reader.GetToken().GetString();
 				break;
@@ -177,6 +181,7 @@ public class SimJsonQuestDataSerializer
 		__json["guildMemberClearTimeMulti"] = (long)__data.guildMemberClearTimeMulti;
 		__json["guildMemberNameMulti"] = __data.guildMemberNameMulti;
 		__json["stamina"] = (long)__data.stamina;
+		__json["license"] = (long)__data.license;
 		__json["scenario"] = __data.scenario;
 		__json["isLimitedContinue"] = __data.isLimitedContinue;
 		__json["continuableNum"] = (long)__data.continuableNum;

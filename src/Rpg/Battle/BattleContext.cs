@@ -76,6 +76,10 @@ namespace Rpg.Battle {
 
 		public int MonsterAttackedNum { get; set; }
 		public int HammerSpinNum { get; set; }
+		// プレイヤーのガード記録(NPCハンターのAIが読む)
+		public int GuardSuccessNum { get; set; }
+		public int JustGuardSuccessNum { get; set; }
+		public int GuardFailureNum { get; set; }
 		public int AttackCount { get; set; }
 		/// <summary>
 		/// Returns the live array, so callers write counts straight into it.
@@ -158,6 +162,7 @@ namespace Rpg.Battle {
 			this.KillMonster = 0;
 			this.MonsterAttackedNum = 0;
 			this.HammerSpinNum = 0;
+			this.GuardSuccessNum = this.JustGuardSuccessNum = this.GuardFailureNum = 0;
 			this.AttackCount = 0;
 			for ( int i = 0; i < this.InvokeGearBurstNum.Length; ++i ) {
 				this.InvokeGearBurstNum[i] = 0;

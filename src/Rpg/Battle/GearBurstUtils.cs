@@ -67,6 +67,45 @@ namespace Rpg.Battle
 			);
 		}
 
+		/// ギアバースト入場動作（ギアバーストIDから）
+		public static void EntryGearBurstTask(BattleMaster battleMaster, Hunter hunter, int gearBurstId, int multiple = 1, uint joinerMask = 0u)
+		{
+			var leader = battleMaster.LeaderMonster;
+			var bindTrueGearBurstBaseData = GetGearBurstBaseData(gearBurstId);
+
+			// アビリティ効果を取得する
+			var damageRate = 100 + hunter.Ability.Affect(battleMaster, hunter, leader, (int)Ability.Kind.DamageRateAbility, 142, gearBurstId);
+			damageRate += hunter.Ability.Affect(battleMaster, hunter, leader, (int)Ability.Kind.DamageRateAbility, 181, gearBurstId);
+			damageRate += hunter.Ability.Affect(battleMaster, hunter, leader, (int)Ability.Kind.DamageRateAbility, 210, gearBurstId);
+			damageRate += hunter.Ability.Affect(battleMaster, hunter, leader, (int)Ability.Kind.DamageRateAbility, 229, gearBurstId);
+
+			// 攻撃
+			battleMaster.EntryQuestTask(
+				BuildGearBurstDamageTask(
+					battleMaster,
+					hunter,
+					leader,
+					bindTrueGearBurstBaseData,
+					damageRate,
+					multiple,
+					joinerMask,
+					bindTrueGearBurstBaseData != null ? bindTrueGearBurstBaseData.delayDamageTime : defaultDelayDamageTime,
+					142,
+					BattleMaster.GearBurstDamageKind.GearBurst
+				)
+			);
+
+			// エフェクト
+			battleMaster.EntryQuestTask(
+				BuildGearBurstEffectTask(
+					battleMaster,
+					hunter,
+					bindTrueGearBurstBaseData,
+					bindTrueGearBurstBaseData != null ? bindTrueGearBurstBaseData.delayEffectTime : defaultDelayEffectTime
+				)
+			);
+		}
+
 		/// ルーンドライブ入場動作
 		public static void EntryRuneDriveTask(BattleMaster battleMaster, Hunter hunter, int gearBurstId)
 		{

@@ -22,6 +22,11 @@ namespace Rpg.Battle
             Defence = (1 << 2),
             /// <summary>防御入力</summary>
             DefenceInput = (1 << 3),
+            // 4 and 5 are the unused bits; which of the two each takes is not known from the code.
+            /// <summary>回避キャンセル</summary>
+            RevAddCancel = (1 << 4),
+            /// <summary>ホールド</summary>
+            Hold = (1 << 5),
             /// <summary>ターゲット不可.</summary>
             NonTarget = (1 << 6),
             /// <summary>アーマー.</summary>

@@ -124,6 +124,16 @@ namespace Rpg.Battle.Data {
 
 		public int npcBiAttackMin = 4;
 
+		// NPCハンターAI: 残りHPの区切り(AIRuleのcounterRateHP100/75/50/25)とその区間のカウンター率、
+		// ガード率の上限[0]/下限[1]、プレイヤーのガード成功数ごとの加算。
+		// The rules asset gives these; only the HP steps are known from the code, the other defaults are neutral.
+		public float[] npcCounterRange = new float[]{1f, 0.75f, 0.5f, 0.25f};
+		public int[] npcCounterProbability = new int[]{0, 0, 0, 0};
+		public int[] npcJustGuardLimit = new int[]{100, 0};
+		public int[] npcNormalGuardLimit = new int[]{100, 0};
+		public int[] plyJGSuccess = new int[]{0, 0};
+		public int[] plyNGSuccess = new int[]{0, 0};
+
 		public int defaultEnchantBaseValue = 100;
 
 		public TimeBonusRule[] timeBonusRules;

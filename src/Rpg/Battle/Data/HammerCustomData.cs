@@ -34,6 +34,14 @@ namespace Rpg.Battle.Data
 			return false;
 		}
 
+		// パワーチャージゲージ(HammerAttackState): 1発発動に必要な量から溜め込み数の最大まで
+		public int MinGaugeValue() { return powerAtkInfo.gaugeMax; }
+		public int MaxGaugeValue() { return powerAtkInfo.gaugeMax * powerAtkInfo.stockMax; }
+		public BiAttackData.ComboInfo GetComboInfo( int gaugeValue )
+		{
+			return gaugeValue >= MinGaugeValue() ? powerAtkInfo.comboInfo : null;
+		}
+
 		[Serializable]
 		public class PowerAttackInfo
 		{

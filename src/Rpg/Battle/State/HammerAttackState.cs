@@ -326,8 +326,8 @@ namespace Rpg.Battle.State
 					addAngry = (addAngry * spAngryRate) / 100;
 				}
 					
-				battleMaster.JudgeHunterAttack (hunter, hitInfo, nowCombo.DamageCap, damageRate, addStun, addAngry, addGb, 0, 0,
-					true, isSpAttack);
+				battleMaster.JudgeHunterAttack (hunter, hitInfo, nowCombo.DamageCap, damageRate, addStun, addAngry, addGb, (nowCombo.addMb * hunter.AddMbRate) / 100, 0, 0,
+					true, isSpAttack, false);
 						
 				//パワーゲージチャージ
 				int rate = 100 + hunter.Ability.Affect (battleMaster, hunter, leader, (int)Ability.AbilityCalcKind.BuildUpRate, (int)AbilityData.GearType.GEAR_PREMIUM_HAMMER_BUILDUP, addParam);

@@ -231,7 +231,7 @@ public class HammerContinuousState
 		// back to 0.
 		System.Action leaveOneBiAttackAttachment = () => {
 			// コンボカウントが０の場合はクリアする（コンボから抜けたので）
-			if(status.ComboCount == 0)
+			if(status._comboCount == 0)
 			{
 				hunter.ClearBiAttack();
 			}
@@ -308,7 +308,7 @@ public class HammerContinuousState
 				else if(hunter.NextAction == Hunter.Action.Attack)
 				{
 					// 予約されていたら次の技を予約できるようにステートを切り替えて、次へ
-					status.ComboCount++;
+					status._comboCount++;
 
 					// ステートを切り替えて続ける
 					status.NowCapability = HunterStatus.Capability.Attack;
@@ -358,7 +358,7 @@ public class HammerContinuousState
 				}
 
 				// 当たり判定が有効ならダメージアクション
-				battleMaster.JudgeHunterAttack(hunter, nowHit, damageRate, addStun, addAngry, addGb, 0, 0, true, isSpAttack, false, false);
+				battleMaster.JudgeHunterAttack(hunter, nowHit, nowCombo.DamageCap, damageRate, addStun, addAngry, addGb, (nowCombo.addMb * hunter.AddMbRate) / 100, 0, 0, true, isSpAttack, false, false);
 				hitCount++;
 
 				if (hunter.Status.IsMyOwn)

@@ -354,7 +354,7 @@ namespace Simulation
 			battleStart_ = true;
 			inputResult_ = new SimWindowInputResult() {
 				changeType = SimWindowChangeType.Next,
-				nextWindow = new SimCompeHelperListWindow(questData_.questId),
+				nextWindow = new SimQuestHelperListWindow(questData_),
 			};
 		}
 
@@ -363,7 +363,7 @@ namespace Simulation
 			battleStart_ = true;
 			inputResult_ = new SimWindowInputResult() {
 				changeType = SimWindowChangeType.Next,
-				nextWindow = new SimCompeDeckSelectMultiWindow(questData_.questId, false),
+				nextWindow = new SimQuestDeckSelectMultiWindow(questData_, false),
 			};
 		}
 
@@ -372,7 +372,7 @@ namespace Simulation
 			battleStart_ = true;
 			inputResult_ = new SimWindowInputResult() {
 				changeType = SimWindowChangeType.Next,
-				nextWindow = new SimCompeDeckSelectMultiWindow(questData_.questId, true),
+				nextWindow = new SimQuestDeckSelectMultiWindow(questData_, true),
 			};
 		}
 

@@ -34,7 +34,7 @@ public class RodSequenceState
 		if(hunter.Status.IsMyOwn)
 		{
             // Only the locally owned hunter gets the skill select button.
-            GameObject prefab = Rpg.Battle.Data.BattleResources.Instance.GetPrefab(Rpg.Battle.Data.BattleResources.UIModelPath("SkillSelectButton"));
+            GameObject prefab = Rpg.Battle.Data.BattleResources.GetPrefab(Rpg.Battle.Data.BattleResources.UIModelPath("SkillSelectButton"));
 			if(prefab != null)
 			{
 				GameObject buttonObject = GameObject.Instantiate(prefab) as GameObject;
@@ -245,7 +245,7 @@ public class RodSequenceState
 			else if (hunter.NextAction == Hunter.Action.Attack)
 			{
 				// 予約されていたら次の技を予約できるようにステートを切り替えて、次へ
-				status.ComboCount++;
+				status._comboCount++;
 
 				// ステートを切り替えて続ける
 				status.NowCapability = HunterStatus.Capability.Attack;
