@@ -17,7 +17,7 @@ namespace Simulation
     SysResourceRequest[]  requests_   = null;
     SimUIMonsterSkillDetail detail_   = null;
     SimJsonMonsterSkillData skillData_ = null;
-    SysUIPanelId          panelId_    = SysUIPanelId.Error;
+    SysUIPanelId          panelId_    = SysUIPanelId.None;
 
     private string[] ResourceNames = new string[]
                                                 {

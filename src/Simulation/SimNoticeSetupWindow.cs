@@ -474,7 +474,7 @@ namespace Simulation
             SimJsonOptionGet json = getData_.jsonResult;
             // json.param_array is only read on success; a failed result keeps the empty
             // dictionary.
-            if (SimHttpUtil.GetResCode(getData_.request) == (int)Except.Succeed)
+            if (SimHttpUtil.GetResCode(getData_.request) == (int)SimHttpResflag.SUCCESS)
             {
                 //パースして現在の通知設定をセット
                 SimNoticeSetupUtil.GetOptionData(ref settingDict_, json.param_array);
@@ -495,7 +495,7 @@ namespace Simulation
         // -------------------------------------------------
         void reflectSetOption()
         {
-            if(SimHttpUtil.GetResCode(setData_.request) == (int)Except.Succeed)
+            if(SimHttpUtil.GetResCode(setData_.request) == (int)SimHttpResflag.SUCCESS)
             {
                 //更新完了
             }

@@ -493,7 +493,7 @@ namespace Simulation
 
 			inputResult_			= new SimWindowInputResult();
 			inputResult_.changeType = SimWindowChangeType.Open;
-			inputResult_.nextWindow = new SimOrbProfileDialogWindow(orbData_.GetBaseData().evolution.orbId, 1, null);
+			inputResult_.nextWindow = new SimOrbProfileDialogWindow(orbData_.GetBaseData().evolution.orbId, 1);
 		}
 	}
 }

@@ -680,7 +680,7 @@ namespace Simulation
 
         private void OnPressDetail (int buttonNo)
         {
-            ISimOrbData orbData = view_.gearProfile.orbPlates.orbPlates[buttonNo].orbIcon.orbData;
+            SimJsonOrbData orbData = view_.gearProfile.orbPlates.orbPlates[buttonNo].orbIcon.orbData;
 
             inputResult_ = new SimWindowInputResult {
                 changeType = SimWindowChangeType.Open,

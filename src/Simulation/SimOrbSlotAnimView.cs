@@ -138,7 +138,7 @@ namespace Simulation
 						compositionAdd_.Setup( i, SimOrbSlotWindow.orbSlotParam.materialGear[ i ] );
 					}
 					else {
-						compositionAdd_.Setup( i, null );
+						compositionAdd_.Setup( i );
 					}
 				}
 				compositionBase_    = SysUIPanelManager.Instantiate2d( panelId, SysUIAnchorType.Center, requests_[ ( int )ResourceType.BaseAnim ].prefab ).GetComponent< SimUICompositionBase >();

@@ -35,7 +35,7 @@ namespace Simulation
 		/// Room key input is offered only when the room is not friend-only. The saved lock and
 		/// keyword are loaded here so the keyword setup opens with the last values.
 		/// </summary>
-		public SimQuestDeckSelectMultiWindow(SimJsonQuestData questData, bool friendOnly, bool disableURLMulti = false)
+		public SimQuestDeckSelectMultiWindow(SimJsonQuestData questData, bool friendOnly = false, bool disableURLMulti = false)
 		{
 			questData_ = questData;
 			friendOnly_ = friendOnly;

@@ -291,7 +291,7 @@ namespace Simulation
 
                 case 1:
                     // The dialog result is boxed, so both sides are cast to int before comparing.
-                    if ( (int)lastRequest.result == (int)SimSeqMessageDialog.DialogResult.Yes)
+                    if ( (int)lastRequest.result == (int)SimSeqMessageDialog.Result.Yes)
                     {
                         Done(new SimWindowInputResult
                         {
@@ -323,7 +323,7 @@ namespace Simulation
                     break;
 
                 case 1:
-                    if ((int)lastRequest.result == (int)SimSeqMessageDialog.DialogResult.Yes)
+                    if ((int)lastRequest.result == (int)SimSeqMessageDialog.Result.Yes)
                     {
                         Done(new SimWindowInputResult
                         {

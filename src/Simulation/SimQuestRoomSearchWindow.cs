@@ -332,7 +332,7 @@ namespace Simulation
             }else{
                 this.inputResult_ = new SimWindowInputResult(){
                     changeType = SimWindowChangeType.Next,
-                    nextWindow = new SimQuestDeckSelectGuestWindow(room, false, this.gvg_ ? SimCallFrom.Gvg : SimCallFrom.FriendQuest)
+                    nextWindow = new SimQuestDeckSelectGuestWindow(room, false, this.gvg_ ? SimCallFrom.GvG : SimCallFrom.FriendQuest)
                 };
                 // Joining normally ends the multi-mission tutorial flag.
                 if(SimParamManager.isSelectMultiMission != null) {

@@ -17,7 +17,7 @@ namespace Simulation
 		public static string GetQuestClass (int questClass)
 		{
 			// Normal quests show no difficulty, so both title helpers return the bare title.
-			if (questClass == (int)QuestClass.NORMAL) {
+			if (questClass == GameDef.QUEST_CLASS_NONE) {
 				return string.Empty;
 			}
 			// Text key is built from the raw class id, e.g. class 2 reads "quest_difficulty_2".
@@ -108,23 +108,23 @@ namespace Simulation
 			// Each element gets its own text key and colour; any other value, including no
 			// element, shows the "equip_none" text in white.
 			switch (attribute) {
-			case (int)AttributeType.FIRE:
+			case GameDef.ATTRIBUTE_FIRE:
 				label.text = SysTextData.GetText ("equip_fire");
 				label.color = new Color32 (255, 81, 69, 255);
 				break;
-			case (int)AttributeType.WATER:
+			case GameDef.ATTRIBUTE_WATER:
 				label.text = SysTextData.GetText ("equip_water");
 				label.color = new Color32 (106, 218, 255, 255);
 				break;
-			case (int)AttributeType.WOOD:
+			case GameDef.ATTRIBUTE_WOOD:
 				label.text = SysTextData.GetText ("equip_wood");
 				label.color = new Color32 (64, 236, 65, 255);
 				break;
-			case (int)AttributeType.LIGHT:
+			case GameDef.ATTRIBUTE_LIGHT:
 				label.text = SysTextData.GetText ("equip_light");
 				label.color = new Color32 (255, 243, 77, 255);
 				break;
-			case (int)AttributeType.DARK:
+			case GameDef.ATTRIBUTE_DARK:
 				label.text = SysTextData.GetText ("equip_dark");
 				label.color = new Color32 (205, 109, 255, 255);
 				break;

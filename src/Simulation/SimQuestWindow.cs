@@ -383,7 +383,7 @@ namespace Simulation {
                 break;
             case 601:
                 // Yes/No返信待ち.
-                if ((SimDialogButtonResult) lastRequest.result == SimDialogButtonResult.YESNO_NO) {
+                if ((SimSeqMessageDialog.Result) lastRequest.result == SimSeqMessageDialog.Result.No) {
                     goto case 500;
                 }
                 view_.Support.gameObject.SetActive(true);
@@ -653,7 +653,7 @@ namespace Simulation {
                 phase ++;
                 break;
             case 101 :
-                if (lastRequest.IsFail()) {
+                if (lastRequest.isError) {
                     Done(SimWindowInputResult.Close);
                     break;
                 }

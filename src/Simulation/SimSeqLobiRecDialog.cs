@@ -132,7 +132,7 @@ namespace Simulation
 
         void OnPressOK(int index)
         {
-            result_ = dialog_.toggleMic ? SimLobiRecDialogResult.Yes : SimLobiRecDialogResult.No;
+            result_ = dialog_.toggleMic ? SimLobiRecDialogResult.RecordMic : SimLobiRecDialogResult.Record;
         }
         void OnPressCancel(int index)
         {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using DRAROTEC;
 using Rpg.Battle;
-using Rpg.Master;
 using Rpg;
 
 namespace Simulation

@@ -1,4 +1,4 @@
-
+using DRAROTEC;
 namespace Simulation
 {
     /// <summary>

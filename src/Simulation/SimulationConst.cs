@@ -203,7 +203,8 @@ namespace Simulation
 		GvG,
 		BreedMonster,
 		Tower,
-		Contest
+		Contest,
+		FriendQuest
 	}
 	public enum SimCellTextIconType
 	{
@@ -428,6 +429,32 @@ namespace Simulation
 		Fhelmet = GameDef.GEAR_TYPE_G_HEAD,
 		Body = GameDef.GEAR_TYPE_G_BODY,
 		Hand = GameDef.GEAR_TYPE_G_ARM
+	}
+	/// <summary>
+	/// モンスターの大分類 (classis)。番号はコードからは分からず、I から VI の順に振った
+	/// </summary>
+	public enum SimLargeClassis
+	{
+		MONSTER_CLASSIS_ID_IC = 1,
+		MONSTER_CLASSIS_ID_IIC,
+		MONSTER_CLASSIS_ID_IIIC,
+		MONSTER_CLASSIS_ID_IVC,
+		MONSTER_CLASSIS_ID_VC,
+		MONSTER_CLASSIS_ID_VIC
+	}
+	/// <summary>
+	/// サーバー応答の res / resCode (0: 成功)
+	/// </summary>
+	public enum SimHttpResflag
+	{
+		SUCCESS = 0
+	}
+	/// <summary>
+	/// サーバーに送るプラットフォーム番号 (SimSeqUpdateVersionCheck.GetPlatform と同じ番号)
+	/// </summary>
+	public enum Platform
+	{
+		iOS = 1
 	}
 	/// <summary>
 	/// SimMoncoreGemSelectWindow の mode (2: ジェムボックスとして詳細を開く)
