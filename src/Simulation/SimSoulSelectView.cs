@@ -57,9 +57,9 @@ namespace Simulation
 		/// </summary>
 		public void Sort (SimSortRule sortRule, SimSortAttribute sortAttributes, int selectedTab, bool isActive = false)
 		{
-			buttonSort.sortRule = sortRule;
+			buttonSort.Setup (sortRule);
 
-			iconGallery.Sort (sortRule, sortAttributes, (icon) => {
+			iconGallery.Sort (sortRule, sortAttributes, selector: (icon) => {
 				// Tab 0 shows every soul; any other tab matches the soul type exactly.
 				return (selectedTab == (int)icon.soulIcon.soulBaseData.type) ||
 						(selectedTab == 0);

@@ -238,9 +238,9 @@ namespace Simulation
 				++phase;
 				break;
 			case 601:
-				// A yes answer shows up as a COMPLETE result on the last sequence; any other
+				// A Yes answer on the overwrite dialog uses the item; any other
 				// answer goes back to the list without using the item.
-				if ( this.lastRequest.result == HttpRequestEx.Result.COMPLETE ) {
+				if ( (int)this.lastRequest.result == (int)SimSeqMessageDialog.Result.Yes ) {
 					goto case 500;	// アイテム使用
 				} else {
 					this.view_.Support.gameObject.SetActive( true );

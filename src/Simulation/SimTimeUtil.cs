@@ -37,7 +37,7 @@ namespace Simulation
 		/// <returns>時刻.</returns>
 		/// <param name="second">秒数.</param>
 		/// <param name="about">要約(例えば なん時間前).</param>
-		public static string GetTimeString (int second, bool about)
+		public static string GetTimeString (int second, bool about = false)
 		{
 			if (second < 0) {
 				second = 0;

@@ -133,9 +133,9 @@ namespace Simulation
                     inputResult_ = cmdRequest_.result as SimWindowInputResult;
                     // Yes shows the deck for the chosen character. No resets to phase 1 with
                     // callbacks added again so the player can choose again.
-                    switch ((YesNoDialog.BtnType)cmdRequest_.result)
+                    switch ((SimSeqMessageDialog.Result)cmdRequest_.result)
                     {
-                            case YesNoDialog.BtnType.Yes:
+                            case SimSeqMessageDialog.Result.Yes:
 
                         phase = 200;
                         view_.questDeckSelect.gameObject.SetActive(false);
@@ -146,7 +146,7 @@ namespace Simulation
                         ++phase;
                         break;
 
-                            case YesNoDialog.BtnType.No:
+                            case SimSeqMessageDialog.Result.No:
                         phase = 0;
                         inputResult_ = null;
                         cmdRequest_ = null;
@@ -212,7 +212,7 @@ namespace Simulation
                         return;
                     }
 
-                    if ((HttpResponseCode)setRequest_.resCode == HttpResponseCode.NoError)
+                    if (setRequest_.resCode == (int)SimHttpResflag.SUCCESS)
                     {
                         // 前画面側に返す結果を作成
                         inputResult_ = new SimWindowInputResult();
@@ -274,7 +274,7 @@ namespace Simulation
         {
             // The confirm text names the equipment type of the first hunter's weapon in the deck
             // of the currently shown character.
-            int weaponId = view_.deckData[view_.questDeckSelect.hunterId].deckData.hunterData[0].weapon;
+            SimJsonGearData weaponId = view_.deckData[view_.questDeckSelect.hunterId].deckData.hunterData[0].weapon;
             string strTex = SimIconUtil.GetEquipName(SimBaseDataUtil.GetBaseData(weaponId).type);
             cmdRequest_ = SimSeqMessageDialog.CreateYesNo(SysTextData.GetText("tutorial_deckset_dialog", strTex), SysUIPanelId.Dialog).request;
         }

@@ -29,6 +29,16 @@ namespace Simulation
                 return tutorialDialog_;
             }
         }
+        /// <summary>
+        /// このビューのパネル (描画順の変更に使う)
+        /// </summary>
+        public UIPanel panel
+        {
+            get
+            {
+                return DRAROTEC.SysUIPanelManager.GetPanel(panelId).panel;
+            }
+        }
 
 
         ////////////////////////////////

@@ -129,13 +129,13 @@ namespace Simulation
                     inputResult_ = cmdRequest_.result as SimWindowInputResult;
                     // Yes plays the scenario again from phase 10; No ends the tutorial through the
                     // end request.
-                    switch ((YesNoDialog.BtnType)cmdRequest_.result)
+                    if ((SimSeqMessageDialog.Result)cmdRequest_.result == SimSeqMessageDialog.Result.Yes) //次のダイアログへ
                     {
-                    case YesNoDialog.BtnType.Yes: //次のダイアログへ
                         cmdRequest_ = null;
                         goto case 10;
-
-                    case YesNoDialog.BtnType.No: //チュートリアル終了
+                    }
+                    if ((SimSeqMessageDialog.Result)cmdRequest_.result == SimSeqMessageDialog.Result.No) //チュートリアル終了
+                    {
                         endRequest_ = new SimSeqHttpRequestEndTutorial();
                         endRequest_.tutorialId = tutorialId_;
                         goto case 200;
@@ -174,7 +174,7 @@ namespace Simulation
                         return;
                     }
 
-                    if ((HttpResponseCode)endRequest_.resCode == HttpResponseCode.NoError)
+                    if (endRequest_.resCode == (int)SimHttpResflag.SUCCESS)
                     {
                         inputResult_ = new SimWindowInputResult();
                         inputResult_.changeType = SimWindowChangeType.Close;

@@ -58,8 +58,8 @@ namespace Simulation
 	            
 	            // Both ability titles read "common_head_ability" for head gear and
 	            // "common_ability" for any other type.
-	            _abilityTitleLabel1.text = DRAROTEC.SysTextData.GetText(SimBaseDataUtil.GetBaseData(gearData).type == (int)GearTypeEnum.head?"common_head_ability":"common_ability");
-	            _abilityTitleLabel2.text = DRAROTEC.SysTextData.GetText(SimBaseDataUtil.GetBaseData(gearData).type == (int)GearTypeEnum.head?"common_head_ability":"common_ability");
+	            _abilityTitleLabel1.text = DRAROTEC.SysTextData.GetText(SimBaseDataUtil.GetBaseData(gearData).type == GameDef.GEAR_TYPE_G_HEAD?"common_head_ability":"common_ability");
+	            _abilityTitleLabel2.text = DRAROTEC.SysTextData.GetText(SimBaseDataUtil.GetBaseData(gearData).type == GameDef.GEAR_TYPE_G_HEAD?"common_head_ability":"common_ability");
 	            _abilityPlate.Setup(gearData);
 	        }
 	        else

@@ -17,7 +17,7 @@ namespace Simulation
 		{
 			// None shows no note and returns null; callers pass that to RemoveMessage, which
 			// accepts null.
-			if ( mesType == SimEmptyMessageType.None ) { return null; }
+			if ( mesType == SimEmptyMessageType.Invalid ) { return null; }
 
 			var obj = SimResourceManager.GetPrefab ( "Assets/Sim Assets/Interfaces/Prefabs/Common/SimEmptyMessage.prefab" ).InstantiateAsChild ( scrollView.scrollView.transform.parent );
 			var cell = obj.GetComponent <SimUIEmptyMessage> ();
@@ -34,7 +34,7 @@ namespace Simulation
 
 		public void Setup( SimEmptyMessageType mesType )
 		{
-			if ( mesType == SimEmptyMessageType.None ) { return; }
+			if ( mesType == SimEmptyMessageType.Invalid ) { return; }
 
 			// The text key is "empty_" plus the enum name.
 			_labelText.text = SysTextData.GetText("empty_"+mesType.ToString());

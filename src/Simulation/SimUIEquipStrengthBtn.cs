@@ -129,7 +129,7 @@ namespace Simulation
 			// Equivalent to awakeCount > 0.
 			if( gearData.awakeCount + 1 > 1 )
 			{
-				SimJsonGearData		data = SimBaseDataUtil.GetBaseData(gearData);
+				SimJsonGearBaseData		data = SimBaseDataUtil.GetBaseData(gearData);
 				
 				if( data.awake.Length > gearData.awakeCount + 1 )
 				{
@@ -156,7 +156,7 @@ namespace Simulation
 		/// only if the exceed limit meets that entry's requirement.
 		/// </summary>
 		public bool CheckNeedExceedLimitLabel(SimJsonGearData gearData){
-			SimJsonGearData data = SimBaseDataUtil.GetBaseData(gearData);
+			SimJsonGearBaseData data = SimBaseDataUtil.GetBaseData(gearData);
 			// This guard stops data.awake[awakeCount + 1] from going out of range below.
 			if (data.awake.Length <= gearData.awakeCount + 1)
 			{

@@ -51,14 +51,14 @@ namespace Simulation
             _addRoot[num].SetActive(true);
 
             // 装備品か判定
-            if (baseData.evolution[0].recipe[num].itemId.GetItemType() == SimItemType.Gear)
+            if (SimItemUtil.GetItemType(baseData.evolution[0].recipe[num].itemId) == SimItemType.Gear)
             {
                 // 武具
                 gearIcon_[num] = SimResourceManager.GetPrefab("Assets/Sim Assets/Interfaces/Prefabs/Icon/SimUIGearIcon.prefab").InstantiateAsChild(_iconRoot[num]).GetComponent<SimUIGearIcon>();
                 gearIcon_[num].Setup(baseData.evolution[0].recipe[num].itemId);
                 soulIcon_[num] = null;
             }
-            else if (baseData.evolution[0].recipe[num].itemId.GetItemType() == SimItemType.Soul)
+            else if (SimItemUtil.GetItemType(baseData.evolution[0].recipe[num].itemId) == SimItemType.Soul)
             {
                 // 護石
                 soulIcon_[num] = SimResourceManager.GetPrefab("Assets/Sim Assets/Interfaces/Prefabs/Icon/SimUISoulIcon.prefab").InstantiateAsChild(_iconRoot[num]).GetComponent<SimUISoulIcon>();

@@ -79,7 +79,7 @@ namespace Simulation
                 // The shown count is one per owned copy, while the sufficiency check below weighs
                 // each copy by 1 + exceedLimit, matching how selectCount is added up.
                 playerPossessionNum = PossessionNum(evolBaseData.recipe[i].itemId);
-                _itemNameLabel[i].text = evolBaseData.recipe[i].itemId.GetItemName();
+                _itemNameLabel[i].text = SimItemUtil.GetItemName(evolBaseData.recipe[i].itemId);
                 _materialObject[i].SetActive(true);
                 _needNumLabel[i].text = evolBaseData.recipe[i].num.ToString();
 
@@ -114,7 +114,7 @@ namespace Simulation
             SimItemType type;
             for (int i = 0; i < evolBaseData.recipe.Length; i++)
             {
-                type = evolBaseData.recipe[i].itemId.GetItemType();
+                type = SimItemUtil.GetItemType(evolBaseData.recipe[i].itemId);
                 // Only gear materials get a select button; soul materials are consumed from stock
                 // without choosing.
                 _materialButton[i].gameObject.SetActive(false);
@@ -144,7 +144,7 @@ namespace Simulation
                 return 0;
             }
             int num = 0;
-            switch (itemId.GetItemType())
+            switch (SimItemUtil.GetItemType(itemId))
             {
                 case SimItemType.Gear:
                     foreach (SimJsonGearData data in SimParamManager.jsonEquipDatas.gear)
@@ -193,7 +193,7 @@ namespace Simulation
 
                 if (evolMaterial.selectCount < evolBaseData.recipe[i].num)
                 {
-                    if (evolBaseData.recipe[i].itemId.GetItemType() == SimItemType.Gear)
+                    if (SimItemUtil.GetItemType(evolBaseData.recipe[i].itemId) == SimItemType.Gear)
                     {
                         _materialButton[i].gameObject.SetActive(true);
                     }

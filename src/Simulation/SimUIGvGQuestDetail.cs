@@ -123,11 +123,11 @@ namespace Simulation
             if (buttonSolo != null)
             {
                 // A quest limited to one play mode disables the button for the other mode.
-                buttonSolo.isEnable = questBaseData_.playLimit != (int)SimPlayLimit.Multi;
+                buttonSolo.isEnable = questBaseData_.playLimit != GameDef.QUEST_PLAY_LIMIT_MULTI;
             }
             if (buttonMulti != null)
             {
-                buttonMulti.isEnable = questBaseData_.playLimit != (int)SimPlayLimit.Solo;
+                buttonMulti.isEnable = questBaseData_.playLimit != GameDef.QUEST_PLAY_LIMIT_SOLO;
             }
 
             // Maps questType to its bonus-flag column; the order is reversed, so 0 maps to 2 and 2

@@ -82,10 +82,10 @@ namespace Simulation
             _sprEvent.gameObject.SetActive(questData.isEvent);
             // The treasure button and box show for any reward. The CP and set marks are extra
             // overlays for the Gospel and Set rewards.
-            _buttonTreasure.isDisplay = (questData.rewardIcon != SimQuestRewardType.None);
-            _goTreasureBox.SetActive(questData.rewardIcon != SimQuestRewardType.None);
-            _goTreasureCP.SetActive(questData.rewardIcon == SimQuestRewardType.Gospel);
-            _goTreasureSet.SetActive(questData.rewardIcon == SimQuestRewardType.Set);
+            _buttonTreasure.isDisplay = (questData.rewardIcon != GameDef.QUEST_REWARD_ICON_NONE);
+            _goTreasureBox.SetActive(questData.rewardIcon != GameDef.QUEST_REWARD_ICON_NONE);
+            _goTreasureCP.SetActive(questData.rewardIcon == GameDef.QUEST_REWARD_ICON_CP);
+            _goTreasureSet.SetActive(questData.rewardIcon == GameDef.QUEST_REWARD_ICON_SET);
             _goCleared.SetActive(questData.clear);
 
             // ボス用セットアップ

@@ -643,6 +643,14 @@ namespace Simulation
 		Level,
 		Rank
 	}
+	/// <summary>
+	/// SimUIGuildTab2 のタブ (番号が選択されるボタンの番号)
+	/// </summary>
+	public enum GuildTabType
+	{
+		Lodge,
+		Search
+	}
 	public enum SimGuildTabType
 	{
 		Scout,
