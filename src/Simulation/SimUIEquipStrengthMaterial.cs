@@ -69,7 +69,7 @@ namespace Simulation
         {
 			// Gold and experience come from the shared strength parameters; the four level labels
 			// are reset to "0" until they are filled in elsewhere.
-			SimGearStrengthParameter param = SimParamManager.strengthParameter;
+			SimStrengthParameter param = SimParamManager.strengthParameter;
             _needGoldLabel.text = param.needGold.ToString();
             _gainedExpLabel.text = param.getExp.ToString();
             _beforeLevel.text = "0";

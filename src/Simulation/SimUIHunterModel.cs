@@ -822,7 +822,7 @@ namespace Simulation
 					// gives rank 1, and 5 or more is capped at rank 2. For example, rarity 6 gives
 					// 3, which is capped to 2. Relics are counted before this cut-off.
 					int eff = ( gear.rarity - 3 );
-					if( gear.rarity == (int)ItemDataRarity.RELICS ) relicsCount++;
+					if( gear.rarity == GameDef.RARITY_7 ) relicsCount++;
 					if( eff <= 0 ) continue;
 					if( 3 <= eff ) eff = 2;
 
@@ -846,7 +846,7 @@ namespace Simulation
 							break;
 						case EquipGearType.HELMET:
 							result.Add( new EffectNodeInfo { node = "j_kao", prefab = getEffectPrefab_( "head", eff ) } );
-							if( gear.rarity == (int)ItemDataRarity.RELICS ) haveHead = true;
+							if( gear.rarity == GameDef.RARITY_7 ) haveHead = true;
 							break;
 						case EquipGearType.ARMOR:
 							result.Add( new EffectNodeInfo { node = "j_mune", prefab = getEffectPrefab_( "body", eff ) } );
@@ -966,7 +966,7 @@ namespace Simulation
 					// Only the relics count matters here. The rank is worked out but never used,
 					// so this list holds just the chest aura.
 					int eff = ( gear.rarity - 3 );
-					if( gear.rarity == (int)ItemDataRarity.RELICS ) relicsCount++;
+					if( gear.rarity == GameDef.RARITY_7 ) relicsCount++;
 					if( eff <= 0 ) continue;
 					if( 3 <= eff ) eff = 2;
 

@@ -464,6 +464,15 @@ namespace Simulation
 		GemGrind = 2
 	}
 	/// <summary>
+	/// 宝玉錬成一覧のタブ 2..4 (SimUIEquipSimTab5.SetupOrb: ボタン 2..4 が武具種別 101..103)
+	/// </summary>
+	public enum EquipPart
+	{
+		Head = GameDef.GEAR_TYPE_G_HEAD,
+		Accessory = GameDef.GEAR_TYPE_G_BODY,
+		Weapon = GameDef.GEAR_TYPE_G_ARM
+	}
+	/// <summary>
 	/// 武具一覧のタブ (SimSortInfo.selectedTab: 0 は全て、他は武具種別)
 	/// </summary>
 	public enum SimSortGearTab
@@ -642,6 +651,27 @@ namespace Simulation
 		Scale,
 		Level,
 		Rank
+	}
+	/// <summary>
+	/// アイテム一覧のタブ (SimOptionItemWindow: ボタン 0..4 がタブ 1..5、SimJsonItemBaseData.tab)
+	/// </summary>
+	public enum SchemeOrderType
+	{
+		Monster = 1,
+		Octopus,
+		Bat,
+		Treant,
+		Witch
+	}
+	/// <summary>
+	/// ダイアログの結果 (押されたボタンの番号: 「いいえ」「はい」は 1, 2、確認は 1、おたからBOX拡張の決定は 3)
+	/// </summary>
+	public enum SimDialogButtonType
+	{
+		NO = 1,
+		OK1 = 1,
+		YES = 2,
+		YES1 = 3
 	}
 	/// <summary>
 	/// SimUIGuildTab2 のタブ (番号が選択されるボタンの番号)
