@@ -35,9 +35,8 @@ namespace Simulation
         /// </summary>
         public void Setup(int gearId, string text, string subText, int level = 0)
         {
-            // The icon is set up with no owned count (nowNum -1) and no required count (needNum
-            // 0), so it shows the gear alone and no progress figure.
-            _commonIcon.Setup(gearId, level, isUndefinedBreakThrough:false, nowNum:-1, needNum:0);
+            // The icon is set up with no count (num -1), so it shows the gear alone.
+            _commonIcon.Setup(gearId, level, false, -1, 0);
             _labelText.text = text;
             _labelSubText.text = subText;
         }

@@ -40,7 +40,7 @@ namespace Simulation
             // has no text of its own.
             var textItem = SimItemUtil.GetItemText(featureData.id, featureData.level);
             
-            this._icon.Setup(featureData.id, featureData.level, isUndefinedBreakThrough: false, nowNum: -1, needNum: 0);
+            this._icon.Setup(featureData.id, featureData.level, false, -1, 0);
             this._labelNum.text = featureData.num.ToString();
             this._labelTitle.text = textItem.Value1;
             

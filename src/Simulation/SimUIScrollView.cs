@@ -45,6 +45,8 @@ namespace Simulation
 			PvPRanking,		// PvPランキング
 			PvPResultLog,	// PvP戦闘リプレイ
 			Scenario,		// ストーリー
+			BottomCenter,			// ルーム検索 (条件表示なし)
+			ConditionsBottomCenter,	// ルーム検索 (条件表示あり)
 		}
 		[SerializeField]
 		private SimScrollDirection _direction;
