@@ -203,7 +203,8 @@ namespace Simulation
 		GvG,
 		BreedMonster,
 		Tower,
-		Contest
+		Contest,
+		FriendQuest
 	}
 	public enum SimCellTextIconType
 	{
@@ -430,11 +431,46 @@ namespace Simulation
 		Hand = GameDef.GEAR_TYPE_G_ARM
 	}
 	/// <summary>
+	/// モンスターの大分類 (classis)。番号はコードからは分からず、I から VI の順に振った
+	/// </summary>
+	public enum SimLargeClassis
+	{
+		MONSTER_CLASSIS_ID_IC = 1,
+		MONSTER_CLASSIS_ID_IIC,
+		MONSTER_CLASSIS_ID_IIIC,
+		MONSTER_CLASSIS_ID_IVC,
+		MONSTER_CLASSIS_ID_VC,
+		MONSTER_CLASSIS_ID_VIC
+	}
+	/// <summary>
+	/// サーバー応答の res / resCode (0: 成功)
+	/// </summary>
+	public enum SimHttpResflag
+	{
+		SUCCESS = 0
+	}
+	/// <summary>
+	/// サーバーに送るプラットフォーム番号 (SimSeqUpdateVersionCheck.GetPlatform と同じ番号)
+	/// </summary>
+	public enum Platform
+	{
+		iOS = 1
+	}
+	/// <summary>
 	/// SimMoncoreGemSelectWindow の mode (2: ジェムボックスとして詳細を開く)
 	/// </summary>
 	public enum SimSelectType
 	{
 		GemGrind = 2
+	}
+	/// <summary>
+	/// 宝玉錬成一覧のタブ 2..4 (SimUIEquipSimTab5.SetupOrb: ボタン 2..4 が武具種別 101..103)
+	/// </summary>
+	public enum EquipPart
+	{
+		Head = GameDef.GEAR_TYPE_G_HEAD,
+		Accessory = GameDef.GEAR_TYPE_G_BODY,
+		Weapon = GameDef.GEAR_TYPE_G_ARM
 	}
 	/// <summary>
 	/// 武具一覧のタブ (SimSortInfo.selectedTab: 0 は全て、他は武具種別)
@@ -615,6 +651,35 @@ namespace Simulation
 		Scale,
 		Level,
 		Rank
+	}
+	/// <summary>
+	/// アイテム一覧のタブ (SimOptionItemWindow: ボタン 0..4 がタブ 1..5、SimJsonItemBaseData.tab)
+	/// </summary>
+	public enum SchemeOrderType
+	{
+		Monster = 1,
+		Octopus,
+		Bat,
+		Treant,
+		Witch
+	}
+	/// <summary>
+	/// ダイアログの結果 (押されたボタンの番号: 「いいえ」「はい」は 1, 2、確認は 1、おたからBOX拡張の決定は 3)
+	/// </summary>
+	public enum SimDialogButtonType
+	{
+		NO = 1,
+		OK1 = 1,
+		YES = 2,
+		YES1 = 3
+	}
+	/// <summary>
+	/// SimUIGuildTab2 のタブ (番号が選択されるボタンの番号)
+	/// </summary>
+	public enum GuildTabType
+	{
+		Lodge,
+		Search
 	}
 	public enum SimGuildTabType
 	{
