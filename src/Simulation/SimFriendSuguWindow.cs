@@ -67,12 +67,12 @@ namespace Simulation
 				cmdRequest_		= null;
 				// During the pointed-creation tutorial the tutorial dialog opens first and no
 				// input is accepted.
-				if( SimTutorialUtil.IsOptionTutorial( SimTutorialOptionType.CreatePointed ) )
+				if( SimTutorialUtil.IsOptionTutorial( TutorialDef.OPTION_SUGU ) )
 				{
 					inputResult_ = new SimWindowInputResult()
 					{
 						changeType	= SimWindowChangeType.Open,
-						nextWindow	= new SimTutorialDialogWindow( SimTutorialOptionType.CreatePointed ),
+						nextWindow	= new SimTutorialDialogWindow( TutorialDef.OPTION_SUGU ),
 					};
 					Done( inputResult_ );
 					return;

@@ -140,7 +140,7 @@ public class SimGachaMedalExchangeWindow : SimWindowBase {
 			// バナー前面スクロールリセット
 			case 2:
 			
-				if(SimTutorialUtil.IsOptionTutorial((int)TutorialId.All_Payment)){
+				if(SimTutorialUtil.IsOptionTutorial(TutorialDef.OPTION_TRADE)){
 					view_.scrollView.scrollView.enableScroll = false;
 				}
 				
@@ -160,10 +160,10 @@ public class SimGachaMedalExchangeWindow : SimWindowBase {
 				inputResult_ = null;
 				
 				//メダル交換のみチュートリアル
-                if(SimTutorialUtil.IsOptionTutorial((int)TutorialId.All_Payment)){
+                if(SimTutorialUtil.IsOptionTutorial(TutorialDef.OPTION_TRADE)){
 					inputResult_ = new SimWindowInputResult(){
 					 changeType = SimWindowChangeType.Open,
-					 nextWindow = new SimTutorialDialogWindow((int)TutorialId.All_Payment,view_.scrollView.scrollView)
+					 nextWindow = new SimTutorialDialogWindow(TutorialDef.OPTION_TRADE,view_.scrollView.scrollView)
 					 };
                     Done(inputResult_);
                     return;

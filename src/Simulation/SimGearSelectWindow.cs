@@ -295,23 +295,23 @@ namespace Simulation
 		private void
 		OnPressTab(int buttonNo)
 		{
-			// Tab order maps to the gear tab types All, Nomal, Blue, Gold, Platinum; any other
+			// Tab order maps to the gear tab types All, Weapon, Head, Body, Hand; any other
 			// number changes nothing and skips the re-sort.
 			switch(buttonNo) {
 			case 0:
-				sortInfo_.selectedTab = (int)SimSortGearTabType.All;
+				sortInfo_.selectedTab = (int)SimSortGearTab.All;
 				break;
 			case 1:
-				sortInfo_.selectedTab = (int)SimSortGearTabType.Nomal;
+				sortInfo_.selectedTab = (int)SimSortGearTab.Weapon;
 				break;
 			case 2:
-				sortInfo_.selectedTab = (int)SimSortGearTabType.Blue;
+				sortInfo_.selectedTab = (int)SimSortGearTab.Head;
 				break;
 			case 3:
-				sortInfo_.selectedTab = (int)SimSortGearTabType.Gold;
+				sortInfo_.selectedTab = (int)SimSortGearTab.Body;
 				break;
 			case 4:
-				sortInfo_.selectedTab = (int)SimSortGearTabType.Platinum;
+				sortInfo_.selectedTab = (int)SimSortGearTab.Hand;
 				break;
 			default:
 				return;

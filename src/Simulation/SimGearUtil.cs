@@ -4,6 +4,14 @@ using Simulation;
 
 namespace Simulation {
     /// <summary>
+    /// Gear category that decides whether monster cores are sent with a deck: 5, the category of the
+    /// monster-core gear (SimUIDetailHunterProfile.SetMoncoreButton, HammerCustomData).
+    /// </summary>
+    public enum GearEquipMoncoreCheck {
+        NoEquip = 5,
+    }
+
+    /// <summary>
     /// Maps equip type codes (101 to 103 guards, 110 weapon group, 111 to 117 weapons, 100 all) to
     /// icon, text, model and sort keys.
     /// </summary>

@@ -57,13 +57,13 @@ namespace Simulation
 				enableButton_ = true;
 				// Change buttons stay disabled while the guild battle is active or ended, and for
 				// members who are not master, sub-master or secretary.
-				if (SimParamManager.jsonGuildHome.gvgStatus == (int)SimGuildUtil.GvGStatus.Active || 
-				    SimParamManager.jsonGuildHome.gvgStatus == (int)SimGuildUtil.GvGStatus.Ended) {
+				if (SimParamManager.jsonGuildHome.gvgStatus == GameDef.GVG_STATUS_OPEN || 
+				    SimParamManager.jsonGuildHome.gvgStatus == GameDef.GVG_STATUS_JUDGE) {
 					enableButton_ = false;
 				}
-				if (SimParamManager.jsonGuildHome.myPosition != (int)SimMemberUtil.Position.Master &&
-				    SimParamManager.jsonGuildHome.myPosition != (int)SimMemberUtil.Position.SubMaster &&
-				    SimParamManager.jsonGuildHome.myPosition != (int)SimMemberUtil.Position.Secretary) {
+				if (SimParamManager.jsonGuildHome.myPosition != GuildPositionDef.LEADER &&
+				    SimParamManager.jsonGuildHome.myPosition != GuildPositionDef.SUB_LEADER &&
+				    SimParamManager.jsonGuildHome.myPosition != GuildPositionDef.TACTIST) {
 					enableButton_ = false;
 				}
 				int num = 0;
@@ -262,8 +262,8 @@ namespace Simulation
 		
 		private void onClickButtonDisable (int buttonNo)
 		{
-			if (SimParamManager.jsonGuildHome.gvgStatus == (int)SimGuildUtil.GvGStatus.Active || 
-			    SimParamManager.jsonGuildHome.gvgStatus == (int)SimGuildUtil.GvGStatus.Ended) {
+			if (SimParamManager.jsonGuildHome.gvgStatus == GameDef.GVG_STATUS_OPEN || 
+			    SimParamManager.jsonGuildHome.gvgStatus == GameDef.GVG_STATUS_JUDGE) {
 				cmdRequest_ = SimSeqMessageDialog.CreateConfirm (SysTextData.GetText ("formation_dialog_disable_1"), SysUIPanelId.Dialog).request;
 			} else {
 				cmdRequest_ = SimSeqMessageDialog.CreateConfirm (SysTextData.GetText ("formation_dialog_disable_2"), SysUIPanelId.Dialog).request;

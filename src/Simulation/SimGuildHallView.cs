@@ -133,21 +133,21 @@ public class SimGuildHallView : SimPanelView
 	/// listed in the switch get every cell.
 	/// </summary>
 	bool createCell_(int guildPosition, SimGuildHallCellType cellType) {
-		switch((SimGuildPositionType)guildPosition) {
-		case SimGuildPositionType.Member:
+		switch(guildPosition) {
+		case GuildPositionDef.LEADER:
 			if(cellType == SimGuildHallCellType.Secede) {
 				return false;
 			}
 			break;
 
-		case SimGuildPositionType.Official:
+		case GuildPositionDef.SUB_LEADER:
 			if(cellType == SimGuildHallCellType.Config) {
 				return false;
 			}
 			break;
 
-		case SimGuildPositionType.Commander:
-		case SimGuildPositionType.President:
+		case GuildPositionDef.MEMBER:
+		case GuildPositionDef.TACTIST:
 			if(cellType == SimGuildHallCellType.Config) {
 				return false;
 			}

@@ -25,13 +25,13 @@ namespace Simulation
                 case 0:
 					// Both tutorial steps point the arrow at the daily mission button, raised 50
 					// units above it.
-					if( SimParamManager.jsonLoginData.nextTutorialId == (int)TutorialStart.first_daily_mission_kiken_dousi) // 危険度説明
+					if( SimParamManager.jsonLoginData.nextTutorialId == TutorialDef.START_HOME_1) // 危険度説明
 					{
 						var offset = new Vector2( 0.0f, 50.0f );
 	                	WaitCommand( SimUIManager.tutorialArrow, SimUIManager.tutorialArrow.cmdCreateAsChild, baseView_.leadButtons.buttonDailyMission.transform, false, offset ); // SimUIManager.tutorialArrowの親をbuttonDailyMissionにし、ローカルポジションをオフセットずけして呼び出します
 					}
 
-					if( SimParamManager.jsonLoginData.nextTutorialId == (int)TutorialStart.first_upgarde_skill) // スキルアップグレード
+					if( SimParamManager.jsonLoginData.nextTutorialId == TutorialDef.START_QUEST_ZAKO) // スキルアップグレード
 					{
 						var offset = new Vector2( 0.0f, 50.0f );
 	                	WaitCommand( SimUIManager.tutorialArrow, SimUIManager.tutorialArrow.cmdCreateAsChild, baseView_.leadButtons.buttonDailyMission.transform, false, offset ); // SimUIManager.tutorialArrowの親をbuttonDailyMissionにし、ローカルポジションをオフセットずけして呼び出します
@@ -91,7 +91,7 @@ namespace Simulation
                     // Any earlier handlers are removed first so the later addCallback_ does not
                     // register them twice.
                     removeCallback_();
-					if( SimParamManager.jsonLoginData.nextTutorialId == (int)TutorialStart.first_daily_mission_kiken_dousi) // 危険度説明
+					if( SimParamManager.jsonLoginData.nextTutorialId == TutorialDef.START_HOME_1) // 危険度説明
 					{
 						SimUIManager.menuButtons.isEnable = false;
 						var seqScenario = new SimSeqScenario( SimScenarioDefine.ID_T_001_B07 );
@@ -100,7 +100,7 @@ namespace Simulation
 						// arrow and buttons become active.
 						goto case 200;
 					}
-					if( SimParamManager.jsonLoginData.nextTutorialId == (int)TutorialStart.first_upgarde_skill) // スキルアップグレード
+					if( SimParamManager.jsonLoginData.nextTutorialId == TutorialDef.START_QUEST_ZAKO) // スキルアップグレード
 					{
 						SimUIManager.menuButtons.isEnable = false;
 						var seqScenario = new SimSeqScenario( SimScenarioDefine.ID_T_011_S04 );

@@ -679,6 +679,14 @@ namespace Simulation
 		Support,
 		Num
 	}
+	/// <summary>
+	/// Numbered in order: the values are not known from the code.
+	/// </summary>
+	public enum SimHomeTabType
+	{
+		Ranking2,
+		Detail
+	}
 	public enum SimItemTabType
 	{
 		Item,
