@@ -7,11 +7,11 @@ namespace Simulation
 	{
 		/// <summary>
 		/// The kinds that cost something are the expressions BattleJudgment.CalcConsumption prices.
-		/// ATTACK's number is not known from the code (numbered 1, the first).
+		/// ATTACK's number is not known from the code (numbered -1, which no burst data holds).
 		/// </summary>
 		public enum BURST_TYPE
 		{
-			ATTACK = 1,					// 与ダメージから回復
+			ATTACK = -1,					// 与ダメージから回復
 			DIRECT_DAMAGE = 102,		// 最大体力の割合を自分に
 			COMBO_CUNSUMPTION = 105,	// 連撃数を消費
 			OWN_HP = 113,				// ギアゲージを消費

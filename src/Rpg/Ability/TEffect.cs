@@ -5,8 +5,8 @@ namespace Rpg.Ability
 	/// </summary>
 	public static class TEffect
 	{
-		// Numbered in order from 1 (0 is an empty ability slot); the numbers are not known from the code.
-		public const int Parry = 1;
-		public const int ParryHunt = 2;
+		// Numbered in order from -1, which no ability data holds; the numbers are not known from the code.
+		public const int Parry = -1;
+		public const int ParryHunt = -2;
 	}
 }

@@ -7,13 +7,13 @@ namespace Rpg.Ability
 	/// </summary>
 	public static class TEffectTiming
 	{
-		// The others are numbered by position from 1 (0 is an empty ability slot); their numbers are not known from the code.
-		public const int EffectTiming_HitPowerShot = 1;		// パワーショット当たり時
-		public const int EffectTiming_HitBulkAttack = 2;	// 乱舞当たり時
+		// The others are numbered in order from -1, which no ability data holds; their numbers are not known from the code.
+		public const int EffectTiming_HitPowerShot = -1;		// パワーショット当たり時
+		public const int EffectTiming_HitBulkAttack = -2;	// 乱舞当たり時
 		public const int EffectTiming_HitCombo = 103;		// コンボ当たり時
 		public const int EffectTiming_HitSpAttack = 64;		// SP攻撃当たり時
 		public const int EffectTiming_HitCritical = 120;	// クリティカル当たり時
-		public const int EffectTiming_HitNormal = 6;		// 通常当たり時
-		public const int EffectTiming_KillMonster = 7;		// モンスター討伐時
+		public const int EffectTiming_HitNormal = -3;		// 通常当たり時
+		public const int EffectTiming_KillMonster = -4;		// モンスター討伐時
 	}
 }

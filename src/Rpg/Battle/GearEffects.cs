@@ -7,12 +7,12 @@ namespace Rpg.Battle
 	/// </summary>
 	public enum GearEffects
 	{
-		// Numbered in order from 1 (0 is an empty ability slot); these numbers are not known from the code.
-		GIMMICK_NUM_UP = 1,				// ギミック回数追加
-		ROD_SPELL_NUM = 2,				// 魔法の発動回数
-		SWORD_POTION_NUM = 3,			// ポーションの発動回数
-		HOLD_TIME_DECREASE = 4,			// 溜め時間短縮
-		HOLD_TIME_DECREASE_RATE = 5,	// 溜め時間短縮（千分率）
+		// Numbered in order from -1, which no ability data holds; these numbers are not known from the code.
+		GIMMICK_NUM_UP = -1,				// ギミック回数追加
+		ROD_SPELL_NUM = -2,				// 魔法の発動回数
+		SWORD_POTION_NUM = -3,			// ポーションの発動回数
+		HOLD_TIME_DECREASE = -4,			// 溜め時間短縮
+		HOLD_TIME_DECREASE_RATE = -5,	// 溜め時間短縮（千分率）
 
 		MAX_THROWING_STRENGTH = 96,
 		LOCKED_ON_UNLIMITED_SLASH = 122,

@@ -18,9 +18,9 @@ namespace Rpg.Battle
 			{
 				public const int BoostHit = 96;
 				public const int Heart = 20;
-				// Numbered in order from 1; these numbers are not known from the code.
-				public const int Shield = 1;
-				public const int Judge = 2;
+				// Numbered in order from -1, which no ability data holds; these numbers are not known from the code.
+				public const int Shield = -1;
+				public const int Judge = -2;
 			}
 
 			/// <summary>
@@ -28,15 +28,15 @@ namespace Rpg.Battle
 			/// </summary>
 			public static class Category
 			{
-				// Numbered in order from 1; the numbers are not known from the code.
-				public const int Hit = 1;
-				public const int Just_Counter = 2;
+				// Numbered in order from -1, which no ability data holds; the numbers are not known from the code.
+				public const int Hit = -1;
+				public const int Just_Counter = -2;
 			}
 
 			public static class Shield
 			{
-				// Numbered in order from 1; the number is not known from the code.
-				public const int Invincible = 1;
+				// Numbered in order from -1, which no ability data holds; the number is not known from the code.
+				public const int Invincible = -1;
 			}
 
 			/// <summary>
@@ -45,8 +45,8 @@ namespace Rpg.Battle
 			/// </summary>
 			public static class Heart
 			{
-				// Numbered in order from 1; this number is not known from the code.
-				public const int Heal_Flat = 1;
+				// Numbered in order from -1, which no ability data holds; this number is not known from the code.
+				public const int Heal_Flat = -1;
 				public const int Heal_Weaken = 71;
 				public const int Heal_Venoms = 91;
 				public const int Heal_Blindness = 96;
@@ -55,8 +55,8 @@ namespace Rpg.Battle
 
 			public static class Judge
 			{
-				// Numbered in order from 1; the number is not known from the code.
-				public const int Perfect_Time = 1;
+				// Numbered in order from -1, which no ability data holds; the number is not known from the code.
+				public const int Perfect_Time = -1;
 			}
 		}
 	}
