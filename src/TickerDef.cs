@@ -229,4 +229,9 @@ public class TickerDef
 	/// </summary>
 	public const int EXPLORE_1 						= 10138;		/// エリア情報 編成画面
 	public const int EXPLORE_2 						= 10139;		/// エリア情報 クエスト画面
+
+	/// <summary>
+	/// The number of the support screen is not known from the code; it follows the highest ID in use (10140).
+	/// </summary>
+	public const int OPTION_SUPPORT					= 10141;		///			サポート
 }

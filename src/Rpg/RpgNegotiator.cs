@@ -973,6 +973,37 @@ namespace Rpg
             return SpClient.SendDataInRoom(DataChannel, (int)NegotiateCmdId.Stamp, stamp, Marshal.SizeOf(stamp), SPE_MULTICAST_MODE.SPE_MULTICAST_ALL, null);
         }
 
+        /// <summary>
+        /// Shows one room user's property in a member slot of the room view. An empty slot (no user,
+        /// or status 2, which OnUpdateRoom does not count either) shows waiting and gives false.
+        /// </summary>
+        public static unsafe bool UpdateMemberInfo(PacketUserProperty prop, SimUIQuestRoomMember member)
+        {
+            bool isMember = prop.userSPID != 0 && prop.status != 2;
+            member.spid = prop.userSPID;
+            member.waiting = !isMember;
+            if (!isMember)
+            {
+                return false;
+            }
+            member.playerName = System.Text.Encoding.UTF8.GetString((byte*)prop.userName, Math.Min((int)prop.nameLen, maxUserNameSize));
+            member.level = (int)prop.level;
+            member.rank = prop.hunterRank;
+            member.totalPower = (int)prop.totalPower;
+            member.hp = (int)prop.hp;
+            member.power = (int)prop.attack;
+            int[] attack = new int[5];
+            int[] defence = new int[5];
+            for (int i = 0; i < 5; ++i)
+            {
+                attack[i] = (int)prop.attrAttack[i];
+                defence[i] = (int)prop.attrDefence[i];
+            }
+            member.SetAttributeAttack(attack);
+            member.SetAttributeDefence(defence);
+            return true;
+        }
+
         protected override void OnSingletonDestroy()
         {
             Disconnect();

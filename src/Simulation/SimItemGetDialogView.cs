@@ -15,6 +15,14 @@ namespace Simulation
 			Num
 		}
 
+		/// <summary>
+		/// Count signs passed as the dialog's item count; the numbers are not known from the code.
+		/// </summary>
+		public enum Sign
+		{
+			OrbStreng,
+		}
+
 		private DRAROTEC.SysResourceRequest[]	requests_ = null;
 
 		private SimUIItemGetWindow	  itemGetWindow_ = null;

@@ -7,5 +7,6 @@ namespace Simulation
 	{
 		public int bannerId;
 		public string title = string.Empty;
+		public int pageId;
 	}
 }

@@ -35,6 +35,9 @@ namespace Simulation
 				case "title":
 					__data.title = __reader.GetToken().GetString();
 					break;
+				case "pageId":
+					__data.pageId = (int)__reader.GetToken().GetLong();
+					break;
 				default:
 					DRAROTEC.SysJsonUtil.CheckOptionParams("SimJsonAdventQuestMenuData", token.GetString(), __reader);
 					break;
@@ -48,6 +51,7 @@ namespace Simulation
 			DRAROTEC.SysJsonData json = DRAROTEC.SysJsonData.CreateDictionary();
 			json["bannerId"] = (long)__data.bannerId;
 			json["title"] = __data.title;
+			json["pageId"] = (long)__data.pageId;
 			return json;
 		}
 	}

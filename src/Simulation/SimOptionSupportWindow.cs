@@ -51,7 +51,7 @@ namespace Simulation {
 		 * <summary>表示.
 		 */
 		public override void cmdShow() {
-			SimUIManager.ticker.Setup(SimTerm.TickerType.OPTION_SUPPORT);
+			SimUIManager.ticker.Setup(TickerDef.OPTION_SUPPORT);
 			// The ticker is set before the base show so it matches this screen when the window
 			// appears.
 			SelfCommand(base.cmdShow, args[0]);

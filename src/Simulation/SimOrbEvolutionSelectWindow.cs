@@ -81,7 +81,7 @@ namespace Simulation
 				sort_(false);
 				
 				// チュートリアル　オーブのリストでタッチ拒否する
-				if(SimTutorialUtil.IsOptionTutorial(SimTutorialUtil.OptionTutorialType.OrbEditStartOK))
+				if(SimTutorialUtil.IsOptionTutorial(TutorialDef.OPTION_ORB_EVOLVE2))
 				{
 					// During this tutorial step, scrolling is blocked and input goes straight to
 					// the tutorial dialog.
@@ -113,11 +113,11 @@ namespace Simulation
 					SimParamManager.isOrbCreate = false;
 					goto case 100;
 				}
-				if(SimTutorialUtil.IsOptionTutorial(SimTutorialUtil.OptionTutorialType.OrbEditStartOK))
+				if(SimTutorialUtil.IsOptionTutorial(TutorialDef.OPTION_ORB_EVOLVE2))
 				{
 					inputResult_ = new SimWindowInputResult();
 					inputResult_.changeType = SimWindowChangeType.Open;
-					inputResult_.nextWindow = new SimTutorialDialogWindow(SimTutorialUtil.OptionTutorialType.OrbEditStartOK, view_.iconGallery.simScrollView.scrollView);
+					inputResult_.nextWindow = new SimTutorialDialogWindow(TutorialDef.OPTION_ORB_EVOLVE2, view_.iconGallery.simScrollView.scrollView);
 					Done(inputResult_);
 					break;
 				}

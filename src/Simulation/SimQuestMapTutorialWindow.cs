@@ -106,7 +106,7 @@ namespace Simulation
                     && questId_ != -1)
                 {
                     // チュートリアルクエストで負けた
-                    seqScenario_ = new SimSeqScenario((uint)SimScenarioId.ScenarioTipsTutorialLose);
+                    seqScenario_ = new SimSeqScenario((int)SimScenarioId.ScenarioTipsTutorialLose);
                     SimUIManager.tutorialArrow.isDisplay = false;
                     ++phase;
                     break;
@@ -115,13 +115,13 @@ namespace Simulation
                 {
                     // Slot 0 saves the second quest as the highlighted tutorial area, for use
                     // during the gacha scenario.
-                    SimUIManager.tutorialArea.setSave(0, SimUIManager.questMap.questMap.normalIcons[1].transform);
-                    seqScenario_ = new SimSeqScenario((uint)SimScenarioId.ScenarioTipsTutorialGacha);
+                    SimUIManager.tutorialArea.setSave(0, SimUIManager.questMap.questMap.normalIcons[1].transform, 150, 150, Vector2.zero);	// the size is not known from the code
+                    seqScenario_ = new SimSeqScenario((int)SimScenarioId.ScenarioTipsTutorialGacha);
                     SimUIManager.tutorialArrow.isDisplay = false;
                 }
                 else if (SimParamManager.jsonLoginData.nextTutorialId == (int)SimTipsNextType.GachaAfterQuest)
                 {
-                    WaitSequence(new SimSeqScenario((uint)SimScenarioId.ScenarioTipsGachaAfterQuestAfter));
+                    WaitSequence(new SimSeqScenario((int)SimScenarioId.ScenarioTipsGachaAfterQuestAfter));
                     SimUIManager.tutorialArrow.isDisplay = true;
                 }
                 ++phase;

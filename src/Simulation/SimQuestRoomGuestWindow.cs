@@ -168,12 +168,12 @@ namespace Simulation
 
 				// The guild-kick code is checked before IsFail so it leads to the guild screen
 				// instead of retrying.
-				if (reqBattleParameter_.request.GetResCode() == MULTI_ERROR_KICKED_FROM_GUILD) {
+				if (SimHttpUtil.GetResCode(reqBattleParameter_.request) == MULTI_ERROR_KICKED_FROM_GUILD) {
 					Done(new SimWindowInputResult {
 						changeType = SimWindowChangeType.Top,
 						nextWindow = new SimGuildWindow(null, SimGuildWinodwType.Home, false)
 					});
-				} else if (reqBattleParameter_.request.IsFail()) {
+				} else if (SimHttpUtil.IsFail(reqBattleParameter_.request)) {
 					// On any other failure the window disconnects and returns to phase 0, which
 					// reconnects to the same room.
 					SysSingletonBase<RpgNegotiator>.instance.Disconnect();

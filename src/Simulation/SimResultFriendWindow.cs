@@ -61,8 +61,8 @@ namespace Simulation
 			}
 			
 			questKind_ = SimParamManager.GetQuestKind( questResult_.questId );
-			isRetryOK_ = questKind_.questType == SimQuestType.ArmsLevel ||
-							questKind_.questType == SimQuestType.ArmsGreat;
+			isRetryOK_ = questKind_.questType == (int)SimQuestType.Gacha ||
+							questKind_.questType == (int)SimQuestType.Event;
 			
 			if( ( SimParamManager.jsonEventQuestData != null ) && ( SimParamManager.jsonEventQuestData.unlockCount > 0 ) )
 			{
@@ -880,10 +880,10 @@ namespace Simulation
 				view_.cellFriends[i].firstFace = ( questResult_.stranger[i].firstface == (int)SimNotifyInfoMessage.FirstFace ) ? true : false;
 				
 				hunterStatus_[i] = new HunterStatus();
-				hunterStatus_[i].frind = ( questResult_.stranger[i].friend == (int)SimFriendStatus.NotFriend ) ? false : true;
+				hunterStatus_[i].frind = ( questResult_.stranger[i].friend == GameDef.FRIEND_RELATION_NOT_FRIEND ) ? false : true;
 				hunterStatus_[i].guild = ( questResult_.stranger[i].isGuildMember == true ) ||
-						!( ( SimParamManager.jsonPlayerData.guildPosition == SimGuildPosition.Master )
-						||( SimParamManager.jsonPlayerData.guildPosition == SimGuildPosition.Sub ) ) ? true : false;
+						!( ( SimParamManager.jsonPlayerData.guildPosition == GuildPositionDef.LEADER )
+						||( SimParamManager.jsonPlayerData.guildPosition == GuildPositionDef.SUB_LEADER ) ) ? true : false;
 						
 				hunterStatus_[i].black = ( SimParamManager.jsonBlackList.black_list.Find
 					( (p) 

@@ -835,6 +835,7 @@ namespace Simulation
 	}
 	/// <summary>
 	/// Rare3..Rare6 are bits 2..16; All = 2+4+8+16 = 30.
+	/// Blessing, Combat and Funtional (the memorized default) follow the flags in order; their numbers are not known from the code.
 	/// </summary>
 	public enum SimMoncoreStrengthDialogCondition
 	{
@@ -843,7 +844,10 @@ namespace Simulation
 		Rare4 = 4,
 		Rare5 = 8,
 		Rare6 = 16,
-		All = 30
+		All = 30,
+		Blessing = 32,
+		Combat = 64,
+		Funtional = 128
 	}
 	/// <summary>
 	/// Values run consecutively from 131 (stay = 143); inserting a member shifts every later value.
@@ -1303,6 +1307,7 @@ namespace Simulation
 	}
 	/// <summary>
 	/// All = 2+4+8+16 = 30; None is 0, so an empty selection equals None.
+	/// Blessing, Combat and Funtional (the memorized default) follow the flags in order; their numbers are not known from the code.
 	/// </summary>
 	public enum SimStrengthDialogCondition
 	{
@@ -1311,7 +1316,10 @@ namespace Simulation
 		Commmon = 4,
 		UnCommmon = 8,
 		Rare = 16,
-		All = 30
+		All = 30,
+		Blessing = 32,
+		Combat = 64,
+		Funtional = 128
 	}
 	public enum SimTalkBalloonType
 	{
