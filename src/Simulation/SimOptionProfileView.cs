@@ -22,7 +22,12 @@ namespace Simulation {
 		/// </summary>
 		public void Setup(SimSeqHttpRequestProfile playerData, SimJsonHunterData hunterData)
         {
-			profileFront_.Setup(playerData.jsonResult);
+			Setup(playerData.jsonResult, hunterData);
+		}
+
+		public void Setup(SimJsonProfile profile, SimJsonHunterData hunterData)
+		{
+			profileFront_.Setup(profile);
 			hunterModel_.layerName = SimHunterUtil.GetCullingLayerName(0);
 			hunterModel_.Setup(hunterData, null, false, null);
         }
