@@ -8,6 +8,16 @@ namespace Simulation {
     /// マスターデータの取得・管理を行うユーティリティ
     /// </summary>
     public static class SimBaseDataUtil {
+        // Gear classes (gear base data classis). The numbers are not known from the code: numbered in order from 1, as 0 means none.
+        public enum Classis {
+            UapDeck = 1,
+            Begin,
+            Love,
+            Utopia,
+            Lesktop,
+            Phantom,
+        }
+
         /// <summary>
         /// When set, every successful quest lookup overwrites that quest's recommend value on the
         /// shared cached object, not on a copy.

@@ -9,6 +9,11 @@ namespace Simulation {
     public class SimHunterUtil {
 		public const int BlackModelBaseId = 9990000;
 
+		// Culling layer of a hunter model; the face select in SimHunterNameView uses layer 0.
+		public enum HUNTER_COLOR {
+			NORMAL = 0,
+		}
+
         public static int GetGearKind(int gearId) {
             // e.g. 1110000123 gives kind 111, a weapon, and base id 123.
             return gearId / 10000000;

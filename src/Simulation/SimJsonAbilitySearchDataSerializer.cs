@@ -41,6 +41,12 @@ namespace Simulation
 				case "text":
 					__data.text = __reader.GetToken().GetString();
 					break;
+				case "resist_cond_short_id":
+					__data.resist_cond_short_id = (int)__reader.GetToken().GetLong();
+					break;
+				case "resist_cond_avoid_id":
+					__data.resist_cond_avoid_id = (int)__reader.GetToken().GetLong();
+					break;
 				default:
 					DRAROTEC.SysJsonUtil.CheckOptionParams("SimJsonAbilitySearchData", token.GetString(), __reader);
 					break;
@@ -56,6 +62,8 @@ namespace Simulation
 			json["type"] = (long)__data.type;
 			json["title"] = __data.title;
 			json["text"] = __data.text;
+			json["resist_cond_short_id"] = (long)__data.resist_cond_short_id;
+			json["resist_cond_avoid_id"] = (long)__data.resist_cond_avoid_id;
 			return json;
 		}
 	}

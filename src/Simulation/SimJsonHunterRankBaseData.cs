@@ -9,5 +9,9 @@ namespace Simulation
 		public string name = string.Empty;
 		public int icon;
 		public int rankNum;
+		public string shortName = string.Empty;
+		public int layer;
+		public int rankUpPoint;
+		public SimJsonRewardData[] reward;
 	}
 }

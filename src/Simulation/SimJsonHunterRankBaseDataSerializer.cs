@@ -51,6 +51,34 @@ namespace Simulation
 				case "name":	// 名称
 					__self.name = __reader.GetToken().GetString();
 					break;
+				case "shortName":
+					__self.shortName = __reader.GetToken().GetString();
+					break;
+				case "layer":
+					__self.layer = (int)__reader.GetToken().GetLong();
+					break;
+				case "rankUpPoint":
+					__self.rankUpPoint = (int)__reader.GetToken().GetLong();
+					break;
+				case "reward":
+				{
+					var __rewardList = new System.Collections.Generic.List<SimJsonRewardData>();
+					while (true)
+					{
+						var __token = __reader.GetToken();
+						if (DRAROTEC.SysJsonToken.Type.ArrayBegin == __token.type)
+						{
+							continue;
+						}
+						if (DRAROTEC.SysJsonToken.Type.ArrayEnd == __token.type || DRAROTEC.SysJsonToken.Type.Null == __token.type || DRAROTEC.SysJsonToken.Type.Eof == __token.type)
+						{
+							break;
+						}
+						__rewardList.Add(SimJsonRewardDataSerializer.DeserializeJsonReader(__reader));
+					}
+					__self.reward = __rewardList.ToArray();
+					break;
+				}
 				default:
 					// Unknown keys go to the shared checker and do not abort the read.
 					SysJsonUtil.CheckOptionParams("SimJsonHunterRankBaseData", token.GetString(), __reader);
@@ -72,6 +100,16 @@ namespace Simulation
 			jsonData["icon"] = (long)__data.icon;
 			jsonData["rankNum"] = (long)__data.rankNum;
 			jsonData["name"] = __data.name;
+			jsonData["shortName"] = __data.shortName;
+			jsonData["layer"] = (long)__data.layer;
+			jsonData["rankUpPoint"] = (long)__data.rankUpPoint;
+			if (__data.reward != null)
+			{
+				foreach (var __value in __data.reward)
+				{
+					jsonData["reward"].Add(SimJsonRewardDataSerializer.SerializeJsonData(__value));
+				}
+			}
 
 			return jsonData;
 		}

@@ -272,7 +272,7 @@ public class SimUIGearIcon : MonoBehaviour
                     return attributeDefenceId_;
                 }
 			}
-			return (int)SimBaseDataUtil.Attribute.NONE;
+			return GameDef.ATTRIBUTE_INVALID;
 		}
     }
 
@@ -741,7 +741,7 @@ public class SimUIGearIcon : MonoBehaviour
 				_spriteAwake.spriteName = "spr_icon_awake_02";
 			}
 		} else {
-			attributeAttackId_ = attributeDefenceId_ = (int)SimBaseDataUtil.Attribute.NONE;
+			attributeAttackId_ = attributeDefenceId_ = GameDef.ATTRIBUTE_INVALID;
 			attributeAttackNum_ = attributeDefenceNum_ = 0;
 		}
 
@@ -800,7 +800,7 @@ public class SimUIGearIcon : MonoBehaviour
 		{
 			if( gearData_ != null )
 			{
-				if( SimBaseDataUtil.GetBaseData(gearData_).rarity == (int)UniqueRarity.RARITY_VIOLENT || SimBaseDataUtil.GetBaseData( gearData_ ).classis == (int)SimBaseDataUtil.Classis.Begin ||
+				if( SimBaseDataUtil.GetBaseData(gearData_).rarity == GameDef.RARITY_7 || SimBaseDataUtil.GetBaseData( gearData_ ).classis == (int)SimBaseDataUtil.Classis.Begin ||
 					SimBaseDataUtil.GetBaseData( gearData_ ).classis == (int)SimBaseDataUtil.Classis.Love ||
 					SimBaseDataUtil.GetBaseData( gearData_ ).classis == (int)SimBaseDataUtil.Classis.Utopia ||
 					SimBaseDataUtil.GetBaseData( gearData_ ).classis == (int)SimBaseDataUtil.Classis.Lesktop ||

@@ -773,7 +773,8 @@ namespace Simulation
 		GearSet,
 		BreedMonster,
 		Degree,
-		Gem
+		Gem,
+		Default	// the number of Default is not known from the code: it follows the others
 	}
 	public enum SimLoadingTipsType
 	{
