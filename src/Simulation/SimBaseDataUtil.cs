@@ -8,14 +8,14 @@ namespace Simulation {
     /// マスターデータの取得・管理を行うユーティリティ
     /// </summary>
     public static class SimBaseDataUtil {
-        // Gear classes (gear base data classis). The numbers are not known from the code: numbered in order from 1, as 0 means none.
+        // Gear classes (gear base data classis). Numbered in order from -1, which no data holds; the numbers are not known from the code.
         public enum Classis {
-            UapDeck = 1,
-            Begin,
-            Love,
-            Utopia,
-            Lesktop,
-            Phantom,
+            UapDeck = -1,
+            Begin = -2,
+            Love = -3,
+            Utopia = -4,
+            Lesktop = -5,
+            Phantom = -6,
         }
 
         /// <summary>

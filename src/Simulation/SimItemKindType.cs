@@ -1,11 +1,11 @@
 namespace Simulation
 {
 	/// <summary>
-	/// Item kinds (SimItemUtil.GetItemKind) that the code names. The numbers are not known from the code:
-	/// numbered in order from 1, as kind 0 is GameDef.ID_TYPE_INVALID.
+	/// Item kinds (SimItemUtil.GetItemKind) that the code names. Numbered in order from -1, which no id
+	/// holds; the numbers are not known from the code.
 	/// </summary>
 	public static class SimItemKindType
 	{
-		public const int FACILITY = 1;
+		public const int FACILITY = -1;
 	}
 }
