@@ -17,7 +17,7 @@ namespace Host
 				"Simulation.SimLoading", "Simulation.SimUIManager", "Simulation.SimResourceLoadManager", "Simulation.SimTitleRoot" },
 			new[] { "SimRoot", "DRAROTEC.SysCommandManager", "Simulation.SimRoot" },
 			new[] { "BattleScene", "DRAROTEC.SysResidentManager", "DRAROTEC.SysCommandManager", "DRAROTEC.SysThreadPool", "DRAROTEC.SysUIRoot",
-				"DRAROTEC.SysUIPanelManager", "DRAROTEC.SysTextData", "DRAROTEC.SysDebugDisplayManager", "Simulation.SimParamManager", "Simulation.SimLoading",
+				"DRAROTEC.SysUIPanelManager", "DRAROTEC.SysTextData", "DRAROTEC.SysDebugDisplayManager", "Simulation.SimParamManager",
 				"Rpg.RpgNegotiator", "Rpg.RpgUIManager", "Rpg.RpgResourceManager", "Rpg.RpgParamManager", "Rpg.RpgDebugFlag",
 				"Rpg.Battle.TutorialFlag", "Rpg.Battle.SeqBattleMain" },
 			new[] { "Rpg", "DRAROTEC.SysCommandManager", "DRAROTEC.SysUIRoot", "DRAROTEC.SysUIPanelManager", "DRAROTEC.SysDebugDisplayManager", "Simulation.SimParamManager", "Simulation.SimLoading",
