@@ -68,11 +68,10 @@ namespace Game.Tests
 
 		// Frames of 1/30 s go faster than the loopback answer: each waits a little, staying under the
 		// request's 20 s (600-frame) timeout.
-		static void runUntil_(Func<bool> done, Action eachFrame = null)
+		static void runUntil_(Func<bool> done)
 		{
 			for (int i = 0; i < 500 && !done(); i++)
 			{
-				if (eachFrame != null) eachFrame();
 				Player.RunFrame();
 				System.Threading.Thread.Sleep(5);
 			}
