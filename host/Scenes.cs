@@ -48,14 +48,19 @@ namespace Host
 					{
 						Type t = game.GetType(types[i]);
 						if (t == null) { UnityEngine.Debug.LogWarning("scene " + types[0] + ": " + types[i] + " is not in the build"); continue; }
-						// The references the scene wires (panels, cameras, ...) can't be had: each object is blank,
-						// its serialized references filled with blank objects, as a prefab without art is.
-						var go = (GameObject)UnityEngine.Object.Instantiate(Player.Placeholder(t.Name));
-						go.name = t.Name;
-						go.AddComponent(t);
+						Create(t);
 					}
 				});
 			}
+		}
+
+		/// <summary>One object of a scene. The references the scene wires (panels, cameras, ...) can't be had: the
+		/// object is blank, its serialized references filled with blank objects, as a prefab without art is.</summary>
+		public static Component Create(Type t)
+		{
+			var go = (GameObject)UnityEngine.Object.Instantiate(Player.Placeholder(t.Name));
+			go.name = t.Name;
+			return go.AddComponent(t);
 		}
 	}
 }

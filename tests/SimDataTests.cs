@@ -46,13 +46,7 @@ namespace Game.Tests
 				added_ = true;
 				Player.AddScene("SimRequestTest", () =>
 				{
-					// Each on a blank object whose references are filled, as Host.Scenes builds a scene.
-					foreach (Type t in requestSingletons)
-					{
-						var go = (GameObject)UnityEngine.Object.Instantiate(Player.Placeholder(t.Name));
-						go.name = t.Name;
-						go.AddComponent(t);
-					}
+					foreach (Type t in requestSingletons) Host.Scenes.Create(t);
 				});
 			}
 			SysBuildSettingUtil.LoadBuildSetting();

@@ -26,7 +26,7 @@ namespace Game.Tests
 				added_ = true;
 				Player.AddScene("SimScreensTest", () =>
 				{
-					foreach (Type t in singletons) new GameObject(t.Name).AddComponent(t);
+					foreach (Type t in singletons) Host.Scenes.Create(t);
 				});
 			}
 			Player.LoadSceneNow("SimScreensTest");
