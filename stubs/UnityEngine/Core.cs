@@ -157,6 +157,17 @@ namespace UnityEngine
 		{
 			foreach (Component c in components_) if (!c.destroyed_ && type.IsInstanceOfType(c)) return c;
 			if (placeholder_ && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) return AddComponent(type);
+			if (placeholder_ && typeof(Component).IsAssignableFrom(type))
+			{
+				// An abstract type asked of a blank prefab: the prefab holds the subclass it is named after.
+				string n = name.Replace("(Clone)", "");
+				n = n.Substring(n.LastIndexOf('/') + 1);
+				Type[] types;
+				try { types = type.Assembly.GetTypes(); }
+				catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types; }
+				foreach (Type t in types)
+					if (t != null && t.Name == n && !t.IsAbstract && type.IsAssignableFrom(t)) return AddComponent(t);
+			}
 			return null;
 		}
 		public Component GetComponent(string type)

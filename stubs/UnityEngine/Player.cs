@@ -364,6 +364,8 @@ namespace UnityEngine
 				if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
 				if (f.GetCustomAttribute<NonSerializedAttribute>() != null || f.GetCustomAttribute<HideInInspector>() != null && !f.IsPublic) continue;
 				Type ft = f.FieldType;
+				// A serialized array is never null in a prefab: without art it is empty.
+				if (ft.IsArray && f.GetValue(c) == null) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
 				if (!typeof(Object).IsAssignableFrom(ft) || f.GetValue(c) != null) continue;
 				object blank = null;
 				if (ft == typeof(GameObject) || ft == typeof(Transform))

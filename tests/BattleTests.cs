@@ -1,0 +1,183 @@
+using System.Collections;
+using DRAROTEC;
+using Rpg;
+using Rpg.Battle;
+using Rpg.Battle.Data;
+using Simulation;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The battle's rules, on a battle built as SeqBattlePlay builds it: the quest's parameters read by
+	// the game's serializer, a BattleMaster, then a hunter and a monster made by its own creators.
+	[Collection("player")]
+	public class BattleTests
+	{
+		const string BattleText = "{\"questId\":1,"
+			+ "\"battlePlayer\":[{\"name\":\"hunter\",\"hunter\":{\"hp\":2000,\"power\":300,\"defence\":40,\"defenceFire\":50}}],"
+			+ "\"battleMonsterSet\":[{\"monster\":[{\"monsterId\":1,\"hp\":10000,\"power\":500,\"defence\":20,\"option\":{\"baseModel\":\"em_base\",\"model\":\"em_001\"}}]}]}";
+
+		const string RulesText = "{\"playerColor\":[{\"r\":1.0,\"g\":1.0,\"b\":1.0,\"a\":1.0}]}";
+		const string ComboText = "{\"comboTables\":[{\"comboMin\":0,\"comboMax\":9,\"gearNum\":0,\"bonus\":100},{\"comboMin\":10,\"comboMax\":999,\"gearNum\":1,\"bonus\":120}]}";
+		const string HunterText = "{\"profiles\":[{\"option\":{\"weaponId\":111,\"weaponType\":0,\"baseModel\":\"pc_base\"}}]}";
+
+		BattleMaster master_;
+		Hunter hunter_;
+		Monster monster_;
+
+		static void giveSlots_(Component owner, string field, int count)
+		{
+			var f = owner.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			var slots = System.Array.CreateInstance(f.FieldType.GetElementType(), count);
+			for (int i = 0; i < count; i++)
+			{
+				object slot = System.Activator.CreateInstance(f.FieldType.GetElementType(), true);
+				foreach (var part in slot.GetType().GetFields())
+				{
+					var go = new GameObject(part.Name);
+					part.SetValue(slot, part.FieldType == typeof(GameObject) ? (object)go : go.AddComponent(part.FieldType));
+				}
+				slots.SetValue(slot, i);
+			}
+			f.SetValue(owner, slots);
+		}
+
+		static void run_(IEnumerator task)
+		{
+			for (int i = 0; i < 100 && task.MoveNext(); i++) Player.RunFrame();
+		}
+
+		void setUp_()
+		{
+			Host.Scenes.Register();
+			// The battle scene's singletons, as its table lists them (but the debug flags, which only a debug menu fills).
+			foreach (string singleton in new[] { "DRAROTEC.SysResidentManager", "DRAROTEC.SysCommandManager", "DRAROTEC.SysThreadPool",
+				"DRAROTEC.SysUIRoot", "DRAROTEC.SysUIPanelManager", "DRAROTEC.SysTextData", "DRAROTEC.SysDebugDisplayManager", "Simulation.SimParamManager",
+				"Rpg.RpgNegotiator", "Rpg.RpgUIManager", "Rpg.RpgResourceManager", "Rpg.RpgParamManager", "Rpg.Battle.TutorialFlag" })
+			{
+				System.Type t = typeof(RpgNegotiator).Assembly.GetType(singleton);
+				if (UnityEngine.Object.FindObjectOfType(t) == null)
+				{
+					var go = (GameObject)UnityEngine.Object.Instantiate(Player.Placeholder(t.Name));
+					go.AddComponent(t);
+				}
+			}
+			Player.RunFrame();
+			// The resource bar's prefab holds two item slots (the rotating item, the coins); its art is blank here.
+			giveSlots_(RpgUIManager.resourceBar, "itemInfos", 2);
+			// The tables the battle reads, in the form the game's tables load from.
+			BattleRules.Instance.Load(SysJsonData.CreateFromJsonText(RulesText));
+			ChainComboData.Instance.Load(SysJsonData.CreateFromJsonText(ComboText));
+			HunterData.Instance.Load(SysJsonData.CreateFromJsonText(HunterText));
+
+			SimJsonBattleParameterData battleData = SimJsonBattleParameterDataSerializer.DeserializeJsonReader(new SysJsonReader(BattleText));
+			var judgment = new BattleJudgment(1, battleData);
+			master_ = new BattleMaster(judgment, new GameObject("root").transform, "quest", "normal", 0);
+
+			var hp = new HunterProfile();
+			hp.hunterData = battleData.battlePlayer[0].hunter;
+			hp.userName = battleData.battlePlayer[0].name;
+			HunterData.Profile profile = HunterData.Instance.GetProfile(111);
+			hp.biAttackData = profile.biAttack;
+			hp.option = profile.option;
+			hp.isResponsible = true;
+			run_(master_.CreateHunter(0, hp));
+			hunter_ = (Hunter)master_.GetBattler(0);
+
+			SimJsonBattleMonsterData monsterData = battleData.battleMonsterSet[0].monster[0];
+			var mp = new MonsterProfile();
+			mp.monsterData = monsterData;
+			mp.orderAttackData = new OrderAttackData(monsterData.actionParams, monsterData.actionJudges, monsterData.actionOrders);
+			run_(master_.CreateMonster(4, 1, mp));
+			monster_ = (Monster)master_.GetBattler(4);
+		}
+
+		[Fact]
+		public void MonsterHitOnHunterFollowsTheDefenceCurve()
+		{
+			setUp_();
+			BattleJudgment j = master_.Judgment;
+			// Rules stand at alpha 10, beta 1, gamma 0.1, kept scaled by 100.
+			Assert.Equal(1000, j.fixedDamageMagicNumberAlpha);
+			UnityEngine.Random.seed = 5;
+			int rand = 95 + UnityEngine.Random.Range(0, 11);
+			UnityEngine.Random.seed = 5;
+			// power 500 at rate 100, fire hit: 500*1000/(100*40+1000) - (40*100 + 50*10)/100 = 100 - 45 = 55.
+			Assert.Equal(55L * rand / 100, j.CalcHunterDamage(master_, monster_, hunter_, 1, 100, false));
+			UnityEngine.Random.seed = 5;
+			// A critical hit halves both defences: 500*1000/(2000+1000) - (20*100 + 25*10)/100 = 166 - 22 = 144.
+			Assert.Equal(144L * rand / 100, j.CalcHunterDamage(master_, monster_, hunter_, 1, 100, true));
+		}
+
+		[Fact]
+		public void HunterHitOnMonsterFollowsTheDefenceCurve()
+		{
+			setUp_();
+			BattleJudgment j = master_.Judgment;
+			UnityEngine.Random.seed = 9;
+			int rand = 95 + UnityEngine.Random.Range(0, 11);
+			UnityEngine.Random.seed = 9;
+			long bonus = RpgComboTable.GetTable(j.ChainComboGearCount).bonus;
+			// power 300 at rate 200 = 600; 600*1000/(100*20+1000) - 20*100/100 = 200 - 20 = 180; no part data: 100%.
+			Assert.Equal(180L * 100 * rand * bonus / 100000, j.CalcMonsterDamage(master_, hunter_, monster_, 300, 200, false));
+		}
+
+		[Fact]
+		public void DispatchHealsALivingHunter()
+		{
+			setUp_();
+			long max = hunter_.Status.MaxLife;
+			master_.JudgeHunterDamage(null, hunter_, DamageType.Normal, 1000);
+			long before = hunter_.Status.Life;
+			var heal = new SimJsonAffectParamData { affectId = 2, affectRate = 100, affectValue = 25 };
+			Assert.True(master_.AffectDp.Dispatch(master_, null, hunter_, 1, heal));
+			Assert.Equal(System.Math.Min(max, before + max * 25 / 100), hunter_.Status.Life);
+		}
+
+		[Fact]
+		public void DispatchRefusesADeadHunter()
+		{
+			setUp_();
+			master_.JudgeHunterDamage(null, hunter_, DamageType.Normal, hunter_.Status.MaxLife * 2);
+			Assert.False(hunter_.Status.IsAlive);
+			var heal = new SimJsonAffectParamData { affectId = 2, affectRate = 100, affectValue = 25 };
+			Assert.False(master_.AffectDp.Dispatch(master_, null, hunter_, 1, heal));
+			Assert.False(hunter_.Status.IsAlive);
+		}
+
+		[Fact]
+		public void DispatchRefusesAnInvincibleHunterAMonstersAffect()
+		{
+			setUp_();
+			hunter_.Condition.Activate(Hunter.ConditionFactor.Invincible, 0, 0, 5f);
+			Assert.True(hunter_.IsInvincible);
+			var poison = new SimJsonAffectParamData { affectId = 4, affectRate = 100, affectValue = 100, affectTime = 10 };
+			Assert.False(master_.AffectDp.Dispatch(master_, monster_, hunter_, 1, poison, true));
+			Assert.False(hunter_.Condition.Check(Hunter.ConditionFactor.Poison));
+		}
+
+		[Fact]
+		public void PoisonTicksEachSecondAndExpires()
+		{
+			setUp_();
+			var poison = new SimJsonAffectParamData { affectId = 4, affectRate = 100, affectValue = 100, affectTime = 2 };
+			Assert.True(master_.AffectDp.Dispatch(master_, monster_, hunter_, 1, poison, true));
+			// The affect is a command in the battle's queue; the frame applies it, as DispatchCommandQueue does.
+			CommandQueue.CommandBase queued;
+			while ((queued = master_.Dequeue()) != null) ((IBattleCommand)queued).Apply(master_);
+			long full = hunter_.Status.Life;
+			int frames = 0;
+			for (; frames < 200 && !hunter_.Condition.IsInactive(Hunter.ConditionFactor.Poison); frames++)
+			{
+				Player.RunFrame();
+				// The hunter's conditions step each frame as Hunter.Update steps them.
+				hunter_.Condition.Update(master_, hunter_);
+				if (frames == 0) Assert.True(hunter_.Condition.IsActive(Hunter.ConditionFactor.Poison));
+			}
+			// 100/10000 of 2000 life each whole second, for the two seconds it lasts.
+			Assert.InRange(frames, 2 * 30, 2 * 30 + 3);
+			Assert.Equal(full - 2 * 20, hunter_.Status.Life);
+		}
+	}
+}
