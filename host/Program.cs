@@ -18,6 +18,7 @@ namespace Host
 			for (int i = 0; i < frames && !Application.isQuitting; i++) Player.RunFrame();
 			Console.WriteLine("scene: " + Player.loadedLevelName + ", frame " + Player.frameCount);
 			foreach (string line in Screen()) Console.WriteLine(line);
+			Player.Quit();
 			return 0;
 		}
 

@@ -15,7 +15,9 @@ namespace Host
 			new[] { "Title", "DRAROTEC.SysResidentManager", "DRAROTEC.SysCommandManager", "DRAROTEC.SysThreadPool", "DRAROTEC.SysUIRoot",
 				"DRAROTEC.SysUIPanelManager", "DRAROTEC.SysTextData", "Simulation.SimParamManager", "Simulation.SimSeqHttpRequestManager",
 				"Simulation.SimLoading", "Simulation.SimUIManager", "Simulation.SimResourceLoadManager", "Simulation.SimTitleRoot" },
-			new[] { "SimRoot", "DRAROTEC.SysCommandManager", "Simulation.SimRoot" },
+			new[] { "SimRoot", "DRAROTEC.SysResidentManager", "DRAROTEC.SysCommandManager", "DRAROTEC.SysThreadPool", "DRAROTEC.SysUIRoot",
+				"DRAROTEC.SysUIPanelManager", "DRAROTEC.SysTextData", "Simulation.SimParamManager", "Simulation.SimSeqHttpRequestManager",
+				"Simulation.SimLoading", "Simulation.SimUIManager", "Simulation.SimResourceLoadManager", "UICamera", "Simulation.SimRoot" },
 			new[] { "BattleScene", "DRAROTEC.SysResidentManager", "DRAROTEC.SysCommandManager", "DRAROTEC.SysThreadPool", "DRAROTEC.SysUIRoot",
 				"DRAROTEC.SysUIPanelManager", "DRAROTEC.SysTextData", "DRAROTEC.SysDebugDisplayManager", "Simulation.SimParamManager",
 				"Rpg.RpgNegotiator", "Rpg.RpgUIManager", "Rpg.RpgResourceManager", "Rpg.RpgParamManager", "Rpg.RpgDebugFlag",
@@ -25,9 +27,9 @@ namespace Host
 				"Rpg.RpgOperationRecognize", "Rpg.RpgDebugFlag", "Rpg.RpgModelPlacement", "Rpg.RpgBackgroundManager", "Rpg.RpgRoot" },
 			new[] { "TestHunterView", "viewer.TestHunterView" },
 			new[] { "TestMonsterView", "TestMonsterView" },
-			new[] { "TestResourceLoad", "TestResourceLoad" },
-			new[] { "TestSysDownloader", "TestSysDownloader" },
-			new[] { "TestSysWWWProxy", "TestSysWWWProxy" },
+			new[] { "TestResourceLoad", "Test.TestResourceLoad" },
+			new[] { "TestSysDownloader", "DRAROTEC.SysCommandManager", "TestSysDownloader" },
+			new[] { "TestSysWWWProxy", "DRAROTEC.SysCommandManager", "DRAROTEC.SysWWWProxyManager", "TestSysWWWProxy" },
 			new[] { "SampleSphingo", "Sphingo", "SampleSphingo" },
 		};
 
@@ -48,6 +50,8 @@ namespace Host
 					{
 						Type t = game.GetType(types[i]);
 						if (t == null) { UnityEngine.Debug.LogWarning("scene " + types[0] + ": " + types[i] + " is not in the build"); continue; }
+						// A sequence or command executer is no behaviour: the scene starts it, and it joins SysCommandManager.
+						if (!typeof(Component).IsAssignableFrom(t)) { Activator.CreateInstance(t); continue; }
 						// The references the scene wires (panels, cameras, ...) can't be had: each object is blank,
 						// its serialized references filled with blank objects, as a prefab without art is.
 						var go = (GameObject)UnityEngine.Object.Instantiate(Player.Placeholder(t.Name));

@@ -90,14 +90,16 @@ namespace UnityEngine
 		{
 			foreach (KeyValuePair<float, Object> d in delayed_.ToArray())
 				if (Time.time >= d.Key) { delayed_.Remove(d); destroyQueue_.Add(d.Value); }
-			while (destroyQueue_.Count > 0)
+			for (int pass = 0; pass < 2; pass++)
 			{
-				Object[] queue = destroyQueue_.ToArray();
-				destroyQueue_.Clear();
-				foreach (Object o in queue) DestroyNow(o);
-			}
-			if (pendingScene_ != null)
-			{
+				while (destroyQueue_.Count > 0)
+				{
+					Object[] queue = destroyQueue_.ToArray();
+					destroyQueue_.Clear();
+					foreach (Object o in queue) DestroyNow(o);
+				}
+				// What the new scene's Awake destroys goes before its first Start, as in Unity.
+				if (pass > 0 || pendingScene_ == null) break;
 				string name = pendingScene_;
 				pendingScene_ = null;
 				LoadSceneNow(name);
@@ -223,6 +225,12 @@ namespace UnityEngine
 		}
 
 		static void Call(MonoBehaviour m, string name) { CallMessage(m, name, null); }
+
+		/// <summary>The program ends: every behaviour gets OnApplicationQuit, as Unity sends it.</summary>
+		public static void Quit()
+		{
+			foreach (MonoBehaviour m in ActiveBehaviours()) Call(m, "OnApplicationQuit");
+		}
 
 		internal static void CallMessage(MonoBehaviour m, string name, object arg)
 		{
