@@ -27,7 +27,9 @@ public class TestSysWWWProxy : SysSequenceBase
 			{
 				// Phase 0 requests the download once; phase 1 polls on each call until done or
 				// errored.
-				www_ = SysWWWProxy.LoadFromCacheOrDownload( "http://www.yahoo.co.jp", 0 );
+				// The page comes from the download server of the build setting (this machine's stand-in).
+				if( SysBuildSetting.instance == null ) SysBuildSettingUtil.LoadBuildSetting();
+				www_ = SysWWWProxy.LoadFromCacheOrDownload( SysBuildSetting.downloadServer, 0 );
 				++phase;
 			}
 			break;
