@@ -23,7 +23,7 @@ namespace Host
 		}
 
 		/// <summary>What is on screen: every shown window or view (an instantiated prefab, its art blank here) and the
-		/// text of every active label, with the object that shows it.</summary>
+		/// text of every active label, with the object that shows it; then what the last OnGUI pass showed.</summary>
 		public static List<string> Screen()
 		{
 			var lines = new List<string>();
@@ -41,6 +41,7 @@ namespace Host
 					if (!string.IsNullOrEmpty(value)) lines.Add(go.name + ": " + value);
 				}
 			}
+			foreach (string text in GUI.shown) lines.Add("gui: " + text);
 			return lines;
 		}
 	}

@@ -55,13 +55,16 @@ namespace UnityEngine
 					if (c is MonoBehaviour) CallMessage((MonoBehaviour)c, "OnLevelWasLoaded", loadedLevel);
 		}
 
-		/// <summary>One frame: Start, Update, coroutines, LateUpdate, invokes, then frame-end destroys and scene loads.</summary>
+		/// <summary>One frame: Start, FixedUpdate (once per fixed step passed), Update, coroutines, invokes, LateUpdate,
+		/// OnGUI (one GUI pass), then frame-end destroys and scene loads.</summary>
 		public static void RunFrame()
 		{
 			frameCount++;
 			Time.Advance();
 			List<MonoBehaviour> behaviours = ActiveBehaviours();
 			foreach (MonoBehaviour m in behaviours) if (Runs(m) && !m.started_) { m.started_ = true; Call(m, "Start"); }
+			while (Time.FixedStep())
+				foreach (MonoBehaviour m in behaviours) if (Runs(m)) Call(m, "FixedUpdate");
 			foreach (MonoBehaviour m in behaviours) if (Runs(m)) Call(m, "Update");
 			foreach (MonoBehaviour m in behaviours)
 			{
@@ -71,6 +74,9 @@ namespace UnityEngine
 			}
 			RunInvokes();
 			foreach (MonoBehaviour m in behaviours) if (Runs(m)) Call(m, "LateUpdate");
+			GUI.BeginPass();
+			foreach (MonoBehaviour m in behaviours) if (Runs(m)) Call(m, "OnGUI");
+			GUI.EndPass();
 			EndOfFrame();
 			Input.EndFrame();
 		}
@@ -410,7 +416,8 @@ namespace UnityEngine
 	public static class Time
 	{
 		static readonly System.Diagnostics.Stopwatch clock_ = System.Diagnostics.Stopwatch.StartNew();
-		static float unscaledDelta_ = 1f / 30f;
+		static double lastFrame_;
+		static float unscaledDelta_;
 		public static float timeScale { get; set; } = 1f;
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get { return unscaledDelta_; } }
@@ -418,20 +425,33 @@ namespace UnityEngine
 		public static float unscaledTime { get; private set; }
 		public static float timeSinceLevelLoad { get { return time; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedTime { get { return time; } }
+		public static float fixedTime { get; private set; }
 		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float maximumDeltaTime { get; set; } = 0.3333333f;
 		public static int frameCount { get { return Player.frameCount; } }
 		public static float realtimeSinceStartup { get { return (float)clock_.Elapsed.TotalSeconds; } }
 
-		/// <summary>Each frame lasts 1/targetFrameRate of game time (30 frames a second when unset).</summary>
+		/// <summary>A frame waits for its turn at targetFrameRate (30 a second when unset, as on a phone) and lasts the
+		/// real time since the last one, at most maximumDeltaTime.</summary>
 		internal static void Advance()
 		{
 			int rate = Application.targetFrameRate > 0 ? Application.targetFrameRate : 30;
-			unscaledDelta_ = 1f / rate;
-			deltaTime = unscaledDelta_ * timeScale;
+			double wait = lastFrame_ + 1.0 / rate - clock_.Elapsed.TotalSeconds;
+			if (wait > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(wait));
+			double now = clock_.Elapsed.TotalSeconds;
+			unscaledDelta_ = (float)(now - lastFrame_);
+			lastFrame_ = now;
+			deltaTime = Mathf.Min(unscaledDelta_, maximumDeltaTime) * timeScale;
 			time += deltaTime;
 			unscaledTime += unscaledDelta_;
+		}
+
+		/// <summary>Moves fixedTime one fixedDeltaTime on while it stays within time: one FixedUpdate each.</summary>
+		internal static bool FixedStep()
+		{
+			if (fixedTime + fixedDeltaTime > time) return false;
+			fixedTime += fixedDeltaTime;
+			return true;
 		}
 	}
 }
