@@ -1,6 +1,7 @@
 // The scene table: what each of the game's scenes holds at its root. Unity's scene files can't be had,
 // so each scene is built here from the root behaviour and the singletons that scene carries.
 using System;
+using System.Reflection;
 using UnityEngine;
 
 namespace Host
@@ -35,6 +36,12 @@ namespace Host
 			new[] { "SampleSphingo", "Sphingo", "SampleSphingo" },
 		};
 
+		// What a scene wires to one of the project's assets (under Assets/): type, serialized field, asset path.
+		static readonly string[][] assets =
+		{
+			new[] { "DRAROTEC.SysTextData", "_jsonText", "Assets/Text/ui_label.ja.txt" },
+		};
+
 		static bool added_;
 
 		/// <summary>Fills the player's scene table once; level 0 is "bootstrap".</summary>
@@ -42,7 +49,7 @@ namespace Host
 		{
 			if (added_) return;
 			added_ = true;
-			System.Reflection.Assembly game = typeof(SysSingletonBase<>).Assembly;
+			Assembly game = typeof(SysSingletonBase<>).Assembly;
 			foreach (string[] scene in table)
 			{
 				string[] types = scene;
@@ -66,7 +73,10 @@ namespace Host
 		{
 			var go = (GameObject)UnityEngine.Object.Instantiate(Player.Placeholder(t.Name));
 			go.name = t.Name;
-			return go.AddComponent(t);
+			Component c = go.AddComponent(t);
+			foreach (string[] a in assets)
+				if (a[0] == t.FullName) t.GetField(a[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, Resources.Load(a[2]));
+			return c;
 		}
 	}
 }

@@ -88,13 +88,15 @@ namespace UnityEngine
 	public sealed class Animation : Behaviour, IEnumerable
 	{
 		readonly List<AnimationState> states_ = new List<AnimationState>();
-		public AnimationClip clip { get; set; }
+		AnimationClip clip_;
+		// A blank Animation (its art is missing) has a blank clip, and a blank state for any clip name asked of it.
+		public AnimationClip clip { get { return clip_ == null && gameObject_.placeholder_ ? clip_ = new AnimationClip() : clip_; } set { clip_ = value; } }
 		public WrapMode wrapMode { get; set; }
 		public bool playAutomatically { get; set; } = true;
 		public bool animatePhysics { get; set; }
 		public AnimationCullingType cullingType { get; set; }
 
-		public AnimationState this[string name] { get { return states_.Find(s => s.name == name); } }
+		public AnimationState this[string name] { get { return state(name); } }
 		public IEnumerator GetEnumerator() { return states_.ToArray().GetEnumerator(); }
 		public int GetClipCount() { return states_.Count; }
 		public AnimationClip GetClip(string name) { AnimationState s = this[name]; return s == null ? null : s.clip; }
@@ -108,8 +110,9 @@ namespace UnityEngine
 
 		AnimationState state(string name)
 		{
-			AnimationState s = this[name];
-			if (s == null && clip != null && clip.name == name) { s = new AnimationState(this, clip, name); states_.Add(s); }
+			AnimationState s = states_.Find(o => o.name == name);
+			if (s == null && clip_ != null && clip_.name == name) states_.Add(s = new AnimationState(this, clip_, name));
+			if (s == null && gameObject_.placeholder_) states_.Add(s = new AnimationState(this, new AnimationClip { name = name }, name));
 			return s;
 		}
 

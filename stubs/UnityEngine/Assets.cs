@@ -1,38 +1,22 @@
-// Part of the UnityEngine stand-in (the engine can't be had here): asset loading. The art does not exist, so
-// Resources and asset bundles answer with blank placeholders named after the asset; WWW really fetches
+// Part of the UnityEngine stand-in (the engine can't be had here): asset loading. Resources and asset bundles
+// answer with the project's files under Assets/ where they are there; the art does not exist, so for it they
+// answer with blank placeholders named after the asset; WWW really fetches
 // http(s):// and file:// addresses on a background task.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Text;
+using System.Text.Json;
 using System.Threading.Tasks;
 
 namespace UnityEngine
 {
 	public static class Resources
 	{
-		// Where Resources.Load of a text asset looks for the file (beside the program, then the data path).
-		static string find(string path)
-		{
-			foreach (string root in new[] { Path.Combine(AppContext.BaseDirectory, "Resources"), Path.Combine(Application.dataPath, "Resources") })
-				foreach (string ext in new[] { "", ".txt", ".json", ".bytes", ".xml", ".csv" })
-					if (File.Exists(Path.Combine(root, path + ext))) return Path.Combine(root, path + ext);
-			return null;
-		}
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-		public static Object Load(string path, Type systemTypeInstance)
-		{
-			// A text file that ships with the program loads as a TextAsset; a text asset found nowhere is null.
-			if (systemTypeInstance == typeof(TextAsset) || systemTypeInstance == typeof(Object))
-			{
-				string file = find(path);
-				if (file != null) return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(path) };
-				if (systemTypeInstance == typeof(TextAsset)) return null;
-			}
-			return cache_.Get(path, systemTypeInstance);
-		}
+		public static Object Load(string path, Type systemTypeInstance) { return cache_.Get(path, systemTypeInstance); }
 		static readonly AssetCache cache_ = new AssetCache();
 		public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
 		public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
@@ -43,7 +27,8 @@ namespace UnityEngine
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
 	}
 
-	// The same name and type load the same blank asset again, as a loaded asset stays loaded.
+	// The same name and type load the same asset again, as a loaded asset stays loaded: the project's file
+	// under Assets/ where there is one, else (art, which does not exist here) a blank placeholder.
 	sealed class AssetCache
 	{
 		readonly Dictionary<string, Object> assets_ = new Dictionary<string, Object>();
@@ -51,7 +36,47 @@ namespace UnityEngine
 		{
 			string key = (type == null ? "" : type.FullName) + ":" + name;
 			Object o;
-			if (!assets_.TryGetValue(key, out o) || o == null) assets_[key] = o = Player.BlankAsset(name, type);
+			if (assets_.TryGetValue(key, out o) && o != null) return o;
+			o = AssetFile.Load(name, type);
+			// A text or data asset that is not there is null, as in Unity.
+			if (o == null && (type == typeof(TextAsset) || typeof(ScriptableObject).IsAssignableFrom(type))) return null;
+			return assets_[key] = o ?? Player.BlankAsset(name, type);
+		}
+	}
+
+	/// <summary>The project's assets that ship beside the program (the repo's Assets/ folder): a text file loads as
+	/// a TextAsset, a ScriptableObject asset (.asset, JSON of its serialized fields) as its type with those fields.</summary>
+	static class AssetFile
+	{
+		static readonly string root_ = Path.Combine(AppContext.BaseDirectory, "Assets");
+
+		// A name as Resources loads it (under a Resources folder, no extension) or as a bundle does (the path from Assets/).
+		static string find(string name)
+		{
+			name = name.Replace('\\', '/');
+			if (name.StartsWith("Assets/", StringComparison.Ordinal)) name = name.Substring("Assets/".Length);
+			foreach (string dir in new[] { root_, Path.Combine(root_, "Resources") })
+				foreach (string ext in new[] { "", ".txt", ".json", ".bytes", ".xml", ".csv", ".asset" })
+					if (File.Exists(Path.Combine(dir, name + ext))) return Path.Combine(dir, name + ext);
+			return null;
+		}
+
+		public static Object Load(string name, Type type)
+		{
+			string file = name == null ? null : find(name);
+			if (file == null) return null;
+			Object o;
+			if (file.EndsWith(".asset", StringComparison.Ordinal))
+			{
+				// A load that names no type takes the asset's own type, whose name the asset file bears.
+				Type t = typeof(ScriptableObject).IsAssignableFrom(type) ? type : Player.TypeNamed(Path.GetFileNameWithoutExtension(file), typeof(ScriptableObject));
+				if (t == null || type != null && !type.IsAssignableFrom(t)) return null;
+				o = ScriptableObject.CreateInstance(t);
+				using (JsonDocument json = JsonDocument.Parse(File.ReadAllBytes(file))) Serialized.ReadFields(o, json.RootElement);
+			}
+			else if (type == null || type.IsAssignableFrom(typeof(TextAsset))) o = new TextAsset(File.ReadAllBytes(file));
+			else return null;
+			o.name = Path.GetFileNameWithoutExtension(name);
 			return o;
 		}
 	}

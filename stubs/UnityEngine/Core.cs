@@ -162,11 +162,8 @@ namespace UnityEngine
 				// An abstract type asked of a blank prefab: the prefab holds the subclass it is named after.
 				string n = name.Replace("(Clone)", "");
 				n = n.Substring(n.LastIndexOf('/') + 1);
-				Type[] types;
-				try { types = type.Assembly.GetTypes(); }
-				catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types; }
-				foreach (Type t in types)
-					if (t != null && t.Name == n && !t.IsAbstract && type.IsAssignableFrom(t)) return AddComponent(t);
+				Type t = Player.TypeNamed(n, type);
+				if (t != null) return AddComponent(t);
 			}
 			return null;
 		}

@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -277,6 +278,20 @@ namespace UnityEngine
 			return o;
 		}
 
+		/// <summary>The concrete type of that name that derives from the given one, in any loaded assembly.</summary>
+		internal static Type TypeNamed(string name, Type baseType)
+		{
+			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type[] types;
+				try { types = a.GetTypes(); }
+				catch (ReflectionTypeLoadException e) { types = e.Types; }
+				foreach (Type t in types)
+					if (t != null && t.Name == name && !t.IsAbstract && baseType.IsAssignableFrom(t)) return t;
+			}
+			return null;
+		}
+
 		internal static Transform TransformOf(Object o)
 		{
 			if (o is GameObject) return ((GameObject)o).transform;
@@ -351,59 +366,103 @@ namespace UnityEngine
 			foreach (FieldInfo f in Fields(src.GetType(), typeof(Component)))
 			{
 				if (f.IsInitOnly || f.Name.EndsWith("_", StringComparison.Ordinal) && f.DeclaringType.Assembly == typeof(Object).Assembly) continue;
-				object v = f.GetValue(src);
-				var o = v as Object;
-				Object mapped;
-				if (!ReferenceEquals(o, null) && map.TryGetValue(o, out mapped)) v = mapped;
-				f.SetValue(dst, v);
+				f.SetValue(dst, Serialized.IsSerialized(f) ? CopyValue(f.GetValue(src), map) : MapReference(f.GetValue(src), map));
 			}
 		}
 
+		static object MapReference(object v, Dictionary<Object, Object> map)
+		{
+			var o = v as Object;
+			Object mapped;
+			return !ReferenceEquals(o, null) && map.TryGetValue(o, out mapped) ? mapped : v;
+		}
+
+		// A serialized value copied as Instantiate copies it: arrays, lists and plain objects by value, references to
+		// the original's objects pointed at the clone's.
+		static object CopyValue(object v, Dictionary<Object, Object> map)
+		{
+			if (v == null || v is Object) return MapReference(v, map);
+			Type t = v.GetType();
+			if (Serialized.ElementType(t) != null)
+			{
+				IList list = Serialized.NewList(t, ((IList)v).Count);
+				for (int i = 0; i < list.Count; i++) list[i] = CopyValue(((IList)v)[i], map);
+				return list;
+			}
+			if (!Serialized.IsPlain(t)) return v;
+			object copy = MemberwiseCopy(v);
+			foreach (FieldInfo f in Fields(t, null)) if (Serialized.IsSerialized(f)) f.SetValue(copy, CopyValue(f.GetValue(v), map));
+			return copy;
+		}
+
 		/// <summary>Fills a blank component's null serialized references to engine objects with blank objects, so
-		/// that code that reaches into a prefab that does not exist finds something to talk to.</summary>
+		/// that code that reaches into a prefab that does not exist finds something to talk to; what a blank can't
+		/// know (array lengths, sizes, references the prefab does not hold) comes from the prefab shapes.</summary>
 		internal static void FillBlankReferences(Component c) { Fill(c, 0); }
 
 		static void Fill(Component c, int depth)
 		{
-			if (depth > 3) return;
-			foreach (FieldInfo f in Fields(c.GetType(), typeof(Component)))
+			if (depth <= 3) FillFields(c, c, depth, PrefabShapes.For(c));
+		}
+
+		static void FillFields(object o, Component owner, int depth, JsonElement shape)
+		{
+			foreach (FieldInfo f in Fields(o.GetType(), typeof(Component)))
 			{
-				if (f.IsStatic || f.IsInitOnly || f.DeclaringType.Assembly == typeof(Object).Assembly) continue;
-				if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-				if (f.GetCustomAttribute<NonSerializedAttribute>() != null || f.GetCustomAttribute<HideInInspector>() != null && !f.IsPublic) continue;
-				Type ft = f.FieldType;
-				// A serialized array is never null in a prefab: without art it is empty.
-				if (ft.IsArray && f.GetValue(c) == null) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
-				if (!typeof(Object).IsAssignableFrom(ft) || f.GetValue(c) != null) continue;
-				object blank = null;
-				if (ft == typeof(GameObject) || ft == typeof(Transform))
+				if (!Serialized.IsSerialized(f) || f.DeclaringType.Assembly == typeof(Object).Assembly || f.GetCustomAttribute<HideInInspector>() != null && !f.IsPublic) continue;
+				Type ft = f.FieldType, et = Serialized.ElementType(ft);
+				JsonElement given;
+				if (shape.ValueKind == JsonValueKind.Object && shape.TryGetProperty(f.Name, out given))
 				{
-					var child = new GameObject(f.Name);
-					child.placeholder_ = true;
-					child.transform.SetParent(c.transform, false);
-					blank = ft == typeof(GameObject) ? (object)child : child.transform;
+					// null: a reference the prefab does not hold; a number for an array: that many blank elements.
+					if (given.ValueKind == JsonValueKind.Null) continue;
+					f.SetValue(o, et != null && given.ValueKind == JsonValueKind.Number ? Serialized.NewList(ft, given.GetInt32()) : Serialized.Value(given, ft));
 				}
-				else if (typeof(Component).IsAssignableFrom(ft))
+				object v = f.GetValue(o);
+				if (et != null)
 				{
-					if (ft.IsAbstract) continue;
-					var child = new GameObject(f.Name);
-					child.placeholder_ = true;
-					child.activeSelf_ = false;
-					child.transform.SetParent(c.transform, false);
-					var nc = (Component)Activator.CreateInstance(ft, true);
-					nc.gameObject_ = child;
-					child.components_.Add(nc);
-					Fill(nc, depth + 1);
-					child.activeSelf_ = true;
-					if (child.activeInHierarchy) foreach (MonoBehaviour m in Collect<MonoBehaviour>(child, false, false)) Wake(m);
-					blank = nc;
+					// A serialized array is never null in a prefab: without art it is empty; one the class sizes keeps its size.
+					if (v == null) f.SetValue(o, v = Serialized.NewList(ft, 0));
+					var list = (IList)v;
+					for (int i = 0; i < list.Count; i++)
+						if (list[i] == null) list[i] = Blank(et, f.Name, owner, depth);
+						else if (Serialized.IsPlain(et) && !et.IsValueType) FillFields(list[i], owner, depth + 1, default(JsonElement));
 				}
-				else if (!ft.IsAbstract && ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
-				{
-					blank = Activator.CreateInstance(ft, true);
-				}
-				if (blank != null) f.SetValue(c, blank);
+				else if (v == null) f.SetValue(o, Blank(ft, f.Name, owner, depth));
+				else if (Serialized.IsPlain(ft) && !ft.IsValueType) FillFields(v, owner, depth + 1, default(JsonElement));
 			}
+		}
+
+		// A blank of a serialized field's type: an engine object on a blank child of the owner, or a plain object.
+		static object Blank(Type ft, string name, Component owner, int depth)
+		{
+			if (ft.IsAbstract || depth > 3) return null;
+			if (ft == typeof(GameObject) || ft == typeof(Transform))
+			{
+				var child = new GameObject(name);
+				child.placeholder_ = true;
+				child.transform.SetParent(owner.transform, false);
+				return ft == typeof(GameObject) ? (object)child : child.transform;
+			}
+			if (typeof(Component).IsAssignableFrom(ft))
+			{
+				var child = new GameObject(name);
+				child.placeholder_ = true;
+				child.activeSelf_ = false;
+				child.transform.SetParent(owner.transform, false);
+				var nc = (Component)Activator.CreateInstance(ft, true);
+				nc.gameObject_ = child;
+				child.components_.Add(nc);
+				Fill(nc, depth + 1);
+				child.activeSelf_ = true;
+				if (child.activeInHierarchy) foreach (MonoBehaviour m in Collect<MonoBehaviour>(child, false, false)) Wake(m);
+				return nc;
+			}
+			if (!typeof(Object).IsAssignableFrom(ft) && (!Serialized.IsPlain(ft) || ft.IsValueType)) return null;
+			if (ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
+			object blank = Activator.CreateInstance(ft, true);
+			if (!(blank is Object)) FillFields(blank, owner, depth + 1, default(JsonElement));
+			return blank;
 		}
 	}
 
