@@ -56,7 +56,7 @@ namespace UnityEngine
 			name = name.Replace('\\', '/');
 			if (name.StartsWith("Assets/", StringComparison.Ordinal)) name = name.Substring("Assets/".Length);
 			foreach (string dir in new[] { root_, Path.Combine(root_, "Resources") })
-				foreach (string ext in new[] { "", ".txt", ".json", ".bytes", ".xml", ".csv", ".asset" })
+				foreach (string ext in new[] { "", ".txt", ".json", ".bytes", ".xml", ".csv", ".asset", ".mat" })
 					if (File.Exists(Path.Combine(dir, name + ext))) return Path.Combine(dir, name + ext);
 			return null;
 		}
@@ -74,6 +74,8 @@ namespace UnityEngine
 				o = ScriptableObject.CreateInstance(t);
 				using (JsonDocument json = JsonDocument.Parse(File.ReadAllBytes(file))) Serialized.ReadFields(o, json.RootElement);
 			}
+			// A material: its shader and textures are art, which is not here.
+			else if (file.EndsWith(".mat", StringComparison.Ordinal) && (type == null || type.IsAssignableFrom(typeof(Material)))) o = new Material((Shader)null);
 			else if (type == null || type.IsAssignableFrom(typeof(TextAsset))) o = new TextAsset(File.ReadAllBytes(file));
 			else return null;
 			o.name = Path.GetFileNameWithoutExtension(name);

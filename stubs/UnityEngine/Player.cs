@@ -417,7 +417,7 @@ namespace UnityEngine
 			{
 				if (!Serialized.IsSerialized(f) || f.DeclaringType.Assembly == typeof(Object).Assembly || f.GetCustomAttribute<HideInInspector>() != null && !f.IsPublic) continue;
 				Type ft = f.FieldType, et = Serialized.ElementType(ft);
-				JsonElement given;
+				JsonElement given = default(JsonElement);
 				if (shape.ValueKind == JsonValueKind.Object && shape.TryGetProperty(f.Name, out given))
 				{
 					// null: a reference the prefab does not hold; a number for an array: that many blank elements.
@@ -431,7 +431,12 @@ namespace UnityEngine
 					if (v == null) f.SetValue(o, v = Serialized.NewList(ft, 0));
 					var list = (IList)v;
 					for (int i = 0; i < list.Count; i++)
-						if (list[i] == null) list[i] = Blank(et, f.Name, owner, depth);
+						if (list[i] == null)
+						{
+							list[i] = Blank(et, f.Name, owner, depth);
+							// Engine objects given as objects: blanks with those fields.
+							if (list[i] != null && given.ValueKind == JsonValueKind.Array) Serialized.ReadFields(list[i], given[i]);
+						}
 						else if (Serialized.IsPlain(et) && !et.IsValueType) FillFields(list[i], owner, depth + 1, default(JsonElement));
 				}
 				else if (v == null) f.SetValue(o, Blank(ft, f.Name, owner, depth));
