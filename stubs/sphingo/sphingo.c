@@ -17,7 +17,10 @@
  * their event queues (spGetEvtInfo / spRecvEvent); game data goes to the per-channel data
  * queues of the members of the room or lobby it was sent to (spGetGameDataInfo /
  * spRecvGameData). spExecRecvServer calls the registered callbacks for what has arrived.
- * spExit ends the library and the in-process server with it.
+ * Several clients of one process may use it at once (each spInit/spExit pair is one client):
+ * spExit closes the connections its client has left, and the server ends with the last one.
+ * A room made with the game-server attribute gets a game server (gs_* below) that answers the
+ * system data of the callers' game (Rpg.RpgNegotiator.CmdType) from what its users send.
  */
 #include <stddef.h>
 #include <stdint.h>
@@ -76,6 +79,7 @@ enum {
 #define SPID_DISTRIBUTOR 0x30000000u
 #define SPID_LOBBY       0x40000000u
 #define SPID_ROOM        0x50000000u
+#define SPID_GAMESERVER  0x60000000u
 #define SPID_KIND(s)     ((s) & 0xF0000000u)
 #define ATTR_PERMIT_JOIN      0x80000000u
 #define ATTR_ROOM_LOCKED      0x40000000u
@@ -90,6 +94,7 @@ enum {
 #define PROP_LOCK_PASSWORD 0x42
 #define OBJINFOFLAG_CREATED 0x04
 #define MULTICAST_ALL_BIT  0x1
+#define MULTICAST_GS_BIT   0x2
 
 /* ---- structs passed by the callers (Dorbetor.SphingoDef layouts) ---- */
 typedef struct { uint32_t TranspAddr; uint16_t portNo; int16_t reserved; } SPS_ADDR_INFO;
@@ -160,7 +165,7 @@ typedef void (*ch_cb_t)(void *ses, int32_t chno, void **userdata);
 typedef struct msg { struct msg *next; int32_t cmd; uint32_t src; int32_t size; int notified; uint8_t data[]; } msg_t;
 typedef struct { msg_t *head, *tail; int count; } queue_t;
 typedef struct { uint8_t type, len; uint8_t val[255]; } prop_t;
-typedef struct { int used; uint32_t spid, parent, attr; int nprop; prop_t prop[MAX_PROP]; } obj_t;
+typedef struct { int used; uint32_t spid, parent, attr, owner; int nprop; prop_t prop[MAX_PROP]; } obj_t;   /* owner: the user who created it */
 
 enum { CONN_LOGIN = 1, CONN_MATCH, CONN_DIST };
 typedef struct {
@@ -333,6 +338,130 @@ static void reply_basic(conn_t *c, int32_t cmd, uint32_t src, int32_t result, ui
 	reply(c, cmd, src, &r, sizeof(r));
 }
 
+/* ======================================================================= */
+/*  Game server: one per room made with the game-server attribute          */
+/* ======================================================================= */
+/* It speaks the callers' system data on one channel (DalreNor's DistributorEx.systemDataCh):
+ * a header {cmdId, version} then the packet of Rpg.RpgNegotiator for that command. */
+#define GS_CH    18
+#define GS_USERS 4                     /* RpgNegotiator.maxRoomUserCount: slots of the user list */
+enum {
+	GS_EVT_EXEC = 0, GS_EVT_USER_LIST, GS_CMD_ROOM_CREATE, GS_RSP_ROOM_CREATE, GS_EVT_ROOM_DESTROY,
+	GS_CMD_ROOM_JOIN, GS_RSP_ROOM_JOIN, GS_EVT_ROOM_LEAVE, GS_EVT_ROOM_EXIT, GS_CMD_ACT_DISPATCH,
+	GS_RSP_ACT_DISPATCH, GS_EVT_ACT_ROUND_RESULT, GS_CMD_ACT_END, GS_RSP_ACT_END, GS_CMD_CONTINUE, GS_EVT_CONTINUE
+};
+typedef struct { uint32_t cmdId, version; } gs_head_t;
+/* RpgNegotiator.PacketUserProperty: what the server knows of a user is its ids; the rest stays blank. */
+typedef struct { int32_t userId; uint32_t userSPID; char name[40]; uint16_t nameLen; uint8_t gender, face; uint16_t hunterRank, status; uint8_t rest[440]; } gs_user_prop_t;
+_Static_assert(sizeof(gs_user_prop_t) == 496, "PacketUserProperty layout");
+typedef struct { uint32_t user; int32_t userId; uint32_t deck; } gs_member_t;
+typedef struct {
+	int used, dispatched, rounds, lastRound, serial;
+	uint32_t spid, room, host, continuer;
+	gs_member_t m[GS_USERS];
+} gs_t;
+static gs_t g_gs[MAX_CONN];
+static uint32_t g_nextGs;
+
+static gs_t *gs_of_room(uint32_t room) {
+	for (int i = 0; i < MAX_CONN; i++) if (g_gs[i].used && g_gs[i].room == room) return &g_gs[i];
+	return NULL;
+}
+static gs_t *gs_find(uint32_t spid) {
+	for (int i = 0; i < MAX_CONN; i++) if (g_gs[i].used && g_gs[i].spid == spid) return &g_gs[i];
+	return NULL;
+}
+/* A system packet from the game server to one user (to: a connection) or to every member of its room. */
+static void gs_send(gs_t *g, conn_t *to, uint32_t cmdId, const void *data, int size) {
+	uint8_t buf[sizeof(gs_head_t) + GS_USERS * sizeof(gs_user_prop_t)];
+	gs_head_t h = { cmdId, 1 };
+	memcpy(buf, &h, sizeof(h));
+	if (size) memcpy(buf + sizeof(h), data, (size_t)size);
+	for (int i = 0; i < MAX_CONN; i++) {
+		conn_t *c = &G.conn[i];
+		if (to ? c == to : member_of(c, g->room)) q_push(&c->dataq[GS_CH], RECIEVE_DATA_PACKET, g->spid, buf, (int)sizeof(h) + size);
+	}
+}
+static gs_member_t *gs_member(gs_t *g, uint32_t user) {
+	for (int i = 0; i < GS_USERS; i++) if (g->m[i].user == user) return &g->m[i];
+	return NULL;
+}
+static void gs_user_list(gs_t *g) {
+	gs_user_prop_t list[GS_USERS];
+	memset(list, 0, sizeof(list));
+	for (int i = 0; i < GS_USERS; i++) { list[i].userId = g->m[i].userId; list[i].userSPID = g->m[i].user; }
+	gs_send(g, NULL, GS_EVT_USER_LIST, list, sizeof(list));
+}
+/* The room-create exec event: the game server is up, its SPID for the creator to talk to. */
+static void gs_start(conn_t *c, obj_t *room) {
+	for (int i = 0; i < MAX_CONN; i++) if (!g_gs[i].used) {
+		gs_t *g = &g_gs[i];
+		memset(g, 0, sizeof(*g));
+		g->used = 1; g->spid = SPID_GAMESERVER | ++g_nextGs; g->room = room->spid; g->host = c->user;
+		gs_send(g, c, GS_EVT_EXEC, &g->spid, sizeof(g->spid));
+		return;
+	}
+}
+static void gs_leave(gs_t *g, uint32_t user) {
+	gs_member_t *m = gs_member(g, user);
+	if (!m) return;
+	memset(m, 0, sizeof(*m));
+	gs_user_list(g);
+}
+/* What the game server does with one system packet of a user of its room. */
+static void gs_receive(gs_t *g, conn_t *c, int chno, const uint8_t *data, int size) {
+	gs_head_t h;
+	if (chno != GS_CH || size < (int)sizeof(h) || c->room != g->room) return;
+	memcpy(&h, data, sizeof(h));
+	data += sizeof(h); size -= (int)sizeof(h);
+	struct { uint32_t resCode, dummy; } res = { 0, 0 };
+	gs_member_t *m = gs_member(g, c->user);
+	switch (h.cmdId) {
+	case GS_CMD_ROOM_CREATE:                   /* PacketRoomCreate {userId, questId, needPassword, roomType, deckNo} */
+	case GS_CMD_ROOM_JOIN: {                   /* PacketRoomJoin {userId, deckNo} */
+		int create = h.cmdId == GS_CMD_ROOM_CREATE, need = create ? 16 : 8;
+		if (!m) m = gs_member(g, 0);
+		if (size < need) res.resCode = RES_INVALID_COMMAND_DATA;
+		else if (create != (c->user == g->host)) res.resCode = RES_NOT_PERMITED;
+		else if (!m) res.resCode = RES_MAX_USERS;
+		else { m->user = c->user; memcpy(&m->userId, data, 4); memcpy(&m->deck, data + need - 4, 4); }
+		if (create) {
+			struct { uint32_t resCode, dummy; int64_t roomId; } r = { res.resCode, 0, g->room & 0x0FFFFFFFu };
+			gs_send(g, c, GS_RSP_ROOM_CREATE, &r, sizeof(r));
+		} else gs_send(g, c, GS_RSP_ROOM_JOIN, &res, sizeof(res));
+		if (!res.resCode) gs_user_list(g);
+		break;
+	}
+	case GS_EVT_ROOM_LEAVE:
+		gs_leave(g, c->user);
+		break;
+	case GS_EVT_ROOM_DESTROY:                  /* the host closes the room; its members are told by the host's multicast */
+		if (c->user == g->host) g->used = 0;
+		break;
+	case GS_CMD_ACT_DISPATCH:                  /* the host starts the battle: every member is told */
+		res.resCode = c->user != g->host ? RES_NOT_PERMITED : 0;
+		g->dispatched |= !res.resCode;
+		gs_send(g, res.resCode ? c : NULL, GS_RSP_ACT_DISPATCH, &res, sizeof(res));
+		break;
+	case GS_EVT_ACT_ROUND_RESULT:              /* PacketRoundResult {roundNo, result, startTime, endTime} */
+		if (size >= 8 && m && g->dispatched) { uint16_t no; memcpy(&no, data, 2); g->rounds++; g->lastRound = no; }
+		break;
+	case GS_CMD_ACT_END:                       /* PacketResult {result, clearTime, score} */
+		res.resCode = size < 16 ? RES_INVALID_COMMAND_DATA : !m ? RES_USER_NOT_FOUND : !g->dispatched ? RES_NOT_PERMITED : 0;
+		gs_send(g, c, GS_RSP_ACT_END, &res, sizeof(res));
+		break;
+	case GS_CMD_CONTINUE: {                    /* PacketContinue {serialId}: the first to ask for the next one gets it */
+		int32_t serial = 0;
+		if (size >= 4) memcpy(&serial, data, 4);
+		int taken = m && g->dispatched && serial == g->serial + 1;
+		if (taken) { g->serial = serial; g->continuer = c->user; }
+		struct { int32_t serialId; uint32_t userSpid; } r = { g->serial, g->continuer };
+		gs_send(g, taken ? NULL : c, GS_EVT_CONTINUE, &r, sizeof(r));
+		break;
+	}
+	}
+}
+
 static void room_leave(conn_t *c) {
 	uint32_t room = c->room;
 	if (!room) return;
@@ -340,9 +469,12 @@ static void room_leave(conn_t *c) {
 	struct { uint32_t obj, user; } ev = { room, c->user };
 	notify(room, c, EVT_LEAVE_ROOM, room, &ev, sizeof(ev));
 	obj_t *o = obj_find(room);
-	if (o && count_members(room) == 0) {       /* the last one out closes the room */
+	gs_t *g = gs_of_room(room);
+	if (g) gs_leave(g, c->user);
+	if (o && count_members(room) == 0) {       /* the last one out closes the room, and its game server ends */
 		uint32_t lobby = o->parent;
 		o->used = 0;
+		if (g) g->used = 0;
 		notify(lobby, NULL, EVT_DELETE_ROOM, lobby, &room, sizeof(room));
 	}
 }
@@ -367,6 +499,7 @@ static void room_join(conn_t *c, uint32_t room) {
 static obj_t *lobby_create(conn_t *c, uint32_t attr) {
 	obj_t *o = obj_new(SPID_LOBBY | ++G.nextLobby, c->dist, attr);
 	if (!o) return NULL;
+	o->owner = c->user;
 	struct { uint32_t obj, attr; } ev = { o->spid, attr };
 	notify(c->dist, c, EVT_CREATE_LOBBY, c->dist, &ev, sizeof(ev));
 	return o;
@@ -374,13 +507,14 @@ static obj_t *lobby_create(conn_t *c, uint32_t attr) {
 static obj_t *room_create(conn_t *c, uint32_t attr) {
 	obj_t *o = obj_new(SPID_ROOM | ++G.nextRoom, c->lobby, attr);
 	if (!o) return NULL;
+	o->owner = c->user;
 	struct { uint32_t obj, attr; } ev = { o->spid, attr };
 	notify(c->lobby, c, EVT_CREATE_ROOM, c->lobby, &ev, sizeof(ev));
 	return o;
 }
-/* Join checks of the server; 0 when the user may join. */
-static int check_join(obj_t *o, const char *passwd) {
-	if (!(o->attr & ATTR_PERMIT_JOIN)) return RES_NOT_JOIN_PERMISSION;
+/* Join checks of the server; 0 when the user may join. Its creator may join before joining is permitted. */
+static int check_join(const conn_t *c, obj_t *o, const char *passwd) {
+	if (!(o->attr & ATTR_PERMIT_JOIN) && o->owner != c->user) return RES_NOT_JOIN_PERMISSION;
 	if (SPID_KIND(o->spid) == SPID_ROOM && (o->attr & ATTR_ROOM_LOCKED)) {
 		prop_t *p = prop_get(o, PROP_LOCK_PASSWORD);
 		size_t n = passwd ? strlen(passwd) : 0;
@@ -440,6 +574,8 @@ static void server_reset(void) {
 	G.cmdcb = G.evtcb = G.logincb = G.loginevtcb = NULL;
 	memset(G.chcb, 0, sizeof(G.chcb));
 	G.pingInit = G.npings = 0;
+	memset(g_gs, 0, sizeof(g_gs));
+	g_nextGs = 0;
 }
 
 /* ======================================================================= */
@@ -461,20 +597,26 @@ SP_API int SPCM_CALC_REGISTCBK_SIZE(int num) { return 4 + (int)sizeof(SPS_REGIST
 SP_API int spInit(void *work, int worksize, int LBufNum, int Heapsize, int fundamental) {
 	(void)fundamental;
 	LOCK();
-	if (G.initialized) RET(fail(ERR_ALREADY_INITIALIZED));
 	if (!work) RET(fail(ERR_NULL_POINTER));
 	/* at least the receive buffers: the callers size the rest of the work by their own structs */
 	if (LBufNum <= 0 || Heapsize <= 0 || worksize < sbuf_work(LBufNum, Heapsize, 1)) RET(fail(ERR_INVALID_VALUE));
+	if (G.initialized) RET(SPE_OK);             /* another client of this process: the server runs on */
 	server_reset();
 	G.recvHeap = Heapsize;
 	obj_new(DIST_SPID, 0, ATTR_PERMIT_JOIN);     /* the distributor server starts */
 	G.initialized = 1;
 	RET(SPE_OK);
 }
+/* A client's end: its connections that have left their distributor close now. The server stops,
+ * as a real process would end, only when no client of this process holds a connection. */
 SP_API void spExit(void) {
 	LOCK();
-	server_reset();
-	G.initialized = 0;
+	int live = 0;
+	for (int i = 0; i < MAX_CONN; i++) {
+		if (G.conn[i].used && (G.conn[i].closing || G.conn[i].login_state == 2)) conn_free(&G.conn[i]);
+		live |= G.conn[i].used;
+	}
+	if (!live) { server_reset(); G.initialized = 0; }
 	UNLOCK();
 }
 SP_API int spSetTcpNodelayMode(void) { LOCK(); G.nodelay = 1; RET(SPE_OK); }
@@ -818,7 +960,7 @@ SP_API int spJoinToLobby(void *hdl, uint32_t lobby, uint16_t *ticket) {
 	if (!c->dist) res = RES_NOT_JOIN_DISTRIBUTOR;
 	else if (!o || SPID_KIND(lobby) != SPID_LOBBY || o->parent != c->dist) res = RES_LOBBY_NOT_FOUND;
 	else if (c->lobby) res = RES_JOIN_LOBBY;
-	else if (!(res = check_join(o, NULL))) lobby_join(c, lobby);
+	else if (!(res = check_join(c, o, NULL))) lobby_join(c, lobby);
 	reply_basic(c, CMD_JOIN_LOBBY, lobby, res, *ticket);
 	RET(SPE_OK);
 }
@@ -832,18 +974,18 @@ static int leave_lobby(void *hdl, uint16_t *ticket) {
 SP_API int spLeaveFromLobby(void *hdl, uint16_t *ticket) { return leave_lobby(hdl, ticket); }
 SP_API int spLeaveFromLobby2(void *hdl, uint16_t *ticket) { return leave_lobby(hdl, ticket); }
 
-/* No game server can be had here: a room that asks for one is refused. */
+/* A room with the game-server attribute starts its game server (of any type) once made. */
 SP_API int spCreateRoom(void *hdl, uint32_t attr, uint8_t GStype, const char *arg, uint8_t arg_size, uint16_t *ticket) {
 	(void)GStype; (void)arg; (void)arg_size;
 	REQUEST(c);
-	int32_t res = !c->dist ? RES_NOT_JOIN_DISTRIBUTOR : !c->lobby ? RES_NOT_JOIN_LOBBY : c->room ? RES_JOIN_ROOM
-		: (attr & ATTR_ROOM_USE_GS) ? RES_GSHOST_NOT_FOUND : RES_SUCCESS;
+	int32_t res = !c->dist ? RES_NOT_JOIN_DISTRIBUTOR : !c->lobby ? RES_NOT_JOIN_LOBBY : c->room ? RES_JOIN_ROOM : RES_SUCCESS;
 	uint32_t src = 0;
 	if (!res) {
 		obj_t *o = room_create(c, attr);
 		if (!o) RET(fail(ERR_TCB_FULL));
 		src = o->spid;
 		room_join(c, o->spid);
+		if (attr & ATTR_ROOM_USE_GS) gs_start(c, o);
 	}
 	reply_basic(c, CMD_CREATE_ROOM, src, res, *ticket);
 	RET(SPE_OK);
@@ -856,7 +998,7 @@ SP_API int spJoinToRoom(void *hdl, uint32_t room, const char *passwd, uint16_t *
 	else if (!o || SPID_KIND(room) != SPID_ROOM) res = RES_ROOM_NOT_FOUND;
 	else if (c->lobby != o->parent) res = RES_NOT_JOIN_LOBBY;
 	else if (c->room) res = RES_JOIN_ROOM;
-	else if (!(res = check_join(o, passwd))) room_join(c, room);
+	else if (!(res = check_join(c, o, passwd))) room_join(c, room);
 	reply_basic(c, CMD_JOIN_ROOM, room, res, *ticket);
 	RET(SPE_OK);
 }
@@ -886,14 +1028,13 @@ SP_API int spCreateJoinRoom(void *hdl, const SPS_QUERYPARAM *q, const SPS_CREATE
 	int lplen = q->LobbyPropLen > 255 ? 255 : q->LobbyPropLen, rplen = q->RoomPropLen > 255 ? 255 : q->RoomPropLen;
 	if (!c->dist) r.result = RES_NOT_JOIN_DISTRIBUTOR;
 	else if (c->lobby) r.result = RES_JOIN_LOBBY;
-	else if (q->RoomAttr & ATTR_ROOM_USE_GS) r.result = RES_GSHOST_NOT_FOUND;
 	else if ((lplen > 0 && !q->LobbyProperty) || (rplen > 0 && !q->RoomProperty)) r.result = RES_INVALID_COMMAND_DATA;
 	if (r.result) { reply(c, CMD_CREATEJOIN, 0, &r, sizeof(r)); RET(SPE_OK); }
 	obj_t *lobby = NULL, *room = NULL;
 	for (int i = 0; i < MAX_OBJ && !lobby; i++) {
 		obj_t *o = &G.obj[i];
 		if (o->used && SPID_KIND(o->spid) == SPID_LOBBY && o->parent == c->dist && (o->attr & ~ATTR_PERMIT_JOIN) == (q->LobbyAttr & ~ATTR_PERMIT_JOIN)
-				&& prop_matches(o, q->LobbyProperty, lplen) && !check_join(o, NULL)) lobby = o;
+				&& prop_matches(o, q->LobbyProperty, lplen) && !check_join(c, o, NULL)) lobby = o;
 	}
 	if (!lobby) {
 		if (!(lobby = lobby_create(c, q->LobbyAttr | ATTR_PERMIT_JOIN))) RET(fail(ERR_TCB_FULL));
@@ -904,7 +1045,7 @@ SP_API int spCreateJoinRoom(void *hdl, const SPS_QUERYPARAM *q, const SPS_CREATE
 	for (int i = 0; i < MAX_OBJ && !room; i++) {
 		obj_t *o = &G.obj[i];
 		if (o->used && SPID_KIND(o->spid) == SPID_ROOM && o->parent == lobby->spid && (o->attr & ~(ATTR_PERMIT_JOIN | ATTR_ROOM_LOCKED)) == (q->RoomAttr & ~(ATTR_PERMIT_JOIN | ATTR_ROOM_LOCKED))
-				&& prop_matches(o, q->RoomProperty, rplen) && !check_join(o, cp->RoomPasswd)) room = o;
+				&& prop_matches(o, q->RoomProperty, rplen) && !check_join(c, o, cp->RoomPasswd)) room = o;
 	}
 	if (!room) {
 		size_t pwlen = cp->RoomPasswd ? strlen(cp->RoomPasswd) : 0;
@@ -914,6 +1055,7 @@ SP_API int spCreateJoinRoom(void *hdl, const SPS_QUERYPARAM *q, const SPS_CREATE
 		if (cp->RoomMaxUser > 0) { uint16_t m = (uint16_t)cp->RoomMaxUser; prop_set(room, PROP_MAX_USERS, &m, 2); }
 		if (pwlen) prop_set(room, PROP_LOCK_PASSWORD, cp->RoomPasswd, (int)pwlen);
 		r.flag = OBJINFOFLAG_CREATED;
+		if (room->attr & ATTR_ROOM_USE_GS) gs_start(c, room);
 	}
 	room_join(c, room->spid);
 	r.lobby = lobby->spid; r.room = room->spid;
@@ -1079,13 +1221,14 @@ SP_API int spQuery(void *hdl, int objtype, uint32_t dep, int maxNum, uint32_t ma
 	reply(c, cmd, dep, buf, 8 + 8 * n);
 	RET(SPE_OK);
 }
-/* There is no game server here, so a room never has one. */
+/* Answer: the room's game server {spid, attr}, if it has one. */
 SP_API int spQueryGameServer(void *hdl, uint32_t room, uint16_t *ticket) {
 	REQUEST(c);
 	obj_t *o = obj_find(room);
+	gs_t *g = gs_of_room(room);
 	int32_t res = !c->dist ? RES_NOT_JOIN_DISTRIBUTOR : (o && SPID_KIND(room) == SPID_ROOM) ? RES_SUCCESS : RES_ROOM_NOT_FOUND;
-	struct { int32_t result; uint16_t ticketNo; int16_t objnum; } h = { res, *ticket, 0 };
-	reply(c, CMD_QUERY_GS_IN_ROOM, room, &h, sizeof(h));
+	struct { int32_t result; uint16_t ticketNo; int16_t objnum; uint32_t spid, attr; } h = { res, *ticket, (int16_t)(!res && g), g ? g->spid : 0, 0 };
+	reply(c, CMD_QUERY_GS_IN_ROOM, room, &h, h.objnum ? (int)sizeof(h) : 8);
 	RET(SPE_OK);
 }
 
@@ -1098,6 +1241,12 @@ static int send_data(void *hdl, uint32_t dest, int chno, const void *data, int l
 	if (chno < 0 || chno >= MAX_CH) RET(fail(ERR_CHANNEL_SETTING));
 	if (length < 0 || length > MAX_DATA || (length && !data)) RET(fail(length && !data ? ERR_NULL_POINTER : ERR_INVALID_VALUE));
 	uint32_t kind = SPID_KIND(dest);
+	gs_t *g = kind == SPID_GAMESERVER ? gs_find(dest) : gs_of_room(dest);
+	if (kind == SPID_GAMESERVER) {            /* to the game server of the sender's room */
+		if (!g || g->room != c->room) RET(fail(ERR_INVALID_SPID));
+		gs_receive(g, c, chno, data, length);
+		RET(SPE_OK);
+	}
 	if (!obj_find(dest) || (kind != SPID_LOBBY && kind != SPID_ROOM && kind != SPID_USER)) RET(fail(ERR_INVALID_SPID));
 	if (kind == SPID_USER) {                  /* straight to one user in this distributor */
 		conn_t *to = conn_of_user(dest);
@@ -1116,6 +1265,7 @@ static int send_data(void *hdl, uint32_t dest, int chno, const void *data, int l
 		}
 		q_push(&to->dataq[chno], RECIEVE_DATA_PACKET, c->user, data, length);
 	}
+	if (g && (mmode & MULTICAST_GS_BIT) && !users) gs_receive(g, c, chno, data, length);   /* the room's game server hears it too */
 	RET(SPE_OK);
 }
 SP_API int spSendGameData(void *hdl, uint32_t dest, int chno, const void *data, int length, int mmode) {
