@@ -41,6 +41,19 @@ namespace DRAROTEC
             streamWriter_.Flush();
         }
 
+        /// <summary>
+        /// A desktop has no location service: the request is answered at once, refused, the way a
+        /// device answers it (to the object named "SysNativePlugin").
+        /// </summary>
+        public override void RequestPermissionGetLocation()
+        {
+            GameObject plugin = GameObject.Find("SysNativePlugin");
+            if (plugin != null)
+            {
+                plugin.SendMessage("cbRequestPermissionGetLocation_", "-1");
+            }
+        }
+
         public override void LogFile(string filename)
         {
             // Only the first call opens a file and later names are ignored. The file is

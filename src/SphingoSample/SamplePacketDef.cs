@@ -54,7 +54,7 @@ namespace SphingoSample
 		/// </summary>
 		[FieldOffset( 0 )]
 		public float	f;
-		[FieldOffset( 4 )]
+		[FieldOffset( 4 ), MarshalAs( UnmanagedType.U1 )]
 		public bool		b;
 		[FieldOffset( 5 )]
 		public Int16	s;
