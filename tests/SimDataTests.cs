@@ -60,15 +60,9 @@ namespace Game.Tests
 			SimParamManager.jsonLoginData = null;
 		}
 
-		// Frames of 1/30 s go faster than the loopback answer: each waits a little, staying under the
-		// request's 20 s (600-frame) timeout.
 		static void runUntil_(Func<bool> done)
 		{
-			for (int i = 0; i < 500 && !done(); i++)
-			{
-				Player.RunFrame();
-				System.Threading.Thread.Sleep(5);
-			}
+			for (int i = 0; i < 500 && !done(); i++) Player.RunFrame();
 		}
 
 		static SimSeqHttpRequestVersionCheck versionCheck_()
@@ -104,6 +98,24 @@ namespace Game.Tests
 				Assert.Equal("local", result.name);
 				Assert.False(result.keepAlive);
 				Assert.Equal(3, result.policyVersion);
+
+				// After login the fields go out under the account's key, which the server gave out.
+				server.keys.Add("account-1");
+				SysAccount.accountId = "account-1";
+				SimParamManager.jsonLoginData = new SimJsonLogin();
+				try
+				{
+					sent = null;
+					request = versionCheck_();
+					runUntil_(() => request.request.isDone);
+					Assert.True(request.isSuccess);
+					Assert.Equal("1.0.0", sent["romVersion"]);
+				}
+				finally
+				{
+					SysAccount.accountId = null;
+					SimParamManager.jsonLoginData = null;
+				}
 			}
 		}
 

@@ -3,6 +3,8 @@
 // - /socialsv/...: reads the request's fields (the "param" field decoded as DRAROTEC.ServerParamsUtil encodes it)
 //   and answers with the reply registered for that path, else the plain reply every serializer reads:
 //   {"res":0,"msg":"","stat":0} (success, no data).
+// - the download server (BuildSetting `downloadServer`, <simServer>/dl): the bytes registered in `files` for the path,
+//   else 404.
 // - /cgi-bin/json (BuildSetting `ntpServer`): this machine's current time, {"st": seconds since 1970 UTC}.
 //   With answerTime off it answers 404, as when the time service can't be reached.
 using System;
@@ -11,6 +13,7 @@ using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 namespace GameServer
@@ -27,6 +30,8 @@ namespace GameServer
 
 		/// <summary>Replies by path (e.g. "/socialsv/game/VersionCheck.do"), given the request's decoded fields.</summary>
 		public readonly Dictionary<string, Func<Dictionary<string, string>, string>> replies = new Dictionary<string, Func<Dictionary<string, string>, string>>();
+		/// <summary>Files by path (e.g. "/dl/Banner/a.png"), as the download server holds them.</summary>
+		public readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
 		/// <summary>Keys tried on the "param" field, in order (account ids the server gave out go here).</summary>
 		public readonly List<string> keys = new List<string> { DefaultKey };
 		/// <summary>False: the time request gets 404.</summary>
@@ -82,6 +87,14 @@ namespace GameServer
 				string path = context.Request.Url.AbsolutePath;
 				lock (asked) asked.Add(path);
 				string reply;
+				byte[] file;
+				if (files.TryGetValue(path, out file))
+				{
+					response.ContentLength64 = file.Length;
+					response.OutputStream.Write(file, 0, file.Length);
+					response.Close();
+					return;
+				}
 				if (path == TimePath)
 				{
 					if (!answerTime) { response.StatusCode = 404; response.Close(); return; }
@@ -141,18 +154,21 @@ namespace GameServer
 			return fields;
 		}
 
-		/// <summary>Undoes ServerParamsUtil.Encrypt (already URL-unescaped): Base64, then XOR with the first key giving valid UTF-8.</summary>
+		/// <summary>Fields as the client writes them: URL-escaped name=value pairs joined by '&'.</summary>
+		static readonly Regex Fields = new Regex(@"^[\w.~%+-]+=[\w.~%+-]*(&[\w.~%+-]+=[\w.~%+-]*)*$", RegexOptions.ECMAScript);
+
+		/// <summary>Undoes ServerParamsUtil.Encrypt (already URL-unescaped): Base64, then XOR with the key whose result
+		/// reads as fields (XOR of ASCII with any ASCII key is still ASCII, so valid text alone proves nothing).</summary>
 		string decode_(string param)
 		{
 			byte[] data = Convert.FromBase64String(param);
-			var utf8 = new UTF8Encoding(false, true);
 			foreach (string key in keys.ToArray())
 			{
 				byte[] keyBytes = Encoding.UTF8.GetBytes(key);
 				var plain = new byte[data.Length];
 				for (int i = 0; i < data.Length; i++) plain[i] = (byte)(data[i] ^ keyBytes[i % keyBytes.Length]);
-				try { return utf8.GetString(plain); }
-				catch (ArgumentException) { }
+				string text = Encoding.UTF8.GetString(plain);
+				if (Fields.IsMatch(text)) return text;
 			}
 			return string.Empty;
 		}
