@@ -14,6 +14,8 @@ namespace Host
 			Scenes.Register();
 			string scene = args.Length > 0 ? args[0] : Player.sceneNames[0];
 			int frames = args.Length > 1 ? int.Parse(args[1]) : 300;
+			// Level 0 (RpgBootstrap) reads the build setting before any other scene; a scene started by name reads it as that does.
+			if (scene != Player.sceneNames[0] && !DRAROTEC.SysBuildSetting.isBuildSettingFileDisable) DRAROTEC.SysBuildSettingUtil.LoadBuildSetting();
 			Player.LoadSceneNow(scene);
 			for (int i = 0; i < frames && !Application.isQuitting; i++) Player.RunFrame();
 			Console.WriteLine("scene: " + Player.loadedLevelName + ", frame " + Player.frameCount);

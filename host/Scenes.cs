@@ -26,7 +26,8 @@ namespace Host
 				"Rpg.Battle.SeqBattleMain" },
 			new[] { "Rpg", "DRAROTEC.SysCommandManager", "DRAROTEC.SysUIRoot", "DRAROTEC.SysUIPanelManager", "DRAROTEC.SysDebugDisplayManager", "Simulation.SimParamManager", "Simulation.SimLoading",
 				"Sphingo", "Rpg.RpgSpLogin", "Rpg.RpgParamManager", "Rpg.RpgPrototypeParam", "Rpg.RpgResourceManager", "Rpg.RpgUIManager",
-				"Rpg.RpgOperationRecognize", "Rpg.RpgDebugFlag", "Rpg.RpgModelPlacement", "Rpg.RpgBackgroundManager", "Rpg.RpgRoot" },
+				"Rpg.RpgOperationRecognize", "Rpg.RpgDebugFlag", "Rpg.RpgModelPlacement", "Rpg.RpgBackgroundManager", "Rpg.RpgUnitManager",
+				"Rpg.RpgNegotiator", "DRAROTEC.SysDebugMenu", "DRAROTEC.SysDebugFlag", "DRAROTEC.SysDebugLog", "Rpg.RpgDebugMenu", "MainCamera", "DRAROTEC.SysCameraClip", "Rpg.RpgRoot" },
 			new[] { "TestHunterView", "viewer.TestHunterView" },
 			new[] { "TestMonsterView", "TestMonsterView" },
 			new[] { "TestResourceLoad", "Test.TestResourceLoad" },
@@ -50,6 +51,8 @@ namespace Host
 				{
 					for (int i = 1; i < types.Length; i++)
 					{
+						// The camera that the scene's code finds by its tag (Camera.main).
+						if (types[i] == "MainCamera") { Create(typeof(Camera)).gameObject.tag = "MainCamera"; continue; }
 						Type t = game.GetType(types[i]);
 						if (t == null) { UnityEngine.Debug.LogWarning("scene " + types[0] + ": " + types[i] + " is not in the build"); continue; }
 						// A sequence or command executer is no behaviour: the scene starts it, and it joins SysCommandManager.

@@ -104,6 +104,20 @@ namespace DRAROTEC
 			}
 		}
 
+		/// <summary>
+		/// Unity calls this for GUI events; the live executers draw their immediate-mode GUI.
+		/// </summary>
+		public void OnGUI()
+		{
+			foreach( var executor in executers_ )
+			{
+				if( !executor.isDestroyed )
+				{
+					executor.OnGUI();
+				}
+			}
+		}
+
 		private void onDebugFlagChange_( SysDebugFlagType flag, bool isOn )
 		{
 			if( flag != SysDebugFlagType.SysCommandStatus )

@@ -103,6 +103,8 @@ namespace UnityEngine
 			RemoveClip(newName);
 			states_.Add(new AnimationState(this, clip, newName));
 		}
+		// Instantiate gives the clone the original's clips, each under its name.
+		internal void CopyClips(Animation original) { foreach (AnimationState s in original.states_) AddClip(s.clip, s.name); }
 		public void RemoveClip(string clipName) { states_.RemoveAll(s => s.name == clipName); }
 		public void RemoveClip(AnimationClip clip) { states_.RemoveAll(s => s.clip == clip); }
 

@@ -298,7 +298,10 @@ namespace UnityEngine
 			GameObject clone = CloneTree(srcGo, map);
 			clone.name = srcGo.name + "(Clone)";
 			foreach (KeyValuePair<Object, Object> pair in map)
+			{
 				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
+				if (pair.Key is Animation) ((Animation)pair.Value).CopyClips((Animation)pair.Key);
+			}
 			if (parent != null) clone.transform.SetParent(parent, false);
 			clone.activeSelf_ = srcGo.activeSelf_;
 			if (clone.activeInHierarchy)
