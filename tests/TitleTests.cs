@@ -42,6 +42,15 @@ namespace Game.Tests
 				Assert.Equal("Title", Application.loadedLevelName);
 				Assert.Empty(Object.FindObjectsOfType<SimUITitle>());
 				Assert.Contains(Host.Program.Screen(), line => line.Contains("通信エラーが発生しました。"));
+
+				// Its button closes it; the check, still without the time, shows it again.
+				SimUIMessageDialog dialog = Object.FindObjectsOfType<SimUIMessageDialog>().Single();
+				UICamera.Click(Object.FindObjectsOfType<SimUIDialogButton>().Single().button.eventListener.gameObject);
+				for (int i = 0; i < 30 && dialog; i++) Player.RunFrame();
+				Assert.False(dialog);
+				for (int i = 0; i < 30 && !Object.FindObjectsOfType<SimUIMessageDialog>().Any(); i++) Player.RunFrame();
+				Assert.Contains(Host.Program.Screen(), line => line.Contains("通信エラーが発生しました。"));
+				Assert.Empty(Object.FindObjectsOfType<SimUITitle>());
 			}
 		}
 	}
