@@ -167,16 +167,16 @@ namespace Game.Tests
 			CommandQueue.CommandBase queued;
 			while ((queued = master_.Dequeue()) != null) ((IBattleCommand)queued).Apply(master_);
 			long full = hunter_.Status.Life;
-			int frames = 0;
-			for (; frames < 200 && !hunter_.Condition.IsInactive(Hunter.ConditionFactor.Poison); frames++)
+			float start = Time.time;
+			for (int frames = 0; frames < 200 && !hunter_.Condition.IsInactive(Hunter.ConditionFactor.Poison); frames++)
 			{
 				Player.RunFrame();
 				// The hunter's conditions step each frame as Hunter.Update steps them.
 				hunter_.Condition.Update(master_, hunter_);
 				if (frames == 0) Assert.True(hunter_.Condition.IsActive(Hunter.ConditionFactor.Poison));
 			}
-			// 100/10000 of 2000 life each whole second, for the two seconds it lasts.
-			Assert.InRange(frames, 2 * 30, 2 * 30 + 3);
+			// 100/10000 of 2000 life each whole second, for the two seconds it lasts (ended within a frame after them).
+			Assert.InRange(Time.time - start, 2f, 2f + Time.maximumDeltaTime);
 			Assert.Equal(full - 2 * 20, hunter_.Status.Life);
 		}
 	}
