@@ -159,6 +159,12 @@ public class TestMonsterView : MonoBehaviour
             ChangePrevModel();
         }
 
+        // The chosen profile's model is shown again after a switch, before the motion handlers act on it.
+        if (go == null)
+        {
+            LoadModel();
+        }
+
         if (StunMotionBtn)
         {
             Stun();
@@ -249,7 +255,31 @@ public class TestMonsterView : MonoBehaviour
         ChangeMotionCrossFade_test("idle", 1.0f, 0.15f, WrapMode.Loop);	// test
     }
 
-    [System.Diagnostics.Conditional("UNITY_EDITOR")]	// UNITY_EDITOR非定義時は当メソッドコールが削除される
+    /// <summary>
+    /// Shows the model of the chosen MonsterData profile as the battle builds one (its art is a blank placeholder
+    /// here), with the profile's option and actions, and readies the viewer for it.
+    /// </summary>
+    private void LoadModel()
+    {
+        MonsterData data = MonsterData.Instance;
+        MonsterData.Profile profile = data.profiles[selectMonsterBaseDataNumber];
+        option = data.ConvertOption(profile.option);
+        orderAttack = new OrderAttackData(data.ConvertActionParams(profile), data.ConvertActionJudges(profile), data.ConvertActionOrders(profile));
+        anim_prefix = option.animPrefix;
+        string[] animNames = orderAttack.GetNeedAnimations(anim_prefix);
+        go = Rpg.ModelUtils.CreateMonsterModel(transform, option.baseModel, option.model, animNames);
+        anim = go.GetComponent<Animation>();
+        // The motions the profile's actions need, an empty clip where the model lacks one, so that each can be chosen.
+        foreach (string name in animNames)
+        {
+            if (anim[name] == null)
+            {
+                anim.AddClip(new AnimationClip { name = name }, name);
+            }
+        }
+        ChangeModel();
+    }
+
     private void ChangeModel()
     {
         updateOutLine();

@@ -357,6 +357,7 @@ public void Update(){
       decodeTask_ = new SysFileDecodeTask( downloadFileName_, targetFileName_, crc_, md5_, filename_ );
       
       if( !decodeTask_.error.IsNullOrEmpty() ){
+        error_msg_ = decodeTask_.error;
         SysDebug.LogError(decodeTask_.error);
         decodeTask_ = null;
         goto case CmdRetry;
@@ -380,6 +381,7 @@ public void Update(){
     }
     
     if( !decodeTask_.error.IsNullOrEmpty() ){
+      error_msg_ = decodeTask_.error;
       SysDebug.LogError(decodeTask_.error);
       decodeTask_ = null;
       goto case CmdRetry;

@@ -128,7 +128,8 @@ namespace UnityEngine
 		public void SetAsFirstSibling() { SetSiblingIndex(0); }
 		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
-		/// <summary>Finds a child by name, or by a path of names separated by '/'.</summary>
+		/// <summary>Finds a child by name, or by a path of names separated by '/'. A blank (its art missing) holds the
+		/// children its art would: one it lacks is a blank child of that name.</summary>
 		public Transform Find(string n)
 		{
 			Transform t = this;
@@ -137,7 +138,14 @@ namespace UnityEngine
 				if (part.Length == 0) continue;
 				Transform found = null;
 				foreach (Transform c in t.children_) if (c.gameObject_.name == part) { found = c; break; }
-				if (found == null) return null;
+				if (found == null && !t.gameObject_.placeholder_) return null;
+				if (found == null)
+				{
+					var child = new GameObject(part);
+					child.placeholder_ = true;
+					child.transform.SetParent(t, false);
+					found = child.transform;
+				}
 				t = found;
 			}
 			return t;
