@@ -64,7 +64,8 @@ namespace UnityEngine
 		public static Object Load(string name, Type type)
 		{
 			string file = name == null ? null : find(name);
-			if (file == null) return null;
+			// A prefab or material file here only names the art (a viewer lists them): it loads blank.
+			if (file == null || file.EndsWith(".prefab", StringComparison.Ordinal) || file.EndsWith(".mat", StringComparison.Ordinal)) return null;
 			Object o;
 			if (file.EndsWith(".asset", StringComparison.Ordinal))
 			{
