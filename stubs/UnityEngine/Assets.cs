@@ -64,7 +64,8 @@ namespace UnityEngine
 		public static Object Load(string name, Type type)
 		{
 			string file = name == null ? null : find(name);
-			if (file == null) return null;
+			// A prefab file here only names the art (a viewer lists them): it loads blank.
+			if (file == null || file.EndsWith(".prefab", StringComparison.Ordinal)) return null;
 			Object o;
 			if (file.EndsWith(".asset", StringComparison.Ordinal))
 			{
@@ -74,8 +75,12 @@ namespace UnityEngine
 				o = ScriptableObject.CreateInstance(t);
 				using (JsonDocument json = JsonDocument.Parse(File.ReadAllBytes(file))) Serialized.ReadFields(o, json.RootElement);
 			}
-			// A material: its shader and textures are art, which is not here.
-			else if (file.EndsWith(".mat", StringComparison.Ordinal) && (type == null || type.IsAssignableFrom(typeof(Material)))) o = new Material((Shader)null);
+			// A material file names art that is not here: it loads as a blank material.
+			else if (file.EndsWith(".mat", StringComparison.Ordinal))
+			{
+				if (type != null && !type.IsAssignableFrom(typeof(Material))) return null;
+				o = new Material((Shader)null);
+			}
 			else if (type == null || type.IsAssignableFrom(typeof(TextAsset))) o = new TextAsset(File.ReadAllBytes(file));
 			else return null;
 			o.name = Path.GetFileNameWithoutExtension(name);
