@@ -24,7 +24,7 @@ namespace Host
 				"Rpg.RpgNegotiator", "Rpg.RpgUIManager", "Rpg.RpgResourceManager", "Rpg.RpgParamManager", "Rpg.RpgDebugFlag",
 				"Rpg.Battle.TutorialFlag", "DRAROTEC.SysDebugMenu", "DRAROTEC.SysDebugFlag", "DRAROTEC.SysDebugLog", "Rpg.RpgDebugMenu",
 				"Rpg.Battle.Debug.ComboSettingMenu", "Rpg.Battle.Debug.EffectSettingMenu", "Rpg.Battle.Debug.MonsterInfoMenu", "Rpg.Battle.Debug.DebugMenu",
-				"Rpg.Battle.SeqBattleMain" },
+				"MainCamera", "Rpg.RpgOperationRecognize", "DRAROTEC.SysCameraClip", "DRAROTEC.SysContentsManager", "Rpg.Battle.SeqBattleMain" },
 			new[] { "Rpg", "DRAROTEC.SysCommandManager", "DRAROTEC.SysUIRoot", "DRAROTEC.SysUIPanelManager", "DRAROTEC.SysDebugDisplayManager", "Simulation.SimParamManager", "Simulation.SimLoading",
 				"Sphingo", "Rpg.RpgSpLogin", "Rpg.RpgParamManager", "Rpg.RpgPrototypeParam", "Rpg.RpgResourceManager", "Rpg.RpgUIManager",
 				"Rpg.RpgOperationRecognize", "Rpg.RpgDebugFlag", "Rpg.RpgModelPlacement", "Rpg.RpgBackgroundManager", "Rpg.RpgUnitManager",

@@ -18,30 +18,9 @@ namespace Game.Tests
 			+ "\"battlePlayer\":[{\"name\":\"hunter\",\"hunter\":{\"hp\":2000,\"power\":300,\"defence\":40,\"defenceFire\":50}}],"
 			+ "\"battleMonsterSet\":[{\"monster\":[{\"monsterId\":1,\"hp\":10000,\"power\":500,\"defence\":20,\"option\":{\"baseModel\":\"em_base\",\"model\":\"em_001\"}}]}]}";
 
-		const string RulesText = "{\"playerColor\":[{\"r\":1.0,\"g\":1.0,\"b\":1.0,\"a\":1.0}]}";
-		const string ComboText = "{\"comboTables\":[{\"comboMin\":0,\"comboMax\":9,\"gearNum\":0,\"bonus\":100},{\"comboMin\":10,\"comboMax\":999,\"gearNum\":1,\"bonus\":120}]}";
-		const string HunterText = "{\"profiles\":[{\"option\":{\"weaponId\":111,\"weaponType\":0,\"baseModel\":\"pc_base\"}}]}";
-
 		BattleMaster master_;
 		Hunter hunter_;
 		Monster monster_;
-
-		static void giveSlots_(Component owner, string field, int count)
-		{
-			var f = owner.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-			var slots = System.Array.CreateInstance(f.FieldType.GetElementType(), count);
-			for (int i = 0; i < count; i++)
-			{
-				object slot = System.Activator.CreateInstance(f.FieldType.GetElementType(), true);
-				foreach (var part in slot.GetType().GetFields())
-				{
-					var go = new GameObject(part.Name);
-					part.SetValue(slot, part.FieldType == typeof(GameObject) ? (object)go : go.AddComponent(part.FieldType));
-				}
-				slots.SetValue(slot, i);
-			}
-			f.SetValue(owner, slots);
-		}
 
 		static void run_(IEnumerator task)
 		{
@@ -64,12 +43,12 @@ namespace Game.Tests
 				}
 			}
 			Player.RunFrame();
-			// The resource bar's prefab holds two item slots (the rotating item, the coins); its art is blank here.
-			giveSlots_(RpgUIManager.resourceBar, "itemInfos", 2);
-			// The tables the battle reads, in the form the game's tables load from.
-			BattleRules.Instance.Load(SysJsonData.CreateFromJsonText(RulesText));
-			ChainComboData.Instance.Load(SysJsonData.CreateFromJsonText(ComboText));
-			HunterData.Instance.Load(SysJsonData.CreateFromJsonText(HunterText));
+			// The tables the battle reads load from the shipped assets, as the scene clears them for a new battle.
+			BattleRules.ClearInstance();
+			ChainComboData.ClearInstance();
+			HunterData.ClearInstance();
+			// The battle's interface, as SeqBattlePlay sets it up before the battle is made.
+			RpgUIManager.Setup();
 
 			SimJsonBattleParameterData battleData = SimJsonBattleParameterDataSerializer.DeserializeJsonReader(new SysJsonReader(BattleText));
 			var judgment = new BattleJudgment(1, battleData);
