@@ -24,7 +24,7 @@ namespace Host
 				"Rpg.RpgNegotiator", "Rpg.RpgUIManager", "Rpg.RpgResourceManager", "Rpg.RpgParamManager", "Rpg.RpgDebugFlag",
 				"Rpg.Battle.TutorialFlag", "DRAROTEC.SysDebugMenu", "DRAROTEC.SysDebugFlag", "DRAROTEC.SysDebugLog", "Rpg.RpgDebugMenu",
 				"Rpg.Battle.Debug.ComboSettingMenu", "Rpg.Battle.Debug.EffectSettingMenu", "Rpg.Battle.Debug.MonsterInfoMenu", "Rpg.Battle.Debug.DebugMenu",
-				"MainCamera", "Rpg.RpgOperationRecognize", "DRAROTEC.SysCameraClip", "DRAROTEC.SysContentsManager", "Rpg.Battle.SeqBattleMain" },
+				"MainCamera", "UICamera", "Rpg.RpgOperationRecognize", "DRAROTEC.SysCameraClip", "DRAROTEC.SysContentsManager", "Rpg.Battle.SeqBattleMain" },
 			new[] { "Rpg", "DRAROTEC.SysCommandManager", "DRAROTEC.SysUIRoot", "DRAROTEC.SysUIPanelManager", "DRAROTEC.SysDebugDisplayManager", "Simulation.SimParamManager", "Simulation.SimLoading",
 				"Sphingo", "Rpg.RpgSpLogin", "Rpg.RpgParamManager", "Rpg.RpgPrototypeParam", "Rpg.RpgResourceManager", "Rpg.RpgUIManager",
 				"Rpg.RpgOperationRecognize", "Rpg.RpgDebugFlag", "Rpg.RpgModelPlacement", "Rpg.RpgBackgroundManager", "Rpg.RpgUnitManager",
@@ -60,6 +60,13 @@ namespace Host
 					{
 						// The camera that the scene's code finds by its tag (Camera.main).
 						if (types[i] == "MainCamera") { Create(typeof(Camera)).gameObject.tag = "MainCamera"; continue; }
+						// The UI camera belongs to the UI root, which stays across scenes: the views it serves
+						// (the battle's interface among them) keep it from one scene to the next.
+						if (types[i] == "UICamera")
+						{
+							if (UnityEngine.Object.FindObjectOfType<UICamera>() == null) UnityEngine.Object.DontDestroyOnLoad(Create(typeof(UICamera)).gameObject);
+							continue;
+						}
 						Type t = game.GetType(types[i]);
 						if (t == null) { UnityEngine.Debug.LogWarning("scene " + types[0] + ": " + types[i] + " is not in the build"); continue; }
 						// A sequence or command executer is no behaviour: the scene starts it, and it joins SysCommandManager.

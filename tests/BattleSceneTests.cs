@@ -25,7 +25,7 @@ namespace Game.Tests
 
 		static bool added_;
 
-		static BattleMaster StartBattle()
+		static BattleMaster StartBattle(string battleText)
 		{
 			Host.Scenes.Register();
 			if (!added_)
@@ -56,9 +56,10 @@ namespace Game.Tests
 			};
 			SimParamManager.battleParameter = new SimBattleParameter
 			{
-				battleData = SimJsonBattleParameterDataSerializer.DeserializeJsonReader(new SysJsonReader(BattleText)), questName = "quest", difficulty = 1,
+				battleData = SimJsonBattleParameterDataSerializer.DeserializeJsonReader(new SysJsonReader(battleText)), questName = "quest", difficulty = 1,
 			};
-			SimParamManager.callOtherScene.callFrom = SimCallFrom.Home;
+			// The quest map's quest window hands the battle over, and SimRoot comes back to it.
+			SimParamManager.callOtherScene.callFrom = SimCallFrom.QuestMap;
 			Application.LoadLevel("BattleScene");
 			SimLoading.Show(true);
 			SimLoading.ShowTips(SimLoadingTipsType.Tips);
@@ -72,6 +73,23 @@ namespace Game.Tests
 			return master;
 		}
 
+		static void Run(BattleMaster master, int frames, Func<bool> until, Action each = null)
+		{
+			for (int i = 0; i < frames && !until(); i++)
+			{
+				if (each != null) each();
+				Player.RunFrame();
+			}
+		}
+
+		// A touch on one of the battle's buttons, pressed then released, as NGUI delivers it.
+		static void Press(RpgIfButtonType type, int no, bool pressed)
+		{
+			RpgIfButton button = RpgUIManager.ctrlButton.GetButton(type, no);
+			var listener = (UIEventListener)typeof(RpgIfButton).GetField("_eventListener", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(button);
+			UICamera.Notify(listener.gameObject, "OnPress", pressed);
+		}
+
 		static BattleMaster Master()
 		{
 			var list = (System.Collections.IList)typeof(SysCommandManager).GetField("executers_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SysCommandManager.instance);
@@ -83,7 +101,7 @@ namespace Game.Tests
 		[Fact]
 		public void QuestBattleMeetsItsFirstWaveWithTheTablesProfiles()
 		{
-			BattleMaster master = StartBattle();
+			BattleMaster master = StartBattle(BattleText);
 			var me = (Hunter)master.GetBattler(0);
 			var friend = (Hunter)master.GetBattler(1);
 			var wolf = (Monster)master.GetBattler(4);
@@ -96,6 +114,33 @@ namespace Game.Tests
 			Assert.Equal(new[] { 1, 12 }, Array.ConvertAll(wolf.Status.Profile.monsterData.actionOrders[0].orders, o => o.actionType));
 			Assert.Equal(1, master.Judgment.NowStage);
 			Assert.Equal(3, master.Judgment.MaxStage);
+		}
+	
+
+		[Fact]
+		public void QuestBattleWonByTapsHandsItsResultBackToSimRoot()
+		{
+			using (new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				BattleMaster master = StartBattle(BattleText);
+				var wolf = (Monster)master.GetBattler(4);
+				// My taps on the attack button strike the wave's monster, combo after combo.
+				int frame = 0;
+				Run(master, 600, () => wolf.Status.Life < wolf.Status.MaxLife, () => Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2));
+				Assert.True(wolf.Status.Life < wolf.Status.MaxLife);
+				Assert.True(BattleContext.Instance.AttackCount > 0);
+				// The wave ends when its monster dies, and the next wave comes, then the boss.
+				Run(master, 1800, () => master.Judgment.NowStage == 3, () => Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2));
+				Assert.Equal(3, master.Judgment.NowStage);
+				Run(master, 1800, () => Player.loadedLevelName == "SimRoot", () => { if (RpgUIManager.ctrlButton != null) Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2); });
+				// The battle is won and its result handed back to SimRoot, which loads for the quest map.
+				Assert.Equal("SimRoot", Player.loadedLevelName);
+				SimSoloBattleResult result = SimParamManager.soloBattleResult;
+				Assert.True(result.isWin);
+				Assert.False(result.isAbort);
+				Assert.Contains(7, result.dropItemIds);
+				Assert.Equal(SimCallFrom.QuestMap, SimParamManager.callOtherScene.callFrom);
+			}
 		}
 	}
 }

@@ -42,6 +42,8 @@ namespace Game.Tests
 					go.AddComponent(t);
 				}
 			}
+			// The UI root's camera, which the battle's interface keeps from one scene to the next.
+			if (UnityEngine.Object.FindObjectOfType<UICamera>() == null) UnityEngine.Object.DontDestroyOnLoad(Host.Scenes.Create(typeof(UICamera)).gameObject);
 			Player.RunFrame();
 			// The tables the battle reads load from the shipped assets, as the scene clears them for a new battle.
 			BattleRules.ClearInstance();

@@ -156,14 +156,15 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in components_) if (!c.destroyed_ && type.IsInstanceOfType(c)) return c;
-			if (placeholder_ && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) return AddComponent(type);
 			if (placeholder_ && typeof(Component).IsAssignableFrom(type))
 			{
-				// An abstract type asked of a blank prefab: the prefab holds the subclass it is named after.
+				// A blank prefab holds the subclass of the type asked that it is named after (a "ContinueDialog" holds a
+				// ContinueDialog, which is a Dialog), else the type itself.
 				string n = name.Replace("(Clone)", "");
 				n = n.Substring(n.LastIndexOf('/') + 1);
-				Type t = Player.TypeNamed(n, type);
+				Type t = n != type.Name ? Player.TypeNamed(n, type) : null;
 				if (t != null) return AddComponent(t);
+				if (!type.IsAbstract) return AddComponent(type);
 			}
 			return null;
 		}

@@ -287,16 +287,19 @@ namespace UnityEngine
 		/// <summary>The concrete type of that name that derives from the given one, in any loaded assembly.</summary>
 		internal static Type TypeNamed(string name, Type baseType)
 		{
+			Type found;
+			if (typesNamed_.TryGetValue(baseType.FullName + ":" + name, out found)) return found;
 			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
 			{
 				Type[] types;
 				try { types = a.GetTypes(); }
 				catch (ReflectionTypeLoadException e) { types = e.Types; }
 				foreach (Type t in types)
-					if (t != null && t.Name == name && !t.IsAbstract && baseType.IsAssignableFrom(t)) return t;
+					if (t != null && t.Name == name && !t.IsAbstract && baseType.IsAssignableFrom(t)) found = t;
 			}
-			return null;
+			return typesNamed_[baseType.FullName + ":" + name] = found;
 		}
+		static readonly Dictionary<string, Type> typesNamed_ = new Dictionary<string, Type>();
 
 		internal static Transform TransformOf(Object o)
 		{
@@ -411,7 +414,16 @@ namespace UnityEngine
 
 		static void Fill(Component c, int depth)
 		{
-			if (depth <= 3) FillFields(c, c, depth, PrefabShapes.For(c));
+			if (depth > 3) return;
+			JsonElement shape = PrefabShapes.For(c), clips;
+			FillFields(c, c, depth, shape);
+			// An Animation's clips (m_Animations): their names and lengths, the motions being art that is not here.
+			if (c is Animation && shape.ValueKind == JsonValueKind.Object && shape.TryGetProperty("m_Animations", out clips))
+				foreach (JsonElement clip in clips.EnumerateArray())
+				{
+					var blank = new AnimationClip { name = clip.GetProperty("name").GetString(), length = clip.GetProperty("length").GetSingle() };
+					((Animation)c).AddClip(blank, blank.name);
+				}
 		}
 
 		static void FillFields(object o, Component owner, int depth, JsonElement shape)
