@@ -5,7 +5,10 @@ using System.Linq;
 using System.Net;
 using System.Runtime.InteropServices;
 using DalreNor;
+using Dorbetor;
 using Dorbetor.SphingoDef;
+using Rpg;
+using Simulation;
 using SphingoSample;
 using UnityEngine;
 using Xunit;
@@ -14,8 +17,7 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// DalreNor over the native library's stand-in (stubs/sphingo): clients of one process meet in
-	/// its in-process servers. Client.Initialize resets the library, so both clients are set up
-	/// before either dispatches.
+	/// its in-process servers; the other side of a game is played by a second DalreNor client.
 	/// </summary>
 	[Collection("player")]
 	public class MultiplayerTests
@@ -29,67 +31,105 @@ namespace Game.Tests
 			Assert.True(done());
 		}
 
-		static bool CreateJoinRoom(Client client, Action<SPS_RECV_CREATEJOIN_RES> onJoined)
+		static void RunUntil(Func<bool> done, params Client[] clients)
 		{
-			SPS_QUERYPARAM qparam = new SPS_QUERYPARAM();
-			qparam.LobbyAttr = NativeConstantsAttr.Lobby;
-			qparam.RoomAttr = NativeConstantsAttr.Room;
-			SPS_CREATEPARAM cparam = new SPS_CREATEPARAM();
-			cparam.LobbyMaxUser = 16;
-			cparam.RoomMaxUser = 4;
-			return client.CreateJoinRoom(ref qparam, ref cparam,
-				(SPE_SPCL_CMD cmdNo, ref SPS_RECV_RES_UNION response, ref IntPtr dataPtr) => onJoined(response.CreateJoinCmdRes));
-		}
-
-		static class NativeConstantsAttr
-		{
-			public const uint Lobby = Dorbetor.NativeConstants.SPD_ATTR_LOBBY_PERMIT_JOIN;
-			public const uint Room = Dorbetor.NativeConstants.SPD_ATTR_ROOM_PERMIT_JOIN;
-		}
-
-		[Fact]
-		public void TwoClientsMeetInARoomAndGameDataReachesTheOther()
-		{
-			using (Client host = new Client())
-			using (Client guest = new Client())
-			{
-				Assert.True(host.Initialize());
-				Assert.True(guest.Initialize());
-				DispatchUntil(() => host.IsJoinedDistributor && guest.IsJoinedDistributor, host, guest);
-				Assert.NotEqual(host.UserSPID, guest.UserSPID);
-
-				int joined = 0;
-				Assert.True(CreateJoinRoom(host, res => { Assert.Equal(0, res.result); joined++; }));
-				DispatchUntil(() => joined == 1, host, guest);
-				Assert.True(CreateJoinRoom(guest, res => { Assert.Equal(0, res.result); joined++; }));
-				DispatchUntil(() => joined == 2, host, guest);
-				Assert.NotEqual(0u, host.RoomSPID);
-				Assert.Equal(host.RoomSPID, guest.RoomSPID);
-
-				byte[] got = null;
-				guest.SetDataResponse(7, (int dataSize, ref IntPtr dataPtr) =>
-				{
-					got = new byte[dataSize];
-					Marshal.Copy(dataPtr, got, 0, dataSize);
-				});
-				byte[] sent = { 1, 2, 3, 4, 5 };
-				Assert.True(host.SendBuffInRoom(Context.appUseChList[0], 7, sent, sent.Length, SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS));
-				DispatchUntil(() => got != null, host, guest);
-				Assert.Equal(sent, got);
-				Assert.Equal(host.UserSPID, guest.LastSender);
-			}
-		}
-
-		static string RunUntil(Func<string, bool> shown, params Client[] clients)
-		{
-			for (int i = 0; i < 600 && !Host.Program.Screen().Any(shown); i++)
+			for (int i = 0; i < 600 && !done(); i++)
 			{
 				Player.RunFrame();
 				foreach (Client c in clients) c.Dispatch();
 			}
-			string line = Host.Program.Screen().FirstOrDefault(shown);
-			Assert.True(line != null, string.Join("\n", Host.Program.Screen()));
-			return line;
+			Assert.True(done());
+		}
+
+		static T Read<T>(IntPtr dataPtr) { return Marshal.PtrToStructure<T>(dataPtr); }
+
+		static bool added_;
+
+		/// <summary>A co-op quest room: the host is the game's negotiator, as the room window starts it; the
+		/// guest follows the negotiator's guest steps. They meet, start, pass a packet each way and end.</summary>
+		[Fact]
+		public void HostAndGuestMeetInARoomStartTheBattleAndEndIt()
+		{
+			Host.Scenes.Register();
+			if (!added_)
+			{
+				added_ = true;
+				Player.AddScene("CoopTest", () => { Host.Scenes.Create(typeof(SimParamManager)); Host.Scenes.Create(typeof(RpgNegotiator)); });
+			}
+			Player.LoadSceneNow("CoopTest");
+			Player.RunFrame();
+			SimParamManager.jsonPlayerData = new SimJsonPlayerData { userId = 501 };
+			RpgNegotiator host = RpgNegotiator.instance;
+			var roomInfo = new SimQuestRoomInfo { questId = 1101, deckId = 2, isLocked = true, keyword = 4321, msHost = "127.0.0.1", msPort = 5000, maxPlayer = 4 };
+			RpgNegotiator.PacketUserProperty[] members = null;
+			bool started = false;
+			Assert.True(host.Connect(roomInfo, props => members = props, () => started = true, (err, res, gsRes) => Assert.Fail("host error " + res + "/" + gsRes)));
+			RunUntil(() => members != null);
+			Assert.NotEqual(0L, host.RoomID);
+			Assert.Equal(new[] { 501, 0 }, new[] { members[0].userId, members[1].userId });
+
+			using (Client guest = new Client())
+			{
+				// A wrong keyword is refused (wrong password); the right one joins and the host lists the guest.
+				Assert.True(guest.Initialize());
+				RunUntil(() => guest.IsJoinedDistributor, guest);
+				Assert.True(guest.JoinLobby(host.LobbySPID));
+				RunUntil(() => guest.LobbySPID != 0, guest);
+				Assert.True(guest.JoinRoom(host.RoomSPID, "1234"));
+				RunUntil(() => guest.NowPhase == Client.Phase.Error, guest);
+				Assert.Equal(NativeConstants.SPD_WRONG_PASSWORD, guest.LastResCode);
+				guest.Dispose();
+				Assert.True(guest.Initialize());
+				RunUntil(() => guest.IsJoinedDistributor, guest);
+				Assert.True(guest.JoinLobby(host.LobbySPID));
+				RunUntil(() => guest.LobbySPID != 0, guest);
+				Assert.True(guest.JoinRoom(host.RoomSPID, "4321"));
+				RunUntil(() => guest.RoomSPID == host.RoomSPID, guest);
+				Assert.True(guest.QueryGameServer(guest.RoomSPID));
+				RunUntil(() => guest.Distributor.GsSPID != 0, guest);
+				uint joined = uint.MaxValue, dispatched = uint.MaxValue, ended = uint.MaxValue;
+				guest.SetSystemDataResponse((uint)RpgNegotiator.CmdType.RSP_ROOM_JOIN, (uint v, ref IntPtr p) => joined = Read<RpgNegotiator.PacketJoinResponse>(p).resCode);
+				guest.SetSystemDataResponse((uint)RpgNegotiator.CmdType.RSP_ACT_DISPATCH, (uint v, ref IntPtr p) => dispatched = Read<RpgNegotiator.PacketDispatchResponse>(p).resCode);
+				guest.SetSystemDataResponse((uint)RpgNegotiator.CmdType.RSP_ACT_END, (uint v, ref IntPtr p) => ended = Read<RpgNegotiator.PacketResultResponse>(p).resCode);
+				var join = new RpgNegotiator.PacketRoomJoin { userId = 502, deckNo = 1 };
+				Assert.True(guest.SendSystemData((uint)RpgNegotiator.CmdType.CMD_ROOM_JOIN, join, Marshal.SizeOf(join), SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS_GS));
+				RunUntil(() => joined == 0 && members[1].userSPID == guest.UserSPID, guest);
+				Assert.Equal(502, members[1].userId);
+
+				// Start: the host closes the room and the game server dispatches the battle to both.
+				host.Close();
+				RunUntil(() => started && dispatched == 0, guest);
+
+				// One packet each way (a stamp), then the round result and the end.
+				RpgNegotiator.PacketStamp toGuest = default(RpgNegotiator.PacketStamp), toHost = new RpgNegotiator.PacketStamp { senderId = 502, stampId = 9 };
+				guest.SetDataResponse((int)RpgNegotiator.NegotiateCmdId.Stamp, (int size, ref IntPtr p) => toGuest = Read<RpgNegotiator.PacketStamp>(p));
+				int hostGot = 0;
+				host.onStamp = (sender, stamp) => hostGot = sender * 100 + stamp;
+				Assert.True(host.SendStamp(501, 7));
+				Assert.True(guest.SendDataInRoom(host.DataChannel, (int)RpgNegotiator.NegotiateCmdId.Stamp, toHost, Marshal.SizeOf(toHost), SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS));
+				RunUntil(() => toGuest.stampId == 7 && hostGot == 50209, guest);
+				Assert.Equal(501, toGuest.senderId);
+				bool hostEnded = false;
+				host.SendRoundResult(1, 1, 0, 30);
+				host.SendResult(1200, 30, 1, () => hostEnded = true);
+				var result = new RpgNegotiator.PacketResult { result = 1, clearTime = 30, score = 900 };
+				Assert.True(guest.SendSystemData((uint)RpgNegotiator.CmdType.CMD_ACT_END, result, Marshal.SizeOf(result), SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS_GS));
+				RunUntil(() => hostEnded && ended == 0, guest);
+
+				// Leaving: the guest is told that the host left the room.
+				uint hostUser = host.UserSPID, left = 0;
+				guest.SetEvtResponse(SPE_SPCL_CMD.SPE_EVT_LEAVE_ROOM, (SPE_SPCL_CMD cmdNo, ref SPS_RECV_EVT_DATA evt) => left = evt.LeaveEvt.userSPID);
+				host.Disconnect();
+				RunUntil(() => left == hostUser, guest);
+			}
+			UnityEngine.Object.Destroy(host.gameObject);
+			Player.RunFrame();
+		}
+
+		static string RunUntil(Func<string, bool> shown, params Client[] clients)
+		{
+			RunUntil(() => Host.Program.Screen().Any(shown), clients);
+			return Host.Program.Screen().First(shown);
 		}
 
 		static uint ShownSpid(string what)
@@ -117,7 +157,7 @@ namespace Game.Tests
 			using (Client guest = new Client())
 			{
 				Assert.True(guest.Initialize());
-				RunUntil(l => guest.IsJoinedDistributor, guest);
+				RunUntil(() => guest.IsJoinedDistributor, guest);
 				uint listed = 0;
 				var onCmd = guest.Distributor.onCmdResponse;
 				guest.Distributor.onCmdResponse = (ushort ticket, SPE_SPCL_CMD cmdNo, ref SPS_RECV_RES_UNION response, ref IntPtr dataPtr) =>
@@ -126,9 +166,9 @@ namespace Game.Tests
 					return onCmd(ticket, cmdNo, ref response, ref dataPtr);
 				};
 				Assert.True(guest.JoinLobby(lobby));
-				RunUntil(l => guest.LobbySPID == lobby, guest);
+				RunUntil(() => guest.LobbySPID == lobby, guest);
 				Assert.NotEqual((ushort)0, guest.Distributor.Query(Dorbetor.NativeConstants.SPD_OBJ_ROOM, lobby, 0, 0xBEEF, 0xBEEF));
-				RunUntil(l => listed != 0, guest);
+				RunUntil(() => listed != 0, guest);
 				Assert.Equal(room, listed);
 				Assert.True(guest.JoinRoom(room, "abcdefg"));
 				RunUntil(l => l == "gui: [" + guest.UserSPID.ToString("X8") + "]", guest);
@@ -146,7 +186,7 @@ namespace Game.Tests
 				for (int n = 0; n < 4; n++)
 				{
 					GUI.Press("Send Test" + (n % 2 + 1));
-					RunUntil(l => got.Count == n + 1, guest);
+					RunUntil(() => got.Count == n + 1, guest);
 					Assert.Equal(RunUntil(l => l.StartsWith("gui: Send Packet " + (n % 2 + 1) + ": ")).Substring(20), got[n]);
 				}
 
@@ -155,6 +195,8 @@ namespace Game.Tests
 				GUI.Press("Disconnect");
 				RunUntil(l => l == "gui: [Connect]", guest);
 			}
+			UnityEngine.Object.Destroy(Sphingo.instance.gameObject);
+			Player.RunFrame();
 		}
 
 		[Fact]
