@@ -518,7 +518,7 @@ static int check_join(const conn_t *c, obj_t *o, const char *passwd) {
 	if (SPID_KIND(o->spid) == SPID_ROOM && (o->attr & ATTR_ROOM_LOCKED)) {
 		prop_t *p = prop_get(o, PROP_LOCK_PASSWORD);
 		size_t n = passwd ? strlen(passwd) : 0;
-		if (!p || p->len != n || memcmp(p->val, passwd ? passwd : "", n) != 0) return RES_WRONG_PASSWORD;
+		if ((p ? p->len : 0) != n || (n && memcmp(p->val, passwd, n) != 0)) return RES_WRONG_PASSWORD;   /* no password set: none is asked */
 	}
 	int max = prop_u16(o, PROP_MAX_USERS);
 	if (max && count_members(o->spid) >= max) return RES_MAX_USERS;
