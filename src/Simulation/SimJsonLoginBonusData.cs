@@ -5,11 +5,11 @@ namespace Simulation
 	/// </summary>
 	public class SimJsonLoginBonusData
 	{
-		public SimJsonNormalLoginBonusData normal;
-		public SimJsonRookieLoginBonusData rookie;
-		public SimJsonComebackLoginBonusData comeback;
+		public SimJsonNormalLoginBonusData normal = new SimJsonNormalLoginBonusData();
+		public SimJsonRookieLoginBonusData rookie = new SimJsonRookieLoginBonusData();
+		public SimJsonComebackLoginBonusData comeback = new SimJsonComebackLoginBonusData();
 		public SimJsonEventLoginBonusData[] events = new SimJsonEventLoginBonusData[0];
-		public SimJsonContinueLoginBonusData continuation;
+		public SimJsonContinueLoginBonusData continuation = new SimJsonContinueLoginBonusData();
 		public int totalDays;
 	}
 }
