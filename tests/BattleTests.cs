@@ -63,6 +63,8 @@ namespace Game.Tests
 					go.AddComponent(t);
 				}
 			}
+			// Frames at the rate the battle's counts assume, whatever rate a scene before set.
+			Application.targetFrameRate = 30;
 			Player.RunFrame();
 			// The resource bar's prefab holds two item slots (the rotating item, the coins); its art is blank here.
 			giveSlots_(RpgUIManager.resourceBar, "itemInfos", 2);

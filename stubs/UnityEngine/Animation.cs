@@ -88,6 +88,8 @@ namespace UnityEngine
 	public sealed class Animation : Behaviour, IEnumerable
 	{
 		readonly List<AnimationState> states_ = new List<AnimationState>();
+		// The clips that a prefab's Animation holds (Unity serializes them as m_Animations): given by the prefab shapes.
+		[SerializeField] AnimationClip[] m_Animations = new AnimationClip[0];
 		AnimationClip clip_;
 		// A blank Animation (its art is missing) has a blank clip, and a blank state for any clip name asked of it.
 		public AnimationClip clip { get { return clip_ == null && gameObject_.placeholder_ ? clip_ = new AnimationClip() : clip_; } set { clip_ = value; } }
@@ -113,6 +115,8 @@ namespace UnityEngine
 		AnimationState state(string name)
 		{
 			AnimationState s = states_.Find(o => o.name == name);
+			AnimationClip held = s == null ? Array.Find(m_Animations, c => c.name == name) : null;
+			if (held != null) states_.Add(s = new AnimationState(this, held, name));
 			if (s == null && clip_ != null && clip_.name == name) states_.Add(s = new AnimationState(this, clip_, name));
 			if (s == null && gameObject_.placeholder_) states_.Add(s = new AnimationState(this, new AnimationClip { name = name }, name));
 			return s;

@@ -51,6 +51,8 @@ namespace UnityEngine
 				if (go.transform.parent_ == null && !go.persistent_) DestroyNow(go);
 			loadedLevelName = name;
 			scenes_[name]();
+			// What the new scene's Awake destroys goes before its first Start, as in Unity.
+			FlushDestroys();
 			foreach (GameObject go in Live())
 				foreach (Component c in go.components_.ToArray())
 					if (c is MonoBehaviour) CallMessage((MonoBehaviour)c, "OnLevelWasLoaded", loadedLevel);
@@ -97,16 +99,9 @@ namespace UnityEngine
 		{
 			foreach (KeyValuePair<float, Object> d in delayed_.ToArray())
 				if (Time.time >= d.Key) { delayed_.Remove(d); destroyQueue_.Add(d.Value); }
-			for (int pass = 0; pass < 2; pass++)
+			FlushDestroys();
+			if (pendingScene_ != null)
 			{
-				while (destroyQueue_.Count > 0)
-				{
-					Object[] queue = destroyQueue_.ToArray();
-					destroyQueue_.Clear();
-					foreach (Object o in queue) DestroyNow(o);
-				}
-				// What the new scene's Awake destroys goes before its first Start, as in Unity.
-				if (pass > 0 || pendingScene_ == null) break;
 				string name = pendingScene_;
 				pendingScene_ = null;
 				LoadSceneNow(name);
@@ -114,6 +109,16 @@ namespace UnityEngine
 				pendingOps_.Clear();
 			}
 			all_.RemoveAll(go => go.destroyed_);
+		}
+
+		static void FlushDestroys()
+		{
+			while (destroyQueue_.Count > 0)
+			{
+				Object[] queue = destroyQueue_.ToArray();
+				destroyQueue_.Clear();
+				foreach (Object o in queue) DestroyNow(o);
+			}
 		}
 
 		static bool Runs(MonoBehaviour m) { return !m.destroyed_ && m.enabled_ && m.gameObject_.activeInHierarchy; }
@@ -418,10 +423,12 @@ namespace UnityEngine
 		{
 			foreach (FieldInfo f in Fields(o.GetType(), typeof(Component)))
 			{
-				if (!Serialized.IsSerialized(f) || f.DeclaringType.Assembly == typeof(Object).Assembly || f.GetCustomAttribute<HideInInspector>() != null && !f.IsPublic) continue;
+				JsonElement given = default(JsonElement);
+				bool named = shape.ValueKind == JsonValueKind.Object && shape.TryGetProperty(f.Name, out given);
+				// An engine object's own serialized fields take only what the shape names (an Animation's clips).
+				if (!Serialized.IsSerialized(f) || f.DeclaringType.Assembly == typeof(Object).Assembly && !named || f.GetCustomAttribute<HideInInspector>() != null && !f.IsPublic) continue;
 				Type ft = f.FieldType, et = Serialized.ElementType(ft);
-				JsonElement given;
-				if (shape.ValueKind == JsonValueKind.Object && shape.TryGetProperty(f.Name, out given))
+				if (named)
 				{
 					// null: a reference the prefab does not hold; a number for an array: that many blank elements.
 					if (given.ValueKind == JsonValueKind.Null) continue;
@@ -434,16 +441,17 @@ namespace UnityEngine
 					if (v == null) f.SetValue(o, v = Serialized.NewList(ft, 0));
 					var list = (IList)v;
 					for (int i = 0; i < list.Count; i++)
-						if (list[i] == null) list[i] = Blank(et, f.Name, owner, depth);
+						if (list[i] == null) list[i] = Blank(et, f.Name, owner, depth, named && given.ValueKind == JsonValueKind.Array ? given[i] : default(JsonElement));
 						else if (Serialized.IsPlain(et) && !et.IsValueType) FillFields(list[i], owner, depth + 1, default(JsonElement));
 				}
-				else if (v == null) f.SetValue(o, Blank(ft, f.Name, owner, depth));
+				else if (v == null) f.SetValue(o, Blank(ft, f.Name, owner, depth, named ? given : default(JsonElement)));
 				else if (Serialized.IsPlain(ft) && !ft.IsValueType) FillFields(v, owner, depth + 1, default(JsonElement));
 			}
 		}
 
-		// A blank of a serialized field's type: an engine object on a blank child of the owner, or a plain object.
-		static object Blank(Type ft, string name, Component owner, int depth)
+		// A blank of a serialized field's type: an engine object on a blank child of the owner, or a plain object; where
+		// the shape gives the object's fields (a JSON object), it takes them.
+		static object Blank(Type ft, string name, Component owner, int depth, JsonElement shape)
 		{
 			if (ft.IsAbstract || depth > 3) return null;
 			if (ft == typeof(GameObject) || ft == typeof(Transform))
@@ -462,7 +470,7 @@ namespace UnityEngine
 				var nc = (Component)Activator.CreateInstance(ft, true);
 				nc.gameObject_ = child;
 				child.components_.Add(nc);
-				Fill(nc, depth + 1);
+				if (depth < 3) FillFields(nc, nc, depth + 1, shape.ValueKind == JsonValueKind.Object ? shape : PrefabShapes.For(nc));
 				child.activeSelf_ = true;
 				if (child.activeInHierarchy) foreach (MonoBehaviour m in Collect<MonoBehaviour>(child, false, false)) Wake(m);
 				return nc;
@@ -471,6 +479,7 @@ namespace UnityEngine
 			if (ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
 			object blank = Activator.CreateInstance(ft, true);
 			if (!(blank is Object)) FillFields(blank, owner, depth + 1, default(JsonElement));
+			else if (shape.ValueKind == JsonValueKind.Object) Serialized.ReadFields(blank, shape);
 			return blank;
 		}
 	}
