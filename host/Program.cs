@@ -14,6 +14,8 @@ namespace Host
 			Scenes.Register();
 			string scene = args.Length > 0 ? args[0] : Player.sceneNames[0];
 			int frames = args.Length > 1 ? int.Parse(args[1]) : 300;
+			// Level 0 (RpgBootstrap) reads the build setting before any other scene; a scene started by name reads it as that does.
+			if (scene != Player.sceneNames[0] && !DRAROTEC.SysBuildSetting.isBuildSettingFileDisable) DRAROTEC.SysBuildSettingUtil.LoadBuildSetting();
 			Player.LoadSceneNow(scene);
 			for (int i = 0; i < frames && !Application.isQuitting; i++) Player.RunFrame();
 			Console.WriteLine("scene: " + Player.loadedLevelName + ", frame " + Player.frameCount);
@@ -23,7 +25,7 @@ namespace Host
 		}
 
 		/// <summary>What is on screen: every shown window or view (an instantiated prefab, its art blank here) and the
-		/// text of every active label, with the object that shows it.</summary>
+		/// text of every active label, with the object that shows it; then what the last OnGUI pass showed.</summary>
 		public static List<string> Screen()
 		{
 			var lines = new List<string>();
@@ -41,6 +43,7 @@ namespace Host
 					if (!string.IsNullOrEmpty(value)) lines.Add(go.name + ": " + value);
 				}
 			}
+			foreach (string text in GUI.shown) lines.Add("gui: " + text);
 			return lines;
 		}
 	}

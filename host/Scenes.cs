@@ -1,6 +1,7 @@
 // The scene table: what each of the game's scenes holds at its root. Unity's scene files can't be had,
 // so each scene is built here from the root behaviour and the singletons that scene carries.
 using System;
+using System.Reflection;
 using UnityEngine;
 
 namespace Host
@@ -23,16 +24,23 @@ namespace Host
 				"Rpg.RpgNegotiator", "Rpg.RpgUIManager", "Rpg.RpgResourceManager", "Rpg.RpgParamManager", "Rpg.RpgDebugFlag",
 				"Rpg.Battle.TutorialFlag", "DRAROTEC.SysDebugMenu", "DRAROTEC.SysDebugFlag", "DRAROTEC.SysDebugLog", "Rpg.RpgDebugMenu",
 				"Rpg.Battle.Debug.ComboSettingMenu", "Rpg.Battle.Debug.EffectSettingMenu", "Rpg.Battle.Debug.MonsterInfoMenu", "Rpg.Battle.Debug.DebugMenu",
-				"Rpg.Battle.SeqBattleMain" },
+				"MainCamera", "Rpg.RpgOperationRecognize", "DRAROTEC.SysCameraClip", "DRAROTEC.SysContentsManager", "Rpg.Battle.SeqBattleMain" },
 			new[] { "Rpg", "DRAROTEC.SysCommandManager", "DRAROTEC.SysUIRoot", "DRAROTEC.SysUIPanelManager", "DRAROTEC.SysDebugDisplayManager", "Simulation.SimParamManager", "Simulation.SimLoading",
 				"Sphingo", "Rpg.RpgSpLogin", "Rpg.RpgParamManager", "Rpg.RpgPrototypeParam", "Rpg.RpgResourceManager", "Rpg.RpgUIManager",
-				"Rpg.RpgOperationRecognize", "Rpg.RpgDebugFlag", "Rpg.RpgModelPlacement", "Rpg.RpgBackgroundManager", "Rpg.RpgRoot" },
+				"Rpg.RpgOperationRecognize", "Rpg.RpgDebugFlag", "Rpg.RpgModelPlacement", "Rpg.RpgBackgroundManager", "Rpg.RpgUnitManager",
+				"Rpg.RpgNegotiator", "DRAROTEC.SysDebugMenu", "DRAROTEC.SysDebugFlag", "DRAROTEC.SysDebugLog", "Rpg.RpgDebugMenu", "MainCamera", "DRAROTEC.SysCameraClip", "Rpg.RpgRoot" },
 			new[] { "TestHunterView", "viewer.TestHunterView" },
 			new[] { "TestMonsterView", "TestMonsterView" },
 			new[] { "TestResourceLoad", "Test.TestResourceLoad" },
 			new[] { "TestSysDownloader", "DRAROTEC.SysCommandManager", "TestSysDownloader" },
 			new[] { "TestSysWWWProxy", "DRAROTEC.SysCommandManager", "DRAROTEC.SysWWWProxyManager", "TestSysWWWProxy" },
 			new[] { "SampleSphingo", "Sphingo", "SampleSphingo" },
+		};
+
+		// What a scene wires to one of the project's assets (under Assets/): type, serialized field, asset path.
+		static readonly string[][] assets =
+		{
+			new[] { "DRAROTEC.SysTextData", "_jsonText", "Assets/Text/ui_label.ja.txt" },
 		};
 
 		static bool added_;
@@ -42,7 +50,7 @@ namespace Host
 		{
 			if (added_) return;
 			added_ = true;
-			System.Reflection.Assembly game = typeof(SysSingletonBase<>).Assembly;
+			Assembly game = typeof(SysSingletonBase<>).Assembly;
 			foreach (string[] scene in table)
 			{
 				string[] types = scene;
@@ -50,6 +58,8 @@ namespace Host
 				{
 					for (int i = 1; i < types.Length; i++)
 					{
+						// The camera that the scene's code finds by its tag (Camera.main).
+						if (types[i] == "MainCamera") { Create(typeof(Camera)).gameObject.tag = "MainCamera"; continue; }
 						Type t = game.GetType(types[i]);
 						if (t == null) { UnityEngine.Debug.LogWarning("scene " + types[0] + ": " + types[i] + " is not in the build"); continue; }
 						// A sequence or command executer is no behaviour: the scene starts it, and it joins SysCommandManager.
@@ -66,7 +76,10 @@ namespace Host
 		{
 			var go = (GameObject)UnityEngine.Object.Instantiate(Player.Placeholder(t.Name));
 			go.name = t.Name;
-			return go.AddComponent(t);
+			Component c = go.AddComponent(t);
+			foreach (string[] a in assets)
+				if (a[0] == t.FullName) t.GetField(a[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, Resources.Load(a[2]));
+			return c;
 		}
 	}
 }
