@@ -28,6 +28,9 @@ namespace Game.Tests
 		static void startToTheMenu_()
 		{
 			Host.Scenes.Register();
+			// As the program starts: nothing is kept from before (the residents an earlier scene left go, the last made first).
+			foreach (GameObject go in Player.Live().Reverse()) UnityEngine.Object.Destroy(go);
+			Player.RunFrame();
 			SysBuildSettingUtil.LoadBuildSetting();
 			Player.LoadSceneNow("Rpg");
 			runUntil_(() => title_() != null && title_().name == "RpgTitle(Clone)");
