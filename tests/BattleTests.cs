@@ -42,6 +42,8 @@ namespace Game.Tests
 					go.AddComponent(t);
 				}
 			}
+			// Frames at the rate the battle's counts assume, whatever rate a scene before set.
+			Application.targetFrameRate = 30;
 			Player.RunFrame();
 			// The tables the battle reads load from the shipped assets, as the scene clears them for a new battle.
 			BattleRules.ClearInstance();
