@@ -40,6 +40,7 @@ namespace Game.Tests
 				});
 			}
 			SysBuildSettingUtil.LoadBuildSetting();
+			Application.targetFrameRate = 30;
 			Player.LoadSceneNow("BattleHandOver");
 			for (int i = 0; i < 10 && !SimUIManager.isReady; i++) Player.RunFrame();
 			SimParamManager.jsonGameBaseData = new SimJsonGameBaseData

@@ -44,6 +44,8 @@ namespace Game.Tests
 			}
 			// The UI root's camera, which the battle's interface keeps from one scene to the next.
 			if (UnityEngine.Object.FindObjectOfType<UICamera>() == null) UnityEngine.Object.DontDestroyOnLoad(Host.Scenes.Create(typeof(UICamera)).gameObject);
+			// Frames at the rate the battle's counts assume, whatever rate a scene before set.
+			Application.targetFrameRate = 30;
 			Player.RunFrame();
 			// The tables the battle reads load from the shipped assets, as the scene clears them for a new battle.
 			BattleRules.ClearInstance();
