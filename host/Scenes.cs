@@ -34,10 +34,11 @@ namespace Host
 				"Rpg.RpgNegotiator", "Rpg.RpgUIManager", "Rpg.RpgResourceManager", "Rpg.RpgParamManager", "Rpg.RpgDebugFlag",
 				"Rpg.Battle.TutorialFlag", "DRAROTEC.SysDebugMenu", "DRAROTEC.SysDebugFlag", "DRAROTEC.SysDebugLog", "Rpg.RpgDebugMenu",
 				"Rpg.Battle.Debug.ComboSettingMenu", "Rpg.Battle.Debug.EffectSettingMenu", "Rpg.Battle.Debug.MonsterInfoMenu", "Rpg.Battle.Debug.DebugMenu",
-				"Rpg.Battle.SeqBattleMain" },
+				"MainCamera", "Rpg.RpgOperationRecognize", "DRAROTEC.SysCameraClip", "DRAROTEC.SysContentsManager", "Rpg.Battle.SeqBattleMain" },
 			new[] { "Rpg", "DRAROTEC.SysCommandManager", "DRAROTEC.SysUIRoot", "DRAROTEC.SysUIPanelManager", "DRAROTEC.SysDebugDisplayManager", "Simulation.SimParamManager", "Simulation.SimLoading",
 				"Sphingo", "Rpg.RpgSpLogin", "Rpg.RpgParamManager", "Rpg.RpgPrototypeParam", "Rpg.RpgResourceManager", "Rpg.RpgUIManager",
-				"Rpg.RpgOperationRecognize", "Rpg.RpgDebugFlag", "Rpg.RpgModelPlacement", "Rpg.RpgBackgroundManager", "Rpg.RpgRoot" },
+				"Rpg.RpgOperationRecognize", "Rpg.RpgDebugFlag", "Rpg.RpgModelPlacement", "Rpg.RpgBackgroundManager", "Rpg.RpgUnitManager",
+				"Rpg.RpgNegotiator", "DRAROTEC.SysDebugMenu", "DRAROTEC.SysDebugFlag", "DRAROTEC.SysDebugLog", "Rpg.RpgDebugMenu", "MainCamera", "DRAROTEC.SysCameraClip", "Rpg.RpgRoot" },
 			new[] { "TestHunterView", "viewer.TestHunterView" },
 			new[] { "TestMonsterView", "TestMonsterView" },
 			new[] { "TestResourceLoad", "Test.TestResourceLoad" },
@@ -67,6 +68,8 @@ namespace Host
 				{
 					for (int i = 1; i < types.Length; i++)
 					{
+						// The camera that the scene's code finds by its tag (Camera.main).
+						if (types[i] == "MainCamera") { Create(typeof(Camera)).gameObject.tag = "MainCamera"; continue; }
 						Type t = game.GetType(types[i]);
 						if (t == null) { UnityEngine.Debug.LogWarning("scene " + types[0] + ": " + types[i] + " is not in the build"); continue; }
 						// A sequence or command executer is no behaviour: the scene starts it, and it joins SysCommandManager.

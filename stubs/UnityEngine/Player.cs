@@ -51,18 +51,23 @@ namespace UnityEngine
 				if (go.transform.parent_ == null && !go.persistent_) DestroyNow(go);
 			loadedLevelName = name;
 			scenes_[name]();
+			// What the new scene's Awake destroys goes before its first Start, as in Unity.
+			FlushDestroys();
 			foreach (GameObject go in Live())
 				foreach (Component c in go.components_.ToArray())
 					if (c is MonoBehaviour) CallMessage((MonoBehaviour)c, "OnLevelWasLoaded", loadedLevel);
 		}
 
-		/// <summary>One frame: Start, Update, coroutines, LateUpdate, invokes, then frame-end destroys and scene loads.</summary>
+		/// <summary>One frame: Start, FixedUpdate (once per fixed step passed), Update, coroutines, invokes, LateUpdate,
+		/// OnGUI (one GUI pass), then frame-end destroys and scene loads.</summary>
 		public static void RunFrame()
 		{
 			frameCount++;
 			Time.Advance();
 			List<MonoBehaviour> behaviours = ActiveBehaviours();
 			foreach (MonoBehaviour m in behaviours) if (Runs(m) && !m.started_) { m.started_ = true; Call(m, "Start"); }
+			while (Time.FixedStep())
+				foreach (MonoBehaviour m in behaviours) if (Runs(m)) Call(m, "FixedUpdate");
 			foreach (MonoBehaviour m in behaviours) if (Runs(m)) Call(m, "Update");
 			foreach (MonoBehaviour m in behaviours)
 			{
@@ -72,6 +77,9 @@ namespace UnityEngine
 			}
 			RunInvokes();
 			foreach (MonoBehaviour m in behaviours) if (Runs(m)) Call(m, "LateUpdate");
+			GUI.BeginPass();
+			foreach (MonoBehaviour m in behaviours) if (Runs(m)) Call(m, "OnGUI");
+			GUI.EndPass();
 			EndOfFrame();
 			Input.EndFrame();
 		}
@@ -91,16 +99,9 @@ namespace UnityEngine
 		{
 			foreach (KeyValuePair<float, Object> d in delayed_.ToArray())
 				if (Time.time >= d.Key) { delayed_.Remove(d); destroyQueue_.Add(d.Value); }
-			for (int pass = 0; pass < 2; pass++)
+			FlushDestroys();
+			if (pendingScene_ != null)
 			{
-				while (destroyQueue_.Count > 0)
-				{
-					Object[] queue = destroyQueue_.ToArray();
-					destroyQueue_.Clear();
-					foreach (Object o in queue) DestroyNow(o);
-				}
-				// What the new scene's Awake destroys goes before its first Start, as in Unity.
-				if (pass > 0 || pendingScene_ == null) break;
 				string name = pendingScene_;
 				pendingScene_ = null;
 				LoadSceneNow(name);
@@ -108,6 +109,16 @@ namespace UnityEngine
 				pendingOps_.Clear();
 			}
 			all_.RemoveAll(go => go.destroyed_);
+		}
+
+		static void FlushDestroys()
+		{
+			while (destroyQueue_.Count > 0)
+			{
+				Object[] queue = destroyQueue_.ToArray();
+				destroyQueue_.Clear();
+				foreach (Object o in queue) DestroyNow(o);
+			}
 		}
 
 		static bool Runs(MonoBehaviour m) { return !m.destroyed_ && m.enabled_ && m.gameObject_.activeInHierarchy; }
@@ -313,7 +324,10 @@ namespace UnityEngine
 			GameObject clone = CloneTree(srcGo, map);
 			clone.name = srcGo.name + "(Clone)";
 			foreach (KeyValuePair<Object, Object> pair in map)
+			{
 				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
+				if (pair.Key is Animation) ((Animation)pair.Value).CopyClips((Animation)pair.Key);
+			}
 			if (parent != null) clone.transform.SetParent(parent, false);
 			clone.activeSelf_ = srcGo.activeSelf_;
 			if (clone.activeInHierarchy)
@@ -409,10 +423,12 @@ namespace UnityEngine
 		{
 			foreach (FieldInfo f in Fields(o.GetType(), typeof(Component)))
 			{
-				if (!Serialized.IsSerialized(f) || f.DeclaringType.Assembly == typeof(Object).Assembly || f.GetCustomAttribute<HideInInspector>() != null && !f.IsPublic) continue;
+				JsonElement given = default(JsonElement);
+				bool named = shape.ValueKind == JsonValueKind.Object && shape.TryGetProperty(f.Name, out given);
+				// An engine object's own serialized fields take only what the shape names (an Animation's clips).
+				if (!Serialized.IsSerialized(f) || f.DeclaringType.Assembly == typeof(Object).Assembly && !named || f.GetCustomAttribute<HideInInspector>() != null && !f.IsPublic) continue;
 				Type ft = f.FieldType, et = Serialized.ElementType(ft);
-				JsonElement given;
-				if (shape.ValueKind == JsonValueKind.Object && shape.TryGetProperty(f.Name, out given))
+				if (named)
 				{
 					// null: a reference the prefab does not hold; a number for an array: that many blank elements.
 					if (given.ValueKind == JsonValueKind.Null) continue;
@@ -425,16 +441,17 @@ namespace UnityEngine
 					if (v == null) f.SetValue(o, v = Serialized.NewList(ft, 0));
 					var list = (IList)v;
 					for (int i = 0; i < list.Count; i++)
-						if (list[i] == null) list[i] = Blank(et, f.Name, owner, depth);
+						if (list[i] == null) list[i] = Blank(et, f.Name, owner, depth, named && given.ValueKind == JsonValueKind.Array ? given[i] : default(JsonElement));
 						else if (Serialized.IsPlain(et) && !et.IsValueType) FillFields(list[i], owner, depth + 1, default(JsonElement));
 				}
-				else if (v == null) f.SetValue(o, Blank(ft, f.Name, owner, depth));
+				else if (v == null) f.SetValue(o, Blank(ft, f.Name, owner, depth, named ? given : default(JsonElement)));
 				else if (Serialized.IsPlain(ft) && !ft.IsValueType) FillFields(v, owner, depth + 1, default(JsonElement));
 			}
 		}
 
-		// A blank of a serialized field's type: an engine object on a blank child of the owner, or a plain object.
-		static object Blank(Type ft, string name, Component owner, int depth)
+		// A blank of a serialized field's type: an engine object on a blank child of the owner, or a plain object; where
+		// the shape gives the object's fields (a JSON object), it takes them.
+		static object Blank(Type ft, string name, Component owner, int depth, JsonElement shape)
 		{
 			if (ft.IsAbstract || depth > 3) return null;
 			if (ft == typeof(GameObject) || ft == typeof(Transform))
@@ -453,7 +470,7 @@ namespace UnityEngine
 				var nc = (Component)Activator.CreateInstance(ft, true);
 				nc.gameObject_ = child;
 				child.components_.Add(nc);
-				Fill(nc, depth + 1);
+				if (depth < 3) FillFields(nc, nc, depth + 1, shape.ValueKind == JsonValueKind.Object ? shape : PrefabShapes.For(nc));
 				child.activeSelf_ = true;
 				if (child.activeInHierarchy) foreach (MonoBehaviour m in Collect<MonoBehaviour>(child, false, false)) Wake(m);
 				return nc;
@@ -462,6 +479,7 @@ namespace UnityEngine
 			if (ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
 			object blank = Activator.CreateInstance(ft, true);
 			if (!(blank is Object)) FillFields(blank, owner, depth + 1, default(JsonElement));
+			else if (shape.ValueKind == JsonValueKind.Object) Serialized.ReadFields(blank, shape);
 			return blank;
 		}
 	}
@@ -469,7 +487,8 @@ namespace UnityEngine
 	public static class Time
 	{
 		static readonly System.Diagnostics.Stopwatch clock_ = System.Diagnostics.Stopwatch.StartNew();
-		static float unscaledDelta_ = 1f / 30f;
+		static double lastFrame_;
+		static float unscaledDelta_;
 		public static float timeScale { get; set; } = 1f;
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get { return unscaledDelta_; } }
@@ -477,20 +496,33 @@ namespace UnityEngine
 		public static float unscaledTime { get; private set; }
 		public static float timeSinceLevelLoad { get { return time; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedTime { get { return time; } }
+		public static float fixedTime { get; private set; }
 		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float maximumDeltaTime { get; set; } = 0.3333333f;
 		public static int frameCount { get { return Player.frameCount; } }
 		public static float realtimeSinceStartup { get { return (float)clock_.Elapsed.TotalSeconds; } }
 
-		/// <summary>Each frame lasts 1/targetFrameRate of game time (30 frames a second when unset).</summary>
+		/// <summary>A frame waits for its turn at targetFrameRate (30 a second when unset, as on a phone) and lasts the
+		/// real time since the last one, at most maximumDeltaTime.</summary>
 		internal static void Advance()
 		{
 			int rate = Application.targetFrameRate > 0 ? Application.targetFrameRate : 30;
-			unscaledDelta_ = 1f / rate;
-			deltaTime = unscaledDelta_ * timeScale;
+			double wait = lastFrame_ + 1.0 / rate - clock_.Elapsed.TotalSeconds;
+			if (wait > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(wait));
+			double now = clock_.Elapsed.TotalSeconds;
+			unscaledDelta_ = (float)(now - lastFrame_);
+			lastFrame_ = now;
+			deltaTime = Mathf.Min(unscaledDelta_, maximumDeltaTime) * timeScale;
 			time += deltaTime;
 			unscaledTime += unscaledDelta_;
+		}
+
+		/// <summary>Moves fixedTime one fixedDeltaTime on while it stays within time: one FixedUpdate each.</summary>
+		internal static bool FixedStep()
+		{
+			if (fixedTime + fixedDeltaTime > time) return false;
+			fixedTime += fixedDeltaTime;
+			return true;
 		}
 	}
 }
