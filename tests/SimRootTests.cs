@@ -12,7 +12,6 @@ namespace Game.Tests
 	{
 		const string home = """
 			{"res":0,"msg":"","stat":0,"exploreIconStatus":1,
-			"loginBonus":{"normal":{},"rookie":{},"comeback":{},"continuation":{}},
 			"friendList":[{"userId":7,"name":"Hanta","level":2},{"userId":8,"name":"Kari","level":5}],
 			"userParam":{"userId":7,"name":"Hanta","exp":150,"stamina":12,"staminaMax":20,"staminaStepTime":300,"staminaNextTime":120,
 				"license":3,"licenseMax":5,"licenseStepTime":600,"licenseNextTime":300}}
