@@ -53,6 +53,9 @@ namespace Host
 			new[] { "DRAROTEC.SysTextData", "_jsonText", "Assets/Text/ui_label.ja.txt" },
 		};
 
+		// What a scene holds disabled: the debug display stays hidden until shown (by the debug menu's touch or a logged error).
+		static readonly string[] disabled = { "DRAROTEC.SysDebugDisplayManager" };
+
 		static bool added_;
 
 		/// <summary>Fills the player's scene table once; level 0 is "bootstrap".</summary>
@@ -74,7 +77,8 @@ namespace Host
 						if (t == null) { UnityEngine.Debug.LogWarning("scene " + types[0] + ": " + types[i] + " is not in the build"); continue; }
 						// A sequence or command executer is no behaviour: the scene starts it, and it joins SysCommandManager.
 						if (!typeof(Component).IsAssignableFrom(t)) { Activator.CreateInstance(t); continue; }
-						Create(t);
+						Component c = Create(t);
+						if (Array.IndexOf(disabled, types[i]) >= 0) ((Behaviour)c).enabled = false;
 					}
 				});
 			}

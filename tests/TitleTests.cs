@@ -12,6 +12,8 @@ namespace Game.Tests
 		static void start_(int frames)
 		{
 			Host.Scenes.Register();
+			// As the program starts: nothing is kept from before.
+			foreach (GameObject go in Player.Live()) if (go.transform.parent == null) Object.DestroyImmediate(go);
 			Player.LoadSceneNow(Player.SceneName(0));
 			for (int i = 0; i < frames; i++) Player.RunFrame();
 		}
@@ -51,6 +53,21 @@ namespace Game.Tests
 				for (int i = 0; i < 30 && !Object.FindObjectsOfType<SimUIMessageDialog>().Any(); i++) Player.RunFrame();
 				Assert.Contains(Host.Program.Screen(), line => line.Contains("通信エラーが発生しました。"));
 				Assert.Empty(Object.FindObjectsOfType<SimUITitle>());
+			}
+		}
+
+		[Fact]
+		public void ALoggedErrorOpensTheDebugDisplayOnItsErrorLog()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				start_(10);
+				Assert.DoesNotContain("gui: [Debug Log [Error]]", Host.Program.Screen());
+
+				UnityEngine.Debug.LogError("the error");
+				Player.RunFrame();
+				Assert.Contains("gui: [Debug Log [Error]]", Host.Program.Screen());
+				Assert.Contains(Host.Program.Screen(), line => line.StartsWith("gui: ") && line.Contains("the error"));
 			}
 		}
 	}

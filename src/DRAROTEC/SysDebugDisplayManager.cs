@@ -113,6 +113,25 @@ namespace DRAROTEC
 			});
 			return displayId;
 		}
+		/// <summary>
+		/// Displayのタブと、表示中のDisplayを描画する
+		/// </summary>
+		void OnGUI()
+		{
+			if (currentIdx_ >= infos_.Count) {
+				return;
+			}
+			GUILayout.BeginVertical (_backGround);
+			GUILayout.BeginHorizontal ();
+			for (int i = 0; i < infos_.Count; i++) {
+				if (DebugMenu.DebugGUIStyle.Button (infos_[i].title, Screen.width / infos_.Count, itemHeight)) {
+					currentIdx_ = i;
+				}
+			}
+			GUILayout.EndHorizontal ();
+			infos_[currentIdx_].onGui ();
+			GUILayout.EndVertical ();
+		}
 		void remobeDebugDisplay_(int displayId)
 		{
 			var idx = infos_.FindIndex (info => info.displayId == displayId);

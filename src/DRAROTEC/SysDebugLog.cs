@@ -91,8 +91,10 @@ namespace DRAROTEC {
 			for (int i = 0; i < logInfos_.Length; ++i) {
 				logInfos_[i] = new LogInfo();
 			}
+			Application.logMessageReceived += cbLog_;
 		}
 		protected override void OnSingletonDestroy() {
+			Application.logMessageReceived -= cbLog_;
         }
 		#endregion
 
