@@ -69,6 +69,7 @@ namespace Simulation
         /// クエストマップ BG
         /// </summary>
         public SimUIQuestMap questMap { get { return questMap_; } }
+        public int worldId { get { return worldId_; } }
         /// <summary>
         /// 暗転
         /// </summary>

@@ -31,6 +31,7 @@ namespace Simulation
         public int questId
         {
             get { return _questId; }
+            set { _questId = value; }
         }
 
         [SerializeField]

@@ -80,6 +80,21 @@ namespace Simulation
                 }
             }
 
+            // The map holds an icon for each quest of its world in the base data; one the prefab lacks is added here.
+            var icons = new List<SimUIQuestIconRoot>(_icons);
+            SimJsonWorldBaseData worldBase = Array.Find(gameBaseData.worldBase, p => p.worldId == SimUIManager.questMap.worldId);
+            foreach (SimJsonQuestBaseData quest in worldBase != null ? worldBase.questBase : new SimJsonQuestBaseData[0])
+            {
+                if (!icons.Exists(p => p.questId == quest.questId))
+                {
+                    var root = new GameObject("SimQuestIconRoot" + quest.questId).AddComponent<SimUIQuestIconRoot>();
+                    root.transform.parent = transform;
+                    root.questId = quest.questId;
+                    icons.Add(root);
+                }
+            }
+            _icons = icons.ToArray();
+
             foreach (SimUIQuestIconRoot icon in _icons)
             {
                 SimJsonQuestSimpleData questData = findQuest_(questList, icon.questId);
