@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Text.Json;
 
@@ -442,9 +443,22 @@ namespace UnityEngine
 			}
 		}
 
+		static readonly Dictionary<Type, Type> concreteKinds_ = new Dictionary<Type, Type>();
+		static Type ConcreteKind(Type ft)
+		{
+			Type kind;
+			if (concreteKinds_.TryGetValue(ft, out kind)) return kind;
+			Type[] types;
+			try { types = ft.Assembly.GetTypes(); }
+			catch (ReflectionTypeLoadException e) { types = e.Types; }
+			return concreteKinds_[ft] = types.Where(t => t != null && !t.IsAbstract && ft.IsAssignableFrom(t)).OrderBy(t => t.Name).FirstOrDefault() ?? ft;
+		}
+
 		// A blank of a serialized field's type: an engine object on a blank child of the owner, or a plain object.
 		static object Blank(Type ft, string name, Component owner, int depth)
 		{
+			// An abstract component (a tweener) stands in the prefab as one of its concrete kinds: the first by name.
+			if (ft.IsAbstract && typeof(Component).IsAssignableFrom(ft)) ft = ConcreteKind(ft);
 			if (ft.IsAbstract || depth > 3) return null;
 			if (ft == typeof(GameObject) || ft == typeof(Transform))
 			{
