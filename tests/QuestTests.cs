@@ -1,0 +1,219 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Simulation;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// Quests from the home to the battle and back, and the tutorial: SimRoot started as the title leaves it
+	// (login and base data set), its requests answered by the game-server stand-in.
+	[Collection("player")]
+	public class QuestTests
+	{
+		const string home = """
+			{"res":0,"msg":"","stat":0,"loginBonus":{"normal":{},"rookie":{},"comeback":{}},
+			"friendList":[{"userId":7,"name":"Rin","level":2},{"userId":8,"name":"Kai","level":3}],
+			"userParam":{"userId":7,"deckNo":1,"name":"Rin","exp":150,"stamina":30,"staminaMax":40,"staminaStepTime":300,"staminaNextTime":200,
+				"license":3,"licenseMax":5,"licenseStepTime":600,"licenseNextTime":500}}
+			""";
+		const string decks = """
+			{"res":0,"msg":"","stat":0,"mainDeckNo":1,"deckData":[
+				{"deckId":1,"name":"Deck 1","hunterData":[{"gender":1,"face":1,"totalPower":1200,"weapon":{"id":1110001}}]},
+				{"deckId":2,"name":"Deck 2","hunterData":[{"gender":2,"face":2,"totalPower":900,"weapon":{"id":1120001}}]}]}
+			""";
+		// One world of three quests: 101 cleared, 102 open, 103 closed (not in the list).
+		const string questList = """
+			{"res":0,"msg":"","stat":0,"newWorldId":1,"newQuestId":102,
+			"world":[{"worldId":1,"isOpen":true,"quest":[{"questId":101,"clear":true},{"questId":102}]}],
+			"friend":[{"questId":101,"name":"Kai"},{"questId":102,"name":"Mio"}]}
+			""";
+		const string questData = """{"res":0,"msg":"","stat":0,"quest":[{"questId":102,"stamina":8},{"questId":103,"stamina":12}]}""";
+		const string helpers = """
+			{"res":0,"msg":"","stat":0,"helper":[{"userId":31,"name":"Ann","level":9,"hunter":{"weapon":{"id":1110001}}},
+				{"userId":32,"name":"Bo","level":11,"hunter":{"weapon":{"id":1120001}}}]}
+			""";
+		const string battle = """
+			{"res":0,"msg":"","stat":0,"cp":5,"battleParameter":{"questId":102,"bgTexture":"bg_forest",
+				"battlePlayer":[{"userId":7,"name":"Rin"},{"userId":31,"name":"Ann"}]}}
+			""";
+		const string result = """
+			{"res":0,"msg":"","stat":0,"questResult":{"questId":102,"exp":60,"gold":300,"clearTime":95,
+				"beforeLevel":2,"beforeExp":150,"afterLevel":2,"afterExp":210,
+				"dropItems":[{"itemId":10000001,"num":2},{"itemId":10000002,"num":1}],
+				"stranger":[{"userId":31,"name":"Ann","level":9,"hunter":{"weapon":{"id":1110001}}},{"userId":32,"name":"Bo","level":11,"hunter":{"weapon":{"id":1120001}}}]}}
+			""";
+
+		static SimJsonQuestBaseData quest_(int id, params int[] monsters)
+		{
+			return new SimJsonQuestBaseData { questId = id, title = "Quest " + id, property = 1, difficulty = 1, monster = monsters, monsterLv = monsters.Select(m => 10).ToArray() };
+		}
+
+		// The SimRoot scene with the state the title leaves: login, base data (read by SimSeqUpdateGameBaseData's rules).
+		static void startSimRoot_(int nextTutorialId, SimCallFrom callFrom)
+		{
+			Host.Scenes.Register();
+			// As the program starts: nothing is kept from an earlier test's scenes (the last made goes first).
+			foreach (GameObject go in Player.Live().Reverse()) UnityEngine.Object.Destroy(go);
+			Player.RunFrame();
+			Player.LoadSceneNow("SimRoot");
+			SimParamManager.jsonLoginData = new SimJsonLogin { nextTutorialId = nextTutorialId };
+			SimParamManager.jsonGameBaseData = new SimJsonGameBaseData
+			{
+				levelBaseData = new SimJsonLevelBaseData { playerLevel = new[] { 0, 100, 300, 600 } },
+				gearBase = new[] { new SimJsonGearBaseData { id = 1110001, type = 111 }, new SimJsonGearBaseData { id = 1120001, type = 112 } },
+				worldBase = new[] { new SimJsonWorldBaseData { worldId = 1, title = "World 1", questBase = new[] { quest_(101, 5001), quest_(102, 5002, 5003), quest_(103, 5004) } } },
+			};
+			foreach (SimJsonQuestBaseData quest in SimParamManager.jsonGameBaseData.worldBase[0].questBase)
+			{
+				SimParamManager.jsonQuestBaseDatas[quest.questId] = quest;
+				SimParamManager.AddQuestKind(quest.questId, new SimQuestKind { questType = 1, worldId = 1 });
+			}
+			SimParamManager.callOtherScene.callFrom = callFrom;
+		}
+
+		// Frames run (the requests go over loopback) until the condition holds.
+		static void until_(Func<bool> done)
+		{
+			for (var end = DateTime.Now.AddSeconds(40); DateTime.Now < end && !done();)
+			{
+				Player.RunFrame();
+				Thread.Sleep(1);
+			}
+			Assert.True(done());
+		}
+
+		static T shown_<T>() where T : Component
+		{
+			return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.gameObject.activeInHierarchy);
+		}
+
+		static void tap_(SimUIButton button)
+		{
+			UICamera.Click(button.eventListener.gameObject);
+		}
+
+		static GameServer.Server server_(List<Dictionary<string, string>> sent)
+		{
+			var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting());
+			server.replies["/socialsv/game/Home.do"] = _ => home;
+			server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
+			server.replies["/socialsv/game/quest/QuestList.do"] = _ => questList;
+			foreach (string path in new[] { "quest/QuestDataList.do", "quest/QuestSoloBattleParameter.do", "result/ResultQuestSoloBattle.do", "tutorial/EndTutorial.do", "tutorial/FaceSet.do" })
+				server.replies["/socialsv/game/" + path] = f => { lock (sent) sent.Add(f); return replies_[path]; };
+			return server;
+		}
+
+		static readonly Dictionary<string, string> replies_ = new Dictionary<string, string>
+		{
+			{ "quest/QuestDataList.do", questData }, { "quest/QuestSoloBattleParameter.do", battle }, { "result/ResultQuestSoloBattle.do", result },
+			{ "tutorial/EndTutorial.do", """{"res":0,"msg":"","stat":0,"nextTutorialId":3}""" }, { "tutorial/FaceSet.do", """{"res":0,"msg":"","stat":0,"nextTutorialId":4}""" },
+		};
+
+		[Fact]
+		public void QuestChosenOnTheMapStartsItsBattle()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/game/quest/QuestHelper.do"] = _ => helpers;
+				startSimRoot_(0, SimCallFrom.Title);
+
+				// The home's story button opens the map: an icon for each quest of the world, as the list says.
+				Func<SimUIButton> story = () => shown_<SimUIMainHomeQuest>()?.buttonInfos.First(b => b._type == SimQuestType.Normal)._button;
+				until_(() => story()?.onPressOn != null);
+				tap_(story());
+				until_(() => SimUIManager.questMap.questMap?.normalIcons.Count == 3 && SimUIManager.questMap.questMap.normalIcons[1].button.onClick != null);
+				List<SimUIQuestIconRoot> icons = SimUIManager.questMap.questMap.normalIcons;
+				Assert.Equal(new[] { 101, 102, 103 }, icons.Select(i => i.questId));
+				Assert.Equal(new[] { true, true, false }, icons.Select(i => i.isOpen));
+				Assert.Equal(new[] { false, true, false }, icons.Select(i => i.isNew));
+				Assert.Null(icons[2].button.onClick);
+
+				// The detail shows the quest and its monsters; Solo opens the helper list, a helper the deck select.
+				UICamera.Click(icons[1].button.eventListener.gameObject);
+				until_(() => shown_<SimUIQuestDetail>()?.buttonSolo.onPressOn != null);
+				Assert.Equal("102", sent.Last()["questId"]);
+				Assert.Contains("_labelStamina: 8", Host.Program.Screen());
+				Assert.Equal(3, shown_<SimUIQuestDetail>().GetComponentsInChildren<SimUIGearIcon>().Length);
+				tap_(shown_<SimUIQuestDetail>().buttonSolo);
+				until_(() => UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().Count(c => c.button.onClick != null) == 2);
+				Assert.Contains("_labelName: Bo", Host.Program.Screen());
+				UICamera.Click(UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().First(c => c.listIndex == 0).button.eventListener.gameObject);
+				Func<SimUIButton> ok = () => UnityEngine.Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimQuestButtonOK"));
+				until_(() => ok()?.onPressOn != null);
+				Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<SimUICellQuestDeck>().Length);
+
+				// OK sends the start request with the quest, the helper and the deck; the battle reads its reply.
+				tap_(ok());
+				until_(() => Application.loadedLevelName == "BattleScene");
+				Assert.Equal(("102", "31", "1"), (sent.Last()["questId"], sent.Last()["helperUserId"], sent.Last()["deckNo"]));
+				Assert.Equal("bg_forest", SimParamManager.battleParameter.battleData.bgTexture);
+				Assert.Equal(22, SimParamManager.jsonHome.userParam.stamina);
+			}
+		}
+
+		[Fact]
+		public void ResultScreensLeadBackToTheQuestMap()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				startSimRoot_(0, SimCallFrom.QuestMap);
+				// As the battle leaves things: its parameter and result.
+				SimParamManager.callOtherScene.questId = 102;
+				SimParamManager.battleParameter = new SimBattleParameter { battleData = new SimJsonBattleParameterData { questId = 102,
+					battlePlayer = new[] { new SimJsonBattlePlayerData { userId = 7 }, new SimJsonBattlePlayerData { userId = 31 } } } };
+				SimParamManager.jsonPlayerData = new SimJsonPlayerData { userId = 7, name = "Rin" };
+				SimParamManager.soloBattleResult = new SimSoloBattleResult { isWin = true, clearTime = 95, dropItemIds = new[] { 10000001, 10000002 } };
+
+				// The result window shows the gains; its next button leads to the helpers who are no friends.
+				Func<SimUIButton> next = () => shown_<SimUIResultRoot>()?.reward.buttonNext;
+				until_(() => next()?.onPressOn != null);
+				Assert.Equal(("1", "95", "10000001,10000002"), (sent[0]["result"], sent[0]["clearTime"], sent[0]["items"]));
+				List<string> screen = Host.Program.Screen();
+				Assert.Contains("_labelGold: 300", screen);
+				Assert.Contains("_labelExp: 60", screen);
+				Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<SimUIItemIcon>().Length);
+				tap_(next());
+				until_(() => shown_<SimUIResultFriend>()?.buttonClose.onClick != null);
+				Assert.Equal(new[] { "Ann", "Bo" }, UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().Select(c => c.GetComponentsInChildren<UILabel>().First(l => l.name == "_labelName").text).OrderBy(n => n));
+
+				// Closing it returns to the quest map the battle was started from.
+				tap_(shown_<SimUIResultFriend>().buttonClose);
+				until_(() => Host.Program.Screen().Contains("shown: SimQuestMap_1"));
+				Assert.Contains("/socialsv/game/quest/QuestList.do", server.asked);
+			}
+		}
+
+		[Fact]
+		public void TutorialBeginsWithItsBattleThenTheFaceSelect()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/game/tutorial/TutorialBattleParameter.do"] = _ => """
+					{"res":0,"msg":"","stat":0,"battleParameter":{"questId":1,"bgTexture":"bg_tutorial","battlePlayer":[{"userId":7,"name":"Rin"},{"userId":0,"name":"Navi","isNpc":true}]}}
+					""";
+				server.replies["/socialsv/game/tutorial/FaceList.do"] = _ => """{"res":0,"msg":"","stat":0,"faces":[{"face_id":11,"face_name":"A"},{"face_id":12,"face_name":"B"}]}""";
+				startSimRoot_(1, SimCallFrom.Title);
+
+				// A new account's first battle.
+				until_(() => Application.loadedLevelName == "BattleScene");
+				Assert.Equal("bg_tutorial", SimParamManager.battleParameter.battleData.bgTexture);
+				Assert.Equal(SimCallFrom.TutorialBattle, SimParamManager.callOtherScene.callFrom);
+
+				// Back from it the tutorial's end is sent, and the face select shows the two faces, each for both genders.
+				Application.LoadLevel("SimRoot");
+				until_(() => UnityEngine.Object.FindObjectsOfType<SimUIFaceChange>().Any(f => f.decideButton.onPressOn != null));
+				Assert.Equal("1", sent[0]["tutorialId"]);
+				Assert.Equal(3, SimParamManager.jsonLoginData.nextTutorialId);
+				SimUIFaceHunterModel[] faces = UnityEngine.Object.FindObjectsOfType<SimUIFaceHunterModel>();
+				Assert.Equal(new[] { 11, 12 }, faces.Select(f => f.faceData.face_id).OrderBy(id => id));
+				Assert.All(faces, f => Assert.Equal(2, f.hunterModels.Length));
+			}
+		}
+	}
+}
