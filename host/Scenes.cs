@@ -28,7 +28,7 @@ namespace Host
 				"Rpg.RpgDebugMenu", "Simulation.SimDebugMenuSimParameter", "Simulation.SimDebugMenuLobiRec", "Simulation.SimDebugMenuSocialPlatform",
 				"Simulation.SimDebugMenuAudioPlayer", "Simulation.SimDebugMenu", "Simulation.SimQuestMapMemorize", "Simulation.SimResourceManager",
 				"DRAROTEC.SysLocationManager", "DRAROTEC.SysDownloadManager", "DRAROTEC.SysContentsManager",
-				"Simulation.SimRecoveryTimeManager", "Simulation.SimRoot" },
+				"Simulation.SimRecoveryTimeManager", "Simulation.SimLobiSetting", "Simulation.SimObjectPool", "Simulation.SimRoot" },
 			new[] { "BattleScene", "DRAROTEC.SysResidentManager", "DRAROTEC.SysCommandManager", "DRAROTEC.SysThreadPool", "DRAROTEC.SysUIRoot",
 				"DRAROTEC.SysUIPanelManager", "DRAROTEC.SysTextData", "DRAROTEC.SysDebugDisplayManager", "Simulation.SimParamManager",
 				"Rpg.RpgNegotiator", "Rpg.RpgUIManager", "Rpg.RpgResourceManager", "Rpg.RpgParamManager", "Rpg.RpgDebugFlag",
