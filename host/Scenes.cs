@@ -1,7 +1,9 @@
 // The scene table: what each of the game's scenes holds at its root. Unity's scene files can't be had,
 // so each scene is built here from the root behaviour and the singletons that scene carries.
 using System;
+using System.Linq;
 using System.Reflection;
+using DRAROTEC;
 using UnityEngine;
 
 namespace Host
@@ -42,7 +44,7 @@ namespace Host
 			new[] { "TestHunterView", "viewer.TestHunterView" },
 			new[] { "TestMonsterView", "TestMonsterView" },
 			new[] { "TestResourceLoad", "Test.TestResourceLoad" },
-			new[] { "TestSysDownloader", "DRAROTEC.SysCommandManager", "TestSysDownloader" },
+			new[] { "TestSysDownloader", "DRAROTEC.SysCommandManager", "DRAROTEC.SysThreadPool", "DRAROTEC.SysDownloadManager", "TestSysDownloader" },
 			new[] { "TestSysWWWProxy", "DRAROTEC.SysCommandManager", "DRAROTEC.SysWWWProxyManager", "TestSysWWWProxy" },
 			new[] { "SampleSphingo", "Sphingo", "SampleSphingo" },
 		};
@@ -76,12 +78,20 @@ namespace Host
 						Type t = game.GetType(types[i]);
 						if (t == null) { UnityEngine.Debug.LogWarning("scene " + types[0] + ": " + types[i] + " is not in the build"); continue; }
 						// A sequence or command executer is no behaviour: the scene starts it, and it joins SysCommandManager.
-						if (!typeof(Component).IsAssignableFrom(t)) { Activator.CreateInstance(t); continue; }
+						if (!typeof(Component).IsAssignableFrom(t)) { queue(Activator.CreateInstance(t)); continue; }
 						Component c = Create(t);
 						if (Array.IndexOf(disabled, types[i]) >= 0) ((Behaviour)c).enabled = false;
 					}
 				});
 			}
+		}
+
+		// A plain command executer only registers itself: the scene queues its commands, in their order.
+		static void queue(object o)
+		{
+			if (!(o is SysCommandExecuter) || o is SysSequenceBase) return;
+			foreach (MethodInfo m in o.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).OrderBy(m => m.MetadataToken))
+				if (m.Name.StartsWith("cmd", StringComparison.Ordinal)) ((SysCommandExecuter)o).Command((Action)Delegate.CreateDelegate(typeof(Action), o, m));
 		}
 
 		/// <summary>One object of a scene. The references the scene wires (panels, cameras, ...) can't be had: the
