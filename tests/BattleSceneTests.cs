@@ -4,6 +4,7 @@ using DRAROTEC;
 using Rpg;
 using Rpg.Battle;
 using Rpg.Battle.Data;
+using Rpg.Battle.Widget;
 using Simulation;
 using UnityEngine;
 using Xunit;
@@ -35,7 +36,8 @@ namespace Game.Tests
 				Player.AddScene("BattleHandOver", () =>
 				{
 					foreach (Type t in new[] { typeof(SysResidentManager), typeof(SysCommandManager), typeof(SysThreadPool), typeof(SysUIRoot), typeof(SysUIPanelManager),
-						typeof(SysTextData), typeof(SimParamManager), typeof(SimSeqHttpRequestManager), typeof(SimLoading), typeof(SimUIManager), typeof(SimResourceLoadManager), typeof(UICamera) })
+						typeof(SysTextData), typeof(SimParamManager), typeof(SimSeqHttpRequestManager), typeof(SimLoading), typeof(SimUIManager), typeof(SimResourceLoadManager), typeof(UICamera),
+						typeof(InAppPurchaseControlPotato), typeof(InAppPurchaseInitMain), typeof(SimLobiSetting) })
 						Host.Scenes.Create(t);
 				});
 			}
@@ -43,6 +45,8 @@ namespace Game.Tests
 			Application.targetFrameRate = 30;
 			Player.LoadSceneNow("BattleHandOver");
 			for (int i = 0; i < 10 && !SimUIManager.isReady; i++) Player.RunFrame();
+			// The home's system info: how often and how patiently the battle's link speaks (in ms).
+			SimParamManager.jsonHome = new SimJsonHome { systemInfo = new SimJsonSystemInfo { sp_frequency = 100, sp_threshold = 3000, sp_range = 3 } };
 			SimParamManager.jsonGameBaseData = new SimJsonGameBaseData
 			{
 				monster = new[] { new SimJsonMonsterBaseData { monsterId = 1, name = "wolf" }, new SimJsonMonsterBaseData { monsterId = 2, name = "boar" } },
@@ -52,7 +56,8 @@ namespace Game.Tests
 					new SimJsonGearBaseData { id = 3, type = 3, rarity = 3, gearBurstId = 1 }, new SimJsonGearBaseData { id = 4, type = 4, rarity = 3, gearBurstId = 1 },
 					new SimJsonGearBaseData { id = 5, type = 112, rarity = 3, gearBurstId = 1 },
 				},
-				tipsBaseData = new[] { new SimJsonTipsBaseData { timing = 1, title = "Tip", text = "Guard" }, new SimJsonTipsBaseData { timing = 1, title = "Tip", text = "Combo" } },
+				tipsBaseData = new[] { new SimJsonTipsBaseData { timing = 1, title = "Tip", text = "Guard" }, new SimJsonTipsBaseData { timing = 1, title = "Tip", text = "Combo" },
+					new SimJsonTipsBaseData { timing = 2, title = "Tip", text = "Poison" }, new SimJsonTipsBaseData { timing = 2, title = "Tip", text = "Gear" } },
 				gearBurstBase = new[] { new SimJsonGearBurstBaseData { id = 1, capacity = 1000, damageExp = 300, damageMax = 99999 }, new SimJsonGearBurstBaseData { id = 2, capacity = 1000 } },
 			};
 			SimParamManager.battleParameter = new SimBattleParameter
@@ -141,6 +146,56 @@ namespace Game.Tests
 				Assert.False(result.isAbort);
 				Assert.Contains(7, result.dropItemIds);
 				Assert.Equal(SimCallFrom.QuestMap, SimParamManager.callOtherScene.callFrom);
+			}
+		}
+	
+
+		// A button of the dialog on screen, clicked.
+		static void Click<T>(string field) where T : Component
+		{
+			// A dialog answers once it has opened, a few frames after it appears.
+			for (int i = 0; i < 30; i++) Player.RunFrame();
+			var button = (SimUIButton)typeof(T).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(UnityEngine.Object.FindObjectOfType<T>());
+			UICamera.Click(button.eventListener.gameObject);
+		}
+
+		[Fact]
+		public void QuestBattleLostWhenTheContinueIsNotPaidFor()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				// The store sells continues; the purchase control fetches them from the game server.
+				server.replies["/socialsv/iap/CpProductList.do"] = fields => "{\"res\":0,\"msg\":\"\",\"stat\":0,\"product_list\":["
+					+ "{\"product_id\":\"cp5\",\"item_name\":\"5 stones\",\"price\":120,\"add_cp_buy\":5},"
+					+ "{\"product_id\":\"cp50\",\"item_name\":\"50 stones\",\"price\":1000,\"add_cp_buy\":50}]}";
+				// A monster too strong for the party: it strikes hard, and its second action poisons.
+				string text = BattleText.Replace("\"hp\":300,\"power\":50", "\"hp\":300000,\"power\":3000");
+				BattleMaster master = StartBattle(text);
+				var me = (Hunter)master.GetBattler(0);
+				bool poisoned = false;
+				Run(master, 1800, () => UnityEngine.Object.FindObjectOfType<ContinueDialog>() != null, () => poisoned |= me.Condition.Check(Rpg.Battle.Hunter.ConditionFactor.Poison));
+				Assert.True(poisoned);
+				Assert.False(me.Status.IsAlive);
+				Assert.False(((Hunter)master.GetBattler(1)).Status.IsAlive);
+				// The continue is offered; taking it opens the shop, as no continue is paid for yet.
+				Click<ConfirmDialog>("okButton");
+				Run(master, 300, () => UnityEngine.Object.FindObjectOfType<ShopDialog>() != null);
+				Assert.NotNull(UnityEngine.Object.FindObjectOfType<ShopDialog>());
+				Run(master, 300, () => false);
+				Click<ShopDialog>("cancelButton");
+				Run(master, 300, () => UnityEngine.Object.FindObjectOfType<ContinueDialog>() != null);
+				Assert.Equal(0, master.Negotiator.RemainContinueNum);
+				// Refused, then the return confirmed: the battle ends lost.
+				Click<ContinueDialog>("cancelButton");
+				Run(master, 60, () => false);
+				Click<ContinueDialog>("okButton");
+				// After the loss, a tip, read and closed.
+				Run(master, 600, () => UnityEngine.Object.FindObjectOfType<TipsDialog>() != null);
+				Click<TipsDialog>("okButton");
+				Run(master, 1800, () => Player.loadedLevelName == "SimRoot");
+				Assert.Equal(BattleMaster.BattleResult.Lose, master.Result);
+				Assert.Equal("SimRoot", Player.loadedLevelName);
+				Assert.False(SimParamManager.soloBattleResult.isWin);
 			}
 		}
 	}
