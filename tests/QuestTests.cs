@@ -95,13 +95,21 @@ namespace Game.Tests
 			UICamera.Click(button.eventListener.gameObject);
 		}
 
+		// The Yes of the confirmation dialog shown.
+		static void yes_()
+		{
+			Func<SimUIButton> yes = () => shown_<SimUIMessageDialog>()?.GetComponentsInChildren<SimUIButton>().FirstOrDefault(b => b.buttonNo == 2);
+			until_(() => yes()?.onPressOn != null);
+			tap_(yes());
+		}
+
 		static GameServer.Server server_(List<Dictionary<string, string>> sent)
 		{
 			var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting());
 			server.replies["/socialsv/game/Home.do"] = _ => home;
 			server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
 			server.replies["/socialsv/game/quest/QuestList.do"] = _ => questList;
-			foreach (string path in new[] { "quest/QuestDataList.do", "quest/QuestSoloBattleParameter.do", "result/ResultQuestSoloBattle.do", "tutorial/EndTutorial.do", "tutorial/FaceSet.do" })
+			foreach (string path in new[] { "quest/QuestDataList.do", "quest/QuestSoloBattleParameter.do", "result/ResultQuestSoloBattle.do", "tutorial/EndTutorial.do", "tutorial/FaceSet.do", "tutorial/UserNameRegist.do" })
 				server.replies["/socialsv/game/" + path] = f => { lock (sent) sent.Add(f); return replies_[path]; };
 			return server;
 		}
@@ -110,6 +118,7 @@ namespace Game.Tests
 		{
 			{ "quest/QuestDataList.do", questData }, { "quest/QuestSoloBattleParameter.do", battle }, { "result/ResultQuestSoloBattle.do", result },
 			{ "tutorial/EndTutorial.do", """{"res":0,"msg":"","stat":0,"nextTutorialId":3}""" }, { "tutorial/FaceSet.do", """{"res":0,"msg":"","stat":0,"nextTutorialId":4}""" },
+			{ "tutorial/UserNameRegist.do", """{"res":0,"msg":"","stat":0,"nextTutorialId":5}""" },
 		};
 
 		[Fact]
@@ -189,7 +198,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TutorialBeginsWithItsBattleThenTheFaceSelect()
+		public void TutorialGoesFromItsBattleToTheFaceTheNameAndTheDeck()
 		{
 			var sent = new List<Dictionary<string, string>>();
 			using (GameServer.Server server = server_(sent))
@@ -198,6 +207,10 @@ namespace Game.Tests
 					{"res":0,"msg":"","stat":0,"battleParameter":{"questId":1,"bgTexture":"bg_tutorial","battlePlayer":[{"userId":7,"name":"Rin"},{"userId":0,"name":"Navi","isNpc":true}]}}
 					""";
 				server.replies["/socialsv/game/tutorial/FaceList.do"] = _ => """{"res":0,"msg":"","stat":0,"faces":[{"face_id":11,"face_name":"A"},{"face_id":12,"face_name":"B"}]}""";
+				server.replies["/socialsv/game/tutorial/EquipList.do"] = _ => """
+					{"res":0,"msg":"","stat":0,"equipSet":[{"feature":"Swift","spAttck":"Slash","deckData":{"deckId":1,"hunterData":[{"weapon":{"id":1110001}}]}},
+						{"feature":"Far","spAttck":"Volley","deckData":{"deckId":2,"hunterData":[{"weapon":{"id":1120001}}]}}]}
+					""";
 				startSimRoot_(1, SimCallFrom.Title);
 
 				// A new account's first battle.
@@ -213,6 +226,18 @@ namespace Game.Tests
 				SimUIFaceHunterModel[] faces = UnityEngine.Object.FindObjectsOfType<SimUIFaceHunterModel>();
 				Assert.Equal(new[] { 11, 12 }, faces.Select(f => f.faceData.face_id).OrderBy(id => id));
 				Assert.All(faces, f => Assert.Equal(2, f.hunterModels.Length));
+
+				// The face chosen is set; the hunter's name comes next, then the tutorial's deck select.
+				tap_(shown_<SimUIFaceChange>().decideButton);
+				yes_();
+				until_(() => shown_<SimUIHunterName>()?.okButton.onPressOn != null);
+				Assert.Equal(("11", 4), (sent.Last()["face"], SimParamManager.jsonLoginData.nextTutorialId));
+				shown_<SimUIHunterName>().nameInput.value = "Rin";
+				until_(() => shown_<SimUIHunterName>().okButton.isEnable);
+				tap_(shown_<SimUIHunterName>().okButton);
+				yes_();
+				until_(() => Host.Program.Screen().Contains("_labelFeatures: Swift"));
+				Assert.Equal(("Rin", 5), (sent.Last()["user_name"], SimParamManager.jsonLoginData.nextTutorialId));
 			}
 		}
 	}
