@@ -131,11 +131,7 @@ namespace Game.Tests
 				startSimRoot_(0, SimCallFrom.Title);
 
 				// The home's story button opens the map: an icon for each quest of the world, as the list says.
-				Func<SimUIButton> story = () => shown_<SimUIMainHomeQuest>()?.buttonInfos.First(b => b._type == SimQuestType.Normal)._button;
-				until_(() => story()?.onPressOn != null);
-				tap_(story());
-				until_(() => SimUIManager.questMap.questMap?.normalIcons.Count == 3 && SimUIManager.questMap.questMap.normalIcons[1].button.onClick != null);
-				List<SimUIQuestIconRoot> icons = SimUIManager.questMap.questMap.normalIcons;
+				List<SimUIQuestIconRoot> icons = toMap_();
 				Assert.Equal(new[] { 101, 102, 103 }, icons.Select(i => i.questId));
 				Assert.Equal(new[] { true, true, false }, icons.Select(i => i.isOpen));
 				Assert.Equal(new[] { false, true, false }, icons.Select(i => i.isNew));
@@ -161,6 +157,38 @@ namespace Game.Tests
 				Assert.Equal(("102", "31", "1"), (sent.Last()["questId"], sent.Last()["helperUserId"], sent.Last()["deckNo"]));
 				Assert.Equal("bg_forest", SimParamManager.battleParameter.battleData.bgTexture);
 				Assert.Equal(22, SimParamManager.jsonHome.userParam.stamina);
+			}
+		}
+
+		// From the home's story button to the map's icons.
+		static List<SimUIQuestIconRoot> toMap_()
+		{
+			Func<SimUIButton> story = () => shown_<SimUIMainHomeQuest>()?.buttonInfos.First(b => b._type == SimQuestType.Normal)._button;
+			until_(() => story()?.onPressOn != null);
+			tap_(story());
+			until_(() => SimUIManager.questMap.questMap?.normalIcons.Count == 3 && SimUIManager.questMap.questMap.normalIcons[1].button.onClick != null);
+			return SimUIManager.questMap.questMap.normalIcons;
+		}
+
+		[Fact]
+		public void QuestNeedingMoreStaminaThanLeftIsRefused()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/game/Home.do"] = _ => home.Replace("\"stamina\":30", "\"stamina\":5");
+				startSimRoot_(0, SimCallFrom.Title);
+				UICamera.Click(toMap_()[1].button.eventListener.gameObject);
+				until_(() => shown_<SimUIQuestDetail>()?.buttonSolo.onPressOn != null);
+
+				// Solo asks to recover the stamina first; declined, the detail stays and no helper is asked.
+				tap_(shown_<SimUIQuestDetail>().buttonSolo);
+				Func<SimUIButton> no = () => shown_<SimUIMessageDialog>()?.GetComponentsInChildren<SimUIButton>().FirstOrDefault(b => b.buttonNo == 1);
+				until_(() => no()?.onPressOn != null);
+				tap_(no());
+				until_(() => shown_<SimUIQuestDetail>()?.buttonSolo.onPressOn != null);
+				Assert.DoesNotContain("/socialsv/game/quest/QuestHelper.do", server.asked);
+				Assert.Equal(5, SimParamManager.jsonHome.userParam.stamina);
 			}
 		}
 
