@@ -65,11 +65,12 @@ namespace Game.Tests
 				levelBaseData = new SimJsonLevelBaseData { playerLevel = new[] { 0, 100, 300, 600 } },
 				gearBase = new[] { new SimJsonGearBaseData { id = 1110001, type = 111 }, new SimJsonGearBaseData { id = 1120001, type = 112 } },
 				worldBase = new[] { new SimJsonWorldBaseData { worldId = 1, title = "World 1", questBase = new[] { quest_(101, 5001), quest_(102, 5002, 5003), quest_(103, 5004) } } },
+				eventQuestData = new[] { quest_(201, 5005), quest_(202, 5006) },
 			};
-			foreach (SimJsonQuestBaseData quest in SimParamManager.jsonGameBaseData.worldBase[0].questBase)
+			foreach (SimJsonQuestBaseData quest in SimParamManager.jsonGameBaseData.worldBase[0].questBase.Concat(SimParamManager.jsonGameBaseData.eventQuestData))
 			{
 				SimParamManager.jsonQuestBaseDatas[quest.questId] = quest;
-				SimParamManager.AddQuestKind(quest.questId, new SimQuestKind { questType = 1, worldId = 1 });
+				SimParamManager.AddQuestKind(quest.questId, new SimQuestKind { questType = quest.questId < 200 ? 1 : 3, worldId = 1 });
 			}
 			SimParamManager.callOtherScene.callFrom = callFrom;
 		}
@@ -168,6 +169,52 @@ namespace Game.Tests
 			tap_(story());
 			until_(() => SimUIManager.questMap.questMap?.normalIcons.Count == 3 && SimUIManager.questMap.questMap.normalIcons[1].button.onClick != null);
 			return SimUIManager.questMap.questMap.normalIcons;
+		}
+
+		[Fact]
+		public void EventQuestsShowTheirRankingRewardsAndDifficulties()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/game/quest/EventQuestList.do"] = _ => """
+					{"res":0,"msg":"","stat":0,"regionQuest":true,"questData":[{"eventQuestId":901,"title":"Fire Fest","tab":1,"questData":[{"questId":201},{"questId":202}]},
+						{"eventQuestId":902,"title":"Ice Fest","tab":1,"questData":[{"questId":203}]}]}
+					""";
+				server.replies["/socialsv/game/ranking/RankingListTop2.do"] = _ => """
+					{"res":0,"msg":"","stat":0,"playerScore":120,"playerRanking":5,"ranking":[{"score":900},{"score":800}],
+					"rankingReward":[{"title":"Top 10","reward":[{"itemId":10000001,"num":3}]},{"title":"Top 100","reward":[{"itemId":10000002,"num":1}]}]}
+					""";
+				server.replies["/socialsv/game/quest/QuestDataList.do"] = _ => """{"res":0,"msg":"","stat":0,"quest":[{"questId":201,"stamina":5},{"questId":202,"stamina":10}]}""";
+				for (int pass = 0; pass < 2; pass++)
+				{
+					startSimRoot_(0, SimCallFrom.Title);
+					Func<SimUIButton> events = () => shown_<SimUIMainHomeQuest>()?.buttonInfos.First(b => b._type == SimQuestType.Event)._button;
+					until_(() => events()?.onPressOn != null);
+					tap_(events());
+					Func<SimUIEventQuestCell[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUIEventQuestCell>().Where(c => c.button.onClick != null).ToArray();
+					until_(() => cells().Length == 2);
+					if (pass == 0)
+					{
+						// The ranking, and its reward dialog with a cell for each reward.
+						Func<SimUIButton> ranking = () => UnityEngine.Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimMenuSubGuildRanking"));
+						tap_(ranking());
+						Func<SimUIButton> rewards = () => UnityEngine.Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimMenuSubReward") && b.onPressOn != null);
+						until_(() => rewards() != null);
+						Assert.Contains("_playerScore: 120", Host.Program.Screen());
+						tap_(rewards());
+						until_(() => shown_<SimUIGvgBonusDialogWindow>()?.buttonOk.onPressOn != null);
+						Assert.Contains("_labelName: Top 10", Host.Program.Screen());
+						Assert.Contains("_labelName: Top 100", Host.Program.Screen());
+						continue;
+					}
+					// An event's difficulties, as the quest data list gives them.
+					UICamera.Click(cells().First(c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == "Fire Fest")).button.eventListener.gameObject);
+					until_(() => Host.Program.Screen().Contains("_labelStamina: 10"));
+					Assert.Contains("/socialsv/game/quest/QuestDataList.do", server.asked);
+					Assert.Contains("_labelStamina: 5", Host.Program.Screen());
+				}
+			}
 		}
 
 		[Fact]
