@@ -42,6 +42,8 @@ namespace Game.Tests
 					go.AddComponent(t);
 				}
 			}
+			// The UI root's camera, which the battle's interface keeps from one scene to the next.
+			if (UnityEngine.Object.FindObjectOfType<UICamera>() == null) UnityEngine.Object.DontDestroyOnLoad(Host.Scenes.Create(typeof(UICamera)).gameObject);
 			// Frames at the rate the battle's counts assume, whatever rate a scene before set.
 			Application.targetFrameRate = 30;
 			Player.RunFrame();
