@@ -273,6 +273,33 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void EventRankingQuestResultShowsTheGainsThenTheRanking()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/game/result/ResultEventQuestRankingSolo.do"] = f => { lock (sent) sent.Add(f); return """
+					{"res":0,"msg":"","stat":0,"questResult":{"questId":201,"exp":40,"gold":200,"clearTime":80,"dropItems":[{"itemId":10000001,"num":1},{"itemId":10000002,"num":2}]},
+					"questResultRanking":{"questId":201,"score":700,"scoreSum":1500,"nowScoreSumRank":12,"nextScoreSum":1800,"nextScoreSumRank":11,"normal":[{"score":300},{"score":400}]}}
+					"""; };
+				startSimRoot_(0, SimCallFrom.EventQuest);
+				SimParamManager.jsonPlayerData = new SimJsonPlayerData { userId = 7, name = "Rin" };
+				SimParamManager.battleParameter = new SimBattleParameter { isContest = true, contestEventType = 1, battleData = new SimJsonBattleParameterData { questId = 201,
+					battlePlayer = new[] { new SimJsonBattlePlayerData { userId = 7 }, new SimJsonBattlePlayerData { userId = 31 } } } };
+				SimParamManager.soloBattleResult = new SimSoloBattleResult { isWin = true, score = 700, clearTime = 80, dropItemIds = new[] { 10000001, 10000002 } };
+
+				// The gains, then the event's ranking with a row for each score (the prefab holds one).
+				Func<SimUIButton> next = () => shown_<SimUIResultRoot>()?.reward.buttonNext;
+				until_(() => next()?.onPressOn != null);
+				Assert.Equal(("1", "700"), (sent[0]["result"], sent[0]["score"]));
+				tap_(next());
+				Func<SimUIButton> rankingNext = () => shown_<SimUIEventQuestRankingResult>()?.transform.Cast<Transform>().Select(t => t.GetComponent<SimUIButton>()).FirstOrDefault(b => b?.onPressOn != null);
+				until_(() => rankingNext() != null);
+				Assert.Equal(2, shown_<SimUIEventQuestRankingResult>().scoreNormal.Count);
+			}
+		}
+
+		[Fact]
 		public void TutorialGoesFromItsBattleToTheFaceTheNameAndTheDeck()
 		{
 			var sent = new List<Dictionary<string, string>>();
