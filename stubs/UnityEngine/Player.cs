@@ -285,7 +285,18 @@ namespace UnityEngine
 		}
 
 		/// <summary>The concrete type of that name that derives from the given one, in any loaded assembly.</summary>
+		static readonly Dictionary<string, Type> typesNamed_ = new Dictionary<string, Type>();
+
 		internal static Type TypeNamed(string name, Type baseType)
+		{
+			// Asked every frame of a blank prefab's abstract component (NGUI's UIRect): each name is looked up once.
+			Type found;
+			string key = name + "/" + baseType.FullName;
+			if (!typesNamed_.TryGetValue(key, out found)) typesNamed_[key] = found = typeNamed_(name, baseType);
+			return found;
+		}
+
+		static Type typeNamed_(string name, Type baseType)
 		{
 			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
 			{

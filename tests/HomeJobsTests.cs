@@ -1,0 +1,124 @@
+using System;
+using System.Linq;
+using DRAROTEC;
+using Simulation;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests
+{
+	// The jobs behind the home, reached as a user does: SimRoot started as the title leaves it (login, base data,
+	// callFrom Title), the server's replies registered on the game-server stand-in (made-up rows).
+	[Collection("player")]
+	public class HomeJobsTests
+	{
+		const string ok = "'res':0,'msg':'','stat':0";
+
+		static string J(string text) { return text.Replace('\'', '"'); }
+
+		static void Reply(GameServer.Server server, string path, string fields)
+		{
+			server.replies["/socialsv/game/" + path] = _ => J("{" + ok + "," + fields + "}");
+		}
+
+		// The base data the jobs read: the level tables, two monsters, a gear and two materials (ids of kind 101).
+		static readonly string levelCalc = "[{'growth':0,'param':[1,1,0.1,0]},{'growth':1,'param':[1,1,0.2,0]}]";
+		static readonly string baseData = J("{'levelBaseData':{'playerLevel':[0,100,200,400],'limitLevelMax3':[10,15,20],"
+			+ "'gearLevel3':[0,100,200,300,400,500,600,700,800,900,1000],'gearExp3':[10,20,30,40,50,60,70,80,90,100],"
+			+ "'power':" + levelCalc + ",'critical':" + levelCalc + ",'hp':" + levelCalc + ",'attack':" + levelCalc + ",'defence':" + levelCalc + "},"
+			+ "'monster':[{'monsterId':1300000025,'name':'Wolf','property':1},{'monsterId':1300000026,'name':'Bird','property':2}],"
+			+ "'gearBase':[{'id':1010005001,'name':'Sword','rarity':3,'type':1,'exp':100,'monsterId':1300000025},"
+			+ "{'id':1010005003,'name':'Stone','rarity':3,'type':1,'exp':100,'monsterId':1300000026},"
+			+ "{'id':1010005004,'name':'Rock','rarity':3,'type':1,'exp':100,'monsterId':1300000026}]}");
+
+		static void StartHome(GameServer.Server server, int gold)
+		{
+			Reply(server, "Home.do", "'userParam':{'userId':7,'level':3,'name':'Hunter','exp':150,'stamina':20,'staminaMax':30,'staminaStepTime':300,"
+				+ "'license':5,'licenseMax':5,'licenseStepTime':600,'gold':" + gold + ",'gear':3,'gearMax':100,'deckNo':1},"
+				+ "'loginBonus':{'normal':{},'rookie':{},'comeback':{},'continuation':{}},"
+				+ "'friendList':[{'userId':7,'name':'Hunter','level':3},{'userId':8,'name':'Friend','level':4}]");
+			Reply(server, "GetDeckData.do", "'mainDeckNo':1,'deckData':[{'deckId':1,'hunterData':[{'weapon':{'id':1010005001,'uniqueId':11,'level':5}}]},{'deckId':2,'hunterData':[{}]}]");
+			Host.Scenes.Register();
+			Player.LoadSceneNow("SimRoot");
+			SimParamManager.jsonLoginData = new SimJsonLogin();
+			SimParamManager.jsonGameBaseData = SimJsonGameBaseDataSerializer.DeserializeJsonReader(new SysJsonReader(baseData));
+			SimParamManager.callOtherScene.callFrom = SimCallFrom.Title;
+			RunUntil(() => Object.FindObjectOfType<SimUIMainHomeQuest>() != null);
+		}
+
+		static void RunUntil(Func<bool> done, int frames = 300)
+		{
+			for (int i = 0; i < frames && !done(); i++) Player.RunFrame();
+			Assert.True(done());
+			for (int i = 0; i < 10; i++) Player.RunFrame();
+		}
+
+		static void Tap(SimUIButton button) { UICamera.Click(button.eventListener.gameObject); }
+
+		// Taps the button, as a user taps again until the screen answers (a window takes no input while it opens),
+		// until the next screen is there.
+		static void Tap(Func<SimUIButton> button, Func<bool> arrived)
+		{
+			for (int i = 0; i < 300 && !arrived(); i++)
+			{
+				SimUIButton b = button();
+				if (i % 15 == 0 && b != null) Tap(b);
+				Player.RunFrame();
+			}
+			RunUntil(arrived);
+		}
+
+		static T Newest<T>() where T : Object { return Object.FindObjectsOfType<T>().Last(); }
+
+		[Fact]
+		public void StrengthenShowsTheCostRefusesAShortfallSendsTheMergeAndShowsTheNewLevel()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				string sent = null;
+				Reply(server, "equip/GetEquipData.do", "'gear':[{'id':1010005001,'uniqueId':11,'level':5},{'id':1010005003,'uniqueId':13,'level':1},{'id':1010005004,'uniqueId':14,'level':1}]");
+				server.replies["/socialsv/game/equip/GearMerge.do"] = f =>
+				{
+					sent = "target=" + f["target"] + " sacrifice=" + f["sacrifice"];
+					return J("{" + ok + ",'gear':{'id':1010005001,'uniqueId':11,'level':7}}");
+				};
+				StartHome(server, 1000);
+
+				// Equip, strengthen, the gear, then materials.
+				Tap(() => Object.FindObjectOfType<SimUIMenuButtons>().buttonEquip, () => Object.FindObjectOfType<SimUICellText>() != null);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().First(c => c.button.buttonNo == (int)SimEquipCellType.Gear_Strengs).button,
+					() => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(0) != null);
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryGear>().FindIcon(0).button, () => Object.FindObjectOfType<SimUIEquipMaterialGear>() != null);
+				SimUIEquipMaterialGear strength = Object.FindObjectOfType<SimUIEquipMaterialGear>();
+				Tap(() => strength.materialGearButton[0], () => Object.FindObjectOfType<SimUIEquipStrengthMaterial>() != null && Newest<SimUIIconGalleryGear>().FindIcon(2) != null);
+				SimUIIconGalleryGear materials = Newest<SimUIIconGalleryGear>();
+				SimUIEquipStrengthMaterial picked = Object.FindObjectOfType<SimUIEquipStrengthMaterial>();
+				Tap(() => materials.FindIcon(1).button, () => picked.needGoldLabel.text == "600");
+				Tap(() => materials.FindIcon(2).button, () => picked.needGoldLabel.text == "1200");
+				Tap(() => picked.OkButton, () => strength.needGoldLabel.text == "1200");
+
+				// Two materials cost (5 + 1) * 100 each, more than the 1000 gold: the cost shows red and Start sends nothing.
+				SimUIEquipStrengthBtn buttons = Object.FindObjectOfType<SimUIEquipStrengthBtn>();
+				Assert.True(strength.needGoldLabel.color.g < 0.5f);
+				Assert.False(buttons.startButton.isEnable);
+				Tap(buttons.startButton);
+				for (int i = 0; i < 30; i++) Player.RunFrame();
+				Assert.Null(sent);
+
+				// One material less: 600, shown in gold; Start sends the merge, takes the cost and shows the new level.
+				Tap(() => strength.materialGearButton[0], () => Object.FindObjectOfType<SimUIEquipStrengthMaterial>() != null && Newest<SimUIIconGalleryGear>().FindIcon(2) != null);
+				materials = Newest<SimUIIconGalleryGear>();
+				picked = Object.FindObjectOfType<SimUIEquipStrengthMaterial>();
+				Tap(() => materials.FindIcon(2).button, () => picked.needGoldLabel.text == "600");
+				Tap(() => picked.OkButton, () => strength.needGoldLabel.text == "600");
+				Assert.True(strength.needGoldLabel.color.g > 0.5f);
+				Tap(() => buttons.startButton, () => Host.Program.Screen().Contains("shown: composition_result_strengthen"));
+
+				Assert.Equal("target=11 sacrifice=13,", sent);
+				Assert.Contains("_labelResourceGold: 400", Host.Program.Screen());
+				Assert.Contains("_labelWord: Lv 7/10", Host.Program.Screen());
+			}
+		}
+	}
+}
