@@ -56,7 +56,7 @@ namespace UnityEngine
 			name = name.Replace('\\', '/');
 			if (name.StartsWith("Assets/", StringComparison.Ordinal)) name = name.Substring("Assets/".Length);
 			foreach (string dir in new[] { root_, Path.Combine(root_, "Resources") })
-				foreach (string ext in new[] { "", ".txt", ".json", ".bytes", ".xml", ".csv", ".asset" })
+				foreach (string ext in new[] { "", ".txt", ".json", ".bytes", ".xml", ".csv", ".asset", ".mat" })
 					if (File.Exists(Path.Combine(dir, name + ext))) return Path.Combine(dir, name + ext);
 			return null;
 		}
@@ -64,8 +64,8 @@ namespace UnityEngine
 		public static Object Load(string name, Type type)
 		{
 			string file = name == null ? null : find(name);
-			// A prefab or material file here only names the art (a viewer lists them): it loads blank.
-			if (file == null || file.EndsWith(".prefab", StringComparison.Ordinal) || file.EndsWith(".mat", StringComparison.Ordinal)) return null;
+			// A prefab file here only names the art (a viewer lists them): it loads blank.
+			if (file == null || file.EndsWith(".prefab", StringComparison.Ordinal)) return null;
 			Object o;
 			if (file.EndsWith(".asset", StringComparison.Ordinal))
 			{
@@ -74,6 +74,12 @@ namespace UnityEngine
 				if (t == null || type != null && !type.IsAssignableFrom(t)) return null;
 				o = ScriptableObject.CreateInstance(t);
 				using (JsonDocument json = JsonDocument.Parse(File.ReadAllBytes(file))) Serialized.ReadFields(o, json.RootElement);
+			}
+			// A material file names art that is not here: it loads as a blank material.
+			else if (file.EndsWith(".mat", StringComparison.Ordinal))
+			{
+				if (type != null && !type.IsAssignableFrom(typeof(Material))) return null;
+				o = new Material((Shader)null);
 			}
 			else if (type == null || type.IsAssignableFrom(typeof(TextAsset))) o = new TextAsset(File.ReadAllBytes(file));
 			else return null;

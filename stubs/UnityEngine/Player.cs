@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Text.Json;
 
@@ -51,6 +52,8 @@ namespace UnityEngine
 				if (go.transform.parent_ == null && !go.persistent_) DestroyNow(go);
 			loadedLevelName = name;
 			scenes_[name]();
+			// What the new scene's Awake destroys goes before its first Start, as in Unity.
+			FlushDestroys();
 			foreach (GameObject go in Live())
 				foreach (Component c in go.components_.ToArray())
 					if (c is MonoBehaviour) CallMessage((MonoBehaviour)c, "OnLevelWasLoaded", loadedLevel);
@@ -97,16 +100,9 @@ namespace UnityEngine
 		{
 			foreach (KeyValuePair<float, Object> d in delayed_.ToArray())
 				if (Time.time >= d.Key) { delayed_.Remove(d); destroyQueue_.Add(d.Value); }
-			for (int pass = 0; pass < 2; pass++)
+			FlushDestroys();
+			if (pendingScene_ != null)
 			{
-				while (destroyQueue_.Count > 0)
-				{
-					Object[] queue = destroyQueue_.ToArray();
-					destroyQueue_.Clear();
-					foreach (Object o in queue) DestroyNow(o);
-				}
-				// What the new scene's Awake destroys goes before its first Start, as in Unity.
-				if (pass > 0 || pendingScene_ == null) break;
 				string name = pendingScene_;
 				pendingScene_ = null;
 				LoadSceneNow(name);
@@ -114,6 +110,16 @@ namespace UnityEngine
 				pendingOps_.Clear();
 			}
 			all_.RemoveAll(go => go.destroyed_);
+		}
+
+		static void FlushDestroys()
+		{
+			while (destroyQueue_.Count > 0)
+			{
+				Object[] queue = destroyQueue_.ToArray();
+				destroyQueue_.Clear();
+				foreach (Object o in queue) DestroyNow(o);
+			}
 		}
 
 		static bool Runs(MonoBehaviour m) { return !m.destroyed_ && m.enabled_ && m.gameObject_.activeInHierarchy; }
@@ -285,29 +291,21 @@ namespace UnityEngine
 		}
 
 		/// <summary>The concrete type of that name that derives from the given one, in any loaded assembly.</summary>
-		static readonly Dictionary<string, Type> typesNamed_ = new Dictionary<string, Type>();
-
 		internal static Type TypeNamed(string name, Type baseType)
 		{
-			// Asked every frame of a blank prefab's abstract component (NGUI's UIRect): each name is looked up once.
 			Type found;
-			string key = name + "/" + baseType.FullName;
-			if (!typesNamed_.TryGetValue(key, out found)) typesNamed_[key] = found = typeNamed_(name, baseType);
-			return found;
-		}
-
-		static Type typeNamed_(string name, Type baseType)
-		{
+			if (typesNamed_.TryGetValue(baseType.FullName + ":" + name, out found)) return found;
 			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
 			{
 				Type[] types;
 				try { types = a.GetTypes(); }
 				catch (ReflectionTypeLoadException e) { types = e.Types; }
 				foreach (Type t in types)
-					if (t != null && t.Name == name && !t.IsAbstract && baseType.IsAssignableFrom(t)) return t;
+					if (t != null && t.Name == name && !t.IsAbstract && baseType.IsAssignableFrom(t)) found = t;
 			}
-			return null;
+			return typesNamed_[baseType.FullName + ":" + name] = found;
 		}
+		static readonly Dictionary<string, Type> typesNamed_ = new Dictionary<string, Type>();
 
 		internal static Transform TransformOf(Object o)
 		{
@@ -422,17 +420,28 @@ namespace UnityEngine
 
 		static void Fill(Component c, int depth)
 		{
-			if (depth <= 3) FillFields(c, c, depth, PrefabShapes.For(c));
+			if (depth > 3) return;
+			JsonElement shape = PrefabShapes.For(c), clips;
+			FillFields(c, c, depth, shape);
+			// An Animation's clips (m_Animations): their names and lengths, the motions being art that is not here.
+			if (c is Animation && shape.ValueKind == JsonValueKind.Object && shape.TryGetProperty("m_Animations", out clips))
+				foreach (JsonElement clip in clips.EnumerateArray())
+				{
+					var blank = new AnimationClip { name = clip.GetProperty("name").GetString(), length = clip.GetProperty("length").GetSingle() };
+					((Animation)c).AddClip(blank, blank.name);
+				}
 		}
 
 		static void FillFields(object o, Component owner, int depth, JsonElement shape)
 		{
 			foreach (FieldInfo f in Fields(o.GetType(), typeof(Component)))
 			{
-				if (!Serialized.IsSerialized(f) || f.DeclaringType.Assembly == typeof(Object).Assembly || f.GetCustomAttribute<HideInInspector>() != null && !f.IsPublic) continue;
+				JsonElement given = default(JsonElement);
+				bool named = shape.ValueKind == JsonValueKind.Object && shape.TryGetProperty(f.Name, out given);
+				// An engine object's own serialized fields take only what the shape names (an Animation's clips).
+				if (!Serialized.IsSerialized(f) || f.DeclaringType.Assembly == typeof(Object).Assembly && !named || f.GetCustomAttribute<HideInInspector>() != null && !f.IsPublic) continue;
 				Type ft = f.FieldType, et = Serialized.ElementType(ft);
-				JsonElement given;
-				if (shape.ValueKind == JsonValueKind.Object && shape.TryGetProperty(f.Name, out given))
+				if (named)
 				{
 					// null: a reference the prefab does not hold; a number for an array: that many blank elements.
 					if (given.ValueKind == JsonValueKind.Null) continue;
@@ -445,17 +454,31 @@ namespace UnityEngine
 					if (v == null) f.SetValue(o, v = Serialized.NewList(ft, 0));
 					var list = (IList)v;
 					for (int i = 0; i < list.Count; i++)
-						if (list[i] == null) list[i] = Blank(et, f.Name, owner, depth);
+						if (list[i] == null) list[i] = Blank(et, f.Name, owner, depth, named && given.ValueKind == JsonValueKind.Array ? given[i] : default(JsonElement));
 						else if (Serialized.IsPlain(et) && !et.IsValueType) FillFields(list[i], owner, depth + 1, default(JsonElement));
 				}
-				else if (v == null) f.SetValue(o, Blank(ft, f.Name, owner, depth));
+				else if (v == null) f.SetValue(o, Blank(ft, f.Name, owner, depth, named ? given : default(JsonElement)));
 				else if (Serialized.IsPlain(ft) && !ft.IsValueType) FillFields(v, owner, depth + 1, default(JsonElement));
 			}
 		}
 
-		// A blank of a serialized field's type: an engine object on a blank child of the owner, or a plain object.
-		static object Blank(Type ft, string name, Component owner, int depth)
+		static readonly Dictionary<Type, Type> concreteKinds_ = new Dictionary<Type, Type>();
+		static Type ConcreteKind(Type ft)
 		{
+			Type kind;
+			if (concreteKinds_.TryGetValue(ft, out kind)) return kind;
+			Type[] types;
+			try { types = ft.Assembly.GetTypes(); }
+			catch (ReflectionTypeLoadException e) { types = e.Types; }
+			return concreteKinds_[ft] = types.Where(t => t != null && !t.IsAbstract && ft.IsAssignableFrom(t)).OrderBy(t => t.Name).FirstOrDefault() ?? ft;
+		}
+
+		// A blank of a serialized field's type: an engine object on a blank child of the owner, or a plain object; where
+		// the shape gives the object's fields (a JSON object), it takes them.
+		static object Blank(Type ft, string name, Component owner, int depth, JsonElement shape)
+		{
+			// An abstract component (a tweener) stands in the prefab as one of its concrete kinds: the first by name.
+			if (ft.IsAbstract && typeof(Component).IsAssignableFrom(ft)) ft = ConcreteKind(ft);
 			if (ft.IsAbstract || depth > 3) return null;
 			if (ft == typeof(GameObject) || ft == typeof(Transform))
 			{
@@ -473,7 +496,7 @@ namespace UnityEngine
 				var nc = (Component)Activator.CreateInstance(ft, true);
 				nc.gameObject_ = child;
 				child.components_.Add(nc);
-				Fill(nc, depth + 1);
+				if (depth < 3) FillFields(nc, nc, depth + 1, shape.ValueKind == JsonValueKind.Object ? shape : PrefabShapes.For(nc));
 				child.activeSelf_ = true;
 				if (child.activeInHierarchy) foreach (MonoBehaviour m in Collect<MonoBehaviour>(child, false, false)) Wake(m);
 				return nc;
@@ -482,6 +505,7 @@ namespace UnityEngine
 			if (ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
 			object blank = Activator.CreateInstance(ft, true);
 			if (!(blank is Object)) FillFields(blank, owner, depth + 1, default(JsonElement));
+			else if (shape.ValueKind == JsonValueKind.Object) Serialized.ReadFields(blank, shape);
 			return blank;
 		}
 	}
