@@ -40,6 +40,9 @@ namespace Game.Tests
 				+ "'friendList':[{'userId':7,'name':'Hunter','level':3},{'userId':8,'name':'Friend','level':4}]");
 			Reply(server, "GetDeckData.do", "'mainDeckNo':1,'deckData':[{'deckId':1,'hunterData':[{'weapon':{'id':1010005001,'uniqueId':11,'level':5}}]},{'deckId':2,'hunterData':[{}]}]");
 			Host.Scenes.Register();
+			// As the program starts: nothing is kept from an earlier test's scenes.
+			foreach (GameObject go in Player.Live().Reverse()) Object.Destroy(go);
+			Player.RunFrame();
 			Player.LoadSceneNow("SimRoot");
 			SimParamManager.jsonLoginData = new SimJsonLogin();
 			SimParamManager.jsonGameBaseData = SimJsonGameBaseDataSerializer.DeserializeJsonReader(new SysJsonReader(baseData));
