@@ -29,6 +29,8 @@ namespace Game.Tests
 					foreach (Type t in singletons) Host.Scenes.Create(t);
 				});
 			}
+			// What another test left (residents, with the commands they run) goes first, as at a fresh start.
+			foreach (GameObject go in Player.Live()) if (go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
 			Player.LoadSceneNow("SimScreensTest");
 			for (int i = 0; i < 10 && !SimUIManager.isReady; i++) Player.RunFrame();
 			Assert.True(SimUIManager.isReady);
