@@ -11,8 +11,17 @@ namespace Game.Tests
 	// The title's account steps and the home, begun behind the end-date check (which stays in force):
 	// the title root starts as the check leaves it, the server's replies registered on the stand-in.
 	[Collection("player")]
-	public class TitleAccountTests
+	public class TitleAccountTests : IDisposable
 	{
+		// The title saves the account it registers or finds, as the program does; other tests start with none.
+		public void Dispose()
+		{
+			SysAccount.AddAccountList(SysBuildSetting.serverName, new SysAccountData());
+			SysGlobalSaveData.Save();
+			SysAccount.accountId = null;
+			SysAccount.uuid = null;
+		}
+
 		// The title root past its end-date check, with the state the check set.
 		class TitleBehindTheCheck : SimSeqTitleRoot
 		{
