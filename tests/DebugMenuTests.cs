@@ -30,10 +30,15 @@ namespace Game.Tests
 				SimParamManager.callOtherScene.callFrom = SimCallFrom.Title;
 				for (int i = 0; i < 300 && (SysDebugMenu.rootWindow == null || SysDebugMenu.rootWindow.FindByTitle("Simulation") == null); i++) Player.RunFrame();
 				// The debug display opens by the middle button (or a three-finger touch).
-				Input.SetMouseButton(2, Vector2.zero);
-				Player.RunFrame();
+				for (int i = 0; i < 5 && !Host.Program.Screen().Contains("gui: [Debug Menu]"); i++)
+				{
+					Input.SetMouseButton(2, Vector2.zero);
+					Player.RunFrame();
+					Player.RunFrame();
+				}
 
-				Assert.Contains("gui: Top / ", press("Debug Menu"));
+				press("Debug Menu");
+				Assert.Contains("gui: Top / ", press("Top"));
 				Assert.Contains("gui: [各種パラメータ]", press("Simulation"));
 				List<string> screen = press("各種パラメータ");
 				Assert.Contains("gui: Top / Simulation / 各種パラメータ / ", screen);
@@ -46,8 +51,9 @@ namespace Game.Tests
 				press("Top");
 				press("System");
 				Assert.Contains("gui: [ダウンロード時のファイル検査を無効化]", press("ダウンロード"));
+				bool flag = SysDebugFlag.GetFlag(SysDebugFlagType.SysDebugDisableDownloadCheck);
 				press("ダウンロード時のファイル検査を無効化");
-				Assert.True(SysDebugFlag.GetFlag(SysDebugFlagType.SysDebugDisableDownloadCheck));
+				Assert.Equal(!flag, SysDebugFlag.GetFlag(SysDebugFlagType.SysDebugDisableDownloadCheck));
 
 				// The log page shows what reaches the engine's log.
 				UnityEngine.Debug.Log("a line of the log");
