@@ -636,7 +636,7 @@ public class SimGachaTopWindow : SimWindowBase
 						breakField = "(有償：" + SimParamManager.jsonHome.userParam.rainbowGearPaid + "個　無償：" + SimParamManager.jsonHome.userParam.rainbowGearFree + "個)";
 					}
 					
-					WaitSequence(new SimSeqMessageDialog(isRetry ? SysTextData.GetText("gacha_retry_title", currentGacha_.title) : currentGacha_.title, SysTextData.GetText("gacha_dialog_item2", SimItemUtil.GetItemName(itemId), SimItemUtil.GetItemNum(itemId, num), multi.ToString(), SimItemUtil.GetItemName(itemId), SimItemUtil.GetItemNum(itemId, drawByItem_.num), breakField), SimDialogButtonInfo.NoEnable, new SimDialogButtonInfo{text = SysTextData.GetText(isRetry ? "common_retry" : "common_yes"), color = isRetry ? SimDialogButtonColor.Yellow : SimDialogButtonColor.Green}));
+					WaitSequence(new SimSeqMessageDialog(isRetry ? SysTextData.GetText("gacha_retry_title", currentGacha_.title) : currentGacha_.title, SysTextData.GetText("gacha_dialog_item2", SimItemUtil.GetItemName(itemId), SimItemUtil.GetItemNum(itemId, num), multi.ToString(), SimItemUtil.GetItemName(itemId), SimItemUtil.GetItemNum(itemId, drawByItem_.num), breakField), SimDialogButtonInfo.NoEnable, new SimDialogButtonInfo{text = SysTextData.GetText(isRetry ? "common_retry" : "common_yes"), color = isRetry ? SimDialogButtonColor.Yellow : SimDialogButtonColor.Blue}));
 				}
 				else
 				{
@@ -650,12 +650,12 @@ public class SimGachaTopWindow : SimWindowBase
 					}
 					
 					
-					WaitSequence(new SimSeqMessageDialog(isRetry ? SysTextData.GetText("gacha_retry_title", currentGacha_.title) : currentGacha_.title, SysTextData.GetText("gacha_dialog_item2", freeField + SimItemUtil.GetItemName(itemId), SimItemUtil.GetItemNum(itemId, num), multi.ToString(), SimItemUtil.GetItemName(itemId), SimItemUtil.GetItemNum(itemId, drawByItem_.num), breakField), SimDialogButtonInfo.No, new SimDialogButtonInfo{text = SysTextData.GetText(isRetry ? "common_retry" : "common_yes"), color = isRetry ? SimDialogButtonColor.Yellow : SimDialogButtonColor.Green}));
+					WaitSequence(new SimSeqMessageDialog(isRetry ? SysTextData.GetText("gacha_retry_title", currentGacha_.title) : currentGacha_.title, SysTextData.GetText("gacha_dialog_item2", freeField + SimItemUtil.GetItemName(itemId), SimItemUtil.GetItemNum(itemId, num), multi.ToString(), SimItemUtil.GetItemName(itemId), SimItemUtil.GetItemNum(itemId, drawByItem_.num), breakField), SimDialogButtonInfo.No, new SimDialogButtonInfo{text = SysTextData.GetText(isRetry ? "common_retry" : "common_yes"), color = isRetry ? SimDialogButtonColor.Yellow : SimDialogButtonColor.Blue}));
 				}
 			}
 			else
 			{
-				WaitSequence(new SimSeqMessageDialog(currentGacha_.title, SysTextData.GetText("gacha_dialog_item_free", multi.ToString()), SimDialogButtonInfo.No, new SimDialogButtonInfo{text = SysTextData.GetText(isRetry ? "common_retry" : "common_yes"), color = isRetry ? SimDialogButtonColor.Yellow : SimDialogButtonColor.Green}));
+				WaitSequence(new SimSeqMessageDialog(currentGacha_.title, SysTextData.GetText("gacha_dialog_item_free", multi.ToString()), SimDialogButtonInfo.No, new SimDialogButtonInfo{text = SysTextData.GetText(isRetry ? "common_retry" : "common_yes"), color = isRetry ? SimDialogButtonColor.Yellow : SimDialogButtonColor.Blue}));
 			}
 			++phase;
 			break;

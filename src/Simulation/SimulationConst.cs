@@ -271,7 +271,8 @@ namespace Simulation
 		Invalid,
 		Green,
 		Red,
-		Yellow
+		Yellow,
+		Blue
 	}
 	public enum SimEmptyMessageType
 	{
