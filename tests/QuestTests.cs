@@ -52,7 +52,7 @@ namespace Game.Tests
 		}
 
 		// The SimRoot scene with the state the title leaves: login, base data (read by SimSeqUpdateGameBaseData's rules).
-		static void startSimRoot_(int nextTutorialId, SimCallFrom callFrom)
+		internal static void startSimRoot_(int nextTutorialId, SimCallFrom callFrom)
 		{
 			Host.Scenes.Register();
 			// As the program starts: nothing is kept from an earlier test's scenes (the last made goes first).
@@ -75,7 +75,7 @@ namespace Game.Tests
 		}
 
 		// Frames run (the requests go over loopback) until the condition holds.
-		static void until_(Func<bool> done)
+		internal static void until_(Func<bool> done)
 		{
 			for (var end = DateTime.Now.AddSeconds(40); DateTime.Now < end && !done();)
 			{
@@ -85,12 +85,12 @@ namespace Game.Tests
 			Assert.True(done());
 		}
 
-		static T shown_<T>() where T : Component
+		internal static T shown_<T>() where T : Component
 		{
 			return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.gameObject.activeInHierarchy);
 		}
 
-		static void tap_(SimUIButton button)
+		internal static void tap_(SimUIButton button)
 		{
 			UICamera.Click(button.eventListener.gameObject);
 		}

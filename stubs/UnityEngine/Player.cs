@@ -276,6 +276,8 @@ namespace UnityEngine
 			var go = new GameObject(System.IO.Path.GetFileNameWithoutExtension(name ?? "placeholder"));
 			go.asset_ = true;
 			go.placeholder_ = true;
+			// The components that the shapes name for this prefab ("<Prefab>/<Type>") are on it, as its art holds them.
+			foreach (string type in PrefabShapes.TypesOf(go.name)) go.AddComponent(TypeNamed(type, typeof(Component)));
 			return go;
 		}
 

@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Simulation;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// Gacha and shop from the home: SimRoot started as the title leaves it (QuestTests' start), the requests answered by
+	// the game-server stand-in.
+	[Collection("player")]
+	public class GachaShopTests
+	{
+		const string home = """
+			{"res":0,"msg":"","stat":0,
+			"friendList":[{"userId":7,"name":"Rin","level":2},{"userId":8,"name":"Kai","level":3}],
+			"userParam":{"userId":7,"deckNo":1,"name":"Rin","exp":150,"cp":50,"rainbowGearPaid":30,"rainbowGearFree":20,"stamina":30,"staminaMax":40,
+				"staminaStepTime":300,"staminaNextTime":200,"license":3,"licenseMax":5,"licenseStepTime":600,"licenseNextTime":500}}
+			""";
+		const string decks = """
+			{"res":0,"msg":"","stat":0,"mainDeckNo":1,"deckData":[
+				{"deckId":1,"name":"Deck 1","hunterData":[{"gender":1,"face":1,"totalPower":1200,"weapon":{"id":1110001}}]},
+				{"deckId":2,"name":"Deck 2","hunterData":[{"gender":2,"face":2,"totalPower":900,"weapon":{"id":1120001}}]}]}
+			""";
+
+		// A premium gacha paid in rainbow gear (10000002): 5 a draw, 50 for ten.
+		static string gacha_(int id, int banner, string title, bool paidOnly)
+		{
+			return "{\"gachaId\":" + id + ",\"gachaType\":2,\"bannerId\":" + banner + ",\"title\":\"" + title + "\",\"paidOnly\":" + (paidOnly ? "true" : "false")
+				+ ",\"isSingle\":true,\"singleItemId\":10000002,\"singleItemNum\":5,\"isMulti\":true,\"multiItemId\":10000002,\"multiItemNum\":50,\"multiNum\":10}";
+		}
+		static readonly string lineup = "{\"res\":0,\"msg\":\"\",\"stat\":0,\"items\":[{\"id\":10000002,\"num\":50},{\"id\":10000004,\"num\":30}],"
+			+ "\"gachaLineup\":[{\"lineupId\":1,\"isOpen\":true,\"title\":\"Premium\",\"gacha\":[" + gacha_(101, 1, "Rainbow", false) + "," + gacha_(102, 2, "Paid", true) + "]},"
+			+ "{\"lineupId\":2,\"isOpen\":true,\"title\":\"Chapter\",\"gacha\":[" + gacha_(201, 3, "Chapter", false) + "]}]}";
+		// Ten capsules: gear and items by turns.
+		static readonly string purchase = "{\"res\":0,\"msg\":\"\",\"stat\":0,\"capsule\":[" + string.Join(",", Enumerable.Range(1, 10).Select(n =>
+			"{\"id\":" + (n % 2 == 0 ? "1110000001" : "1000000" + n) + ",\"num\":" + n + ",\"rarity\":" + (n % 3 + 3) + ",\"capsuleColor\":1}")) + "]}";
+
+		static GameServer.Server server_(List<(string, Dictionary<string, string>)> sent)
+		{
+			var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting());
+			server.replies["/socialsv/game/Home.do"] = _ => home;
+			server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
+			server.replies["/socialsv/game/gacha/GachaLineup.do"] = _ => lineup;
+			server.replies["/socialsv/game/gacha/GachaPurchase.do"] = f => { lock (sent) sent.Add(("GachaPurchase", f)); return purchase; };
+			QuestTests.startSimRoot_(0, SimCallFrom.Title);
+			// The drawn gear with its level table and the monster it is made from.
+			SimJsonGameBaseData data = SimParamManager.jsonGameBaseData;
+			data.gearBase = data.gearBase.Concat(new[] {
+				new SimJsonGearBaseData { id = 1110000001, type = 111, rarity = 4, monsterId = 10000001 }, new SimJsonGearBaseData { id = 1120000001, type = 112, rarity = 3, monsterId = 20000001 } }).ToArray();
+			var calc = new[] { new SimJsonLevelCalcData { growth = 0, param = new float[] { 10, 1, 2, 1, 1 } }, new SimJsonLevelCalcData { growth = 1, param = new float[] { 20, 1, 3, 1, 1 } } };
+			data.levelBaseData.power = data.levelBaseData.critical = data.levelBaseData.hp = data.levelBaseData.attack = data.levelBaseData.defence = calc;
+			data.monster = new[] { new SimJsonMonsterBaseData { monsterId = 10000001, name = "Wolf" }, new SimJsonMonsterBaseData { monsterId = 20000001, name = "Boar" } };
+			return server;
+		}
+
+		static SimUIDialogButton[] dialogButtons_()
+		{
+			return UnityEngine.Object.FindObjectsOfType<SimUIDialogButton>().Where(b => b.gameObject.activeInHierarchy).ToArray();
+		}
+
+		[Fact]
+		public void TenDrawFromTheGachaTopShowsTheCapsules()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			using (server_(sent))
+			{
+				// The home's gacha button opens the top: the lineup's two premium gachas, each with its banner.
+				Func<SimUIButton> gacha = () => QuestTests.shown_<SimUIMenuButtons>()?.buttonGacha;
+				QuestTests.until_(() => gacha()?.onPressOn != null);
+				QuestTests.tap_(gacha());
+				Func<SimUIButton> multi = () => QuestTests.shown_<SimUIGachaFrame>()?.buttonMultiGacha;
+				QuestTests.until_(() => multi()?.onClick != null);
+				Assert.Equal(new[] { 101, 102 }, UnityEngine.Object.FindObjectsOfType<SimUIGachaFrame>().Select(f => f.gachaData.gachaId).OrderBy(i => i));
+				Assert.Contains("shown: campaign_0002", Host.Program.Screen());
+
+				// Ten draws ask first, the yes button blue; nothing is sent before the answer.
+				QuestTests.tap_(multi());
+				QuestTests.until_(() => dialogButtons_().Length == 2 && dialogButtons_()[1].button.onPressOn != null);
+				Assert.Contains("_labelTitle: Rainbow", Host.Program.Screen());
+				Assert.Equal(new[] { SimDialogButtonColor.Red, SimDialogButtonColor.Blue }, dialogButtons_().Select(b => b.color));
+				Assert.Empty(sent);
+				QuestTests.tap_(dialogButtons_()[1].button);
+
+				// The purchase names the gacha and the ten; the draw window shows the reply's ten capsules, the gear paid.
+				QuestTests.until_(() => QuestTests.shown_<SimUIGachaGearList>()?.gears.Count == 10);
+				Assert.Equal(("GachaPurchase", "101", "1"), (sent.Single().Item1, sent[0].Item2["gachaId"], sent[0].Item2["multi"]));
+				Assert.Equal(10, UnityEngine.Object.FindObjectsOfType<SimUICapsuleIcon>().Count(c => c.gameObject.activeInHierarchy));
+				Assert.Equal(0, SimParamManager.jsonItemGet.items.Single(i => i.id == 10000002).num);
+			}
+		}
+	}
+}
