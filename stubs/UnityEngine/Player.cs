@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Text.Json;
 
@@ -275,6 +276,8 @@ namespace UnityEngine
 			var go = new GameObject(System.IO.Path.GetFileNameWithoutExtension(name ?? "placeholder"));
 			go.asset_ = true;
 			go.placeholder_ = true;
+			// The components that the shapes name for this prefab ("<Prefab>/<Type>") are on it, as its art holds them.
+			foreach (string type in PrefabShapes.TypesOf(go.name)) go.AddComponent(TypeNamed(type, typeof(Component)));
 			return go;
 		}
 
@@ -292,16 +295,19 @@ namespace UnityEngine
 		/// <summary>The concrete type of that name that derives from the given one, in any loaded assembly.</summary>
 		internal static Type TypeNamed(string name, Type baseType)
 		{
+			Type found;
+			if (typesNamed_.TryGetValue(baseType.FullName + ":" + name, out found)) return found;
 			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
 			{
 				Type[] types;
 				try { types = a.GetTypes(); }
 				catch (ReflectionTypeLoadException e) { types = e.Types; }
 				foreach (Type t in types)
-					if (t != null && t.Name == name && !t.IsAbstract && baseType.IsAssignableFrom(t)) return t;
+					if (t != null && t.Name == name && !t.IsAbstract && baseType.IsAssignableFrom(t)) found = t;
 			}
-			return null;
+			return typesNamed_[baseType.FullName + ":" + name] = found;
 		}
+		static readonly Dictionary<string, Type> typesNamed_ = new Dictionary<string, Type>();
 
 		internal static Transform TransformOf(Object o)
 		{
@@ -416,7 +422,16 @@ namespace UnityEngine
 
 		static void Fill(Component c, int depth)
 		{
-			if (depth <= 3) FillFields(c, c, depth, PrefabShapes.For(c));
+			if (depth > 3) return;
+			JsonElement shape = PrefabShapes.For(c), clips;
+			FillFields(c, c, depth, shape);
+			// An Animation's clips (m_Animations): their names and lengths, the motions being art that is not here.
+			if (c is Animation && shape.ValueKind == JsonValueKind.Object && shape.TryGetProperty("m_Animations", out clips))
+				foreach (JsonElement clip in clips.EnumerateArray())
+				{
+					var blank = new AnimationClip { name = clip.GetProperty("name").GetString(), length = clip.GetProperty("length").GetSingle() };
+					((Animation)c).AddClip(blank, blank.name);
+				}
 		}
 
 		static void FillFields(object o, Component owner, int depth, JsonElement shape)
@@ -449,10 +464,23 @@ namespace UnityEngine
 			}
 		}
 
+		static readonly Dictionary<Type, Type> concreteKinds_ = new Dictionary<Type, Type>();
+		static Type ConcreteKind(Type ft)
+		{
+			Type kind;
+			if (concreteKinds_.TryGetValue(ft, out kind)) return kind;
+			Type[] types;
+			try { types = ft.Assembly.GetTypes(); }
+			catch (ReflectionTypeLoadException e) { types = e.Types; }
+			return concreteKinds_[ft] = types.Where(t => t != null && !t.IsAbstract && ft.IsAssignableFrom(t)).OrderBy(t => t.Name).FirstOrDefault() ?? ft;
+		}
+
 		// A blank of a serialized field's type: an engine object on a blank child of the owner, or a plain object; where
 		// the shape gives the object's fields (a JSON object), it takes them.
 		static object Blank(Type ft, string name, Component owner, int depth, JsonElement shape)
 		{
+			// An abstract component (a tweener) stands in the prefab as one of its concrete kinds: the first by name.
+			if (ft.IsAbstract && typeof(Component).IsAssignableFrom(ft)) ft = ConcreteKind(ft);
 			if (ft.IsAbstract || depth > 3) return null;
 			if (ft == typeof(GameObject) || ft == typeof(Transform))
 			{
