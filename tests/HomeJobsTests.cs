@@ -123,5 +123,38 @@ namespace Game.Tests
 				Assert.Contains("_labelWord: Lv 7/10", Host.Program.Screen());
 			}
 		}
+
+		[Fact]
+		public void PresentsReceivedOneThenAllLeaveTheBoxEmptyAndTheirDialogsClose()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				string present31 = "{'id':31,'text':'Login bonus','data':{'type':1,'id':10000001,'val':2}}";
+				string rest = "{'id':32,'text':'Event reward','data':{'type':1,'id':10000002,'val':1}},{'id':33,'text':'Apology','data':{'type':1,'id':10000002,'val':3}}";
+				Reply(server, "present/PresentList.do", "'list':[" + present31 + "," + rest + "],'itemNum':3,'page':1,'pageMax':1");
+				string sent = null;
+				server.replies["/socialsv/game/present/PresentRecv.do"] = f =>
+				{
+					sent = f["id"];
+					string left = sent == "31" ? rest : "";
+					return J("{" + ok + ",'list':[" + left + "],'itemNum':" + (left == "" ? 0 : 2) + ",'page':1,'pageMax':1}");
+				};
+				StartHome(server, 1000);
+				Tap(() => Object.FindObjectOfType<SimUITopButtons>().buttonPresent, () => Object.FindObjectOfType<SimUIPresentGetAll>() != null);
+				Assert.Equal("3", Object.FindObjectOfType<SimUIPresentGetAll>().labelItemNum.text);
+
+				// One present: its item-get dialog, closed by OK; the box keeps the other two.
+				Tap(() => Object.FindObjectsOfType<SimPresentCellBar>().FirstOrDefault(c => c.presentID == 31)?.button, () => Object.FindObjectOfType<SimUIItemGetWindow>() != null);
+				Assert.Equal("31", sent);
+				Tap(() => Object.FindObjectOfType<SimUIItemGetWindow>().OkButtonSingle, () => Object.FindObjectOfType<SimUIItemGetWindow>() == null);
+				Assert.Equal("2", Object.FindObjectOfType<SimUIPresentGetAll>().labelItemNum.text);
+
+				// All the rest: one request with both ids, the box is empty and its notice closes with its button.
+				Tap(() => Object.FindObjectOfType<SimUIPresentGetAll>().buttonGetAll, () => Object.FindObjectOfType<SimUIDialogButton>() != null);
+				Assert.Equal("32,33", sent);
+				Assert.Equal("0", Object.FindObjectOfType<SimUIPresentGetAll>().labelItemNum.text);
+				Tap(() => Object.FindObjectOfType<SimUIDialogButton>().button, () => Object.FindObjectOfType<SimUIMessageDialog>() == null);
+			}
+		}
 	}
 }

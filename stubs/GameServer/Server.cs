@@ -149,7 +149,9 @@ namespace GameServer
 			{
 				int index = pair.IndexOf('=');
 				if (index <= 0) continue;
-				fields[WebUtility.UrlDecode(pair.Substring(0, index))] = WebUtility.UrlDecode(pair.Substring(index + 1));
+				// A field sent more than once (PresentRecv.do's "id" per present) keeps every value, joined with commas.
+				string key = WebUtility.UrlDecode(pair.Substring(0, index)), value = WebUtility.UrlDecode(pair.Substring(index + 1));
+				fields[key] = fields.ContainsKey(key) ? fields[key] + "," + value : value;
 			}
 			return fields;
 		}
