@@ -156,5 +156,32 @@ namespace Game.Tests
 				Tap(() => Object.FindObjectOfType<SimUIDialogButton>().button, () => Object.FindObjectOfType<SimUIMessageDialog>() == null);
 			}
 		}
+
+		[Fact]
+		public void MissionsListTheirRepliesAndAClearedOneGivesItsReward()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				string hunt = "{'missionId':41,'title':'Hunt three','isClear':true,'progress':3,'progressBase':3,'reward':{'itemId':10000001,'num':2}}";
+				string strengthen = "{'missionId':42,'title':'Strengthen a gear','progress':0,'progressBase':1,'reward':{'itemId':10000002,'num':1}}";
+				Reply(server, "mission/Mission.do", "'normalMission':{'mission':[" + hunt + "," + strengthen + "]}");
+				string sent = null;
+				server.replies["/socialsv/game/mission/NormalMissionRewardGet.do"] = f =>
+				{
+					sent = f["missionId"];
+					return J("{" + ok + ",'normalMission':{'mission':[" + hunt.Replace("'isClear':true", "'isClear':true,'isGet':true") + "," + strengthen + "]}}");
+				};
+				StartHome(server, 1000);
+				Tap(() => Object.FindObjectOfType<SimUILeadButtons>().buttonDailyMission, () => Object.FindObjectsOfType<SimUICellDailyMission>().Length == 2);
+				Assert.Equal(new[] { "Hunt three", "Strengthen a gear" }, Object.FindObjectsOfType<SimUICellDailyMission>().Select(c => c.labelMissionTitle.text));
+				Assert.Contains("_labelProcess: 1/2", Host.Program.Screen());
+
+				// The cleared one's reward: its request, then the item-get dialog, closed by OK.
+				Tap(() => Object.FindObjectsOfType<SimUICellDailyMission>().First(c => c.labelMissionTitle.text == "Hunt three").buttonReceive,
+					() => Object.FindObjectOfType<SimUIItemGetWindow>() != null);
+				Assert.Equal("41", sent);
+				Tap(() => Object.FindObjectOfType<SimUIItemGetWindow>().OkButtonSingle, () => Object.FindObjectOfType<SimUIItemGetWindow>() == null);
+			}
+		}
 	}
 }
