@@ -17,10 +17,13 @@ namespace Game.Tests
 
 		static string J(string text) { return text.Replace('\'', '"'); }
 
-		static void Reply(GameServer.Server server, string path, string fields)
+		// A reply of the server, given the request's fields.
+		static void Reply(GameServer.Server server, string path, Func<System.Collections.Generic.Dictionary<string, string>, string> fields)
 		{
-			server.replies["/socialsv/game/" + path] = _ => J("{" + ok + "," + fields + "}");
+			server.replies["/socialsv/game/" + path] = f => J("{" + ok + "," + fields(f) + "}");
 		}
+
+		static void Reply(GameServer.Server server, string path, string fields) { Reply(server, path, _ => fields); }
 
 		// The base data the jobs read: the level tables, two monsters, a gear and two materials (ids of kind 101).
 		static readonly string levelCalc = "[{'growth':0,'param':[1,1,0.1,0]},{'growth':1,'param':[1,1,0.2,0]}]";
@@ -81,11 +84,11 @@ namespace Game.Tests
 			{
 				string sent = null;
 				Reply(server, "equip/GetEquipData.do", "'gear':[{'id':1010005001,'uniqueId':11,'level':5},{'id':1010005003,'uniqueId':13,'level':1},{'id':1010005004,'uniqueId':14,'level':1}]");
-				server.replies["/socialsv/game/equip/GearMerge.do"] = f =>
+				Reply(server, "equip/GearMerge.do", f =>
 				{
 					sent = "target=" + f["target"] + " sacrifice=" + f["sacrifice"];
-					return J("{" + ok + ",'gear':{'id':1010005001,'uniqueId':11,'level':7}}");
-				};
+					return "'gear':{'id':1010005001,'uniqueId':11,'level':7}";
+				});
 				StartHome(server, 1000);
 
 				// Equip, strengthen, the gear, then materials.
@@ -133,12 +136,11 @@ namespace Game.Tests
 				string rest = "{'id':32,'text':'Event reward','data':{'type':1,'id':10000002,'val':1}},{'id':33,'text':'Apology','data':{'type':1,'id':10000002,'val':3}}";
 				Reply(server, "present/PresentList.do", "'list':[" + present31 + "," + rest + "],'itemNum':3,'page':1,'pageMax':1");
 				string sent = null;
-				server.replies["/socialsv/game/present/PresentRecv.do"] = f =>
+				Reply(server, "present/PresentRecv.do", f =>
 				{
 					sent = f["id"];
-					string left = sent == "31" ? rest : "";
-					return J("{" + ok + ",'list':[" + left + "],'itemNum':" + (left == "" ? 0 : 2) + ",'page':1,'pageMax':1}");
-				};
+					return sent == "31" ? "'list':[" + rest + "],'itemNum':2,'page':1,'pageMax':1" : "'list':[],'itemNum':0,'page':1,'pageMax':1";
+				});
 				StartHome(server, 1000);
 				Tap(() => Object.FindObjectOfType<SimUITopButtons>().buttonPresent, () => Object.FindObjectOfType<SimUIPresentGetAll>() != null);
 				Assert.Equal("3", Object.FindObjectOfType<SimUIPresentGetAll>().labelItemNum.text);
@@ -166,11 +168,11 @@ namespace Game.Tests
 				string strengthen = "{'missionId':42,'title':'Strengthen a gear','progress':0,'progressBase':1,'reward':{'itemId':10000002,'num':1}}";
 				Reply(server, "mission/Mission.do", "'normalMission':{'mission':[" + hunt + "," + strengthen + "]}");
 				string sent = null;
-				server.replies["/socialsv/game/mission/NormalMissionRewardGet.do"] = f =>
+				Reply(server, "mission/NormalMissionRewardGet.do", f =>
 				{
 					sent = f["missionId"];
-					return J("{" + ok + ",'normalMission':{'mission':[" + hunt.Replace("'isClear':true", "'isClear':true,'isGet':true") + "," + strengthen + "]}}");
-				};
+					return "'normalMission':{'mission':[" + hunt.Replace("'isClear':true", "'isClear':true,'isGet':true") + "," + strengthen + "]}";
+				});
 				StartHome(server, 1000);
 				Tap(() => Object.FindObjectOfType<SimUILeadButtons>().buttonDailyMission, () => Object.FindObjectsOfType<SimUICellDailyMission>().Length == 2);
 				Assert.Equal(new[] { "Hunt three", "Strengthen a gear" }, Object.FindObjectsOfType<SimUICellDailyMission>().Select(c => c.labelMissionTitle.text));
