@@ -9,8 +9,8 @@ namespace Game.Tests
 	[Collection("player")]
 	public class ViewerTests
 	{
-		// Presses the button; its flag, set in this frame's OnGUI pass, acts in the next frame's Update.
-		static List<string> press(string text)
+		// Presses the OnGUI button; its flag, set in this frame's pass, acts in the next frame's Update. Gives the screen.
+		internal static List<string> press(string text)
 		{
 			GUI.Press(text);
 			Player.RunFrame();
