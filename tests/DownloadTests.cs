@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+using DRAROTEC;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// Downloads with checksums (SysDownloadManager) from the download server of the build setting: the game-server
+	// stand-in's files.
+	[Collection("player")]
+	public class DownloadTests
+	{
+		const string SePath = "/dl/DownloadFiles/CriAssets/0a96d56365b06599ce53aabf6a917029/SE_Sim.acb";
+
+		static byte[] deflate(byte[] data)
+		{
+			var packed = new MemoryStream();
+			using (var stream = new DeflateStream(packed, CompressionMode.Compress)) stream.Write(data, 0, data.Length);
+			return packed.ToArray();
+		}
+
+		[Fact]
+		public void FilesWithRightChecksumsLandUnpackedAndAWrongChecksumOrAMissingFileIsAnError()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				byte[] first = Encoding.ASCII.GetBytes("first file, packed"), second = Encoding.ASCII.GetBytes("second file, packed too");
+				server.files["/dl/DownloadTests/first.bin"] = deflate(first);
+				server.files["/dl/DownloadTests/second.bin"] = deflate(second);
+				server.files[SePath] = deflate(Encoding.ASCII.GetBytes("sound bank"));
+				string dir = Path.Combine(Application.persistentDataPath, "DownloadTests");
+				if (Directory.Exists(dir)) Directory.Delete(dir, true);
+				Directory.CreateDirectory(dir);
+
+				// The scene's own commands: the sound bank as it is, then again packed, with a checksum it doesn't have.
+				Host.Scenes.Register();
+				Player.LoadSceneNow("TestSysDownloader");
+				Player.RunFrame();
+				string url = SysBuildSetting.downloadServer + "/DownloadTests/";
+				SysDownloadRequest[] right =
+				{
+					SysDownloadManager.StartDownload(url + "first.bin", Path.Combine(dir, "first.bin"), true, SysCheckSum.GetHashString(first)),
+					SysDownloadManager.StartDownload(url + "second.bin", Path.Combine(dir, "second.bin"), true, SysCheckSum.GetHashString(second)),
+				};
+				SysDownloadRequest missing = SysDownloadManager.StartDownload(url + "missing.bin", Path.Combine(dir, "missing.bin"), true, "00000000");
+
+				Func<SysDownloadRequest> wrong = () => SysDownloadManager.GetRequests().FirstOrDefault(r => r != missing && !string.IsNullOrEmpty(r.error));
+				var clock = System.Diagnostics.Stopwatch.StartNew();
+				while ((wrong() == null || missing.error == null || !right.All(r => r.isDone)) && clock.Elapsed.TotalSeconds < 20) Player.RunFrame();
+
+				Assert.Equal(first, File.ReadAllBytes(Path.Combine(dir, "first.bin")));
+				Assert.Equal(second, File.ReadAllBytes(Path.Combine(dir, "second.bin")));
+				Assert.Equal(2, server.asked.Count(p => p == SePath));
+				SysDownloadRequest refused = wrong();
+				Assert.NotNull(refused);
+				Assert.Contains("CRC Error", refused.error);
+				Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "SE_Sim.acb")));
+				Assert.Contains("404", missing.error);
+				Assert.False(File.Exists(Path.Combine(dir, "missing.bin")));
+			}
+		}
+	}
+}
