@@ -37,6 +37,12 @@ namespace Game.Tests
 		static readonly string purchase = "{\"res\":0,\"msg\":\"\",\"stat\":0,\"capsule\":[" + string.Join(",", Enumerable.Range(1, 10).Select(n =>
 			"{\"id\":" + (n % 2 == 0 ? "1110000001" : "1000000" + n) + ",\"num\":" + n + ",\"rarity\":" + (n % 3 + 3) + ",\"capsuleColor\":1}")) + "]}";
 
+		const string shopList = """
+			{"res":0,"msg":"","stat":0,"list":[
+				{"goods_id":1,"category":1,"title":"Stamina pot","text":"Refills stamina","price":10,"limit":3,"start":0,"end":0,"item_list":[{"id":10000004,"val":1,"type":"item"}]},
+				{"goods_id":2,"category":1,"title":"Box key","text":"Opens a box","price":80,"limit":0,"start":0,"end":0,"item_list":[{"id":10000005,"val":1,"type":"item"}]}]}
+			""";
+
 		static GameServer.Server server_(List<(string, Dictionary<string, string>)> sent)
 		{
 			var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting());
@@ -70,13 +76,21 @@ namespace Game.Tests
 				Func<SimUIButton> gacha = () => QuestTests.shown_<SimUIMenuButtons>()?.buttonGacha;
 				QuestTests.until_(() => gacha()?.onPressOn != null);
 				QuestTests.tap_(gacha());
-				Func<SimUIButton> multi = () => QuestTests.shown_<SimUIGachaFrame>()?.buttonMultiGacha;
-				QuestTests.until_(() => multi()?.onClick != null);
+				Func<int, SimUIButton> multi = id => UnityEngine.Object.FindObjectsOfType<SimUIGachaFrame>().FirstOrDefault(f => f.gachaData?.gachaId == id)?.buttonMultiGacha;
+				QuestTests.until_(() => multi(101)?.onClick != null);
 				Assert.Equal(new[] { 101, 102 }, UnityEngine.Object.FindObjectsOfType<SimUIGachaFrame>().Select(f => f.gachaData.gachaId).OrderBy(i => i));
 				Assert.Contains("shown: campaign_0002", Host.Program.Screen());
 
+				// The paid-only gacha wants 50 paid gear of the 30 held: the shortage dialog (cancel, shop), nothing sent.
+				QuestTests.tap_(multi(102));
+				QuestTests.until_(() => dialogButtons_().Length == 2 && dialogButtons_()[0].button.onPressOn != null);
+				Assert.Equal(new[] { SimDialogButtonColor.Red, SimDialogButtonColor.Green }, dialogButtons_().Select(b => b.color));
+				QuestTests.tap_(dialogButtons_()[0].button);
+				QuestTests.until_(() => dialogButtons_().Length == 0 && multi(101)?.onClick != null);
+				Assert.Empty(sent);
+
 				// Ten draws ask first, the yes button blue; nothing is sent before the answer.
-				QuestTests.tap_(multi());
+				QuestTests.tap_(multi(101));
 				QuestTests.until_(() => dialogButtons_().Length == 2 && dialogButtons_()[1].button.onPressOn != null);
 				Assert.Contains("_labelTitle: Rainbow", Host.Program.Screen());
 				Assert.Equal(new[] { SimDialogButtonColor.Red, SimDialogButtonColor.Blue }, dialogButtons_().Select(b => b.color));
@@ -88,6 +102,44 @@ namespace Game.Tests
 				Assert.Equal(("GachaPurchase", "101", "1"), (sent.Single().Item1, sent[0].Item2["gachaId"], sent[0].Item2["multi"]));
 				Assert.Equal(10, UnityEngine.Object.FindObjectsOfType<SimUICapsuleIcon>().Count(c => c.gameObject.activeInHierarchy));
 				Assert.Equal(0, SimParamManager.jsonItemGet.items.Single(i => i.id == 10000002).num);
+			}
+		}
+
+		[Fact]
+		public void ShopGoodsAreShownAndAPurchaseBeyondTheGearIsRefused()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/shop/ShopList.do"] = _ => shopList;
+				server.replies["/socialsv/shop/ShopBuy.do"] = f => { lock (sent) sent.Add(("ShopBuy", f)); return """{"res":0,"msg":"","stat":0,"new_val":40}"""; };
+				// The home's shop button, then the goods tab: the two goods of the list.
+				Func<SimUIButton> shop = () => QuestTests.shown_<SimUIMenuButtons>()?.buttonShop;
+				QuestTests.until_(() => shop()?.onPressOn != null);
+				QuestTests.tap_(shop());
+				Func<SimUIButton> goodsTab = () => QuestTests.shown_<SimUIShopTab2>()?.tabButton[2].button;
+				QuestTests.until_(() => goodsTab()?.onPressOn != null);
+				UICamera.Press(goodsTab().eventListener.gameObject, true);
+				Func<SimUIItemCell[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUIItemCell>().Where(c => c.gameObject.activeInHierarchy).ToArray();
+				QuestTests.until_(() => cells().Length == 2 && cells()[1].buttonPrice.onClick != null);
+				List<string> screen = Host.Program.Screen();
+				Assert.Contains("_labelItemName: Stamina pot", screen);
+				Assert.Contains("_labelItemName: Box key", screen);
+
+				// The key costs 80 gear of the 50 held: one notice, nothing sent, nothing spent.
+				QuestTests.tap_(cells()[1].buttonPrice);
+				QuestTests.until_(() => dialogButtons_().Length == 1 && dialogButtons_()[0].button.onPressOn != null);
+				QuestTests.tap_(dialogButtons_()[0].button);
+				QuestTests.until_(() => dialogButtons_().Length == 0 && cells()[0].buttonPrice.onClick != null);
+				Assert.Empty(sent);
+				Assert.Equal(50, SimParamManager.jsonHome.userParam.cp);
+
+				// The pot (10) asks, and yes buys it: its goods id is sent.
+				QuestTests.tap_(cells()[0].buttonPrice);
+				QuestTests.until_(() => dialogButtons_().Length == 2 && dialogButtons_()[1].button.onPressOn != null);
+				QuestTests.tap_(dialogButtons_()[1].button);
+				QuestTests.until_(() => sent.Count == 1);
+				Assert.Equal(("ShopBuy", "1", "1"), (sent[0].Item1, sent[0].Item2["id"], sent[0].Item2["count"]));
 			}
 		}
 	}
