@@ -60,11 +60,7 @@ namespace Game.Tests
 				startSimRoot_(0, SimCallFrom.Title);
 
 				// The home's story button opens the map: an icon for each quest of the world, as the list says.
-				Func<SimUIButton> story = () => shown_<SimUIMainHomeQuest>()?.buttonInfos.First(b => b._type == SimQuestType.Normal)._button;
-				until_(() => story()?.onPressOn != null);
-				tap_(story());
-				until_(() => SimUIManager.questMap.questMap?.normalIcons.Count == 3 && SimUIManager.questMap.questMap.normalIcons[1].button.onClick != null);
-				List<SimUIQuestIconRoot> icons = SimUIManager.questMap.questMap.normalIcons;
+				List<SimUIQuestIconRoot> icons = toMap_();
 				Assert.Equal(new[] { 101, 102, 103 }, icons.Select(i => i.questId));
 				Assert.Equal(new[] { true, true, false }, icons.Select(i => i.isOpen));
 				Assert.Equal(new[] { false, true, false }, icons.Select(i => i.isNew));
@@ -86,6 +82,84 @@ namespace Game.Tests
 				Assert.Equal(("102", "31", "1"), (sent.Last()["questId"], sent.Last()["helperUserId"], sent.Last()["deckNo"]));
 				Assert.Equal("bg_forest", SimParamManager.battleParameter.battleData.bgTexture);
 				Assert.Equal(22, SimParamManager.jsonHome.userParam.stamina);
+			}
+		}
+
+		// From the home's story button to the map's icons.
+		static List<SimUIQuestIconRoot> toMap_()
+		{
+			Func<SimUIButton> story = () => shown_<SimUIMainHomeQuest>()?.buttonInfos.First(b => b._type == SimQuestType.Normal)._button;
+			until_(() => story()?.onPressOn != null);
+			tap_(story());
+			until_(() => SimUIManager.questMap.questMap?.normalIcons.Count == 3 && SimUIManager.questMap.questMap.normalIcons[1].button.onClick != null);
+			return SimUIManager.questMap.questMap.normalIcons;
+		}
+
+		[Fact]
+		public void EventQuestsShowTheirRankingRewardsAndDifficulties()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/game/quest/EventQuestList.do"] = _ => """
+					{"res":0,"msg":"","stat":0,"regionQuest":true,"questData":[{"eventQuestId":901,"title":"Fire Fest","tab":1,"questData":[{"questId":201},{"questId":202}]},
+						{"eventQuestId":902,"title":"Ice Fest","tab":1,"questData":[{"questId":203}]}]}
+					""";
+				server.replies["/socialsv/game/ranking/RankingListTop2.do"] = _ => """
+					{"res":0,"msg":"","stat":0,"playerScore":120,"playerRanking":5,"ranking":[{"score":900},{"score":800}],
+					"rankingReward":[{"title":"Top 10","reward":[{"itemId":10000001,"num":3}]},{"title":"Top 100","reward":[{"itemId":10000002,"num":1}]}]}
+					""";
+				server.replies["/socialsv/game/quest/QuestDataList.do"] = _ => """{"res":0,"msg":"","stat":0,"quest":[{"questId":201,"stamina":5},{"questId":202,"stamina":10}]}""";
+				for (int pass = 0; pass < 2; pass++)
+				{
+					startSimRoot_(0, SimCallFrom.Title);
+					Func<SimUIButton> events = () => shown_<SimUIMainHomeQuest>()?.buttonInfos.First(b => b._type == SimQuestType.Event)._button;
+					until_(() => events()?.onPressOn != null);
+					tap_(events());
+					Func<SimUIEventQuestCell[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUIEventQuestCell>().Where(c => c.button.onClick != null).ToArray();
+					until_(() => cells().Length == 2);
+					if (pass == 0)
+					{
+						// The ranking, and its reward dialog with a cell for each reward.
+						Func<SimUIButton> ranking = () => UnityEngine.Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimMenuSubGuildRanking"));
+						tap_(ranking());
+						Func<SimUIButton> rewards = () => UnityEngine.Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimMenuSubReward") && b.onPressOn != null);
+						until_(() => rewards() != null);
+						Assert.Contains("_playerScore: 120", Host.Program.Screen());
+						tap_(rewards());
+						until_(() => shown_<SimUIGvgBonusDialogWindow>()?.buttonOk.onPressOn != null);
+						Assert.Contains("_labelName: Top 10", Host.Program.Screen());
+						Assert.Contains("_labelName: Top 100", Host.Program.Screen());
+						continue;
+					}
+					// An event's difficulties, as the quest data list gives them.
+					UICamera.Click(cells().First(c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == "Fire Fest")).button.eventListener.gameObject);
+					until_(() => Host.Program.Screen().Contains("_labelStamina: 10"));
+					Assert.Contains("/socialsv/game/quest/QuestDataList.do", server.asked);
+					Assert.Contains("_labelStamina: 5", Host.Program.Screen());
+				}
+			}
+		}
+
+		[Fact]
+		public void QuestNeedingMoreStaminaThanLeftIsRefused()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/game/Home.do"] = _ => home.Replace("\"stamina\":30", "\"stamina\":5");
+				startSimRoot_(0, SimCallFrom.Title);
+				UICamera.Click(toMap_()[1].button.eventListener.gameObject);
+				until_(() => shown_<SimUIQuestDetail>()?.buttonSolo.onPressOn != null);
+
+				// Solo asks to recover the stamina first; declined, the detail stays and no helper is asked.
+				tap_(shown_<SimUIQuestDetail>().buttonSolo);
+				Func<SimUIButton> no = () => shown_<SimUIMessageDialog>()?.GetComponentsInChildren<SimUIButton>().FirstOrDefault(b => b.buttonNo == 1);
+				until_(() => no()?.onPressOn != null);
+				tap_(no());
+				until_(() => shown_<SimUIQuestDetail>()?.buttonSolo.onPressOn != null);
+				Assert.DoesNotContain("/socialsv/game/quest/QuestHelper.do", server.asked);
+				Assert.Equal(5, SimParamManager.jsonHome.userParam.stamina);
 			}
 		}
 

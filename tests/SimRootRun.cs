@@ -45,11 +45,12 @@ namespace Game.Tests
 				levelBaseData = new SimJsonLevelBaseData { playerLevel = new[] { 0, 100, 300, 600 } },
 				gearBase = new[] { new SimJsonGearBaseData { id = 1110001, type = 111 }, new SimJsonGearBaseData { id = 1120001, type = 112 } },
 				worldBase = new[] { new SimJsonWorldBaseData { worldId = 1, title = "World 1", questBase = new[] { quest_(101, 5001), quest_(102, 5002, 5003), quest_(103, 5004) } } },
+				eventQuestData = new[] { quest_(201, 5005), quest_(202, 5006) },
 			};
-			foreach (SimJsonQuestBaseData quest in SimParamManager.jsonGameBaseData.worldBase[0].questBase)
+			foreach (SimJsonQuestBaseData quest in SimParamManager.jsonGameBaseData.worldBase[0].questBase.Concat(SimParamManager.jsonGameBaseData.eventQuestData))
 			{
 				SimParamManager.jsonQuestBaseDatas[quest.questId] = quest;
-				SimParamManager.AddQuestKind(quest.questId, new SimQuestKind { questType = 1, worldId = 1 });
+				SimParamManager.AddQuestKind(quest.questId, new SimQuestKind { questType = quest.questId < 200 ? 1 : 3, worldId = 1 });
 			}
 			SimParamManager.callOtherScene.callFrom = callFrom;
 		}
