@@ -31,13 +31,18 @@ namespace Game.Tests
 				{"userId":32,"name":"Bo","level":11,"hunter":{"weapon":{"id":1120001}}}]}
 			""";
 
+		// As the program starts: nothing is kept from an earlier test's scenes (the last made goes first).
+		public static void clearScenes_()
+		{
+			Host.Scenes.Register();
+			foreach (GameObject go in Player.Live().Reverse()) UnityEngine.Object.Destroy(go);
+			Player.RunFrame();
+		}
+
 		// The SimRoot scene with the state the title leaves: login, base data (read by SimSeqUpdateGameBaseData's rules).
 		public static void startSimRoot_(int nextTutorialId, SimCallFrom callFrom)
 		{
-			Host.Scenes.Register();
-			// As the program starts: nothing is kept from an earlier test's scenes (the last made goes first).
-			foreach (GameObject go in Player.Live().Reverse()) UnityEngine.Object.Destroy(go);
-			Player.RunFrame();
+			clearScenes_();
 			Player.LoadSceneNow("SimRoot");
 			SimParamManager.jsonLoginData = new SimJsonLogin { nextTutorialId = nextTutorialId };
 			SimParamManager.jsonGameBaseData = new SimJsonGameBaseData
