@@ -23,10 +23,12 @@ namespace Game.Tests
 		{
 			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
 			{
+				// The home's reply, as the server gives it (its clocks count in steps).
+				server.replies["/socialsv/game/Home.do"] = _ => """{"res":0,"msg":"","stat":0,"userParam":{"staminaStepTime":300,"licenseStepTime":600}}""";
 				Host.Scenes.Register();
 				Player.LoadSceneNow("SimRoot");
 				SimParamManager.jsonLoginData = new SimJsonLogin();
-				SimParamManager.jsonGameBaseData = new SimJsonGameBaseData();
+				SimParamManager.jsonGameBaseData = new SimJsonGameBaseData { levelBaseData = new SimJsonLevelBaseData { playerLevel = new[] { 0, 100 } } };
 				SimParamManager.callOtherScene.callFrom = SimCallFrom.Title;
 				for (int i = 0; i < 300 && (SysDebugMenu.rootWindow == null || SysDebugMenu.rootWindow.FindByTitle("Simulation") == null); i++) Player.RunFrame();
 				// The debug display opens by the middle button (or a three-finger touch).
