@@ -84,9 +84,15 @@ namespace Game.Tests
 		// The Yes of the confirmation dialog shown.
 		public static void yes_()
 		{
-			Func<SimUIButton> yes = () => shown_<SimUIMessageDialog>()?.GetComponentsInChildren<SimUIButton>().FirstOrDefault(b => b.buttonNo == 2);
-			until_(() => yes()?.onPressOn != null);
-			tap_(yes());
+			dialogButton_(2);
+		}
+
+		// The button of the message dialog shown, numbered from 1.
+		public static void dialogButton_(int buttonNo)
+		{
+			Func<SimUIButton> button = () => shown_<SimUIMessageDialog>()?.GetComponentsInChildren<SimUIButton>().FirstOrDefault(b => b.buttonNo == buttonNo);
+			until_(() => button()?.onPressOn != null);
+			tap_(button());
 		}
 
 		// A helper of the list chosen, then the deck select (the two decks) confirmed with OK.
