@@ -42,10 +42,7 @@ namespace Game.Tests
 				+ "'loginBonus':{'normal':{},'rookie':{},'comeback':{},'continuation':{}},"
 				+ "'friendList':[{'userId':7,'name':'Hunter','level':3},{'userId':8,'name':'Friend','level':4}]");
 			Reply(server, "GetDeckData.do", "'mainDeckNo':1,'deckData':[{'deckId':1,'hunterData':[{'weapon':{'id':1010005001,'uniqueId':11,'level':5}}]},{'deckId':2,'hunterData':[{}]}]");
-			Host.Scenes.Register();
-			// As the program starts: nothing is kept from an earlier test's scenes.
-			foreach (GameObject go in Player.Live().Reverse()) Object.Destroy(go);
-			Player.RunFrame();
+			SimRootRun.clearScenes_();
 			Player.LoadSceneNow("SimRoot");
 			SimParamManager.jsonLoginData = new SimJsonLogin();
 			SimParamManager.jsonGameBaseData = SimJsonGameBaseDataSerializer.DeserializeJsonReader(new SysJsonReader(baseData));
@@ -60,8 +57,6 @@ namespace Game.Tests
 			for (int i = 0; i < 10; i++) Player.RunFrame();
 		}
 
-		static void Tap(SimUIButton button) { UICamera.Click(button.eventListener.gameObject); }
-
 		// Taps the button, as a user taps again until the screen answers (a window takes no input while it opens),
 		// until the next screen is there.
 		static void Tap(Func<SimUIButton> button, Func<bool> arrived)
@@ -69,7 +64,7 @@ namespace Game.Tests
 			for (int i = 0; i < 300 && !arrived(); i++)
 			{
 				SimUIButton b = button();
-				if (i % 15 == 0 && b != null) Tap(b);
+				if (i % 15 == 0 && b != null) SimRootRun.tap_(b);
 				Player.RunFrame();
 			}
 			RunUntil(arrived);
@@ -108,7 +103,7 @@ namespace Game.Tests
 				SimUIEquipStrengthBtn buttons = Object.FindObjectOfType<SimUIEquipStrengthBtn>();
 				Assert.True(strength.needGoldLabel.color.g < 0.5f);
 				Assert.False(buttons.startButton.isEnable);
-				Tap(buttons.startButton);
+				SimRootRun.tap_(buttons.startButton);
 				for (int i = 0; i < 30; i++) Player.RunFrame();
 				Assert.Null(sent);
 
