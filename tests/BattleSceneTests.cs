@@ -28,7 +28,8 @@ namespace Game.Tests
 
 		static BattleMaster StartBattle(string battleText)
 		{
-			Host.Scenes.Register();
+			// Nothing is kept from an earlier test (a SimRoot scene's recovery timer would count down this home's zero step times).
+			SimRootRun.clearScenes_();
 			if (!added_)
 			{
 				added_ = true;
@@ -45,8 +46,9 @@ namespace Game.Tests
 			Application.targetFrameRate = 30;
 			Player.LoadSceneNow("BattleHandOver");
 			for (int i = 0; i < 10 && !SimUIManager.isReady; i++) Player.RunFrame();
-			// The home's system info: how often and how patiently the battle's link speaks (in ms).
-			SimParamManager.jsonHome = new SimJsonHome { systemInfo = new SimJsonSystemInfo { sp_frequency = 100, sp_threshold = 3000, sp_range = 3 } };
+			// The home's system info: how often and how patiently the battle's link speaks (in ms); its user as SimRoot's home leaves it.
+			SimParamManager.jsonHome = SimJsonHomeSerializer.DeserializeJsonReader(new SysJsonReader(SimRootRun.home));
+			SimParamManager.jsonHome.systemInfo = new SimJsonSystemInfo { sp_frequency = 100, sp_threshold = 3000, sp_range = 3 };
 			SimParamManager.jsonGameBaseData = new SimJsonGameBaseData
 			{
 				monster = new[] { new SimJsonMonsterBaseData { monsterId = 1, name = "wolf" }, new SimJsonMonsterBaseData { monsterId = 2, name = "boar" } },
@@ -105,31 +107,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void QuestBattleMeetsItsFirstWaveWithTheTablesProfiles()
-		{
-			BattleMaster master = StartBattle(BattleText);
-			var me = (Hunter)master.GetBattler(0);
-			var friend = (Hunter)master.GetBattler(1);
-			var wolf = (Monster)master.GetBattler(4);
-			// Each hunter takes the profile of its weapon's type from the hunter table, and its life from the quest.
-			Assert.Equal(BattleWeapon.Sword, me.Status.Profile.option.weaponType);
-			Assert.Equal(BattleWeapon.Lance, friend.Status.Profile.option.weaponType);
-			Assert.Equal(2000, me.Status.MaxLife);
-			// The first wave's monster acts by its profile's action order in the monster table.
-			Assert.Equal(300, wolf.Status.MaxLife);
-			Assert.Equal(new[] { 1, 12 }, Array.ConvertAll(wolf.Status.Profile.monsterData.actionOrders[0].orders, o => o.actionType));
-			Assert.Equal(1, master.Judgment.NowStage);
-			Assert.Equal(3, master.Judgment.MaxStage);
-		}
-	
-
-		[Fact]
 		public void QuestBattleWonByTapsHandsItsResultBackToSimRoot()
 		{
 			using (new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
 			{
 				BattleMaster master = StartBattle(BattleText);
+				var me = (Hunter)master.GetBattler(0);
+				var friend = (Hunter)master.GetBattler(1);
 				var wolf = (Monster)master.GetBattler(4);
+				// Each hunter takes the profile of its weapon's type from the hunter table, and its life from the quest.
+				Assert.Equal(BattleWeapon.Sword, me.Status.Profile.option.weaponType);
+				Assert.Equal(BattleWeapon.Lance, friend.Status.Profile.option.weaponType);
+				Assert.Equal(2000, me.Status.MaxLife);
+				// The first wave's monster acts by its profile's action order in the monster table.
+				Assert.Equal(300, wolf.Status.MaxLife);
+				Assert.Equal(new[] { 1, 12 }, Array.ConvertAll(wolf.Status.Profile.monsterData.actionOrders[0].orders, o => o.actionType));
+				Assert.Equal(1, master.Judgment.NowStage);
+				Assert.Equal(3, master.Judgment.MaxStage);
 				// My taps on the attack button strike the wave's monster, combo after combo.
 				int frame = 0;
 				Run(master, 600, () => wolf.Status.Life < wolf.Status.MaxLife, () => Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2));
@@ -151,12 +145,16 @@ namespace Game.Tests
 	
 
 		// A button of the dialog on screen, clicked.
-		static void Click<T>(string field) where T : Component
+		static void Click<T>(string field) where T : ConfirmDialog
 		{
 			// A dialog answers once it has opened, a few frames after it appears.
 			for (int i = 0; i < 30; i++) Player.RunFrame();
-			var button = (SimUIButton)typeof(T).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(UnityEngine.Object.FindObjectOfType<T>());
-			UICamera.Click(button.eventListener.gameObject);
+			UICamera.Click(Button<T>(field).eventListener.gameObject);
+		}
+
+		static SimUIButton Button<T>(string field) where T : ConfirmDialog
+		{
+			return (SimUIButton)typeof(ConfirmDialog).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(UnityEngine.Object.FindObjectOfType<T>());
 		}
 
 		[Fact]
@@ -181,7 +179,8 @@ namespace Game.Tests
 				Click<ConfirmDialog>("okButton");
 				Run(master, 300, () => UnityEngine.Object.FindObjectOfType<ShopDialog>() != null);
 				Assert.NotNull(UnityEngine.Object.FindObjectOfType<ShopDialog>());
-				Run(master, 300, () => false);
+				// Its back button answers once the shop has loaded.
+				Run(master, 300, () => Button<ShopDialog>("cancelButton").isEnable);
 				Click<ShopDialog>("cancelButton");
 				Run(master, 300, () => UnityEngine.Object.FindObjectOfType<ContinueDialog>() != null);
 				Assert.Equal(0, master.Negotiator.RemainContinueNum);
