@@ -13,6 +13,8 @@ using SphingoSample;
 using UnityEngine;
 using Xunit;
 
+using static Game.Tests.SimRootWalk;
+
 namespace Game.Tests
 {
 	/// <summary>
@@ -39,6 +41,34 @@ namespace Game.Tests
 				foreach (Client c in clients) c.Dispatch();
 			}
 			Assert.True(done());
+		}
+
+		// Taps the first button of a dialog not answered yet.
+		static bool Answered(SimUIMessageDialog dialog, HashSet<SimUIMessageDialog> answered)
+		{
+			SimUIButton button = dialog?.GetComponentsInChildren<SimUIButton>().FirstOrDefault(b => b.onPressOn != null);
+			if (button != null && answered.Add(dialog)) tap_(button);
+			return false;
+		}
+
+		// The guest's steps into the host's room, keyword 4321: a wrong keyword first (refused), then the right one.
+		static void EnterTheRoom(RpgNegotiator host, Client guest)
+		{
+			foreach (string keyword in new[] { "1234", "4321" })
+			{
+				Assert.True(guest.Initialize());
+				RunUntil(() => guest.IsJoinedDistributor, guest);
+				Assert.True(guest.JoinLobby(host.LobbySPID));
+				RunUntil(() => guest.LobbySPID != 0, guest);
+				Assert.True(guest.JoinRoom(host.RoomSPID, keyword));
+				if (keyword == "4321") break;
+				RunUntil(() => guest.NowPhase == Client.Phase.Error, guest);
+				Assert.Equal(NativeConstants.SPD_WRONG_PASSWORD, guest.LastResCode);
+				guest.Dispose();
+			}
+			RunUntil(() => guest.RoomSPID == host.RoomSPID, guest);
+			Assert.True(guest.QueryGameServer(guest.RoomSPID));
+			RunUntil(() => guest.Distributor.GsSPID != 0, guest);
 		}
 
 		static T Read<T>(IntPtr dataPtr) { return Marshal.PtrToStructure<T>(dataPtr); }
@@ -71,22 +101,7 @@ namespace Game.Tests
 			using (Client guest = new Client())
 			{
 				// A wrong keyword is refused (wrong password); the right one joins and the host lists the guest.
-				Assert.True(guest.Initialize());
-				RunUntil(() => guest.IsJoinedDistributor, guest);
-				Assert.True(guest.JoinLobby(host.LobbySPID));
-				RunUntil(() => guest.LobbySPID != 0, guest);
-				Assert.True(guest.JoinRoom(host.RoomSPID, "1234"));
-				RunUntil(() => guest.NowPhase == Client.Phase.Error, guest);
-				Assert.Equal(NativeConstants.SPD_WRONG_PASSWORD, guest.LastResCode);
-				guest.Dispose();
-				Assert.True(guest.Initialize());
-				RunUntil(() => guest.IsJoinedDistributor, guest);
-				Assert.True(guest.JoinLobby(host.LobbySPID));
-				RunUntil(() => guest.LobbySPID != 0, guest);
-				Assert.True(guest.JoinRoom(host.RoomSPID, "4321"));
-				RunUntil(() => guest.RoomSPID == host.RoomSPID, guest);
-				Assert.True(guest.QueryGameServer(guest.RoomSPID));
-				RunUntil(() => guest.Distributor.GsSPID != 0, guest);
+				EnterTheRoom(host, guest);
 				uint joined = uint.MaxValue, dispatched = uint.MaxValue, ended = uint.MaxValue;
 				guest.SetSystemDataResponse((uint)RpgNegotiator.CmdType.RSP_ROOM_JOIN, (uint v, ref IntPtr p) => joined = Read<RpgNegotiator.PacketJoinResponse>(p).resCode);
 				guest.SetSystemDataResponse((uint)RpgNegotiator.CmdType.RSP_ACT_DISPATCH, (uint v, ref IntPtr p) => dispatched = Read<RpgNegotiator.PacketDispatchResponse>(p).resCode);
@@ -124,6 +139,46 @@ namespace Game.Tests
 			}
 			UnityEngine.Object.Destroy(host.gameObject);
 			Player.RunFrame();
+		}
+
+		/// <summary>The host's way to a room: home, quest, multi deck select (its saved keyword), the start request
+		/// and the game's room window, which shows the quest; a guest with a wrong keyword is refused, one with the
+		/// right keyword joins the game server.</summary>
+		[Fact]
+		public void HostsRoomWindowShowsItsQuestAndAdmitsTheKeywordOnly()
+		{
+			using var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting());
+			server.replies["/socialsv/game/Home.do"] = _ => home;
+			server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
+			server.replies["/socialsv/game/quest/QuestList.do"] = _ => questList;
+			server.replies["/socialsv/game/quest/QuestDataList.do"] = _ => """{"res":0,"msg":"","stat":0,"quest":[{"questId":102,"stamina":8,"QuestQualifyData":{"multi":[4,2]}},{"questId":103,"stamina":12}]}""";
+			server.replies["/socialsv/game/quest/QuestMultiBattleStart.do"] = _ => """{"res":0,"msg":"","stat":0,"msHost":"127.0.0.1","msPort":5000}""";
+			startSimRoot_(0, SimCallFrom.Title);
+			SimParamManager.jsonGameBaseData.requirementBase = new[] { new SimJsonRequirementBaseData { id = 1 }, new SimJsonRequirementBaseData { id = 2, kick = true, name = "Veterans" } };
+			SimUIQuestMenuRoomKey.Save(true, 4321);
+			UICamera.Click(toMap_()[1].button.eventListener.gameObject);
+			until_(() => shown_<SimUIQuestDetail>()?.buttonMulti.onPressOn != null);
+			tap_(shown_<SimUIQuestDetail>().buttonMulti);
+			Func<SimUIButton> ok = () => UnityEngine.Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name == "_buttonOK" && b.gameObject.activeInHierarchy);
+			until_(() => ok()?.onPressOn != null);
+			tap_(ok());
+			RpgNegotiator host = RpgNegotiator.instance;
+			// A desktop has no location: each dialog of the location step is answered (confirm, go on without it).
+			var answered = new HashSet<SimUIMessageDialog>();
+			until_(() => host.RoomSPID != 0 || Answered(shown_<SimUIMessageDialog>(), answered));
+			Assert.Contains("_labelTitle: Quest 102", Host.Program.Screen());
+			using (Client guest = new Client())
+			{
+				// A wrong keyword is refused (wrong password); the right one joins the game server.
+				EnterTheRoom(host, guest);
+				uint joined = uint.MaxValue;
+				guest.SetSystemDataResponse((uint)RpgNegotiator.CmdType.RSP_ROOM_JOIN, (uint v, ref IntPtr p) => joined = Read<RpgNegotiator.PacketJoinResponse>(p).resCode);
+				var join = new RpgNegotiator.PacketRoomJoin { userId = 502, deckNo = 1 };
+				Assert.True(guest.SendSystemData((uint)RpgNegotiator.CmdType.CMD_ROOM_JOIN, join, Marshal.SizeOf(join), SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS_GS));
+				RunUntil(() => joined == 0, guest);
+
+				host.Disconnect();
+			}
 		}
 
 		static string RunUntil(Func<string, bool> shown, params Client[] clients)

@@ -6,6 +6,8 @@ using Simulation;
 using UnityEngine;
 using Xunit;
 
+using static Game.Tests.SimRootWalk;
+
 namespace Game.Tests
 {
 	// Quests from the home to the battle and back, and the tutorial: SimRoot started as the title leaves it
@@ -13,23 +15,6 @@ namespace Game.Tests
 	[Collection("player")]
 	public class QuestTests
 	{
-		const string home = """
-			{"res":0,"msg":"","stat":0,"loginBonus":{"normal":{},"rookie":{},"comeback":{}},
-			"friendList":[{"userId":7,"name":"Rin","level":2},{"userId":8,"name":"Kai","level":3}],
-			"userParam":{"userId":7,"deckNo":1,"name":"Rin","exp":150,"stamina":30,"staminaMax":40,"staminaStepTime":300,"staminaNextTime":200,
-				"license":3,"licenseMax":5,"licenseStepTime":600,"licenseNextTime":500}}
-			""";
-		const string decks = """
-			{"res":0,"msg":"","stat":0,"mainDeckNo":1,"deckData":[
-				{"deckId":1,"name":"Deck 1","hunterData":[{"gender":1,"face":1,"totalPower":1200,"weapon":{"id":1110001}}]},
-				{"deckId":2,"name":"Deck 2","hunterData":[{"gender":2,"face":2,"totalPower":900,"weapon":{"id":1120001}}]}]}
-			""";
-		// One world of three quests: 101 cleared, 102 open, 103 closed (not in the list).
-		const string questList = """
-			{"res":0,"msg":"","stat":0,"newWorldId":1,"newQuestId":102,
-			"world":[{"worldId":1,"isOpen":true,"quest":[{"questId":101,"clear":true},{"questId":102}]}],
-			"friend":[{"questId":101,"name":"Kai"},{"questId":102,"name":"Mio"}]}
-			""";
 		const string questData = """{"res":0,"msg":"","stat":0,"quest":[{"questId":102,"stamina":8},{"questId":103,"stamina":12}]}""";
 		const string helpers = """
 			{"res":0,"msg":"","stat":0,"helper":[{"userId":31,"name":"Ann","level":9,"hunter":{"weapon":{"id":1110001}}},
@@ -45,56 +30,6 @@ namespace Game.Tests
 				"dropItems":[{"itemId":10000001,"num":2},{"itemId":10000002,"num":1}],
 				"stranger":[{"userId":31,"name":"Ann","level":9,"hunter":{"weapon":{"id":1110001}}},{"userId":32,"name":"Bo","level":11,"hunter":{"weapon":{"id":1120001}}}]}}
 			""";
-
-		static SimJsonQuestBaseData quest_(int id, params int[] monsters)
-		{
-			return new SimJsonQuestBaseData { questId = id, title = "Quest " + id, property = 1, difficulty = 1, monster = monsters, monsterLv = monsters.Select(m => 10).ToArray() };
-		}
-
-		// The SimRoot scene with the state the title leaves: login, base data (read by SimSeqUpdateGameBaseData's rules).
-		static void startSimRoot_(int nextTutorialId, SimCallFrom callFrom)
-		{
-			Host.Scenes.Register();
-			// As the program starts: nothing is kept from an earlier test's scenes (the last made goes first).
-			foreach (GameObject go in Player.Live().Reverse()) UnityEngine.Object.Destroy(go);
-			Player.RunFrame();
-			Player.LoadSceneNow("SimRoot");
-			SimParamManager.jsonLoginData = new SimJsonLogin { nextTutorialId = nextTutorialId };
-			SimParamManager.jsonGameBaseData = new SimJsonGameBaseData
-			{
-				levelBaseData = new SimJsonLevelBaseData { playerLevel = new[] { 0, 100, 300, 600 } },
-				gearBase = new[] { new SimJsonGearBaseData { id = 1110001, type = 111 }, new SimJsonGearBaseData { id = 1120001, type = 112 } },
-				worldBase = new[] { new SimJsonWorldBaseData { worldId = 1, title = "World 1", questBase = new[] { quest_(101, 5001), quest_(102, 5002, 5003), quest_(103, 5004) } } },
-				eventQuestData = new[] { quest_(201, 5005), quest_(202, 5006) },
-			};
-			foreach (SimJsonQuestBaseData quest in SimParamManager.jsonGameBaseData.worldBase[0].questBase.Concat(SimParamManager.jsonGameBaseData.eventQuestData))
-			{
-				SimParamManager.jsonQuestBaseDatas[quest.questId] = quest;
-				SimParamManager.AddQuestKind(quest.questId, new SimQuestKind { questType = quest.questId < 200 ? 1 : 3, worldId = 1 });
-			}
-			SimParamManager.callOtherScene.callFrom = callFrom;
-		}
-
-		// Frames run (the requests go over loopback) until the condition holds.
-		static void until_(Func<bool> done)
-		{
-			for (var end = DateTime.Now.AddSeconds(40); DateTime.Now < end && !done();)
-			{
-				Player.RunFrame();
-				Thread.Sleep(1);
-			}
-			Assert.True(done());
-		}
-
-		static T shown_<T>() where T : Component
-		{
-			return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.gameObject.activeInHierarchy);
-		}
-
-		static void tap_(SimUIButton button)
-		{
-			UICamera.Click(button.eventListener.gameObject);
-		}
 
 		// The Yes of the confirmation dialog shown.
 		static void yes_()
@@ -159,16 +94,6 @@ namespace Game.Tests
 				Assert.Equal("bg_forest", SimParamManager.battleParameter.battleData.bgTexture);
 				Assert.Equal(22, SimParamManager.jsonHome.userParam.stamina);
 			}
-		}
-
-		// From the home's story button to the map's icons.
-		static List<SimUIQuestIconRoot> toMap_()
-		{
-			Func<SimUIButton> story = () => shown_<SimUIMainHomeQuest>()?.buttonInfos.First(b => b._type == SimQuestType.Normal)._button;
-			until_(() => story()?.onPressOn != null);
-			tap_(story());
-			until_(() => SimUIManager.questMap.questMap?.normalIcons.Count == 3 && SimUIManager.questMap.questMap.normalIcons[1].button.onClick != null);
-			return SimUIManager.questMap.questMap.normalIcons;
 		}
 
 		[Fact]

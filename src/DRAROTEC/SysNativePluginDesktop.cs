@@ -42,15 +42,16 @@ namespace DRAROTEC
         }
 
         /// <summary>
-        /// A desktop has no location service: the request is answered at once, refused, the way a
-        /// device answers it (to the object named "SysNativePlugin").
+        /// A desktop has no permission to ask: the request is answered at once, granted, the way a
+        /// device answers it (to the object named "SysNativePlugin"); having no location service,
+        /// it then fails to start one (LocationStart).
         /// </summary>
         public override void RequestPermissionGetLocation()
         {
             GameObject plugin = GameObject.Find("SysNativePlugin");
             if (plugin != null)
             {
-                plugin.SendMessage("cbRequestPermissionGetLocation_", "-1");
+                plugin.SendMessage("cbRequestPermissionGetLocation_", SysLocationManager.PERMISSION_GRANTED);
             }
         }
 
