@@ -37,6 +37,12 @@ namespace Game.Tests
 		static readonly string purchase = "{\"res\":0,\"msg\":\"\",\"stat\":0,\"capsule\":[" + string.Join(",", Enumerable.Range(1, 10).Select(n =>
 			"{\"id\":" + (n % 2 == 0 ? "1110000001" : "1000000" + n) + ",\"num\":" + n + ",\"rarity\":" + (n % 3 + 3) + ",\"capsuleColor\":1}")) + "]}";
 
+		const string shopList = """
+			{"res":0,"msg":"","stat":0,"list":[
+				{"goods_id":1,"category":1,"title":"Stamina pot","text":"Refills stamina","price":10,"limit":3,"start":0,"end":0,"item_list":[{"id":10000004,"val":1,"type":"item"}]},
+				{"goods_id":2,"category":1,"title":"Box key","text":"Opens a box","price":80,"limit":0,"start":0,"end":0,"item_list":[{"id":10000005,"val":1,"type":"item"}]}]}
+			""";
+
 		static GameServer.Server server_(List<(string, Dictionary<string, string>)> sent)
 		{
 			var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting());
@@ -44,7 +50,7 @@ namespace Game.Tests
 			server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
 			server.replies["/socialsv/game/gacha/GachaLineup.do"] = _ => lineup;
 			server.replies["/socialsv/game/gacha/GachaPurchase.do"] = f => { lock (sent) sent.Add(("GachaPurchase", f)); return purchase; };
-			SimRootWalk.startSimRoot_(0, SimCallFrom.Title);
+			SimRootRun.startSimRoot_(0, SimCallFrom.Title);
 			// The drawn gear with its level table and the monster it is made from.
 			SimJsonGameBaseData data = SimParamManager.jsonGameBaseData;
 			data.gearBase = data.gearBase.Concat(new[] {
@@ -67,27 +73,73 @@ namespace Game.Tests
 			using (server_(sent))
 			{
 				// The home's gacha button opens the top: the lineup's two premium gachas, each with its banner.
-				Func<SimUIButton> gacha = () => SimRootWalk.shown_<SimUIMenuButtons>()?.buttonGacha;
-				SimRootWalk.until_(() => gacha()?.onPressOn != null);
-				SimRootWalk.tap_(gacha());
-				Func<SimUIButton> multi = () => SimRootWalk.shown_<SimUIGachaFrame>()?.buttonMultiGacha;
-				SimRootWalk.until_(() => multi()?.onClick != null);
+				Func<SimUIButton> gacha = () => SimRootRun.shown_<SimUIMenuButtons>()?.buttonGacha;
+				SimRootRun.until_(() => gacha()?.onPressOn != null);
+				SimRootRun.tap_(gacha());
+				Func<int, SimUIButton> multi = id => UnityEngine.Object.FindObjectsOfType<SimUIGachaFrame>().FirstOrDefault(f => f.gachaData?.gachaId == id)?.buttonMultiGacha;
+				SimRootRun.until_(() => multi(101)?.onClick != null);
 				Assert.Equal(new[] { 101, 102 }, UnityEngine.Object.FindObjectsOfType<SimUIGachaFrame>().Select(f => f.gachaData.gachaId).OrderBy(i => i));
 				Assert.Contains("shown: campaign_0002", Host.Program.Screen());
 
+				// The paid-only gacha wants 50 paid gear of the 30 held: the shortage dialog (cancel, shop), nothing sent.
+				SimRootRun.tap_(multi(102));
+				SimRootRun.until_(() => dialogButtons_().Length == 2 && dialogButtons_()[0].button.onPressOn != null);
+				Assert.Equal(new[] { SimDialogButtonColor.Red, SimDialogButtonColor.Green }, dialogButtons_().Select(b => b.color));
+				SimRootRun.tap_(dialogButtons_()[0].button);
+				SimRootRun.until_(() => dialogButtons_().Length == 0 && multi(101)?.onClick != null);
+				Assert.Empty(sent);
+
 				// Ten draws ask first, the yes button blue; nothing is sent before the answer.
-				SimRootWalk.tap_(multi());
-				SimRootWalk.until_(() => dialogButtons_().Length == 2 && dialogButtons_()[1].button.onPressOn != null);
+				SimRootRun.tap_(multi(101));
+				SimRootRun.until_(() => dialogButtons_().Length == 2 && dialogButtons_()[1].button.onPressOn != null);
 				Assert.Contains("_labelTitle: Rainbow", Host.Program.Screen());
 				Assert.Equal(new[] { SimDialogButtonColor.Red, SimDialogButtonColor.Blue }, dialogButtons_().Select(b => b.color));
 				Assert.Empty(sent);
-				SimRootWalk.tap_(dialogButtons_()[1].button);
+				SimRootRun.tap_(dialogButtons_()[1].button);
 
 				// The purchase names the gacha and the ten; the draw window shows the reply's ten capsules, the gear paid.
-				SimRootWalk.until_(() => SimRootWalk.shown_<SimUIGachaGearList>()?.gears.Count == 10);
+				SimRootRun.until_(() => SimRootRun.shown_<SimUIGachaGearList>()?.gears.Count == 10);
 				Assert.Equal(("GachaPurchase", "101", "1"), (sent.Single().Item1, sent[0].Item2["gachaId"], sent[0].Item2["multi"]));
 				Assert.Equal(10, UnityEngine.Object.FindObjectsOfType<SimUICapsuleIcon>().Count(c => c.gameObject.activeInHierarchy));
 				Assert.Equal(0, SimParamManager.jsonItemGet.items.Single(i => i.id == 10000002).num);
+			}
+		}
+
+		[Fact]
+		public void ShopGoodsAreShownAndAPurchaseBeyondTheGearIsRefused()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/shop/ShopList.do"] = _ => shopList;
+				server.replies["/socialsv/shop/ShopBuy.do"] = f => { lock (sent) sent.Add(("ShopBuy", f)); return """{"res":0,"msg":"","stat":0,"new_val":40}"""; };
+				// The home's shop button, then the goods tab: the two goods of the list.
+				Func<SimUIButton> shop = () => SimRootRun.shown_<SimUIMenuButtons>()?.buttonShop;
+				SimRootRun.until_(() => shop()?.onPressOn != null);
+				SimRootRun.tap_(shop());
+				Func<SimUIButton> goodsTab = () => SimRootRun.shown_<SimUIShopTab2>()?.tabButton[2].button;
+				SimRootRun.until_(() => goodsTab()?.onPressOn != null);
+				UICamera.Press(goodsTab().eventListener.gameObject, true);
+				Func<SimUIItemCell[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUIItemCell>().Where(c => c.gameObject.activeInHierarchy).ToArray();
+				SimRootRun.until_(() => cells().Length == 2 && cells()[1].buttonPrice.onClick != null);
+				List<string> screen = Host.Program.Screen();
+				Assert.Contains("_labelItemName: Stamina pot", screen);
+				Assert.Contains("_labelItemName: Box key", screen);
+
+				// The key costs 80 gear of the 50 held: one notice, nothing sent, nothing spent.
+				SimRootRun.tap_(cells()[1].buttonPrice);
+				SimRootRun.until_(() => dialogButtons_().Length == 1 && dialogButtons_()[0].button.onPressOn != null);
+				SimRootRun.tap_(dialogButtons_()[0].button);
+				SimRootRun.until_(() => dialogButtons_().Length == 0 && cells()[0].buttonPrice.onClick != null);
+				Assert.Empty(sent);
+				Assert.Equal(50, SimParamManager.jsonHome.userParam.cp);
+
+				// The pot (10) asks, and yes buys it: its goods id is sent.
+				SimRootRun.tap_(cells()[0].buttonPrice);
+				SimRootRun.until_(() => dialogButtons_().Length == 2 && dialogButtons_()[1].button.onPressOn != null);
+				SimRootRun.tap_(dialogButtons_()[1].button);
+				SimRootRun.until_(() => sent.Count == 1);
+				Assert.Equal(("ShopBuy", "1", "1"), (sent[0].Item1, sent[0].Item2["id"], sent[0].Item2["count"]));
 			}
 		}
 	}

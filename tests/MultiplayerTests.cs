@@ -13,7 +13,7 @@ using SphingoSample;
 using UnityEngine;
 using Xunit;
 
-using static Game.Tests.SimRootWalk;
+using static Game.Tests.SimRootRun;
 
 namespace Game.Tests
 {
@@ -161,9 +161,11 @@ namespace Game.Tests
 			tap_(shown_<SimUIQuestDetail>().buttonMulti);
 			Func<SimUIButton> ok = () => UnityEngine.Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name == "_buttonOK" && b.gameObject.activeInHierarchy);
 			until_(() => ok()?.onPressOn != null);
+			DRAROTEC.SysLocationManager.polling = true;
 			tap_(ok());
 			RpgNegotiator host = RpgNegotiator.instance;
-			// A desktop has no location: each dialog of the location step is answered (confirm, go on without it).
+			// With location polling on (as a user who granted it earlier, or the debug menu's toggle, leaves it), a desktop
+			// has no location service: each dialog of the location step is answered (confirm, go on without a location).
 			var answered = new HashSet<SimUIMessageDialog>();
 			until_(() => host.RoomSPID != 0 || Answered(shown_<SimUIMessageDialog>(), answered));
 			Assert.Contains("_labelTitle: Quest 102", Host.Program.Screen());
@@ -176,6 +178,9 @@ namespace Game.Tests
 				var join = new RpgNegotiator.PacketRoomJoin { userId = 502, deckNo = 1 };
 				Assert.True(guest.SendSystemData((uint)RpgNegotiator.CmdType.CMD_ROOM_JOIN, join, Marshal.SizeOf(join), SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS_GS));
 				RunUntil(() => joined == 0, guest);
+				SimUIQuestRoomMember[] members = shown_<SimUIQuestRoom>().members;
+				RunUntil(() => members[1].spid == guest.UserSPID, guest);
+				Assert.Equal(new[] { 7, 502 }, members.Take(2).Select(m => m.userId));
 
 				host.Disconnect();
 			}

@@ -5,8 +5,7 @@ using System.Threading;
 using Simulation;
 using UnityEngine;
 using Xunit;
-
-using static Game.Tests.SimRootWalk;
+using static Game.Tests.SimRootRun;
 
 namespace Game.Tests
 {
@@ -16,10 +15,6 @@ namespace Game.Tests
 	public class QuestTests
 	{
 		const string questData = """{"res":0,"msg":"","stat":0,"quest":[{"questId":102,"stamina":8},{"questId":103,"stamina":12}]}""";
-		const string helpers = """
-			{"res":0,"msg":"","stat":0,"helper":[{"userId":31,"name":"Ann","level":9,"hunter":{"weapon":{"id":1110001}}},
-				{"userId":32,"name":"Bo","level":11,"hunter":{"weapon":{"id":1120001}}}]}
-			""";
 		const string battle = """
 			{"res":0,"msg":"","stat":0,"cp":5,"battleParameter":{"questId":102,"bgTexture":"bg_forest",
 				"battlePlayer":[{"userId":7,"name":"Rin"},{"userId":31,"name":"Ann"}]}}
@@ -30,14 +25,6 @@ namespace Game.Tests
 				"dropItems":[{"itemId":10000001,"num":2},{"itemId":10000002,"num":1}],
 				"stranger":[{"userId":31,"name":"Ann","level":9,"hunter":{"weapon":{"id":1110001}}},{"userId":32,"name":"Bo","level":11,"hunter":{"weapon":{"id":1120001}}}]}}
 			""";
-
-		// The Yes of the confirmation dialog shown.
-		static void yes_()
-		{
-			Func<SimUIButton> yes = () => shown_<SimUIMessageDialog>()?.GetComponentsInChildren<SimUIButton>().FirstOrDefault(b => b.buttonNo == 2);
-			until_(() => yes()?.onPressOn != null);
-			tap_(yes());
-		}
 
 		static GameServer.Server server_(List<Dictionary<string, string>> sent)
 		{
@@ -82,13 +69,9 @@ namespace Game.Tests
 				tap_(shown_<SimUIQuestDetail>().buttonSolo);
 				until_(() => UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().Count(c => c.button.onClick != null) == 2);
 				Assert.Contains("_labelName: Bo", Host.Program.Screen());
-				UICamera.Click(UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().First(c => c.listIndex == 0).button.eventListener.gameObject);
-				Func<SimUIButton> ok = () => UnityEngine.Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimQuestButtonOK"));
-				until_(() => ok()?.onPressOn != null);
-				Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<SimUICellQuestDeck>().Length);
 
 				// OK sends the start request with the quest, the helper and the deck; the battle reads its reply.
-				tap_(ok());
+				helperAndDeck_(0);
 				until_(() => Application.loadedLevelName == "BattleScene");
 				Assert.Equal(("102", "31", "1"), (sent.Last()["questId"], sent.Last()["helperUserId"], sent.Last()["deckNo"]));
 				Assert.Equal("bg_forest", SimParamManager.battleParameter.battleData.bgTexture);
@@ -194,6 +177,33 @@ namespace Game.Tests
 				tap_(shown_<SimUIResultFriend>().buttonClose);
 				until_(() => Host.Program.Screen().Contains("shown: SimQuestMap_1"));
 				Assert.Contains("/socialsv/game/quest/QuestList.do", server.asked);
+			}
+		}
+
+		[Fact]
+		public void EventRankingQuestResultShowsTheGainsThenTheRanking()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/game/result/ResultEventQuestRankingSolo.do"] = f => { lock (sent) sent.Add(f); return """
+					{"res":0,"msg":"","stat":0,"questResult":{"questId":201,"exp":40,"gold":200,"clearTime":80,"dropItems":[{"itemId":10000001,"num":1},{"itemId":10000002,"num":2}]},
+					"questResultRanking":{"questId":201,"score":700,"scoreSum":1500,"nowScoreSumRank":12,"nextScoreSum":1800,"nextScoreSumRank":11,"normal":[{"score":300},{"score":400}]}}
+					"""; };
+				startSimRoot_(0, SimCallFrom.EventQuest);
+				SimParamManager.jsonPlayerData = new SimJsonPlayerData { userId = 7, name = "Rin" };
+				SimParamManager.battleParameter = new SimBattleParameter { isContest = true, contestEventType = 1, battleData = new SimJsonBattleParameterData { questId = 201,
+					battlePlayer = new[] { new SimJsonBattlePlayerData { userId = 7 }, new SimJsonBattlePlayerData { userId = 31 } } } };
+				SimParamManager.soloBattleResult = new SimSoloBattleResult { isWin = true, score = 700, clearTime = 80, dropItemIds = new[] { 10000001, 10000002 } };
+
+				// The gains, then the event's ranking with a row for each score (the prefab holds one).
+				Func<SimUIButton> next = () => shown_<SimUIResultRoot>()?.reward.buttonNext;
+				until_(() => next()?.onPressOn != null);
+				Assert.Equal(("1", "700"), (sent[0]["result"], sent[0]["score"]));
+				tap_(next());
+				Func<SimUIButton> rankingNext = () => shown_<SimUIEventQuestRankingResult>()?.transform.Cast<Transform>().Select(t => t.GetComponent<SimUIButton>()).FirstOrDefault(b => b?.onPressOn != null);
+				until_(() => rankingNext() != null);
+				Assert.Equal(2, shown_<SimUIEventQuestRankingResult>().scoreNormal.Count);
 			}
 		}
 

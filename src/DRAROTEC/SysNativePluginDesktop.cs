@@ -42,16 +42,15 @@ namespace DRAROTEC
         }
 
         /// <summary>
-        /// A desktop has no permission to ask: the request is answered at once, granted, the way a
-        /// device answers it (to the object named "SysNativePlugin"); having no location service,
-        /// it then fails to start one (LocationStart).
+        /// A desktop has no location service: the request is answered at once, refused, the way a
+        /// device answers it (to the object named "SysNativePlugin").
         /// </summary>
         public override void RequestPermissionGetLocation()
         {
             GameObject plugin = GameObject.Find("SysNativePlugin");
             if (plugin != null)
             {
-                plugin.SendMessage("cbRequestPermissionGetLocation_", SysLocationManager.PERMISSION_GRANTED);
+                plugin.SendMessage("cbRequestPermissionGetLocation_", "-1");
             }
         }
 

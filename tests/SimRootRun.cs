@@ -8,8 +8,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The walk through SimRoot that the quest tests share: started as the title leaves it, its replies, its taps.
-	public static class SimRootWalk
+	// The SimRoot scene as the title leaves it, and the player's steps through its windows, shared by the tests of its jobs.
+	public static class SimRootRun
 	{
 		public const string home = """
 			{"res":0,"msg":"","stat":0,"loginBonus":{"normal":{},"rookie":{},"comeback":{}},
@@ -28,19 +28,28 @@ namespace Game.Tests
 			"world":[{"worldId":1,"isOpen":true,"quest":[{"questId":101,"clear":true},{"questId":102}]}],
 			"friend":[{"questId":101,"name":"Kai"},{"questId":102,"name":"Mio"}]}
 			""";
-
-		public static SimJsonQuestBaseData quest_(int id, params int[] monsters)
+		static SimJsonQuestBaseData quest_(int id, params int[] monsters)
 		{
 			return new SimJsonQuestBaseData { questId = id, title = "Quest " + id, property = 1, difficulty = 1, monster = monsters, monsterLv = monsters.Select(m => 10).ToArray() };
+		}
+
+		public const string helpers = """
+			{"res":0,"msg":"","stat":0,"helper":[{"userId":31,"name":"Ann","level":9,"hunter":{"weapon":{"id":1110001}}},
+				{"userId":32,"name":"Bo","level":11,"hunter":{"weapon":{"id":1120001}}}]}
+			""";
+
+		// As the program starts: nothing is kept from an earlier test's scenes (the last made goes first).
+		public static void clearScenes_()
+		{
+			Host.Scenes.Register();
+			foreach (GameObject go in Player.Live().Reverse()) UnityEngine.Object.Destroy(go);
+			Player.RunFrame();
 		}
 
 		// The SimRoot scene with the state the title leaves: login, base data (read by SimSeqUpdateGameBaseData's rules).
 		public static void startSimRoot_(int nextTutorialId, SimCallFrom callFrom)
 		{
-			Host.Scenes.Register();
-			// As the program starts: nothing is kept from an earlier test's scenes (the last made goes first).
-			foreach (GameObject go in Player.Live().Reverse()) UnityEngine.Object.Destroy(go);
-			Player.RunFrame();
+			clearScenes_();
 			Player.LoadSceneNow("SimRoot");
 			SimParamManager.jsonLoginData = new SimJsonLogin { nextTutorialId = nextTutorialId };
 			SimParamManager.jsonGameBaseData = new SimJsonGameBaseData
@@ -77,6 +86,30 @@ namespace Game.Tests
 		public static void tap_(SimUIButton button)
 		{
 			UICamera.Click(button.eventListener.gameObject);
+		}
+
+		// The Yes of the confirmation dialog shown.
+		public static void yes_()
+		{
+			dialogButton_(2);
+		}
+
+		// The button of the message dialog shown, numbered from 1.
+		public static void dialogButton_(int buttonNo)
+		{
+			Func<SimUIButton> button = () => shown_<SimUIMessageDialog>()?.GetComponentsInChildren<SimUIButton>().FirstOrDefault(b => b.buttonNo == buttonNo);
+			until_(() => button()?.onPressOn != null);
+			tap_(button());
+		}
+
+		// A helper of the list chosen, then the deck select (the two decks) confirmed with OK.
+		public static void helperAndDeck_(int listIndex)
+		{
+			UICamera.Click(UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().First(c => c.listIndex == listIndex).button.eventListener.gameObject);
+			Func<SimUIButton> ok = () => UnityEngine.Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimQuestButtonOK"));
+			until_(() => ok()?.onPressOn != null);
+			Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<SimUICellQuestDeck>().Length);
+			tap_(ok());
 		}
 
 		// From the home's story button to the map's icons.
