@@ -84,14 +84,14 @@ namespace Game.Tests
 		}
 
 		// A touch on one of the battle's buttons, pressed then released, as NGUI delivers it.
-		static void Press(RpgIfButtonType type, int no, bool pressed)
+		internal static void Press(RpgIfButtonType type, int no, bool pressed)
 		{
 			RpgIfButton button = RpgUIManager.ctrlButton.GetButton(type, no);
 			var listener = (UIEventListener)typeof(RpgIfButton).GetField("_eventListener", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(button);
 			UICamera.Notify(listener.gameObject, "OnPress", pressed);
 		}
 
-		static BattleMaster Master()
+		internal static BattleMaster Master()
 		{
 			var list = (System.Collections.IList)typeof(SysCommandManager).GetField("executers_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SysCommandManager.instance);
 			foreach (object e in list)

@@ -8,6 +8,7 @@ using DalreNor;
 using Dorbetor;
 using Dorbetor.SphingoDef;
 using Rpg;
+using Rpg.Battle;
 using Simulation;
 using SphingoSample;
 using UnityEngine;
@@ -51,110 +52,32 @@ namespace Game.Tests
 			return false;
 		}
 
-		// The guest's steps into the host's room, keyword 4321: a wrong keyword first (refused), then the right one.
-		static void EnterTheRoom(RpgNegotiator host, Client guest)
-		{
-			foreach (string keyword in new[] { "1234", "4321" })
-			{
-				Assert.True(guest.Initialize());
-				RunUntil(() => guest.IsJoinedDistributor, guest);
-				Assert.True(guest.JoinLobby(host.LobbySPID));
-				RunUntil(() => guest.LobbySPID != 0, guest);
-				Assert.True(guest.JoinRoom(host.RoomSPID, keyword));
-				if (keyword == "4321") break;
-				RunUntil(() => guest.NowPhase == Client.Phase.Error, guest);
-				Assert.Equal(NativeConstants.SPD_WRONG_PASSWORD, guest.LastResCode);
-				guest.Dispose();
-			}
-			RunUntil(() => guest.RoomSPID == host.RoomSPID, guest);
-			Assert.True(guest.QueryGameServer(guest.RoomSPID));
-			RunUntil(() => guest.Distributor.GsSPID != 0, guest);
-		}
-
 		static T Read<T>(IntPtr dataPtr) { return Marshal.PtrToStructure<T>(dataPtr); }
 
-		static bool added_;
-
-		/// <summary>A co-op quest room: the host is the game's negotiator, as the room window starts it; the
-		/// guest follows the negotiator's guest steps. They meet, start, pass a packet each way and end.</summary>
+		/// <summary>A co-op quest by the game's path: the host goes home, quest, multi deck select (its saved keyword), the
+		/// start request and the room window, which shows the quest; the guest, a second DalreNor client, is refused with a
+		/// wrong keyword, joins with the right one and is listed in the host's room; the room window's start takes both
+		/// into the battle, whose packets pass each way; the round ends for both and the host's leaving closes the room.</summary>
 		[Fact]
-		public void HostAndGuestMeetInARoomStartTheBattleAndEndIt()
-		{
-			Host.Scenes.Register();
-			if (!added_)
-			{
-				added_ = true;
-				Player.AddScene("CoopTest", () => { Host.Scenes.Create(typeof(SimParamManager)); Host.Scenes.Create(typeof(RpgNegotiator)); });
-			}
-			Player.LoadSceneNow("CoopTest");
-			Player.RunFrame();
-			SimParamManager.jsonPlayerData = new SimJsonPlayerData { userId = 501 };
-			RpgNegotiator host = RpgNegotiator.instance;
-			var roomInfo = new SimQuestRoomInfo { questId = 1101, deckId = 2, isLocked = true, keyword = 4321, msHost = "127.0.0.1", msPort = 5000, maxPlayer = 4 };
-			RpgNegotiator.PacketUserProperty[] members = null;
-			bool started = false;
-			Assert.True(host.Connect(roomInfo, props => members = props, () => started = true, (err, res, gsRes) => Assert.Fail("host error " + res + "/" + gsRes)));
-			RunUntil(() => members != null);
-			Assert.NotEqual(0L, host.RoomID);
-			Assert.Equal(new[] { 501, 0 }, new[] { members[0].userId, members[1].userId });
-
-			using (Client guest = new Client())
-			{
-				// A wrong keyword is refused (wrong password); the right one joins and the host lists the guest.
-				EnterTheRoom(host, guest);
-				uint joined = uint.MaxValue, dispatched = uint.MaxValue, ended = uint.MaxValue;
-				guest.SetSystemDataResponse((uint)RpgNegotiator.CmdType.RSP_ROOM_JOIN, (uint v, ref IntPtr p) => joined = Read<RpgNegotiator.PacketJoinResponse>(p).resCode);
-				guest.SetSystemDataResponse((uint)RpgNegotiator.CmdType.RSP_ACT_DISPATCH, (uint v, ref IntPtr p) => dispatched = Read<RpgNegotiator.PacketDispatchResponse>(p).resCode);
-				guest.SetSystemDataResponse((uint)RpgNegotiator.CmdType.RSP_ACT_END, (uint v, ref IntPtr p) => ended = Read<RpgNegotiator.PacketResultResponse>(p).resCode);
-				var join = new RpgNegotiator.PacketRoomJoin { userId = 502, deckNo = 1 };
-				Assert.True(guest.SendSystemData((uint)RpgNegotiator.CmdType.CMD_ROOM_JOIN, join, Marshal.SizeOf(join), SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS_GS));
-				RunUntil(() => joined == 0 && members[1].userSPID == guest.UserSPID, guest);
-				Assert.Equal(502, members[1].userId);
-
-				// Start: the host closes the room and the game server dispatches the battle to both.
-				host.Close();
-				RunUntil(() => started && dispatched == 0, guest);
-
-				// One packet each way (a stamp), then the round result and the end.
-				RpgNegotiator.PacketStamp toGuest = default(RpgNegotiator.PacketStamp), toHost = new RpgNegotiator.PacketStamp { senderId = 502, stampId = 9 };
-				guest.SetDataResponse((int)RpgNegotiator.NegotiateCmdId.Stamp, (int size, ref IntPtr p) => toGuest = Read<RpgNegotiator.PacketStamp>(p));
-				int hostGot = 0;
-				host.onStamp = (sender, stamp) => hostGot = sender * 100 + stamp;
-				Assert.True(host.SendStamp(501, 7));
-				Assert.True(guest.SendDataInRoom(host.DataChannel, (int)RpgNegotiator.NegotiateCmdId.Stamp, toHost, Marshal.SizeOf(toHost), SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS));
-				RunUntil(() => toGuest.stampId == 7 && hostGot == 50209, guest);
-				Assert.Equal(501, toGuest.senderId);
-				bool hostEnded = false;
-				host.SendRoundResult(1, 1, 0, 30);
-				host.SendResult(1200, 30, 1, () => hostEnded = true);
-				var result = new RpgNegotiator.PacketResult { result = 1, clearTime = 30, score = 900 };
-				Assert.True(guest.SendSystemData((uint)RpgNegotiator.CmdType.CMD_ACT_END, result, Marshal.SizeOf(result), SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS_GS));
-				RunUntil(() => hostEnded && ended == 0, guest);
-
-				// Leaving: the guest is told that the host left the room.
-				uint hostUser = host.UserSPID, left = 0;
-				guest.SetEvtResponse(SPE_SPCL_CMD.SPE_EVT_LEAVE_ROOM, (SPE_SPCL_CMD cmdNo, ref SPS_RECV_EVT_DATA evt) => left = evt.LeaveEvt.userSPID);
-				host.Disconnect();
-				RunUntil(() => left == hostUser, guest);
-			}
-			UnityEngine.Object.Destroy(host.gameObject);
-			Player.RunFrame();
-		}
-
-		/// <summary>The host's way to a room: home, quest, multi deck select (its saved keyword), the start request
-		/// and the game's room window, which shows the quest; a guest with a wrong keyword is refused, one with the
-		/// right keyword joins the game server.</summary>
-		[Fact]
-		public void HostsRoomWindowShowsItsQuestAndAdmitsTheKeywordOnly()
+		public void HostAndGuestMeetInTheRoomWindowPlayTheBattleAndLeave()
 		{
 			using var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting());
 			server.replies["/socialsv/game/Home.do"] = _ => home;
 			server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
 			server.replies["/socialsv/game/quest/QuestList.do"] = _ => questList;
 			server.replies["/socialsv/game/quest/QuestDataList.do"] = _ => """{"res":0,"msg":"","stat":0,"quest":[{"questId":102,"stamina":8,"QuestQualifyData":{"multi":[4,2]}},{"questId":103,"stamina":12}]}""";
+			uint[] spids = new uint[2];
+			server.replies["/socialsv/game/quest/QuestMultiBattleParameter.do"] = _ => """
+				{"res":0,"msg":"","stat":0,"cp":5,"battleParameter":{"questId":102,"bgTexture":"bg_forest",
+					"battlePlayer":[{"userId":7,"userSpid":SPID0,"name":"Rin","hunter":{"hp":2000,"power":300,"weapon":{"id":1110001}}},
+						{"userId":502,"userSpid":SPID1,"name":"Mio","hunter":{"hp":1800,"power":250,"weapon":{"id":1120001}}}],
+					"battleMonsterSet":[{"isBoss":true,"monster":[{"monsterId":1,"hp":40,"power":50,"defence":10}]}]}}
+				""".Replace("SPID0", spids[0].ToString()).Replace("SPID1", spids[1].ToString());
 			server.replies["/socialsv/game/quest/QuestMultiBattleStart.do"] = _ => """{"res":0,"msg":"","stat":0,"msHost":"127.0.0.1","msPort":5000}""";
 			startSimRoot_(0, SimCallFrom.Title);
 			SimParamManager.jsonGameBaseData.requirementBase = new[] { new SimJsonRequirementBaseData { id = 1 }, new SimJsonRequirementBaseData { id = 2, kick = true, name = "Veterans" } };
+			SimParamManager.jsonGameBaseData.monster = new[] { new SimJsonMonsterBaseData { monsterId = 1, name = "wolf" }, new SimJsonMonsterBaseData { monsterId = 2, name = "boar" } };
+			SimParamManager.jsonGameBaseData.tipsBaseData = new[] { new SimJsonTipsBaseData { timing = 1, title = "Tip", text = "Guard" }, new SimJsonTipsBaseData { timing = 1, title = "Tip", text = "Combo" } };
 			SimUIQuestMenuRoomKey.Save(true, 4321);
 			UICamera.Click(toMap_()[1].button.eventListener.gameObject);
 			until_(() => shown_<SimUIQuestDetail>()?.buttonMulti.onPressOn != null);
@@ -171,10 +94,25 @@ namespace Game.Tests
 			Assert.Contains("_labelTitle: Quest 102", Host.Program.Screen());
 			using (Client guest = new Client())
 			{
-				// A wrong keyword is refused (wrong password); the right one joins the game server.
-				EnterTheRoom(host, guest);
-				uint joined = uint.MaxValue;
+				// A wrong keyword is refused (wrong password); the right one joins and the host's room lists the guest.
+				foreach (string keyword in new[] { "1234", "4321" })
+				{
+					Assert.True(guest.Initialize());
+					RunUntil(() => guest.IsJoinedDistributor, guest);
+					Assert.True(guest.JoinLobby(host.LobbySPID));
+					RunUntil(() => guest.LobbySPID != 0, guest);
+					Assert.True(guest.JoinRoom(host.RoomSPID, keyword));
+					if (keyword == "4321") break;
+					RunUntil(() => guest.NowPhase == Client.Phase.Error, guest);
+					Assert.Equal(NativeConstants.SPD_WRONG_PASSWORD, guest.LastResCode);
+					guest.Dispose();
+				}
+				RunUntil(() => guest.RoomSPID == host.RoomSPID, guest);
+				Assert.True(guest.QueryGameServer(guest.RoomSPID));
+				RunUntil(() => guest.Distributor.GsSPID != 0, guest);
+				uint joined = uint.MaxValue, dispatched = uint.MaxValue;
 				guest.SetSystemDataResponse((uint)RpgNegotiator.CmdType.RSP_ROOM_JOIN, (uint v, ref IntPtr p) => joined = Read<RpgNegotiator.PacketJoinResponse>(p).resCode);
+				guest.SetSystemDataResponse((uint)RpgNegotiator.CmdType.RSP_ACT_DISPATCH, (uint v, ref IntPtr p) => dispatched = Read<RpgNegotiator.PacketDispatchResponse>(p).resCode);
 				var join = new RpgNegotiator.PacketRoomJoin { userId = 502, deckNo = 1 };
 				Assert.True(guest.SendSystemData((uint)RpgNegotiator.CmdType.CMD_ROOM_JOIN, join, Marshal.SizeOf(join), SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS_GS));
 				RunUntil(() => joined == 0, guest);
@@ -182,7 +120,54 @@ namespace Game.Tests
 				RunUntil(() => members[1].spid == guest.UserSPID, guest);
 				Assert.Equal(new[] { 7, 502 }, members.Take(2).Select(m => m.userId));
 
-				host.Disconnect();
+				// Start (the room window's button): the game server dispatches the battle to both; the host's battle is a multi one.
+				Func<SimUIButton> start = () => UnityEngine.Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimQuestButtonStart"));
+				RunUntil(() => start()?.onPressOn != null && start().isEnable, guest);
+				spids[0] = host.UserSPID;
+				spids[1] = guest.UserSPID;
+				tap_(start());
+				RunUntil(() => dispatched == 0 && Application.loadedLevelName == "BattleScene", guest);
+				Assert.True(SimParamManager.battleParameter.isMulti);
+
+				// The battle: the host waits for the guest at the quest's intro and start (the guest's sync packets reach the
+				// host, the host's ready packets reach the guest); the host's attack reaches the guest in a chunk of commands.
+				int readies = 0, hostAttacks = 0, frame = 0;
+				guest.SetDataResponse((int)RpgNegotiator.NegotiateCmdId.ReadyForSync, (int size, ref IntPtr p) => readies++, false);
+				guest.SetDataResponse((int)BattleMaster.CommandId.ChunkData, (int size, ref IntPtr p) =>
+				{
+					for (int at = 0; at + 8 <= size; at += 8 + Read<DalreNor.DistributorDef.PacketHeader>(p + at).dataSize)
+						if (Read<DalreNor.DistributorDef.PacketHeader>(p + at).id == (int)BattleMaster.CommandId.HunterAttack) hostAttacks++;
+				}, false);
+				Action<int> sync = key =>
+				{
+					var wait = new RpgNegotiator.PacketSyncWait { keyCode = key, syncValue = 1, userSpid = guest.UserSPID };
+					int before = readies;
+					RunUntil(() => (frame++ % 10 != 0 || guest.SendData(host.HostSPID, host.DataChannel, (int)RpgNegotiator.NegotiateCmdId.WaitForSync, wait, Marshal.SizeOf(wait), SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS)) && readies > before, guest);
+				};
+				sync(1234);
+				sync(3456);
+				RunUntil(() => { BattleSceneTests.Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2); return hostAttacks > 0; }, guest);
+				// The guest's hunter (battler 1) attacks: the host's battle plays its attack (HunterAttack: two ints, id, combo).
+				byte[] attack = new byte[12];
+				attack[8] = 1;
+				Assert.True(guest.SendBuffInRoom(host.DataChannel, (int)BattleMaster.CommandId.HunterAttack, attack, attack.Length, SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS));
+				Battler guestHunter = BattleSceneTests.Master().GetBattler(1);
+				RunUntil(() => guestHunter.NowState == "OnAttack", guest);
+				// The host's attacks kill the monster; at the quest's end each side waits for the other again, then each sends
+				// its result and the game server answers both.
+				RunUntil(() => { BattleSceneTests.Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2); return Host.Program.Screen().Contains("HpRemain: 0 / 40"); }, guest);
+				sync(5678);
+				uint ended = uint.MaxValue;
+				guest.SetSystemDataResponse((uint)RpgNegotiator.CmdType.RSP_ACT_END, (uint v, ref IntPtr p) => ended = Read<RpgNegotiator.PacketResultResponse>(p).resCode);
+				var result = new RpgNegotiator.PacketResult { result = 1, clearTime = 30, score = 900 };
+				Assert.True(guest.SendSystemData((uint)RpgNegotiator.CmdType.CMD_ACT_END, result, Marshal.SizeOf(result), SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS_GS));
+				RunUntil(() => ended == 0, guest);
+				RunUntil(() => Host.Program.Screen().Contains("shown: ResultSuccess") && !Host.Program.Screen().Contains("shown: WaitForResponse"), guest);
+
+				// Leaving: the host taps through its result and leaves the battle; the guest is told that the host left the room.
+				uint hostUser = host.UserSPID, left = 0;
+				guest.SetEvtResponse(SPE_SPCL_CMD.SPE_EVT_LEAVE_ROOM, (SPE_SPCL_CMD cmdNo, ref SPS_RECV_EVT_DATA evt) => left = evt.LeaveEvt.userSPID);
+				RunUntil(() => { if (RpgUIManager.ctrlButton != null) BattleSceneTests.Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2); return left == hostUser; }, guest);
 			}
 		}
 
