@@ -142,5 +142,64 @@ namespace Game.Tests
 				Assert.Equal(("ShopBuy", "1", "1"), (sent[0].Item1, sent[0].Item2["id"], sent[0].Item2["count"]));
 			}
 		}
+
+		[Fact]
+		public void BoxExpansionAndStaminaSpendGearAndAreRefusedWhenShort()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			using (GameServer.Server server = server_(sent))
+			{
+				// The box (goods 1000) costs 10 a time, stamina (goods 2000) 45; 50 gear held, a box of 0 that may grow to 100.
+				server.replies["/socialsv/shop/ShopList.do"] = _ => """
+					{"res":0,"msg":"","stat":0,"extendMax":100,"list":[
+						{"goods_id":1000,"category":1,"title":"Box","price":10,"item_list":[]},{"goods_id":2000,"category":1,"title":"Stamina","price":45,"item_list":[]}]}
+					""";
+				server.replies["/socialsv/shop/ShopBuy.do"] = f => { lock (sent) sent.Add(("ShopBuy", f)); return """{"res":0,"msg":"","stat":0,"new_val":40,"effect_msg":"done"}"""; };
+				Func<SimUIButton> shop = () => SimRootRun.shown_<SimUIMenuButtons>()?.buttonShop;
+				SimRootRun.until_(() => shop()?.onPressOn != null);
+				SimRootRun.tap_(shop());
+				Func<SimUIButton> goodsTab = () => SimRootRun.shown_<SimUIShopTab2>()?.tabButton[2].button;
+				SimRootRun.until_(() => goodsTab()?.onPressOn != null);
+				UICamera.Press(goodsTab().eventListener.gameObject, true);
+				Func<SimUIItemList> list = () => SimRootRun.shown_<SimUIItemList>();
+				SimRootRun.until_(() => list()?.boxButton.onClick != null);
+
+				// The box: its dialog counts the gear to use (one, then up to two); OK asks again, and yes buys two expansions.
+				SimRootRun.tap_(list().boxButton);
+				Func<SimUIBoxExpansionDialog> box = () => SimRootRun.shown_<SimUIBoxExpansionDialog>();
+				Func<int, SimUIButton> boxButton = no => box()?.GetComponentsInChildren<SimUIButton>().FirstOrDefault(b => b.buttonNo == no);
+				SimRootRun.until_(() => boxButton(4)?.onPressOn != null);
+				SimRootRun.tap_(boxButton(4));
+				Assert.Equal((2, 10), (box().useCount, box().afterGearBoxMax));
+				SimRootRun.tap_(boxButton(2));
+				SimRootRun.until_(() => box() == null);
+				// The ask opens at once (its art has no opening); a player's tap comes a few frames later, once the shop waits on it.
+				for (int frame = 0; frame < 3; frame++) Player.RunFrame();
+				SimRootRun.yes_();
+				SimRootRun.until_(() => sent.Count == 1);
+				Assert.Equal(("1000", "2"), (sent[0].Item2["id"], sent[0].Item2["count"]));
+				SimRootRun.dialogButton_(1);
+				SimRootRun.until_(() => SimParamManager.jsonHome.userParam.gearMax == 10);
+				Assert.Equal(48, SimParamManager.jsonHome.userParam.cp);
+
+				// Stamina: yes buys it at 45, the stamina of the reply.
+				SimRootRun.until_(() => list()?.staminaButton.onClick != null);
+				SimRootRun.tap_(list().staminaButton);
+				SimRootRun.yes_();
+				SimRootRun.until_(() => sent.Count == 2);
+				Assert.Equal(("2000", "1"), (sent[1].Item2["id"], sent[1].Item2["count"]));
+				SimRootRun.dialogButton_(1);
+				SimRootRun.until_(() => SimParamManager.jsonHome.userParam.cp == 3);
+				Assert.Equal(40, SimParamManager.jsonHome.userParam.stamina);
+
+				// Three gear left: the box is refused with one notice, nothing sent.
+				SimRootRun.until_(() => list()?.boxButton.onClick != null);
+				SimRootRun.tap_(list().boxButton);
+				SimRootRun.dialogButton_(1);
+				SimRootRun.until_(() => list()?.boxButton.onClick != null);
+				Assert.Equal(2, sent.Count);
+				Assert.Null(box());
+			}
+		}
 	}
 }
