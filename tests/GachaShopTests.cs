@@ -163,6 +163,16 @@ namespace Game.Tests
 				UICamera.Press(goodsTab().eventListener.gameObject, true);
 				Func<SimUIItemList> list = () => SimRootRun.shown_<SimUIItemList>();
 				SimRootRun.until_(() => list()?.boxButton.onClick != null);
+				// Yes to the ask: the goods and count are sent, the effect shown, the gear left as the shop counts it.
+				Action<(string, string), int> bought_ = (goods, cp) =>
+				{
+					int count = sent.Count;
+					SimRootRun.yes_();
+					SimRootRun.until_(() => sent.Count == count + 1);
+					Assert.Equal(goods, (sent[count].Item2["id"], sent[count].Item2["count"]));
+					SimRootRun.dialogButton_(1);
+					SimRootRun.until_(() => SimParamManager.jsonHome.userParam.cp == cp);
+				};
 
 				// The box: its dialog counts the gear to use (one, then up to two); OK asks again, and yes buys two expansions.
 				SimRootRun.tap_(list().boxButton);
@@ -175,21 +185,13 @@ namespace Game.Tests
 				SimRootRun.until_(() => box() == null);
 				// The ask opens at once (its art has no opening); a player's tap comes a few frames later, once the shop waits on it.
 				for (int frame = 0; frame < 3; frame++) Player.RunFrame();
-				SimRootRun.yes_();
-				SimRootRun.until_(() => sent.Count == 1);
-				Assert.Equal(("1000", "2"), (sent[0].Item2["id"], sent[0].Item2["count"]));
-				SimRootRun.dialogButton_(1);
-				SimRootRun.until_(() => SimParamManager.jsonHome.userParam.gearMax == 10);
-				Assert.Equal(48, SimParamManager.jsonHome.userParam.cp);
+				bought_(("1000", "2"), 48);
+				Assert.Equal(10, SimParamManager.jsonHome.userParam.gearMax);
 
 				// Stamina: yes buys it at 45, the stamina of the reply.
 				SimRootRun.until_(() => list()?.staminaButton.onClick != null);
 				SimRootRun.tap_(list().staminaButton);
-				SimRootRun.yes_();
-				SimRootRun.until_(() => sent.Count == 2);
-				Assert.Equal(("2000", "1"), (sent[1].Item2["id"], sent[1].Item2["count"]));
-				SimRootRun.dialogButton_(1);
-				SimRootRun.until_(() => SimParamManager.jsonHome.userParam.cp == 3);
+				bought_(("2000", "1"), 3);
 				Assert.Equal(40, SimParamManager.jsonHome.userParam.stamina);
 
 				// Three gear left: the box is refused with one notice, nothing sent.
