@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Simulation;
@@ -20,6 +21,12 @@ namespace Game.Tests
 			{"res":0,"msg":"","stat":0,"mainDeckNo":1,"deckData":[
 				{"deckId":1,"name":"Deck 1","hunterData":[{"gender":1,"face":1,"totalPower":1200,"weapon":{"id":1110001}}]},
 				{"deckId":2,"name":"Deck 2","hunterData":[{"gender":2,"face":2,"totalPower":900,"weapon":{"id":1120001}}]}]}
+			""";
+		// One world of three quests: 101 cleared, 102 open, 103 closed (not in the list).
+		public const string questList = """
+			{"res":0,"msg":"","stat":0,"newWorldId":1,"newQuestId":102,
+			"world":[{"worldId":1,"isOpen":true,"quest":[{"questId":101,"clear":true},{"questId":102}]}],
+			"friend":[{"questId":101,"name":"Kai"},{"questId":102,"name":"Mio"}]}
 			""";
 		static SimJsonQuestBaseData quest_(int id, params int[] monsters)
 		{
@@ -103,6 +110,16 @@ namespace Game.Tests
 			until_(() => ok()?.onPressOn != null);
 			Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<SimUICellQuestDeck>().Length);
 			tap_(ok());
+		}
+
+		// From the home's story button to the map's icons.
+		public static List<SimUIQuestIconRoot> toMap_()
+		{
+			Func<SimUIButton> story = () => shown_<SimUIMainHomeQuest>()?.buttonInfos.First(b => b._type == SimQuestType.Normal)._button;
+			until_(() => story()?.onPressOn != null);
+			tap_(story());
+			until_(() => SimUIManager.questMap.questMap?.normalIcons.Count == 3 && SimUIManager.questMap.questMap.normalIcons[1].button.onClick != null);
+			return SimUIManager.questMap.questMap.normalIcons;
 		}
 	}
 }
