@@ -105,6 +105,17 @@ namespace Game.Tests
 			}
 		}
 
+		// The home's shop button, then the goods tab.
+		static void goodsTab_()
+		{
+			Func<SimUIButton> shop = () => SimRootRun.shown_<SimUIMenuButtons>()?.buttonShop;
+			SimRootRun.until_(() => shop()?.onPressOn != null);
+			SimRootRun.tap_(shop());
+			Func<SimUIButton> goodsTab = () => SimRootRun.shown_<SimUIShopTab2>()?.tabButton[2].button;
+			SimRootRun.until_(() => goodsTab()?.onPressOn != null);
+			UICamera.Press(goodsTab().eventListener.gameObject, true);
+		}
+
 		[Fact]
 		public void ShopGoodsAreShownAndAPurchaseBeyondTheGearIsRefused()
 		{
@@ -113,13 +124,8 @@ namespace Game.Tests
 			{
 				server.replies["/socialsv/shop/ShopList.do"] = _ => shopList;
 				server.replies["/socialsv/shop/ShopBuy.do"] = f => { lock (sent) sent.Add(("ShopBuy", f)); return """{"res":0,"msg":"","stat":0,"new_val":40}"""; };
-				// The home's shop button, then the goods tab: the two goods of the list.
-				Func<SimUIButton> shop = () => SimRootRun.shown_<SimUIMenuButtons>()?.buttonShop;
-				SimRootRun.until_(() => shop()?.onPressOn != null);
-				SimRootRun.tap_(shop());
-				Func<SimUIButton> goodsTab = () => SimRootRun.shown_<SimUIShopTab2>()?.tabButton[2].button;
-				SimRootRun.until_(() => goodsTab()?.onPressOn != null);
-				UICamera.Press(goodsTab().eventListener.gameObject, true);
+				// The goods tab: the two goods of the list.
+				goodsTab_();
 				Func<SimUIItemCell[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUIItemCell>().Where(c => c.gameObject.activeInHierarchy).ToArray();
 				SimRootRun.until_(() => cells().Length == 2 && cells()[1].buttonPrice.onClick != null);
 				List<string> screen = Host.Program.Screen();
@@ -155,12 +161,7 @@ namespace Game.Tests
 						{"goods_id":1000,"category":1,"title":"Box","price":10,"item_list":[]},{"goods_id":2000,"category":1,"title":"Stamina","price":45,"item_list":[]}]}
 					""";
 				server.replies["/socialsv/shop/ShopBuy.do"] = f => { lock (sent) sent.Add(("ShopBuy", f)); return """{"res":0,"msg":"","stat":0,"new_val":40,"effect_msg":"done"}"""; };
-				Func<SimUIButton> shop = () => SimRootRun.shown_<SimUIMenuButtons>()?.buttonShop;
-				SimRootRun.until_(() => shop()?.onPressOn != null);
-				SimRootRun.tap_(shop());
-				Func<SimUIButton> goodsTab = () => SimRootRun.shown_<SimUIShopTab2>()?.tabButton[2].button;
-				SimRootRun.until_(() => goodsTab()?.onPressOn != null);
-				UICamera.Press(goodsTab().eventListener.gameObject, true);
+				goodsTab_();
 				Func<SimUIItemList> list = () => SimRootRun.shown_<SimUIItemList>();
 				SimRootRun.until_(() => list()?.boxButton.onClick != null);
 				// Yes to the ask: the goods and count are sent, the effect shown, the gear left as the shop counts it.
