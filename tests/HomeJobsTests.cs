@@ -180,5 +180,57 @@ namespace Game.Tests
 				Tap(() => Object.FindObjectOfType<SimUIItemGetWindow>().OkButtonSingle, () => Object.FindObjectOfType<SimUIItemGetWindow>() == null);
 			}
 		}
+
+		[Fact]
+		public void AlchemyTradesTheCountChosenForTheMaterialsPickedAndShowsWhatItGave()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				// Two recipe sets of two recipes each; a recipe has its six material slots, the first one stone.
+				string slots = "{'itemId':[1010005003],'num':1,'name':'Stone'}" + string.Concat(Enumerable.Repeat(",{'itemId':[],'num':0}", 5));
+				string recipe = "{'alchemyId':ID,'itemType':1,'itemuId':1010005001,'name':'Sword ID','recipeData':[" + slots + "],'gold':100,'isInfinite':true}";
+				string set = "{'alchemySetId':SET,'title':'Set SET','limit':'','itemData':[" + recipe.Replace("ID", "SET1") + "," + recipe.Replace("ID", "SET2") + "],'isInfinite':true}";
+				Reply(server, "gacha/GachaLineup.do", "'alchemyListData':{'EventAlchemyList':[" + set.Replace("SET", "5") + "," + set.Replace("SET", "6") + "]},'items':[{'id':10000001,'num':1000}]");
+				Reply(server, "equip/GetEquipData.do", "'gear':[{'id':1010005001,'uniqueId':11,'level':5},{'id':1010005003,'uniqueId':13,'level':1},{'id':1010005003,'uniqueId':14,'level':1}]");
+				string sent = null;
+				Reply(server, "alchemy/AlchemyTrade.do", f =>
+				{
+					sent = "alchemyId=" + f["alchemyId"] + " count=" + f["count"] + " sacrifice1=" + f["sacrifice1"];
+					return "'multiReward':[{'reward':[{'itemId':1010005001,'num':1}]}]";
+				});
+				Reply(server, "ItemGet.do", "'items':[{'id':10000001,'num':800}]");
+				StartHome(server, 1000);
+
+				// The home's alchemy, a set, then its first recipe.
+				Tap(() => Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimMainAlchemy")), () => Object.FindObjectsOfType<SimUIAlchemyCell>().Length == 2);
+				Tap(() => Object.FindObjectsOfType<SimUIAlchemyCell>().First().button, () => Object.FindObjectsOfType<SimUIAlchemyChangeCell>().Length == 2);
+				Assert.Contains("_labelTitle: Sword 52", Host.Program.Screen());
+				Tap(() => Object.FindObjectsOfType<SimUIAlchemyChangeCell>()[0].buttonAlchemy, () => Object.FindObjectOfType<SimUIAlchemyMaterial>() != null);
+
+				// The count dialog: two trades need two stones and twice the gold.
+				Tap(() => Object.FindObjectOfType<SimUIAlchemyStatus>().countButton, () => Object.FindObjectOfType<SimUIAlchemyDialogWindow>() != null);
+				SimUIAlchemyDialogWindow count = Object.FindObjectOfType<SimUIAlchemyDialogWindow>();
+				Tap(() => count.plusButton, () => count.nowNumLabel.text == "2");
+				Tap(() => count.okButton, () => Object.FindObjectOfType<SimUIAlchemyDialogWindow>() == null);
+				Assert.Contains("_needGoldLabel: 200", Host.Program.Screen());
+				Assert.Contains("_needNumLabel: 2", Host.Program.Screen());
+
+				// The stones picked, then Start and Yes: the trade request, and the item-get dialog of its reward.
+				Tap(() => Object.FindObjectOfType<SimUIAlchemyMaterial>().materialButton[0], () => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(1) != null);
+				SimUIIconGalleryGear stones = Object.FindObjectOfType<SimUIIconGalleryGear>();
+				SimUIEvolutionSelect picked = Object.FindObjectOfType<SimUIEvolutionSelect>();
+				Tap(() => stones.FindIcon(0).button, () => picked.selectNumber.text == "1");
+				Tap(() => stones.FindIcon(1).button, () => picked.selectNumber.text == "2");
+				Tap(() => picked.OkButton, () => Object.FindObjectOfType<SimUIEvolutionSelect>() == null);
+				Tap(() => Object.FindObjectOfType<SimUIEquipStrengthBtn>().startButton, () => SimRootRun.shown_<SimUIMessageDialog>() != null);
+				SimRootRun.yes_();
+				RunUntil(() => Object.FindObjectOfType<SimUIItemGetWindow>() != null);
+				Assert.Equal("alchemyId=51 count=2 sacrifice1=13,14,", sent);
+
+				// OK: back to the recipes of the set.
+				Tap(() => Object.FindObjectOfType<SimUIItemGetWindow>()?.OkButtonSingle, () => Object.FindObjectOfType<SimUIAlchemyMaterial>() == null);
+				Assert.Equal(2, Object.FindObjectsOfType<SimUIAlchemyChangeCell>().Length);
+			}
+		}
 	}
 }
