@@ -29,11 +29,18 @@ namespace Game.Tests
 		static readonly string levelCalc = "[{'growth':0,'param':[1,1,0.1,0]},{'growth':1,'param':[1,1,0.2,0]}]";
 		static readonly string baseData = J("{'levelBaseData':{'playerLevel':[0,100,200,400],'limitLevelMax3':[10,15,20],"
 			+ "'gearLevel3':[0,100,200,300,400,500,600,700,800,900,1000],'gearExp3':[10,20,30,40,50,60,70,80,90,100],"
+			+ "'monsterLevelExp3':[" + string.Join(",", Enumerable.Range(0, 32).Select(level => level * 100)) + "],"
 			+ "'power':" + levelCalc + ",'critical':" + levelCalc + ",'hp':" + levelCalc + ",'attack':" + levelCalc + ",'defence':" + levelCalc + "},"
 			+ "'monster':[{'monsterId':1300000025,'name':'Wolf','property':1},{'monsterId':1300000026,'name':'Bird','property':2}],"
 			+ "'gearBase':[{'id':1010005001,'name':'Sword','rarity':3,'type':1,'exp':100,'monsterId':1300000025},"
 			+ "{'id':1010005003,'name':'Stone','rarity':3,'type':1,'exp':100,'monsterId':1300000026},"
-			+ "{'id':1010005004,'name':'Rock','rarity':3,'type':1,'exp':100,'monsterId':1300000026}]}");
+			+ "{'id':1010005004,'name':'Rock','rarity':3,'type':1,'exp':100,'monsterId':1300000026}],"
+			+ "'breedMonsterBaseData':[{'monsterId':1300000025,'rarity':3,'eggId':1400000025,'levelTblNo':1,'power':1,'critical':1,'hp':1,'attMag':1,'hpMag':1},"
+			+ "{'monsterId':1300000026,'rarity':3,'eggId':1400000026,'levelTblNo':1,'power':1,'critical':1,'hp':1,'attMag':1,'hpMag':1}],"
+			+ "'breedMonsterMaxLevelData':[{'rarity':3,'levelMax':30,'levelDefault':20,'maxLimitBreak':5}],"
+			+ "'monsterSkill':[{'id':1,'name':'Bite','max':5},{'id':2,'name':'Howl','max':5}],'monsterSkillLvup':[{'rate':[50,40,30,20,10]}],"
+			+ "'monsterLevelUpParamData':[" + string.Join(",", Enumerable.Repeat("{'initialValue':10,'ascendingCurve':1,'rateOfClimb':2,'monotonicIncrease':0}", 3)) + "],"
+			+ "'breedMonsterLvupEffectInfo':[{'effectId':1,'attack':{'param1':1},'critical':{'param1':1},'hp':{'param1':1}}]}");
 
 		static void StartHome(GameServer.Server server, int gold)
 		{
@@ -230,6 +237,41 @@ namespace Game.Tests
 				// OK: back to the recipes of the set.
 				Tap(() => Object.FindObjectOfType<SimUIItemGetWindow>()?.OkButtonSingle, () => Object.FindObjectOfType<SimUIAlchemyMaterial>() == null);
 				Assert.Equal(2, Object.FindObjectsOfType<SimUIAlchemyChangeCell>().Length);
+			}
+		}
+
+		[Fact]
+		public void BreedingFeedsTwoMaterialsToTheMainMonsterAndShowsItsNewLevel()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				Reply(server, "equip/GetEquipData.do", "'gear':[{'id':1010005001,'uniqueId':11,'level':5},{'id':1010005003,'uniqueId':13,'level':1},{'id':1010005004,'uniqueId':14,'level':1}]");
+				Reply(server, "breed/GetBreedMonsterData.do", "'mainId':1300000025,'breedData':[{'id':1300000025,'level':5,'exp':100,'name':'Wolfy'},{'id':1300000026,'level':3,'exp':10}],'exceedText':'','rewardText':''");
+				string sent = null;
+				Reply(server, "breed/BreedMonster.do", f =>
+				{
+					sent = "breedId=" + f["breedId"] + " sacrifice=" + f["sacrifice"];
+					return "'breedData':{'id':1300000025,'level':7,'exp':300,'name':'Wolfy'}";
+				});
+				StartHome(server, 5000);
+
+				// The home's breeding shows the main monster; its strengthening, then two materials.
+				Tap(() => Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimMainBreed")), () => Object.FindObjectOfType<SimUIMonsterProfileBreed>() != null);
+				Assert.Contains("label: Wolfy", Host.Program.Screen());
+				Tap(() => Object.FindObjectOfType<SimUIMonsterProfileBreed>().buttonBreed, () => Object.FindObjectOfType<SimUIEquipMaterialGear>() != null);
+				SimUIEquipMaterialGear strength = Object.FindObjectOfType<SimUIEquipMaterialGear>();
+				Tap(() => strength.materialGearButton[0], () => Object.FindObjectOfType<SimUIEquipStrengthMaterial>() != null && Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(2) != null);
+				SimUIIconGalleryGear materials = Object.FindObjectOfType<SimUIIconGalleryGear>();
+				SimUIEquipStrengthMaterial picked = Object.FindObjectOfType<SimUIEquipStrengthMaterial>();
+				Tap(() => materials.FindIcon(2).button, () => picked.needGoldLabel.text == "600");
+				Tap(() => materials.FindIcon(1).button, () => picked.needGoldLabel.text == "1200");
+				Tap(() => picked.OkButton, () => strength.needGoldLabel.text == "1200");
+
+				// Start: the request with both materials, the cost taken, and the new level shown.
+				Tap(() => Object.FindObjectOfType<SimUIEquipStrengthBtn>().startButton, () => Host.Program.Screen().Contains("shown: composition_result_strengthen"));
+				RunUntil(() => Host.Program.Screen().Contains("_labelLevel: 7"));
+				Assert.Equal("breedId=1300000025 sacrifice=14,13,", sent);
+				Assert.Contains("_labelResourceGold: 3800", Host.Program.Screen());
 			}
 		}
 	}
