@@ -38,7 +38,7 @@ namespace Game.Tests
 			server.replies["/socialsv/game/Home.do"] = _ => home;
 			server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
 			server.replies["/socialsv/game/quest/QuestList.do"] = _ => questList;
-			foreach (string path in new[] { "quest/QuestDataList.do", "quest/QuestSoloBattleParameter.do", "result/ResultQuestSoloBattle.do", "tutorial/EndTutorial.do", "tutorial/FaceSet.do", "tutorial/UserNameRegist.do" })
+			foreach (string path in new[] { "quest/QuestDataList.do", "quest/QuestSoloBattleParameter.do", "result/ResultQuestSoloBattle.do", "tutorial/EndTutorial.do", "tutorial/FaceSet.do", "tutorial/UserNameRegist.do", "tutorial/EquipSet.do" })
 				server.replies["/socialsv/game/" + path] = f => { lock (sent) sent.Add(f); return replies_[path]; };
 			return server;
 		}
@@ -47,8 +47,14 @@ namespace Game.Tests
 		{
 			{ "quest/QuestDataList.do", questData }, { "quest/QuestSoloBattleParameter.do", battle }, { "result/ResultQuestSoloBattle.do", result },
 			{ "tutorial/EndTutorial.do", """{"res":0,"msg":"","stat":0,"nextTutorialId":3}""" }, { "tutorial/FaceSet.do", """{"res":0,"msg":"","stat":0,"nextTutorialId":4}""" },
-			{ "tutorial/UserNameRegist.do", """{"res":0,"msg":"","stat":0,"nextTutorialId":5}""" },
+			{ "tutorial/UserNameRegist.do", """{"res":0,"msg":"","stat":0,"nextTutorialId":5}""" }, { "tutorial/EquipSet.do", """{"res":0,"msg":"","stat":0,"nextTutorialId":6}""" },
 		};
+
+		// The tutorial's arrow shown on that object.
+		static bool arrowOn_(Component target)
+		{
+			return target.transform.Cast<Transform>().Any(t => t.name.StartsWith("SimTutorialArrow") && t.gameObject.activeInHierarchy);
+		}
 
 		[Fact]
 		public void QuestChosenOnTheMapStartsItsBattle()
@@ -82,6 +88,30 @@ namespace Game.Tests
 				Assert.Equal(("102", "31", "1"), (sent.Last()["questId"], sent.Last()["helperUserId"], sent.Last()["deckNo"]));
 				Assert.Equal("bg_forest", SimParamManager.battleParameter.battleData.bgTexture);
 				Assert.Equal(22, SimParamManager.jsonHome.userParam.stamina);
+			}
+		}
+
+		[Fact]
+		public void TutorialQuestLeadsFromTheMapThroughItsDetailAndHelpersToTheBattle()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/game/Home.do"] = _ => home.Replace("\"stamina\":30", "\"stamina\":5");
+				server.replies["/socialsv/game/quest/QuestHelper.do"] = _ => helpers;
+				startSimRoot_(TutorialDef.START_QUEST_BOSS, SimCallFrom.Title);
+
+				// The tutorial's step opens the map at once, its arrow on the second quest.
+				until_(() => SimUIManager.questMap?.questMap?.normalIcons.Count == 3 && arrowOn_(SimUIManager.questMap.questMap.normalIcons[1]));
+				UICamera.Click(SimUIManager.questMap.questMap.normalIcons[1].button.eventListener.gameObject);
+
+				// The tutorial's detail takes Solo whatever stamina is left; its helper list takes the helper chosen.
+				until_(() => shown_<SimUIQuestDetail>()?.buttonSolo.onPressOn?.GetInvocationList().Any(d => d.Target is SimQuestDetailTutorialWindow) == true);
+				tap_(shown_<SimUIQuestDetail>().buttonSolo);
+				until_(() => UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().Count(c => c.button.onClick?.GetInvocationList().Any(d => d.Target is SimQuestHelperListTutorialWindow) == true) == 2);
+				helperAndDeck_(1);
+				until_(() => Application.loadedLevelName == "BattleScene");
+				Assert.Equal(("102", "32", "1"), (sent.Last()["questId"], sent.Last()["helperUserId"], sent.Last()["deckNo"]));
 			}
 		}
 
@@ -224,7 +254,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TutorialGoesFromItsBattleToTheFaceTheNameAndTheDeck()
+		public void TutorialGoesFromItsBattleThroughTheFaceTheNameAndTheDeckToTheHome()
 		{
 			var sent = new List<Dictionary<string, string>>();
 			using (GameServer.Server server = server_(sent))
@@ -233,11 +263,13 @@ namespace Game.Tests
 					{"res":0,"msg":"","stat":0,"battleParameter":{"questId":1,"bgTexture":"bg_tutorial","battlePlayer":[{"userId":7,"name":"Rin"},{"userId":0,"name":"Navi","isNpc":true}]}}
 					""";
 				server.replies["/socialsv/game/tutorial/FaceList.do"] = _ => """{"res":0,"msg":"","stat":0,"faces":[{"face_id":11,"face_name":"A"},{"face_id":12,"face_name":"B"}]}""";
+				// Two sets of three hunters (a set's deck shows all three).
 				server.replies["/socialsv/game/tutorial/EquipList.do"] = _ => """
-					{"res":0,"msg":"","stat":0,"equipSet":[{"feature":"Swift","spAttck":"Slash","deckData":{"deckId":1,"hunterData":[{"weapon":{"id":1110001}}]}},
-						{"feature":"Far","spAttck":"Volley","deckData":{"deckId":2,"hunterData":[{"weapon":{"id":1120001}}]}}]}
+					{"res":0,"msg":"","stat":0,"equipSet":[{"feature":"Swift","spAttck":"Slash","deckData":{"deckId":1,"hunterData":[{"gender":1,"weapon":{"id":1110000001}},{"gender":1,"weapon":{"id":1120000001}},{"gender":1,"weapon":{"id":1120000001}}]}},
+						{"feature":"Far","spAttck":"Volley","deckData":{"deckId":2,"hunterData":[{"gender":1,"weapon":{"id":1120000001}},{"gender":1,"weapon":{"id":1110000001}},{"gender":1,"weapon":{"id":1110000001}}]}}]}
 					""";
 				startSimRoot_(1, SimCallFrom.Title);
+				SimParamManager.jsonGameBaseData.gearBase = new[] { new SimJsonGearBaseData { id = 1110000001, type = 111 }, new SimJsonGearBaseData { id = 1120000001, type = 112 } };
 
 				// A new account's first battle.
 				until_(() => Application.loadedLevelName == "BattleScene");
@@ -262,8 +294,19 @@ namespace Game.Tests
 				until_(() => shown_<SimUIHunterName>().okButton.isEnable);
 				tap_(shown_<SimUIHunterName>().okButton);
 				yes_();
-				until_(() => Host.Program.Screen().Contains("_labelFeatures: Swift"));
+				Func<SimUITutorialWeaponSelect> sets = () => shown_<SimUITutorialWeaponSelect>();
+				until_(() => sets()?.buttonRight.onPressOn != null);
+				Assert.Contains("_labelFeatures: Swift", Host.Program.Screen());
 				Assert.Equal(("Rin", 5), (sent.Last()["user_name"], SimParamManager.jsonLoginData.nextTutorialId));
+
+				// The second set chosen and confirmed: its deck comes in, the choice is set, and the home's tutorial
+				// points at the daily missions.
+				tap_(sets().buttonRight);
+				until_(() => Host.Program.Screen().Contains("_labelFeatures: Far"));
+				tap_(UnityEngine.Object.FindObjectsOfType<SimUIButton>().First(b => b.name.StartsWith("SimGearSetSelect")));
+				yes_();
+				until_(() => shown_<SimUILeadButtons>() is SimUILeadButtons lead && arrowOn_(lead.buttonDailyMission));
+				Assert.Equal(("1", 6), (sent.Last()["idx"], SimParamManager.jsonLoginData.nextTutorialId));
 			}
 		}
 	}

@@ -137,11 +137,12 @@ namespace Simulation
                         changeType = SimWindowChangeType.Open,
                         nextWindow = new SimQuestDetailTutorialWindow(view_,questData_),
                     };
+                    Done(inputResult_);
+                    break;
                 }
                 phase++;
 				break;
 			case 1:
-				// Clears any tutorial result from phase 0 before listening for the player's press.
 				inputResult_ = null;
 				addCallback_();
 				SimUIManager.BeginAcceptButtonPress();
