@@ -77,5 +77,39 @@ namespace Game.Tests
 				Assert.Equal(SimCallFrom.Competition, SimParamManager.callOtherScene.callFrom);
 			}
 		}
+
+		[Fact]
+		public void PvPResultShowsTheWavesClearedThenTheBadgesAndRank()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			const string result = """
+				{"res":0,"msg":"","stat":0,"questResult":{"questId":9001,"wave":1,"rivalQuestData":{"getPoint":[30,20,10],"clearTime":[60000,90000,120000]},
+					"rivalRateBadge":4,"myRateBadge":2,"getBadge":25,"totalBadge":140,"nowBadge":95,"rank":3,"nextPoint":15}}
+				""";
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "result/PvPResultQuestBattle.do", result } }))
+			{
+				startSimRoot_(0, SimCallFrom.Competition);
+				SimParamManager.jsonGameBaseData.hunterRank = new[] { new SimJsonHunterRankBaseData { hunterRankId = 2, name = "Bronze" }, new SimJsonHunterRankBaseData { hunterRankId = 3, name = "Silver", rankNum = 3 } };
+				SimParamManager.jsonGameBaseData.monster = new[] { new SimJsonMonsterBaseData { monsterId = 1310000001, name = "Wolf" }, new SimJsonMonsterBaseData { monsterId = 1320000001, name = "Bear" } };
+				// As the PvP battle leaves things: its parameter (two waves) and its result.
+				SimParamManager.battleParameter = new SimBattleParameter { isCompe = true, questName = "Arena", battleData = new SimJsonBattleParameterData { questId = 9001, bgTexture = "bg_arena",
+					battleMonsterSet = new[] { new SimJsonBattleMonsterSet { monster = new[] { new SimJsonBattleMonsterData { monsterId = 1310000001, level = 10 } } }, new SimJsonBattleMonsterSet { monster = new[] { new SimJsonBattleMonsterData { monsterId = 1320000001, level = 12 } } } } } };
+				SimParamManager.soloBattleResult = new SimSoloBattleResult { isWin = true, clearTime = 75000 };
+
+				until_(() => Host.Program.Screen().Contains("_labelWord: Lv 12"));
+				Assert.Equal(("result/PvPResultQuestBattle.do", "1", "75000"), (sent[0].Item1, sent[0].Item2["result"], sent[0].Item2["clearTime"]));
+				List<string> screen = Host.Program.Screen();
+				Assert.Contains("_labelClear: 1/2", screen);
+				Assert.Contains("monsterName: Wolf", screen);
+				Assert.Contains("monsterName: Bear", screen);
+				// A touch goes on to the badges won against the rival's times and the rank reached; the next, home.
+				touchUntil_(() => Host.Program.Screen().Contains("_labelGetBadge: 25"));
+				screen = Host.Program.Screen();
+				Assert.Contains("_labelGetBadge: 25", screen);
+				Assert.Contains("_labelTime: 01:30:00", screen);
+				Assert.Contains("_labelRank: 3", screen);
+				touchUntil_(() => server.asked.Contains("/socialsv/game/Home.do"));
+			}
+		}
 	}
 }

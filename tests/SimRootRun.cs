@@ -71,6 +71,17 @@ namespace Game.Tests
 			Assert.True(done());
 		}
 
+		// Touches, one every other frame, until the condition holds.
+		public static void touchUntil_(Func<bool> done)
+		{
+			int frame = 0;
+			until_(() =>
+			{
+				if (++frame % 2 == 0) Input.SetMouseButton(0, Vector2.zero);
+				return done();
+			});
+		}
+
 		public static T shown_<T>() where T : Component
 		{
 			return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.gameObject.activeInHierarchy);
