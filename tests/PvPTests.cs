@@ -78,6 +78,55 @@ namespace Game.Tests
 			}
 		}
 
+		// Two monsters bred by the player, known to the base data.
+		static void breedMonsters_()
+		{
+			SimParamManager.jsonGameBaseData.monster = new[] { new SimJsonMonsterBaseData { monsterId = 1310000001, name = "Wolf" }, new SimJsonMonsterBaseData { monsterId = 1320000001, name = "Bear" } };
+			SimParamManager.jsonGameBaseData.breedMonsterBaseData = new[] { new SimJsonBreedMonsterBaseData { monsterId = 1310000001 }, new SimJsonBreedMonsterBaseData { monsterId = 1320000001 } };
+			SimParamManager.jsonGameBaseData.breedMonsterMaxLevelData = new[] { new SimJsonBreedMonsterMaxLevelData { levelMax = 20 } };
+		}
+		const string breeds = """
+			{"res":0,"msg":"","stat":0,"breedData":[{"id":1310000001,"level":5,"name":"Fang"},{"id":1320000001,"level":7,"name":"Paw"}]}
+			""";
+
+		[Fact]
+		public void FormationSlotTakesABredMonsterChosenFromTheList()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			// Two slots of the formation: the first holds the wolf, the second is empty; the change puts the bear there.
+			const string formation = """
+				{"res":0,"msg":"","stat":0,"formation":[{"position":0,"positionOrder":1,"monsterId":1310000001},{"position":1,"positionOrder":1,"monsterId":0}],
+					"monster":[{"wave":1,"num":1,"limit":2},{"wave":2,"num":0,"limit":2}]}
+				""";
+			const string changed = """
+				{"res":0,"msg":"","stat":0,"formation":[{"position":0,"positionOrder":1,"monsterId":1310000001},{"position":1,"positionOrder":1,"monsterId":1320000001}]}
+				""";
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "pvp/PvPHome.do", pvpHome }, { "pvp/PvPFormationList.do", formation }, { "breed/GetBreedMonsterData.do", breeds }, { "pvp/PvPChangeFormation.do", changed } }))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				breedMonsters_();
+				Func<SimUIButton> pvp = () => shown_<SimUIMenuButtons>()?.buttonPvp;
+				until_(() => pvp()?.onPressOn != null);
+				tap_(pvp());
+				until_(() => shown_<SimUIPvpHome>()?.buttonFormation.onPressOn != null);
+				tap_(shown_<SimUIPvpHome>().buttonFormation);
+
+				// The formation shows its two slots, the first with the wolf's nickname; the empty one opens the list of bred monsters.
+				Func<SimUIPvPMonsterCell[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUIPvPMonsterCell>();
+				until_(() => cells().Length == 2 && cells()[1].button.onClick != null);
+				Assert.Contains("_labelNickName: Fang", Host.Program.Screen());
+				UICamera.Click(cells().First(c => c.formation.position == 1).button.eventListener.gameObject);
+				Func<SimUICommonIcon> bear = () => UnityEngine.Object.FindObjectsOfType<SimUICommonIcon>().FirstOrDefault(i => i.breedData?.id == 1320000001 && i.button?.onClick != null);
+				until_(() => bear() != null && shown_<SimUIIconGalleryBreed>().onClick != null);
+				UICamera.Click(bear().button.eventListener.gameObject);
+
+				// The change is sent for that slot, and the formation comes back with the bear in it.
+				until_(() => cells().Length == 2 && Host.Program.Screen().Contains("_labelNickName: Paw"));
+				(string path, Dictionary<string, string> change) = sent.Last();
+				Assert.Equal(("pvp/PvPChangeFormation.do", "1320000001", "1", "1"), (path, change["monsterId"], change["position"], change["positionOrder"]));
+			}
+		}
+
 		[Fact]
 		public void PvPResultShowsTheWavesClearedThenTheBadgesAndRank()
 		{
@@ -90,7 +139,7 @@ namespace Game.Tests
 			{
 				startSimRoot_(0, SimCallFrom.Competition);
 				SimParamManager.jsonGameBaseData.hunterRank = new[] { new SimJsonHunterRankBaseData { hunterRankId = 2, name = "Bronze" }, new SimJsonHunterRankBaseData { hunterRankId = 3, name = "Silver", rankNum = 3 } };
-				SimParamManager.jsonGameBaseData.monster = new[] { new SimJsonMonsterBaseData { monsterId = 1310000001, name = "Wolf" }, new SimJsonMonsterBaseData { monsterId = 1320000001, name = "Bear" } };
+				breedMonsters_();
 				// As the PvP battle leaves things: its parameter (two waves) and its result.
 				SimParamManager.battleParameter = new SimBattleParameter { isCompe = true, questName = "Arena", battleData = new SimJsonBattleParameterData { questId = 9001, bgTexture = "bg_arena",
 					battleMonsterSet = new[] { new SimJsonBattleMonsterSet { monster = new[] { new SimJsonBattleMonsterData { monsterId = 1310000001, level = 10 } } }, new SimJsonBattleMonsterSet { monster = new[] { new SimJsonBattleMonsterData { monsterId = 1320000001, level = 12 } } } } } };
