@@ -36,6 +36,16 @@ namespace Game.Tests
 			return server;
 		}
 
+		// The PvP home from the menu, its buttons armed.
+		static SimUIPvpHome pvpHome_()
+		{
+			Func<SimUIButton> pvp = () => shown_<SimUIMenuButtons>()?.buttonPvp;
+			until_(() => pvp()?.onPressOn != null);
+			tap_(pvp());
+			until_(() => shown_<SimUIPvpHome>()?.buttonMatching.onPressOn != null);
+			return shown_<SimUIPvpHome>();
+		}
+
 		[Fact]
 		public void PvPHomeLeadsThroughMatchingAndADeckToTheBattleStart()
 		{
@@ -48,17 +58,14 @@ namespace Game.Tests
 				SimParamManager.AddQuestKind(9001, new SimQuestKind { questType = (int)SimQuestType.Compe });
 
 				// The menu's PvP button opens the PvP home: the season's end and the player's rank from the reply.
-				Func<SimUIButton> pvp = () => shown_<SimUIMenuButtons>()?.buttonPvp;
-				until_(() => pvp()?.onPressOn != null);
-				tap_(pvp());
-				until_(() => shown_<SimUIPvpHome>()?.buttonMatching.onPressOn != null);
+				SimUIPvpHome home = pvpHome_();
 				List<string> screen = Host.Program.Screen();
 				Assert.Contains("_labelRankName: Bronze", screen);
 				Assert.Contains("_labelMaxRankName: Silver", screen);
 				Assert.Contains("_labelRate: 55%", screen);
 
 				// Matching shows the two opponents of the reply; the second one's battle opens the quest detail.
-				tap_(shown_<SimUIPvpHome>().buttonMatching);
+				tap_(home.buttonMatching);
 				until_(() => shown_<SimUIPvpSearch>()?.batteHunter[1]._buttonBattle.onPressOn != null);
 				screen = Host.Program.Screen();
 				Assert.Contains("_labelName: Tora", screen);
@@ -96,7 +103,9 @@ namespace Game.Tests
 			// Two slots of the formation: the first holds the wolf, the second is empty; the change puts the bear there.
 			const string formation = """
 				{"res":0,"msg":"","stat":0,"formation":[{"position":0,"positionOrder":1,"monsterId":1310000001},{"position":1,"positionOrder":1,"monsterId":0}],
-					"monster":[{"wave":1,"num":1,"limit":2},{"wave":2,"num":0,"limit":2}]}
+					"monster":[{"wave":1,"num":1,"limit":2},{"wave":2,"num":0,"limit":2}],
+					"equipBonus":[{"iconId":1,"title":"Sword","text":"Swords hit harder","rate":"+10%"},{"iconId":2,"title":"Bow","text":"Bows hit harder","rate":"+5%"}],
+					"monsterBonus":[{"iconId":3,"title":"Beast","text":"Beasts last longer","rate":"+20%"}]}
 				""";
 			const string changed = """
 				{"res":0,"msg":"","stat":0,"formation":[{"position":0,"positionOrder":1,"monsterId":1310000001},{"position":1,"positionOrder":1,"monsterId":1320000001}]}
@@ -105,11 +114,7 @@ namespace Game.Tests
 			{
 				startSimRoot_(0, SimCallFrom.Title);
 				breedMonsters_();
-				Func<SimUIButton> pvp = () => shown_<SimUIMenuButtons>()?.buttonPvp;
-				until_(() => pvp()?.onPressOn != null);
-				tap_(pvp());
-				until_(() => shown_<SimUIPvpHome>()?.buttonFormation.onPressOn != null);
-				tap_(shown_<SimUIPvpHome>().buttonFormation);
+				tap_(pvpHome_().buttonFormation);
 
 				// The formation shows its two slots, the first with the wolf's nickname; the empty one opens the list of bred monsters.
 				Func<SimUIPvPMonsterCell[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUIPvPMonsterCell>();
@@ -124,6 +129,95 @@ namespace Game.Tests
 				until_(() => cells().Length == 2 && Host.Program.Screen().Contains("_labelNickName: Paw"));
 				(string path, Dictionary<string, string> change) = sent.Last();
 				Assert.Equal(("pvp/PvPChangeFormation.do", "1320000001", "1", "1"), (path, change["monsterId"], change["position"], change["positionOrder"]));
+
+				// The bonus button shows the reply's gear bonuses.
+				Func<SimUIButton> bonus = () => UnityEngine.Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimMenuSubFormation") && b.onPressOn != null);
+				until_(() => bonus() != null);
+				tap_(bonus());
+				until_(() => UnityEngine.Object.FindObjectsOfType<SimUIGvgBonusCell>().Length == 2);
+				Assert.Contains("_labelBonus: +10%", Host.Program.Screen());
+				Assert.Contains("_labelName: Bow", Host.Program.Screen());
+			}
+		}
+
+		[Fact]
+		public void ResultLogListsAttacksAndDefencesAndADefenceShowsItsWaves()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			const string records = """
+				{"res":0,"msg":"","stat":0,"attackNum":2,"attackWin":1,"defenseNum":2,"defenseWin":1,
+					"attackRecord":[{"id":61,"title":"Arena","rivalName":"Gai","badge":12,"rivalRank":2,"time":1700000000,"result":"WIN"},{"id":62,"title":"Arena","rivalName":"Tora","badge":0,"rivalRank":3,"time":1700100000,"result":"LOSE"}],
+					"defenseRecord":[{"id":71,"title":"Arena","rivalName":"Mio","rate":"30%","rivalRank":2,"time":1700200000,"result":"WIN"},{"id":72,"title":"Arena","rivalName":"Sou","rate":"80%","rivalRank":3,"time":1700300000,"result":"LOSE"}]}
+				""";
+			const string detail = """
+				{"res":0,"msg":"","stat":0,"detail":{"title":"Arena","result":"LOSE","myRank":2,"rivalName":"Sou","rivalRank":3,"time":1700300000},
+					"wave":[{"position":0,"monsterId":1310000001,"monsterLevel":10,"clearTime":42000,"isClear":true},{"position":1,"monsterId":1320000001,"monsterLevel":12,"clearTime":0,"isClear":false}]}
+				""";
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "pvp/PvPHome.do", pvpHome }, { "pvp/PvPRecord.do", records }, { "pvp/PvPRecordDetail.do", detail } }))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				breedMonsters_();
+				tap_(pvpHome_().buttonResultLog);
+
+				// The attacks first; the defence tab lists the defences, and one of them opens its waves.
+				Func<SimUIPvPResultLogCell[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUIPvPResultLogCell>().Where(c => c.gameObject.activeInHierarchy).ToArray();
+				until_(() => cells().Length == 2 && cells()[1].button.onClick != null);
+				Assert.Equal(new[] { "Gai", "Tora" }, cells().Select(c => c.GetComponentsInChildren<UILabel>().First(l => l.name == "_labelRivalName").text).OrderBy(n => n));
+				tap_(shown_<SimUIPvPTab2>().tabButton[1].button);
+				until_(() => cells().Any(c => c.recordId == 72) && cells()[1].button.onClick != null);
+				Assert.Equal(new long[] { 71, 72 }, cells().Select(c => c.recordId).OrderBy(n => n));
+				UICamera.Click(cells().First(c => c.recordId == 72).button.eventListener.gameObject);
+				until_(() => Host.Program.Screen().Contains("_labelMonsterName: Bear"));
+				Assert.Contains("_labelRivalName: Sou", Host.Program.Screen());
+				Assert.Contains("_labelMonsterName: Wolf", Host.Program.Screen());
+				(string path, Dictionary<string, string> asked) = sent.Last();
+				Assert.Equal(("pvp/PvPRecordDetail.do", "72", "1"), (path, asked["id"], asked["type"]));
+			}
+		}
+
+		[Fact]
+		public void RankingShowsTheFirstAndTheRowsOfEachRound()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			const string ranking = """
+				{"res":0,"msg":"","stat":0,"first":{"userId":50,"name":"Top"},"firstScore":900,"playerScore":300,"playerRank":12,
+					"ranking":[{"userId":51,"name":"Gai","rank":2,"score":800},{"userId":52,"name":"Tora","rank":3,"score":700}]}
+				""";
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "pvp/PvPHome.do", pvpHome }, { "pvp/PvPRanking.do", ranking } }))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				tap_(pvpHome_().buttonRanking);
+				Func<SimUIPvpRankingCell[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUIPvpRankingCell>().Where(c => c.gameObject.activeInHierarchy).ToArray();
+				until_(() => shown_<SimUIPvpRankingTab>()?.buttonLast.onPressOn != null);
+				Assert.Equal(new[] { "Gai", "Top", "Tora" }, cells().Select(c => c.GetComponentsInChildren<UILabel>().First(l => l.name == "_labelName").text).OrderBy(n => n));
+				Assert.Equal("0", sent.Last().Item2["round"]);
+
+				// The last round's tab asks again for that round.
+				tap_(shown_<SimUIPvpRankingTab>().buttonLast);
+				until_(() => sent.Count == 3 && shown_<SimUIPvpRankingTab>().buttonNow.onPressOn != null);
+				Assert.Equal("1", sent.Last().Item2["round"]);
+			}
+		}
+
+		[Fact]
+		public void RewardDialogListsTheRankRewardsThenTheRivalRewards()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			string home = pvpHome.Replace("\"pvpData\"", """
+				"rankReward":[{"title":"Rank 1","detail":"Gold x3","iconId":10000001},{"title":"Rank 2","detail":"Gold x2","iconId":10000001}],
+				"rivalReward":[{"title":"Beat 5","detail":"Gem x1","iconId":10000002},{"title":"Beat 10","detail":"Gem x2","iconId":10000002}],
+				"pvpData"
+				""");
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "pvp/PvPHome.do", home } }))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				tap_(pvpHome_().buttonRewardRank);
+				Func<string[]> titles = () => UnityEngine.Object.FindObjectsOfType<SimUIGvgRewardCell>().Select(c => c.GetComponentsInChildren<UILabel>().First(l => l.name == "_labelName").text).OrderBy(n => n).ToArray();
+				until_(() => shown_<SimUIGvgBonusDialogWindow>()?.buttonOk.onPressOn != null);
+				Assert.Equal(new[] { "Rank 1", "Rank 2" }, titles());
+				tap_(shown_<SimUIGvgBonusDialogWindow>().buttonTab[1].button);
+				until_(() => titles().Contains("Beat 5"));
+				Assert.Equal(new[] { "Beat 10", "Beat 5" }, titles());
 			}
 		}
 
