@@ -14,12 +14,6 @@ namespace Game.Tests
 	[Collection("player")]
 	public class QuestTests
 	{
-		// One world of three quests: 101 cleared, 102 open, 103 closed (not in the list).
-		const string questList = """
-			{"res":0,"msg":"","stat":0,"newWorldId":1,"newQuestId":102,
-			"world":[{"worldId":1,"isOpen":true,"quest":[{"questId":101,"clear":true},{"questId":102}]}],
-			"friend":[{"questId":101,"name":"Kai"},{"questId":102,"name":"Mio"}]}
-			""";
 		const string questData = """{"res":0,"msg":"","stat":0,"quest":[{"questId":102,"stamina":8},{"questId":103,"stamina":12}]}""";
 		const string battle = """
 			{"res":0,"msg":"","stat":0,"cp":5,"battleParameter":{"questId":102,"bgTexture":"bg_forest",
@@ -83,16 +77,6 @@ namespace Game.Tests
 				Assert.Equal("bg_forest", SimParamManager.battleParameter.battleData.bgTexture);
 				Assert.Equal(22, SimParamManager.jsonHome.userParam.stamina);
 			}
-		}
-
-		// From the home's story button to the map's icons.
-		static List<SimUIQuestIconRoot> toMap_()
-		{
-			Func<SimUIButton> story = () => shown_<SimUIMainHomeQuest>()?.buttonInfos.First(b => b._type == SimQuestType.Normal)._button;
-			until_(() => story()?.onPressOn != null);
-			tap_(story());
-			until_(() => SimUIManager.questMap.questMap?.normalIcons.Count == 3 && SimUIManager.questMap.questMap.normalIcons[1].button.onClick != null);
-			return SimUIManager.questMap.questMap.normalIcons;
 		}
 
 		[Fact]
