@@ -254,5 +254,72 @@ namespace Game.Tests
 				touchUntil_(() => server.asked.Contains("/socialsv/game/Home.do"));
 			}
 		}
+
+		// The home's reply with a result to show before the home (startTime set: the result has not been seen).
+		static GameServer.Server homeWith_(string result)
+		{
+			GameServer.Server server = server_(new List<(string, Dictionary<string, string>)>(), new Dictionary<string, string>());
+			server.replies["/socialsv/game/Home.do"] = _ => home.Replace("\"userParam\"", result + ",\"userParam\"");
+			return server;
+		}
+
+		// Each item dialog shown is closed with its OK, until the home's menu is back.
+		static void closeItemDialogs_(int count)
+		{
+			for (int i = 0; i < count; i++)
+			{
+				Func<SimUIButton> ok = () => shown_<SimUIItemMultiGetWindow>()?.button;
+				until_(() => ok()?.onPressOn != null);
+				tap_(ok());
+				until_(() => ok()?.onPressOn == null);
+			}
+			until_(() => shown_<SimUIMenuButtons>()?.buttonPvp.onPressOn != null);
+		}
+
+		[Fact]
+		public void GvGResultOfTheHomeShowsTheScoresThenGivesItsRewards()
+		{
+			using (GameServer.Server server = homeWith_("""
+				"gvgResultData":{"isWin":true,"title":"Dragon Arena","startTime":1800000000,"guildName":"Blue","rivalName":"Red","guildScore":5200,"rivalScore":4100,
+					"rankPointGain":-12,"rankPoint":300,"guildPointRate":1.5,"guildPoint":80,"playerScore":900,"playerPointRate":2,"playerPoint":30,
+					"reward":[{"title":"Win","reward":{"iconId":10000001,"text":"Gold x2","reward":[{"itemId":10000001,"num":2}]}},
+						{"title":"Score","reward":{"iconId":10000002,"text":"Potion x1","reward":[{"itemId":10000002,"num":1}]}}]}
+				"""))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				// The cut-in, then the scores counted up, then (a touch) the points and the two rewards.
+				until_(() => Host.Program.Screen().Contains("_labelMyGuildScore: 5200"));
+				List<string> screen = Host.Program.Screen();
+				Assert.Contains("_labelRivalGuildScore: 4100", screen);
+				Assert.Contains("_labelRankPointGain: －12", screen);
+				Assert.Contains("_labelGuildPointRate: ×1.5", screen);
+				Assert.Contains("labelTitle: Score", screen);
+				touchUntil_(() => shown_<SimUIItemMultiGetWindow>() != null);
+				closeItemDialogs_(2);
+				Assert.Null(SimParamManager.gvgResultData);
+			}
+		}
+
+		[Fact]
+		public void ContestResultOfTheHomeShowsTheScoreAndRankThenGivesItsReward()
+		{
+			using (GameServer.Server server = homeWith_("""
+				"contestResult":{"title":"Spring Contest","startTime":1800000000,"endTime":1800600000,"score":4200,"ranking":4,
+					"reward":{"title":"Top 10","iconId":10000001,"reward":[{"itemId":10000001,"num":2},{"itemId":10000002,"num":1}]}}
+				"""))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				SimParamManager.jsonGameBaseData.itemBase = new[] { new SimJsonItemBaseData { id = 10000001, name = "Gold" }, new SimJsonItemBaseData { id = 10000002, name = "Potion" } };
+				// The cut-in, then the score, the rank and the reward list; closing it (its button listens from its first frame on) gives the reward.
+				Func<SimUIPVPResultCutIn02Contest> result = () => shown_<SimUIPVPResultCutIn02Contest>();
+				until_(() => result() != null && Host.Program.Screen().Any(l => l.StartsWith("_labelReward: ")));
+				List<string> screen = Host.Program.Screen();
+				Assert.Contains("_labelReward: Top 10", screen);
+				Assert.Contains(screen, l => l.StartsWith("_labelRewardList: Gold") && l.Contains("Potion"));
+				until_(() => { if (result() != null) tap_(result().GetComponentsInChildren<SimUIButton>().First(b => b.name == "_buttonClose")); return result() == null; });
+				closeItemDialogs_(1);
+				Assert.Null(SimParamManager.contestResultData);
+			}
+		}
 	}
 }
