@@ -274,5 +274,47 @@ namespace Game.Tests
 				Assert.Contains("_labelResourceGold: 3800", Host.Program.Screen());
 			}
 		}
+
+		[Fact]
+		public void ExploreSendsTheMonstersPickedStartsAndShowsTheResultWhenItEnds()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				string sent = "", area = "{'exploreId':ID,'bannerId':1,'title':'Area ID','limit':''}";
+				string ended = "{'exploreId':71,'title':'Area 71','result':2,'exp':50,'monsters':[{'monsterId':1300000025,'monsterLv':5},{'monsterId':1300000026,'monsterLv':3}],"
+					+ "'reward':{'iconId':10000001,'title':'Gold','detail':'Gold x100'}}";
+				bool told = false;
+				// The list: its result once the exploring has started, given once.
+				Reply(server, "explore/ExploreList.do", _ => "'list':[" + area.Replace("ID", "71") + "," + area.Replace("ID", "72") + "],'result':["
+					+ (sent.Contains("start") && !told && (told = true) ? ended : "") + "]");
+				Reply(server, "explore/ExploreInfo.do", "'data':{'exploreId':71,'title':'Area 71','needTime':3600,'monsterMax':2,'successRate':[0,0,0],'monsters':[]},'reward':[],'bonus':[]");
+				string monster = "{'id':ID,'level':5,'position':-1,'successRate':[10,20],'monster':{'monsterId':ID}}";
+				Reply(server, "explore/ExploreMonsterList.do", "'monsters':[" + monster.Replace("ID", "1300000025") + "," + monster.Replace("ID", "1300000026") + "]");
+				Reply(server, "explore/ExploreMonsterSet.do", f => { sent = "set " + f["exploreId"] + " " + f["monsterIds"]; return "'res':0"; });
+				Reply(server, "explore/ExploreStart.do", f => { sent += " start " + f["exploreId"]; return "'res':0"; });
+				StartHome(server, 1000);
+
+				// The home's explore lists the two areas; the first, then its monsters: both picked and set.
+				Tap(() => Object.FindObjectOfType<SimUIExploreButtons>()?.button.FirstOrDefault(b => b.isDisplay), () => Object.FindObjectsOfType<SimUIExploreCell>().Length == 2);
+				Tap(() => Object.FindObjectsOfType<SimUIExploreCell>()[0].button, () => Object.FindObjectOfType<SimUIExploreDetail>() != null);
+				Assert.False(Object.FindObjectOfType<SimUIExploreDetail>().buttonStart.isEnable);
+				Tap(() => Object.FindObjectOfType<SimUIExploreDetail>().buttonSelect, () => Object.FindObjectOfType<SimUIIconGalleryBreed>()?.FindIcon(1) != null);
+				SimUIIconGalleryBreed monsters = Object.FindObjectOfType<SimUIIconGalleryBreed>();
+				Tap(() => monsters.FindIcon(0).button, () => monsters.FindIcon(0).gearIcon.selection == 1);
+				Tap(() => monsters.FindIcon(1).button, () => monsters.FindIcon(1).gearIcon.selection == 2);
+				Tap(() => Object.FindObjectOfType<SimUIExplorePercent>()?.buttonOk, () => Object.FindObjectOfType<SimUIIconGalleryBreed>() == null);
+				Assert.Equal("set 71 1300000025,1300000026,", sent);
+
+				// With their odds the start is open: it sends the start, its notice closes and the list shows the result.
+				Assert.True(Object.FindObjectOfType<SimUIExploreDetail>().buttonStart.isEnable);
+				Tap(() => Object.FindObjectOfType<SimUIExploreDetail>().buttonStart, () => Object.FindObjectOfType<SimUIDialogButton>() != null);
+				Assert.EndsWith("start 71", sent);
+				Tap(() => Object.FindObjectOfType<SimUIDialogButton>()?.button, () => Object.FindObjectOfType<SimUIExploreResult>() != null);
+				Assert.Contains("_labelDetail: Gold x100", Host.Program.Screen());
+				Tap(() => Object.FindObjectOfType<SimUIExploreResult>()?.GetComponentsInChildren<SimUIButton>().First(b => b.name == "_buttonClose"),
+					() => Object.FindObjectOfType<SimUIExploreResult>() == null);
+				Assert.Equal(2, Object.FindObjectsOfType<SimUIExploreCell>().Length);
+			}
+		}
 	}
 }
