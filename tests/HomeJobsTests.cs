@@ -316,5 +316,23 @@ namespace Game.Tests
 				Assert.Equal(2, Object.FindObjectsOfType<SimUIExploreCell>().Length);
 			}
 		}
+
+		[Fact]
+		public void AnErrorCodeOfPresentRecvShowsItsMessageInADialogThatClosesWithItsButton()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				Reply(server, "present/PresentList.do", "'list':[{'id':31,'text':'Login bonus','data':{'type':1,'id':10000001,'val':2}},"
+					+ "{'id':32,'text':'Event reward','data':{'type':1,'id':10000002,'val':1}}],'itemNum':2,'page':1,'pageMax':1");
+				Reply(server, "present/PresentRecv.do", "'res':1201,'msg':'The box holds too much'");
+				StartHome(server, 1000);
+				Tap(() => Object.FindObjectOfType<SimUITopButtons>().buttonPresent, () => Object.FindObjectOfType<SimUIPresentGetAll>() != null);
+
+				// The code's message shows in the error dialog, which its button closes.
+				Tap(() => Object.FindObjectsOfType<SimPresentCellBar>().FirstOrDefault(c => c.presentID == 31)?.button, () => Object.FindObjectOfType<SimUIMessageDialog>() != null);
+				Assert.Contains("The box holds too much", string.Join("\n", Host.Program.Screen()));
+				Tap(() => Object.FindObjectOfType<SimUIDialogButton>()?.button, () => Object.FindObjectOfType<SimUIMessageDialog>() == null);
+			}
+		}
 	}
 }
