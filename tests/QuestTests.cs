@@ -109,6 +109,91 @@ namespace Game.Tests
 			}
 		}
 
+		// The home's quest button of that type, once it takes presses.
+		static void homeQuestButton_(SimQuestType type)
+		{
+			Func<SimUIButton> button = () => shown_<SimUIMainHomeQuest>()?.buttonInfos.First(b => b._type == type)._button;
+			until_(() => button()?.onPressOn != null);
+			tap_(button());
+		}
+
+		// The cells shown whose buttons are listened to.
+		static T[] cells_<T>(Func<T, SimUIButton> button) where T : Component
+		{
+			return UnityEngine.Object.FindObjectsOfType<T>().Where(c => button(c).onClick != null).ToArray();
+		}
+
+		[Fact]
+		public void TowerShowsWhatOpensAFloorAndUnlocksOneWithItsItem()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/game/quest/TowerQuestList.do"] = _ => """
+					{"res":0,"msg":"","stat":0,"questData":[
+						{"towerQuestId":61,"title":"Sky Tower","isSatisfied":true,"isLock":true,"unlockItemId":10000001,"unlockItemNum":2,"unlockTime":30,"questData":{"questId":102}},
+						{"towerQuestId":62,"title":"Deep Tower","isSatisfied":false,"questData":{"questId":103,"qualify":"Sky Tower cleared"}}]}
+					""";
+				server.replies["/socialsv/game/ItemGet.do"] = _ => """{"res":0,"msg":"","stat":0,"items":[{"id":10000001,"num":3},{"id":10000002,"num":1}]}""";
+				server.replies["/socialsv/game/quest/TowerQuestOpen.do"] = f => { lock (sent) sent.Add(f); return """{"res":0,"msg":"","stat":0}"""; };
+				startSimRoot_(0, SimCallFrom.Title);
+				homeQuestButton_(SimQuestType.Tower);
+				Func<int, SimUITowerQuestCell> tower = id => cells_<SimUITowerQuestCell>(c => c.button).FirstOrDefault(c => c.jsonData.towerQuestId == id);
+				until_(() => tower(61) != null && tower(62) != null);
+
+				// A floor whose condition is not met shows the condition; closed, the list takes presses again.
+				tap_(tower(62).button);
+				until_(() => shown_<SimTowerQuestPreconditionDialog>()?.buttonClose.onPressOn != null);
+				Assert.Contains("_floorText: Sky Tower cleared", Host.Program.Screen());
+				tap_(shown_<SimTowerQuestPreconditionDialog>().buttonClose);
+				until_(() => shown_<SimTowerQuestPreconditionDialog>() == null && tower(61) != null);
+
+				// A locked floor asks to spend its item; Yes unlocks it and opens its quest.
+				tap_(tower(61).button);
+				yes_();
+				until_(() => shown_<SimUIQuestDetail>()?.buttonSolo.onPressOn != null);
+				Assert.Equal("61", sent.First(f => f.ContainsKey("towerQuestId"))["towerQuestId"]);
+				Assert.Equal("102", sent.Last()["questId"]);
+				Assert.Equal(1, SimParamManager.jsonItemGet.items.First(i => i.id == 10000001).num);
+			}
+		}
+
+		[Fact]
+		public void RuinsOpenTheChosenPageAndRefuseAQuestWithNoTriesLeft()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/game/quest/QuestMenu.do"] = _ => """
+					{"res":0,"msg":"","stat":0,"advent":[{"pageId":71,"title":"Old Ruins","bannerId":1},{"pageId":72,"title":"Deep Ruins","bannerId":2}]}
+					""";
+				server.replies["/socialsv/game/quest/AdventQuestList.do"] = _ => """
+					{"res":0,"msg":"","stat":0,"lastPage":71,"page":[
+						{"id":71,"title":"Old Ruins","itemId":10000001,"numItem":1,"questData":[{"monsterId":5001,"key":1,"remain":3,"questData":[{"questId":101}]}],"superQuestData":{"monsterId":5003}},
+						{"id":72,"title":"Deep Ruins","itemId":10000001,"numItem":1,"questData":[{"monsterId":5004,"key":1,"remain":0,"questData":[{"questId":101}]},
+							{"monsterId":5005,"key":1,"remain":2,"questData":[{"questId":102},{"questId":103}]}],"superQuestData":{"monsterId":5006}}]}
+					""";
+				startSimRoot_(0, SimCallFrom.Title);
+
+				// The ruins' banners; the second opens its page.
+				homeQuestButton_(SimQuestType.Advent);
+				until_(() => cells_<SimUIQuestRuinsCell>(c => c.button).Length == 2);
+				tap_(cells_<SimUIQuestRuinsCell>(c => c.button).First(c => c.jsonData.pageId == 72).button);
+				Func<SimUIAdventCell[]> quests = () => cells_<SimUIAdventCell>(c => c.button).OrderBy(c => c.button.buttonNo).ToArray();
+				until_(() => quests().Length == 2);
+				Assert.Contains("_labelSuperTitle: Deep Ruins", Host.Program.Screen());
+
+				// A quest with no tries left is refused with a message; one with tries opens its difficulties.
+				tap_(quests()[0].button);
+				dialogButton_(1);
+				until_(() => shown_<SimUIMessageDialog>() == null && quests().Length == 2);
+				Assert.DoesNotContain("/socialsv/game/quest/QuestDataList.do", server.asked);
+				tap_(quests()[1].button);
+				until_(() => Host.Program.Screen().Contains("_labelStamina: 12"));
+				Assert.Contains("_labelStamina: 8", Host.Program.Screen());
+			}
+		}
+
 		[Fact]
 		public void EventQuestsShowTheirRankingRewardsAndDifficulties()
 		{

@@ -83,8 +83,10 @@ namespace Game.Tests
 			return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.gameObject.activeInHierarchy);
 		}
 
+		// A button shown in this frame takes presses from its first Start on.
 		public static void tap_(SimUIButton button)
 		{
+			until_(() => button.eventListener.onClick != null);
 			UICamera.Click(button.eventListener.gameObject);
 		}
 
