@@ -93,9 +93,13 @@ namespace Game.Tests
 		// A touch on one of the battle's buttons, pressed then released, as NGUI delivers it.
 		internal static void Press(RpgIfButtonType type, int no, bool pressed)
 		{
+			UICamera.Notify(Listener(type, no), "OnPress", pressed);
+		}
+
+		static GameObject Listener(RpgIfButtonType type, int no)
+		{
 			RpgIfButton button = RpgUIManager.ctrlButton.GetButton(type, no);
-			var listener = (UIEventListener)typeof(RpgIfButton).GetField("_eventListener", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(button);
-			UICamera.Notify(listener.gameObject, "OnPress", pressed);
+			return ((UIEventListener)typeof(RpgIfButton).GetField("_eventListener", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(button)).gameObject;
 		}
 
 		internal static BattleMaster Master()
@@ -124,11 +128,18 @@ namespace Game.Tests
 				Assert.Equal(new[] { 1, 12 }, Array.ConvertAll(wolf.Status.Profile.monsterData.actionOrders[0].orders, o => o.actionType));
 				Assert.Equal(1, master.Judgment.NowStage);
 				Assert.Equal(3, master.Judgment.MaxStage);
+				// The helmet's burst waits for its gauge: its button does nothing before my hits fill it.
+				int[] bursts = BattleContext.Instance.InvokeGearBurstNum;
+				UICamera.Click(Listener(RpgIfButtonType.GearBurst, 1));
+				Run(master, 10, () => false);
+				Assert.Equal(0, bursts[(int)GearType.Helmet]);
 				// My taps on the attack button strike the wave's monster, combo after combo.
 				int frame = 0;
 				Run(master, 600, () => wolf.Status.Life < wolf.Status.MaxLife, () => Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2));
 				Assert.True(wolf.Status.Life < wolf.Status.MaxLife);
 				Assert.True(BattleContext.Instance.AttackCount > 0);
+				// My hit fills the gauge by its combo row's share (500 of 1000 for the first blow).
+				Assert.Equal(500, me.Status.GetBurstGauge(GearType.Helmet));
 				// The wave ends when its monster dies, and the next wave comes, then the boss.
 				Run(master, 1800, () => master.Judgment.NowStage == 3, () => Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2));
 				Assert.Equal(3, master.Judgment.NowStage);
@@ -143,6 +154,48 @@ namespace Game.Tests
 			}
 		}
 	
+
+		// The menu entry shown, pressed (the debug menu draws one window a pass).
+		static void Choose(BattleMaster master, string item)
+		{
+			Run(master, 30, () => GUI.shown.Contains("[" + item + "]"));
+			GUI.Press(item);
+			Player.RunFrame();
+		}
+
+		[Fact]
+		public void BattleDebugMenuOpensOnThreeFingersAndItsFlagsActOnTheBattle()
+		{
+			BattleMaster master = StartBattle(BattleText);
+			var wolf = (Monster)master.GetBattler(4);
+			Assert.False(SysDebugDisplayManager.show);
+			// Three fingers on the screen show the debug display, with the menu's top window.
+			Input.SetTouches(new Touch { fingerId = 0 }, new Touch { fingerId = 1 }, new Touch { fingerId = 2 });
+			Player.RunFrame();
+			Assert.True(SysDebugDisplayManager.show);
+			// Battle → コンボ設定: the fixed combo count takes the number typed, and text that is no number as 0.
+			Choose(master, "Battle");
+			Choose(master, "コンボ設定");
+			Player.RunFrame();
+			Assert.Contains("コンボ固定値", GUI.shown);
+			GUI.Type("12");
+			Player.RunFrame();
+			Assert.Equal(12, Rpg.Battle.Debug.ComboSettingMenu.ComboFixCount);
+			GUI.Type("abc");
+			Player.RunFrame();
+			Assert.Equal(0, Rpg.Battle.Debug.ComboSettingMenu.ComboFixCount);
+			// Top → RPG → Debug Flag → Monster No Damage: my hit lands (enough to kill), and the monster's life stays.
+			Choose(master, "Top");
+			Choose(master, "RPG");
+			Choose(master, "Debug Flag");
+			Choose(master, "Monster No Damage");
+			Assert.True(RpgDebugFlag.GetFlag(RpgDebugFlagType.MonsterNoDamage));
+			var me = (Hunter)master.GetBattler(0);
+			int frame = 0;
+			Run(master, 300, () => me.Status.NormalDamageNum > 0, () => Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2));
+			Assert.True(me.Status.TotalDamage >= wolf.Status.MaxLife);
+			Assert.Equal(wolf.Status.MaxLife, wolf.Status.Life);
+		}
 
 		// A button of the dialog on screen, clicked.
 		static void Click<T>(string field) where T : ConfirmDialog

@@ -65,6 +65,8 @@ namespace Game.Tests
 			hp.biAttackData = profile.biAttack;
 			hp.option = profile.option;
 			hp.isResponsible = true;
+			// The helmet's burst, as SeqBattlePlay looks it up from the gear's base data: a gauge of 1000, a combined burst (damage expression 11).
+			hp.helmetGBBaseData = new SimJsonGearBurstBaseData { id = 1, capacity = 1000, damageExp = 11 };
 			run_(master_.CreateHunter(0, hp));
 			hunter_ = (Hunter)master_.GetBattler(0);
 
@@ -94,16 +96,48 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void HunterHitOnMonsterFollowsTheDefenceCurve()
+		public void HunterHitOnMonsterFollowsTheDefenceCurveAndTheComboTablesBonus()
 		{
 			setUp_();
 			BattleJudgment j = master_.Judgment;
 			UnityEngine.Random.seed = 9;
 			int rand = 95 + UnityEngine.Random.Range(0, 11);
-			UnityEngine.Random.seed = 9;
-			long bonus = RpgComboTable.GetTable(j.ChainComboGearCount).bonus;
 			// power 300 at rate 200 = 600; 600*1000/(100*20+1000) - 20*100/100 = 200 - 20 = 180; no part data: 100%.
-			Assert.Equal(180L * 100 * rand * bonus / 100000, j.CalcMonsterDamage(master_, hunter_, monster_, 300, 200, false));
+			// The combo table's rows (ChainComboData): under 10 hits a bonus of 100, from 10 one of 110, from 50 one of 150,
+			// and the chain is held at the last row's start (50).
+			foreach (int[] combo in new[] { new[] { 0, 100 }, new[] { 12, 110 }, new[] { 70, 150 } })
+			{
+				j.ChainComboCount = combo[0];
+				j.ChainComboGearCount = RpgComboTable.GetGearCount(j.ChainComboCount);
+				UnityEngine.Random.seed = 9;
+				Assert.Equal(180L * 100 * rand * combo[1] / 100000, j.CalcMonsterDamage(master_, hunter_, monster_, 300, 200, false));
+			}
+			Assert.Equal(50, j.ChainComboCount);
+		}
+
+		[Fact]
+		public void GearBurstGaugeFillsFromHitsUpToItsCapacity()
+		{
+			setUp_();
+			HunterStatus status = hunter_.Status;
+			// Each hit on the monster adds its gauge to every gear; the helmet's holds 1000 at most.
+			master_.ApplyMonsterDamage(hunter_, 9000, 100, 0, 600, 0, false);
+			Assert.Equal(600, status.GetBurstGauge(GearType.Helmet));
+			Assert.False(status.IsMaxBurstGauge(GearType.Helmet));
+			master_.ApplyMonsterDamage(hunter_, 8000, 100, 0, 600, 0, false);
+			Assert.Equal(1000, status.GetBurstGauge(GearType.Helmet));
+			Assert.True(status.IsMaxBurstGauge(GearType.Helmet));
+			// A gear with no burst has no gauge, and is never full.
+			Assert.Equal(0, status.GetBurstGauge(GearType.Weapon));
+			Assert.False(status.IsMaxBurstGauge(GearType.Weapon));
+			// A burst of damage expression 11 is fired combined once the chain reaches the rules' 50 hits.
+			BattleJudgment j = master_.Judgment;
+			SimJsonGearBurstBaseData helmet = status.Profile.GetGearBurstBaseData(GearType.Helmet);
+			Assert.False(j.IsEnableCombineGearBurst(helmet));
+			j.ChainComboCount = 50;
+			Assert.True(j.IsEnableCombineGearBurst(helmet));
+			Assert.False(j.IsEnableCombineGearBurst(new SimJsonGearBurstBaseData { capacity = 1000, damageExp = 300 }));
+			Assert.False(j.IsEnableCombineGearBurst(status.Profile.GetGearBurstBaseData(GearType.Weapon)));
 		}
 
 		[Fact]
