@@ -195,6 +195,35 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void SupportItemChosenReplacesTheActiveOneAfterAsking()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/game/Home.do"] = _ => home.Replace("\"license\":3", "\"activeSupportItem\":{\"itemId\":10000002,\"limitTime\":600},\"license\":3");
+				server.replies["/socialsv/game/quest/QuestMenu.do"] = _ => """{"res":0,"msg":"","stat":0,"supportItem":[{"itemId":10000001,"itemNum":2},{"itemId":10000002,"itemNum":1}]}""";
+				server.replies["/socialsv/game/quest/ItemUse.do"] = f => { lock (sent) sent.Add(f); return """{"res":0,"msg":"","stat":0}"""; };
+				startSimRoot_(0, SimCallFrom.Title);
+				SimParamManager.jsonGameBaseData.itemBase = new[] { new SimJsonItemBaseData { id = 10000001, name = "Whetstone" }, new SimJsonItemBaseData { id = 10000002, name = "Drum" } };
+
+				// The resources' support button lists the support items; one chosen shows its detail.
+				until_(() => shown_<SimUIResources>()?.buttonSupport.onPressOn != null);
+				tap_(shown_<SimUIResources>().buttonSupport);
+				until_(() => cells_<SimUIItem>(c => c.button).Length == 2);
+				tap_(cells_<SimUIItem>(c => c.button).First(c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == "Whetstone")).button);
+				until_(() => shown_<SimUIItemDetail>()?.buttonUse.onClick != null);
+
+				// Used while another is active: asked first, then sent; the list closes after the notice.
+				tap_(shown_<SimUIItemDetail>().buttonUse);
+				yes_();
+				until_(() => sent.Any(f => f.ContainsKey("itemId")));
+				Assert.Equal("10000001", sent.Last()["itemId"]);
+				dialogButton_(1);
+				until_(() => shown_<SimUISupportDialog>() == null && shown_<SimUIMessageDialog>() == null);
+			}
+		}
+
+		[Fact]
 		public void EventQuestsShowTheirRankingRewardsAndDifficulties()
 		{
 			var sent = new List<Dictionary<string, string>>();
