@@ -325,7 +325,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void EventRankingQuestResultShowsTheGainsThenTheRanking()
+		public void EventRankingQuestResultShowsTheGainsThenTheRankingThenTheEventQuests()
 		{
 			var sent = new List<Dictionary<string, string>>();
 			using (GameServer.Server server = server_(sent))
@@ -334,6 +334,9 @@ namespace Game.Tests
 					{"res":0,"msg":"","stat":0,"questResult":{"questId":201,"exp":40,"gold":200,"clearTime":80,"dropItems":[{"itemId":10000001,"num":1},{"itemId":10000002,"num":2}]},
 					"questResultRanking":{"questId":201,"score":700,"scoreSum":1500,"nowScoreSumRank":12,"nextScoreSum":1800,"nextScoreSumRank":11,"normal":[{"score":300},{"score":400}]}}
 					"""; };
+				server.replies["/socialsv/game/quest/EventQuestList.do"] = _ => """
+					{"res":0,"msg":"","stat":0,"questData":[{"eventQuestId":901,"title":"Fire Fest","tab":1,"questData":[{"questId":201}]},{"eventQuestId":902,"title":"Ice Fest","tab":1,"questData":[{"questId":202}]}]}
+					""";
 				startSimRoot_(0, SimCallFrom.EventQuest);
 				SimParamManager.jsonPlayerData = new SimJsonPlayerData { userId = 7, name = "Rin" };
 				SimParamManager.battleParameter = new SimBattleParameter { isContest = true, contestEventType = 1, battleData = new SimJsonBattleParameterData { questId = 201,
@@ -348,6 +351,12 @@ namespace Game.Tests
 				Func<SimUIButton> rankingNext = () => shown_<SimUIEventQuestRankingResult>()?.transform.Cast<Transform>().Select(t => t.GetComponent<SimUIButton>()).FirstOrDefault(b => b?.onPressOn != null);
 				until_(() => rankingNext() != null);
 				Assert.Equal(2, shown_<SimUIEventQuestRankingResult>().scoreNormal.Count);
+
+				// Next leads on to the helper met, then back to the event quests the battle was started from.
+				tap_(rankingNext());
+				until_(() => shown_<SimUIResultFriend>()?.buttonClose.onClick != null);
+				tap_(shown_<SimUIResultFriend>().buttonClose);
+				until_(() => UnityEngine.Object.FindObjectsOfType<SimUIEventQuestCell>().Count(c => c.button.onClick != null) == 2);
 			}
 		}
 
