@@ -44,15 +44,48 @@ namespace Game.Tests
 			Assert.True(done());
 		}
 
-		// Taps the first button of a dialog not answered yet.
-		static bool Answered(SimUIMessageDialog dialog, HashSet<SimUIMessageDialog> answered)
+		// With location polling on (as a user who granted it earlier, or the debug menu's toggle, leaves it), a desktop has no
+		// location service: each dialog of the location step is answered with its first button (confirm, go on without a
+		// location) until the step's caller is done.
+		static void withoutLocation_(Func<bool> done, params Client[] clients)
 		{
-			SimUIButton button = dialog?.GetComponentsInChildren<SimUIButton>().FirstOrDefault(b => b.onPressOn != null);
-			if (button != null && answered.Add(dialog)) tap_(button);
-			return false;
+			var answered = new HashSet<SimUIMessageDialog>();
+			RunUntil(() =>
+			{
+				SimUIMessageDialog dialog = shown_<SimUIMessageDialog>();
+				SimUIButton button = dialog?.GetComponentsInChildren<SimUIButton>().FirstOrDefault(b => b.onPressOn != null);
+				if (button != null && answered.Add(dialog)) tap_(button);
+				return done();
+			}, clients);
+		}
+
+		// The OK of the deck select shown.
+		static SimUIButton ok_()
+		{
+			return UnityEngine.Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name == "_buttonOK" && b.gameObject.activeInHierarchy);
 		}
 
 		static T Read<T>(IntPtr dataPtr) { return Marshal.PtrToStructure<T>(dataPtr); }
+
+		// The co-op battle's parameter: the host's hunter and the guest's, each with its user's SPID, and one wave.
+		static string battle_(uint hostSpid, uint guestSpid)
+		{
+			return """
+				{"res":0,"msg":"","stat":0,"cp":5,"battleParameter":{"questId":102,"bgTexture":"bg_forest",
+					"battlePlayer":[{"userId":7,"userSpid":HOST,"name":"Rin","hunter":{"hp":2000,"power":300,"weapon":{"id":1110001}}},
+						{"userId":502,"userSpid":GUEST,"name":"Mio","hunter":{"hp":1800,"power":250,"weapon":{"id":1120001}}}],
+					"battleMonsterSet":[{"isBoss":true,"monster":[{"monsterId":1,"hp":40,"power":50,"defence":10}]}]}}
+				""".Replace("HOST", hostSpid.ToString()).Replace("GUEST", guestSpid.ToString());
+		}
+
+		// SimRoot as the title leaves it, with the base data a co-op quest reads: its requirement, monsters and loading tips.
+		static void startCoop_()
+		{
+			startSimRoot_(0, SimCallFrom.Title);
+			SimParamManager.jsonGameBaseData.requirementBase = new[] { new SimJsonRequirementBaseData { id = 1 }, new SimJsonRequirementBaseData { id = 2, kick = true, name = "Veterans" } };
+			SimParamManager.jsonGameBaseData.monster = new[] { new SimJsonMonsterBaseData { monsterId = 1, name = "wolf" }, new SimJsonMonsterBaseData { monsterId = 2, name = "boar" } };
+			SimParamManager.jsonGameBaseData.tipsBaseData = new[] { new SimJsonTipsBaseData { timing = 1, title = "Tip", text = "Guard" }, new SimJsonTipsBaseData { timing = 1, title = "Tip", text = "Combo" } };
+		}
 
 		/// <summary>A co-op quest by the game's path: the host goes home, quest, multi deck select (its saved keyword), the
 		/// start request and the room window, which shows the quest; the guest, a second DalreNor client, is refused with a
@@ -66,109 +99,180 @@ namespace Game.Tests
 			server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
 			server.replies["/socialsv/game/quest/QuestList.do"] = _ => questList;
 			server.replies["/socialsv/game/quest/QuestDataList.do"] = _ => """{"res":0,"msg":"","stat":0,"quest":[{"questId":102,"stamina":8,"QuestQualifyData":{"multi":[4,2]}},{"questId":103,"stamina":12}]}""";
-			uint[] spids = new uint[2];
-			server.replies["/socialsv/game/quest/QuestMultiBattleParameter.do"] = _ => """
-				{"res":0,"msg":"","stat":0,"cp":5,"battleParameter":{"questId":102,"bgTexture":"bg_forest",
-					"battlePlayer":[{"userId":7,"userSpid":SPID0,"name":"Rin","hunter":{"hp":2000,"power":300,"weapon":{"id":1110001}}},
-						{"userId":502,"userSpid":SPID1,"name":"Mio","hunter":{"hp":1800,"power":250,"weapon":{"id":1120001}}}],
-					"battleMonsterSet":[{"isBoss":true,"monster":[{"monsterId":1,"hp":40,"power":50,"defence":10}]}]}}
-				""".Replace("SPID0", spids[0].ToString()).Replace("SPID1", spids[1].ToString());
+			using Client guest = new Client();
+			server.replies["/socialsv/game/quest/QuestMultiBattleParameter.do"] = _ => battle_(RpgNegotiator.instance.UserSPID, guest.UserSPID);
 			server.replies["/socialsv/game/quest/QuestMultiBattleStart.do"] = _ => """{"res":0,"msg":"","stat":0,"msHost":"127.0.0.1","msPort":5000}""";
-			startSimRoot_(0, SimCallFrom.Title);
-			SimParamManager.jsonGameBaseData.requirementBase = new[] { new SimJsonRequirementBaseData { id = 1 }, new SimJsonRequirementBaseData { id = 2, kick = true, name = "Veterans" } };
-			SimParamManager.jsonGameBaseData.monster = new[] { new SimJsonMonsterBaseData { monsterId = 1, name = "wolf" }, new SimJsonMonsterBaseData { monsterId = 2, name = "boar" } };
-			SimParamManager.jsonGameBaseData.tipsBaseData = new[] { new SimJsonTipsBaseData { timing = 1, title = "Tip", text = "Guard" }, new SimJsonTipsBaseData { timing = 1, title = "Tip", text = "Combo" } };
+			startCoop_();
 			SimUIQuestMenuRoomKey.Save(true, 4321);
 			UICamera.Click(toMap_()[1].button.eventListener.gameObject);
 			until_(() => shown_<SimUIQuestDetail>()?.buttonMulti.onPressOn != null);
 			tap_(shown_<SimUIQuestDetail>().buttonMulti);
-			Func<SimUIButton> ok = () => UnityEngine.Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name == "_buttonOK" && b.gameObject.activeInHierarchy);
-			until_(() => ok()?.onPressOn != null);
+			until_(() => ok_()?.onPressOn != null);
 			DRAROTEC.SysLocationManager.polling = true;
-			tap_(ok());
+			tap_(ok_());
 			RpgNegotiator host = RpgNegotiator.instance;
-			// With location polling on (as a user who granted it earlier, or the debug menu's toggle, leaves it), a desktop
-			// has no location service: each dialog of the location step is answered (confirm, go on without a location).
-			var answered = new HashSet<SimUIMessageDialog>();
-			until_(() => host.RoomSPID != 0 || Answered(shown_<SimUIMessageDialog>(), answered));
+			withoutLocation_(() => host.RoomSPID != 0);
 			Assert.Contains("_labelTitle: Quest 102", Host.Program.Screen());
-			using (Client guest = new Client())
+			// A wrong keyword is refused (wrong password); the right one joins and the host's room lists the guest.
+			foreach (string keyword in new[] { "1234", "4321" })
 			{
-				// A wrong keyword is refused (wrong password); the right one joins and the host's room lists the guest.
-				foreach (string keyword in new[] { "1234", "4321" })
-				{
-					Assert.True(guest.Initialize());
-					RunUntil(() => guest.IsJoinedDistributor, guest);
-					Assert.True(guest.JoinLobby(host.LobbySPID));
-					RunUntil(() => guest.LobbySPID != 0, guest);
-					Assert.True(guest.JoinRoom(host.RoomSPID, keyword));
-					if (keyword == "4321") break;
-					RunUntil(() => guest.NowPhase == Client.Phase.Error, guest);
-					Assert.Equal(NativeConstants.SPD_WRONG_PASSWORD, guest.LastResCode);
-					guest.Dispose();
-				}
-				RunUntil(() => guest.RoomSPID == host.RoomSPID, guest);
-				Assert.True(guest.QueryGameServer(guest.RoomSPID));
-				RunUntil(() => guest.Distributor.GsSPID != 0, guest);
-				uint joined = uint.MaxValue, dispatched = uint.MaxValue;
-				guest.SetSystemDataResponse((uint)RpgNegotiator.CmdType.RSP_ROOM_JOIN, (uint v, ref IntPtr p) => joined = Read<RpgNegotiator.PacketJoinResponse>(p).resCode);
-				guest.SetSystemDataResponse((uint)RpgNegotiator.CmdType.RSP_ACT_DISPATCH, (uint v, ref IntPtr p) => dispatched = Read<RpgNegotiator.PacketDispatchResponse>(p).resCode);
-				var join = new RpgNegotiator.PacketRoomJoin { userId = 502, deckNo = 1 };
-				Assert.True(guest.SendSystemData((uint)RpgNegotiator.CmdType.CMD_ROOM_JOIN, join, Marshal.SizeOf(join), SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS_GS));
-				RunUntil(() => joined == 0, guest);
-				SimUIQuestRoomMember[] members = shown_<SimUIQuestRoom>().members;
-				RunUntil(() => members[1].spid == guest.UserSPID, guest);
-				Assert.Equal(new[] { 7, 502 }, members.Take(2).Select(m => m.userId));
-
-				// Start (the room window's button): the game server dispatches the battle to both; the host's battle is a multi one.
-				Func<SimUIButton> start = () => UnityEngine.Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimQuestButtonStart"));
-				RunUntil(() => start()?.onPressOn != null && start().isEnable, guest);
-				spids[0] = host.UserSPID;
-				spids[1] = guest.UserSPID;
-				tap_(start());
-				RunUntil(() => dispatched == 0 && Application.loadedLevelName == "BattleScene", guest);
-				Assert.True(SimParamManager.battleParameter.isMulti);
-
-				// The battle: the host waits for the guest at the quest's intro and start (the guest's sync packets reach the
-				// host, the host's ready packets reach the guest); the host's attack reaches the guest in a chunk of commands.
-				int readies = 0, hostAttacks = 0, frame = 0;
-				guest.SetDataResponse((int)RpgNegotiator.NegotiateCmdId.ReadyForSync, (int size, ref IntPtr p) => readies++, false);
-				guest.SetDataResponse((int)BattleMaster.CommandId.ChunkData, (int size, ref IntPtr p) =>
-				{
-					for (int at = 0; at + 8 <= size; at += 8 + Read<DalreNor.DistributorDef.PacketHeader>(p + at).dataSize)
-						if (Read<DalreNor.DistributorDef.PacketHeader>(p + at).id == (int)BattleMaster.CommandId.HunterAttack) hostAttacks++;
-				}, false);
-				Action<int> sync = key =>
-				{
-					var wait = new RpgNegotiator.PacketSyncWait { keyCode = key, syncValue = 1, userSpid = guest.UserSPID };
-					int before = readies;
-					RunUntil(() => (frame++ % 10 != 0 || guest.SendData(host.HostSPID, host.DataChannel, (int)RpgNegotiator.NegotiateCmdId.WaitForSync, wait, Marshal.SizeOf(wait), SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS)) && readies > before, guest);
-				};
-				sync(1234);
-				sync(3456);
-				RunUntil(() => { BattleSceneTests.Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2); return hostAttacks > 0; }, guest);
-				// The guest's hunter (battler 1) attacks: the host's battle plays its attack (HunterAttack: two ints, id, combo).
-				byte[] attack = new byte[12];
-				attack[8] = 1;
-				Assert.True(guest.SendBuffInRoom(host.DataChannel, (int)BattleMaster.CommandId.HunterAttack, attack, attack.Length, SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS));
-				Battler guestHunter = BattleSceneTests.Master().GetBattler(1);
-				RunUntil(() => guestHunter.NowState == "OnAttack", guest);
-				// The host's attacks kill the monster; at the quest's end each side waits for the other again, then each sends
-				// its result and the game server answers both.
-				RunUntil(() => { BattleSceneTests.Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2); return Host.Program.Screen().Contains("HpRemain: 0 / 40"); }, guest);
-				sync(5678);
-				uint ended = uint.MaxValue;
-				guest.SetSystemDataResponse((uint)RpgNegotiator.CmdType.RSP_ACT_END, (uint v, ref IntPtr p) => ended = Read<RpgNegotiator.PacketResultResponse>(p).resCode);
-				var result = new RpgNegotiator.PacketResult { result = 1, clearTime = 30, score = 900 };
-				Assert.True(guest.SendSystemData((uint)RpgNegotiator.CmdType.CMD_ACT_END, result, Marshal.SizeOf(result), SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS_GS));
-				RunUntil(() => ended == 0, guest);
-				RunUntil(() => Host.Program.Screen().Contains("shown: ResultSuccess") && !Host.Program.Screen().Contains("shown: WaitForResponse"), guest);
-
-				// Leaving: the host taps through its result and leaves the battle; the guest is told that the host left the room.
-				uint hostUser = host.UserSPID, left = 0;
-				guest.SetEvtResponse(SPE_SPCL_CMD.SPE_EVT_LEAVE_ROOM, (SPE_SPCL_CMD cmdNo, ref SPS_RECV_EVT_DATA evt) => left = evt.LeaveEvt.userSPID);
-				RunUntil(() => { if (RpgUIManager.ctrlButton != null) BattleSceneTests.Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2); return left == hostUser; }, guest);
+				Assert.True(guest.Initialize());
+				RunUntil(() => guest.IsJoinedDistributor, guest);
+				Assert.True(guest.JoinLobby(host.LobbySPID));
+				RunUntil(() => guest.LobbySPID != 0, guest);
+				Assert.True(guest.JoinRoom(host.RoomSPID, keyword));
+				if (keyword == "4321") break;
+				RunUntil(() => guest.NowPhase == Client.Phase.Error, guest);
+				Assert.Equal(NativeConstants.SPD_WRONG_PASSWORD, guest.LastResCode);
+				guest.Dispose();
 			}
+			RunUntil(() => guest.RoomSPID == host.RoomSPID, guest);
+			Assert.True(guest.QueryGameServer(guest.RoomSPID));
+			RunUntil(() => guest.Distributor.GsSPID != 0, guest);
+			uint joined = uint.MaxValue, dispatched = uint.MaxValue;
+			guest.SetSystemDataResponse((uint)RpgNegotiator.CmdType.RSP_ROOM_JOIN, (uint v, ref IntPtr p) => joined = Read<RpgNegotiator.PacketJoinResponse>(p).resCode);
+			guest.SetSystemDataResponse((uint)RpgNegotiator.CmdType.RSP_ACT_DISPATCH, (uint v, ref IntPtr p) => dispatched = Read<RpgNegotiator.PacketDispatchResponse>(p).resCode);
+			var join = new RpgNegotiator.PacketRoomJoin { userId = 502, deckNo = 1 };
+			Assert.True(guest.SendSystemData((uint)RpgNegotiator.CmdType.CMD_ROOM_JOIN, join, Marshal.SizeOf(join), SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS_GS));
+			RunUntil(() => joined == 0, guest);
+			SimUIQuestRoomMember[] members = shown_<SimUIQuestRoom>().members;
+			RunUntil(() => members[1].spid == guest.UserSPID, guest);
+			Assert.Equal(new[] { 7, 502 }, members.Take(2).Select(m => m.userId));
+
+			// Start (the room window's button): the game server dispatches the battle to both; the host's battle is a multi one.
+			Func<SimUIButton> start = () => UnityEngine.Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimQuestButtonStart"));
+			RunUntil(() => start()?.onPressOn != null && start().isEnable, guest);
+			tap_(start());
+			RunUntil(() => dispatched == 0 && Application.loadedLevelName == "BattleScene", guest);
+			Assert.True(SimParamManager.battleParameter.isMulti);
+
+			// The battle: the host waits for the guest at the quest's intro and start (the guest's sync packets reach the
+			// host, the host's ready packets reach the guest); the host's attack reaches the guest in a chunk of commands.
+			int readies = 0, hostAttacks = 0, frame = 0;
+			guest.SetDataResponse((int)RpgNegotiator.NegotiateCmdId.ReadyForSync, (int size, ref IntPtr p) => readies++, false);
+			guest.SetDataResponse((int)BattleMaster.CommandId.ChunkData, (int size, ref IntPtr p) =>
+			{
+				for (int at = 0; at + 8 <= size; at += 8 + Read<DalreNor.DistributorDef.PacketHeader>(p + at).dataSize)
+					if (Read<DalreNor.DistributorDef.PacketHeader>(p + at).id == (int)BattleMaster.CommandId.HunterAttack) hostAttacks++;
+			}, false);
+			Action<int> sync = key =>
+			{
+				var wait = new RpgNegotiator.PacketSyncWait { keyCode = key, syncValue = 1, userSpid = guest.UserSPID };
+				int before = readies;
+				RunUntil(() => (frame++ % 10 != 0 || guest.SendData(host.HostSPID, host.DataChannel, (int)RpgNegotiator.NegotiateCmdId.WaitForSync, wait, Marshal.SizeOf(wait), SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS)) && readies > before, guest);
+			};
+			sync(1234);
+			sync(3456);
+			RunUntil(() => { BattleSceneTests.Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2); return hostAttacks > 0; }, guest);
+			// The guest's hunter (battler 1) attacks: the host's battle plays its attack (HunterAttack: two ints, id, combo).
+			byte[] attack = new byte[12];
+			attack[8] = 1;
+			Assert.True(guest.SendBuffInRoom(host.DataChannel, (int)BattleMaster.CommandId.HunterAttack, attack, attack.Length, SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS));
+			Battler guestHunter = BattleSceneTests.Master().GetBattler(1);
+			RunUntil(() => guestHunter.NowState == "OnAttack", guest);
+			// The host's attacks kill the monster; at the quest's end each side waits for the other again, then each sends
+			// its result and the game server answers both.
+			RunUntil(() => { BattleSceneTests.Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2); return Host.Program.Screen().Contains("HpRemain: 0 / 40"); }, guest);
+			sync(5678);
+			uint ended = uint.MaxValue;
+			guest.SetSystemDataResponse((uint)RpgNegotiator.CmdType.RSP_ACT_END, (uint v, ref IntPtr p) => ended = Read<RpgNegotiator.PacketResultResponse>(p).resCode);
+			var result = new RpgNegotiator.PacketResult { result = 1, clearTime = 30, score = 900 };
+			Assert.True(guest.SendSystemData((uint)RpgNegotiator.CmdType.CMD_ACT_END, result, Marshal.SizeOf(result), SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS_GS));
+			RunUntil(() => ended == 0, guest);
+			RunUntil(() => Host.Program.Screen().Contains("shown: ResultSuccess") && !Host.Program.Screen().Contains("shown: WaitForResponse"), guest);
+
+			// Leaving: the host taps through its result and leaves the battle; the guest is told that the host left the room.
+			uint hostUser = host.UserSPID, left = 0;
+			guest.SetEvtResponse(SPE_SPCL_CMD.SPE_EVT_LEAVE_ROOM, (SPE_SPCL_CMD cmdNo, ref SPS_RECV_EVT_DATA evt) => left = evt.LeaveEvt.userSPID);
+			RunUntil(() => { if (RpgUIManager.ctrlButton != null) BattleSceneTests.Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2); return left == hostUser; }, guest);
+		}
+
+		/// <summary>A co-op quest by the guest's game path: home, room search (with no location it goes on without one),
+		/// the room list, the host's room, the guest deck select and its keyword, then the guest's room window, which
+		/// joins the room of the host (a second DalreNor client, in the negotiator's order) and is listed there.</summary>
+		[Fact]
+		public void GuestFindsTheRoomByItsSearchAndJoinsWithTheKeyword()
+		{
+			using var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting());
+			using Client host = new Client();
+			server.replies["/socialsv/game/Home.do"] = _ => home;
+			server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
+			server.replies["/socialsv/game/quest/QuestRoomList.do"] = _ => """
+				{"res":0,"msg":"","stat":0,"room":[
+					{"msHost":"127.0.0.1","msPort":5000,"lobbySpid":LOBBY,"roomSpid":ROOM,"questType":1,"questId":102,"joinNum":1,"isPassword":true,"userId":31,"requirement":1,"player":{"userId":31,"name":"Ann","hunter":{"weapon":{"id":1110001}}},"QuestQualifyData":{"multi":[4,2]}},
+					{"msHost":"127.0.0.1","msPort":5000,"lobbySpid":1,"roomSpid":2,"questType":1,"questId":101,"joinNum":1,"userId":32,"requirement":1,"player":{"userId":32,"name":"Bo","hunter":{"weapon":{"id":1120001}}}}]}
+				""".Replace("LOBBY", host.LobbySPID.ToString()).Replace("ROOM", host.RoomSPID.ToString());
+			server.replies["/socialsv/game/quest/QuestMultiBattleParameter.do"] = _ => battle_(host.UserSPID, RpgNegotiator.instance.UserSPID);
+			startCoop_();
+
+			// The host's room, in the negotiator's order: a lobby opened to joining, a room on a game server with its
+			// keyword, opened; the host is the game server's first member.
+			bool done = false;
+			Client.CbCmdResponse next = (SPE_SPCL_CMD cmdNo, ref SPS_RECV_RES_UNION response, ref IntPtr dataPtr) => done = true;
+			Action<Func<bool>> step = ask => { done = false; Assert.True(ask()); RunUntil(() => done, host); };
+			Assert.True(host.Initialize());
+			RunUntil(() => host.IsJoinedDistributor, host);
+			var props = new SPS_PROP_DATA64[2];
+			props[0].type = 32;
+			props[0].length = sizeof(ushort);
+			props[0].data.LobbyMaxUsers = 4;
+			step(() => host.CreateLobby(next));
+			step(() => host.JoinLobby(host.LobbySPID, next));
+			step(() => host.SetProperty64(host.LobbySPID, ref props, 1, next));
+			step(() => host.SetAttribute(host.LobbySPID, 0x80000000u, next));
+			bool gs = false;
+			host.SetSystemDataResponse((uint)RpgNegotiator.CmdType.EVT_GS_EXEC, (uint v, ref IntPtr p) => gs = true);
+			step(() => host.CreateRoom(0x20000000u, RpgNegotiator.gameServerType, next));
+			RunUntil(() => gs, host);
+			props[1].type = 66;
+			props[1].length = 4;
+			props[1].data.RoomPassword = Marshal.StringToHGlobalAnsi("4321");
+			step(() => host.SetProperty64(host.RoomSPID, ref props, 2, next));
+			Marshal.FreeHGlobal(props[1].data.RoomPassword);
+			step(() => host.SetAttribute(host.RoomSPID, 0xC0000000u, next));
+			var members = new RpgNegotiator.PacketUserProperty[0];
+			host.SetSystemDataResponse((uint)RpgNegotiator.CmdType.EVT_USER_LIST, (uint v, ref IntPtr p) =>
+			{
+				IntPtr list = p;
+				members = Enumerable.Range(0, 4).Select(i => Read<RpgNegotiator.PacketUserProperty>(list + i * Marshal.SizeOf<RpgNegotiator.PacketUserProperty>())).ToArray();
+			}, false);
+			var create = new RpgNegotiator.PacketRoomCreate { userId = 31, questId = 102, needPassword = 1, deckNo = 1 };
+			Assert.True(host.SendSystemData((uint)RpgNegotiator.CmdType.CMD_ROOM_CREATE, create, Marshal.SizeOf(create), SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS_GS));
+			RunUntil(() => members.Length > 0 && members[0].userSPID == host.UserSPID, host);
+
+			// The guest: home's room search; with no location, the search goes on without one.
+			DRAROTEC.SysLocationManager.polling = true;
+			Func<SimUIButton> search = () => shown_<SimUILeadButtons>()?.buttonSearch;
+			RunUntil(() => search()?.onPressOn != null, host);
+			tap_(search());
+			Func<SimUICellFriend[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().Where(c => c.button.onClick != null).ToArray();
+			withoutLocation_(() => cells().Length == 2, host);
+			UICamera.Click(cells().First(c => c.listIndex == 0).button.eventListener.gameObject);
+
+			// The guest deck select's OK asks the room's keyword; the guest's room window joins with it.
+			RunUntil(() => ok_()?.onPressOn != null, host);
+			tap_(ok_());
+			RunUntil(() => shown_<SimUIQuestKeywordInputDialog>()?.buttonYes.onPressOn != null, host);
+			shown_<SimUIQuestKeywordInputDialog>().GetComponentsInChildren<UIInput>().Single().value = "4321";
+			RunUntil(() => shown_<SimUIQuestKeywordInputDialog>().buttonYes.isEnable, host);
+			tap_(shown_<SimUIQuestKeywordInputDialog>().buttonYes);
+			RunUntil(() => members.Any(m => m.userSPID != 0 && m.userSPID == RpgNegotiator.instance.UserSPID), host);
+			Assert.Equal(new[] { 31, 7 }, members.Take(2).Select(m => m.userId));
+			SimUIQuestRoomMember[] shown = shown_<SimUIQuestRoom>().members;
+			RunUntil(() => shown[1].spid == RpgNegotiator.instance.UserSPID, host);
+			Assert.Equal(new[] { host.UserSPID, RpgNegotiator.instance.UserSPID }, shown.Take(2).Select(m => m.spid));
+
+			// The host starts: the game server dispatches the battle and the guest's battle is a multi one; the host names
+			// itself the battle's host, as the negotiator does, and the guest's wait for the quest's intro reaches it.
+			var waits = new List<RpgNegotiator.PacketSyncWait>();
+			host.SetDataResponse((int)RpgNegotiator.NegotiateCmdId.WaitForSync, (int size, ref IntPtr p) => waits.Add(Read<RpgNegotiator.PacketSyncWait>(p)), false);
+			Assert.True(host.SendSystemData((uint)RpgNegotiator.CmdType.CMD_ACT_DISPATCH, null, 0, SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS_GS));
+			RunUntil(() => Application.loadedLevelName == "BattleScene", host);
+			uint me = host.UserSPID;
+			Assert.True(host.SendDataInRoom(RpgNegotiator.instance.DataChannel, (int)RpgNegotiator.NegotiateCmdId.ChangeHost, me, sizeof(uint), SPE_MULTICAST_MODE.SPE_MULTICAST_ALL));
+			RunUntil(() => waits.Count > 0, host);
+			Assert.True(SimParamManager.battleParameter.isMulti);
+			Assert.Equal((1234, RpgNegotiator.instance.UserSPID), (waits[0].keyCode, waits[0].userSpid));
 		}
 
 		static string RunUntil(Func<string, bool> shown, params Client[] clients)

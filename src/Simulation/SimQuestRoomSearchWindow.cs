@@ -90,7 +90,7 @@ namespace Simulation
                     this.httpRequest_ = this.CreateHttpRequest(this.locationResult_);
                 }else{
                     if(this.view_ != null){
-                        this.WaitCommand(this.view_, this.view_.cmdCreateCell, this.httpRequest_.jsonResult.room);
+                        this.WaitCommand(this.view_, this.view_.cmdCreateCell, (object)this.httpRequest_.jsonResult.room);
                     }
                     ++this.phase;
                 }
@@ -217,7 +217,7 @@ namespace Simulation
                     // HTTP request.
                     goto case 100;
                 }else{
-                    this.WaitCommand(this.view_, this.view_.cmdCreateCell, this.httpRequest_.jsonResult.room);
+                    this.WaitCommand(this.view_, this.view_.cmdCreateCell, (object)this.httpRequest_.jsonResult.room);
                     ++this.phase;
                 }
                 return;

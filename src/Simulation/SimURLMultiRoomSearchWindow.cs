@@ -85,7 +85,7 @@ namespace Simulation
                         // do not survive, and then a notice is shown.
                         if (view_ != null)
                         {
-                            WaitCommand(view_, view_.cmdCreateCell, jsonMultiRoom_.room);
+                            WaitCommand(view_, view_.cmdCreateCell, (object)jsonMultiRoom_.room);
                         }
 
                         if (jsonMultiRoom_.room.Length == 0)
@@ -204,7 +204,7 @@ namespace Simulation
 
                     // Both the reload path and the other-window "No" path go back to case 0 and
                     // rebind callbacks, so the new cells get their button numbers.
-                    WaitCommand(view_, view_.cmdCreateCell, jsonMultiRoom_.room);
+                    WaitCommand(view_, view_.cmdCreateCell, (object)jsonMultiRoom_.room);
                     if (jsonMultiRoom_.room.Length == 0)
                     {
                         WaitSequence(SimSeqMessageDialog.CreateConfirm(SysTextData.GetText("url_multi_room_empty"), SysUIPanelId.Dialog));
