@@ -33,8 +33,8 @@ namespace Game.Tests
 			+ "'power':" + levelCalc + ",'critical':" + levelCalc + ",'hp':" + levelCalc + ",'attack':" + levelCalc + ",'defence':" + levelCalc + "},"
 			+ "'monster':[{'monsterId':1300000025,'name':'Wolf','property':1},{'monsterId':1300000026,'name':'Bird','property':2}],"
 			+ "'gearBase':[{'id':1010005001,'name':'Sword','rarity':3,'type':1,'exp':100,'monsterId':1300000025},"
-			+ "{'id':1010005003,'name':'Stone','rarity':3,'type':1,'exp':100,'monsterId':1300000026},"
-			+ "{'id':1010005004,'name':'Rock','rarity':3,'type':1,'exp':100,'monsterId':1300000026}],"
+			+ "{'id':1010005003,'name':'Stone','rarity':3,'type':1,'exp':100,'price':150,'monsterId':1300000026},"
+			+ "{'id':1010005004,'name':'Rock','rarity':3,'type':1,'exp':100,'price':150,'monsterId':1300000026}],"
 			+ "'breedMonsterBaseData':[{'monsterId':1300000025,'rarity':3,'eggId':1400000025,'levelTblNo':1,'power':1,'critical':1,'hp':1,'attMag':1,'hpMag':1},"
 			+ "{'monsterId':1300000026,'rarity':3,'eggId':1400000026,'levelTblNo':1,'power':1,'critical':1,'hp':1,'attMag':1,'hpMag':1}],"
 			+ "'breedMonsterMaxLevelData':[{'rarity':3,'levelMax':30,'levelDefault':20,'maxLimitBreak':5}],"
@@ -332,6 +332,36 @@ namespace Game.Tests
 				Tap(() => Object.FindObjectsOfType<SimPresentCellBar>().FirstOrDefault(c => c.presentID == 31)?.button, () => Object.FindObjectOfType<SimUIMessageDialog>() != null);
 				Assert.Contains("The box holds too much", string.Join("\n", Host.Program.Screen()));
 				Tap(() => Object.FindObjectOfType<SimUIDialogButton>()?.button, () => Object.FindObjectOfType<SimUIMessageDialog>() == null);
+			}
+		}
+
+		[Fact]
+		public void DeliverySellsTheGearsPickedForTheirPriceAndTheBoxKeepsTheRest()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				string sent = null, sword = "{'id':1010005001,'uniqueId':11,'level':5}";
+				Reply(server, "equip/GetEquipData.do", _ => "'gear':[" + sword + (sent == null ? ",{'id':1010005003,'uniqueId':13,'level':1},{'id':1010005004,'uniqueId':14,'level':1}" : "") + "]");
+				Reply(server, "equip/GearSell.do", f => { sent = "target=" + f["target"]; return "'gold':300"; });
+				StartHome(server, 1000);
+
+				// Equip, the gear menu (its six cells after the eight of Equip), delivery.
+				Tap(() => Object.FindObjectOfType<SimUIMenuButtons>().buttonEquip, () => Object.FindObjectsOfType<SimUICellText>().Length == 8);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().First(c => c.button.buttonNo == (int)SimEquipCellType.Gear_Menu).button, () => Object.FindObjectsOfType<SimUICellText>().Length == 14);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == (int)SimEquipGearCellType.Gear_Delivery).button,
+					() => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(2) != null);
+
+				// The two materials picked: their prices summed; OK, then the dialog's OK sends the sale.
+				SimUIIconGalleryGear gears = Object.FindObjectOfType<SimUIIconGalleryGear>();
+				SimUIDeliveryParam delivery = Object.FindObjectOfType<SimUIDeliveryParam>();
+				Tap(() => gears.FindIcon(2).button, () => delivery.selectNumber.text == "1/10");
+				Tap(() => gears.FindIcon(1).button, () => delivery.selectNumber.text == "2/10");
+				Assert.Equal("300", delivery.gainGoldLabel.text);
+				Tap(() => delivery.OkButton, () => Object.FindObjectOfType<SimUIDeliveryWindow>() != null);
+				Tap(() => Object.FindObjectOfType<SimUIDeliveryWindow>()?.OkButton, () => Object.FindObjectOfType<SimUIDeliveryWindow>() == null && gears.FindIcon(1) == null);
+				Assert.Equal("target=14,13,", sent);
+				Assert.Contains("_labelResourceGold: 1300", Host.Program.Screen());
+				Assert.Equal("0/10", delivery.selectNumber.text);
 			}
 		}
 	}
