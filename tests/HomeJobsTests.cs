@@ -35,6 +35,8 @@ namespace Game.Tests
 			+ "'gearBase':[{'id':1010005001,'name':'Sword','rarity':3,'type':1,'exp':100,'monsterId':1300000025},"
 			+ "{'id':1010005003,'name':'Stone','rarity':3,'type':1,'exp':100,'price':150,'monsterId':1300000026},"
 			+ "{'id':1010005004,'name':'Rock','rarity':3,'type':1,'exp':100,'price':150,'monsterId':1300000026}],"
+			+ "'itemBase':[{'id':20000008,'name':'Key','info':'Opens a door','tab':1,'priority':1,'show':0},{'id':20000009,'name':'Ticket','info':'A ticket','tab':1,'priority':2,'show':2},"
+			+ "{'id':20000010,'name':'Old ticket','tab':1,'priority':3,'show':2},{'id':10000001,'name':'Gold','tab':2,'priority':1}],"
 			+ "'breedMonsterBaseData':[{'monsterId':1300000025,'rarity':3,'eggId':1400000025,'levelTblNo':1,'power':1,'critical':1,'hp':1,'attMag':1,'hpMag':1},"
 			+ "{'monsterId':1300000026,'rarity':3,'eggId':1400000026,'levelTblNo':1,'power':1,'critical':1,'hp':1,'attMag':1,'hpMag':1}],"
 			+ "'breedMonsterMaxLevelData':[{'rarity':3,'levelMax':30,'levelDefault':20,'maxLimitBreak':5}],"
@@ -362,6 +364,27 @@ namespace Game.Tests
 				Assert.Equal("target=14,13,", sent);
 				Assert.Contains("_labelResourceGold: 1300", Host.Program.Screen());
 				Assert.Equal("0/10", delivery.selectNumber.text);
+			}
+		}
+
+		[Fact]
+		public void TheItemListShowsTheTabsItemsHeldAndAnItemsDetail()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				// Gold is of another tab; the old ticket, shown only when held, is not held.
+				Reply(server, "ItemGet.do", "'items':[{'id':10000001,'num':1000},{'id':20000008,'num':3},{'id':20000009,'num':5},{'id':20000010,'num':0}]");
+				StartHome(server, 1000);
+				Tap(() => Object.FindObjectOfType<SimUITopButtons>()?.buttonMiniMenu, () => Object.FindObjectsOfType<SimUICellText>().Length > 3);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().First(c => c.button.buttonNo == (int)SimHomeOptionCellType.Item).button, () => Object.FindObjectOfType<SimUIItem>() != null);
+				Assert.Equal(2, Object.FindObjectsOfType<SimUIItem>().Length);
+				Assert.Contains("_labelName: Key", Host.Program.Screen());
+				Assert.Contains("_labelNum: 5", Host.Program.Screen());
+
+				// A tap shows the item's detail; OK closes it.
+				Tap(() => Object.FindObjectsOfType<SimUIItem>().First().button, () => Object.FindObjectOfType<SimUIItemDetail>() != null);
+				Assert.Contains("_labelText: Opens a door", Host.Program.Screen());
+				Tap(() => Object.FindObjectOfType<SimUIItemDetail>()?.okButton, () => Object.FindObjectOfType<SimUIItemDetail>() == null);
 			}
 		}
 	}
