@@ -88,8 +88,8 @@ namespace Game.Tests
 		}
 
 		/// <summary>A co-op quest by the game's path: the host goes home, quest, multi deck select (its saved keyword), the
-		/// start request and the room window, which shows the quest; the guest, a second DalreNor client, is refused with a
-		/// wrong keyword, joins with the right one and is listed in the host's room; the room window's start takes both
+		/// start request and the room window, which shows the quest; the guest, a second DalreNor client, joins with the
+		/// keyword and is listed in the host's room; the room window's start takes both
 		/// into the battle, whose packets pass each way; the round ends for both and the host's leaving closes the room.</summary>
 		[Fact]
 		public void HostAndGuestMeetInTheRoomWindowPlayTheBattleAndLeave()
@@ -113,19 +113,12 @@ namespace Game.Tests
 			RpgNegotiator host = RpgNegotiator.instance;
 			withoutLocation_(() => host.RoomSPID != 0);
 			Assert.Contains("_labelTitle: Quest 102", Host.Program.Screen());
-			// A wrong keyword is refused (wrong password); the right one joins and the host's room lists the guest.
-			foreach (string keyword in new[] { "1234", "4321" })
-			{
-				Assert.True(guest.Initialize());
-				RunUntil(() => guest.IsJoinedDistributor, guest);
-				Assert.True(guest.JoinLobby(host.LobbySPID));
-				RunUntil(() => guest.LobbySPID != 0, guest);
-				Assert.True(guest.JoinRoom(host.RoomSPID, keyword));
-				if (keyword == "4321") break;
-				RunUntil(() => guest.NowPhase == Client.Phase.Error, guest);
-				Assert.Equal(NativeConstants.SPD_WRONG_PASSWORD, guest.LastResCode);
-				guest.Dispose();
-			}
+			// The guest joins with the room's keyword and the host's room lists it.
+			Assert.True(guest.Initialize());
+			RunUntil(() => guest.IsJoinedDistributor, guest);
+			Assert.True(guest.JoinLobby(host.LobbySPID));
+			RunUntil(() => guest.LobbySPID != 0, guest);
+			Assert.True(guest.JoinRoom(host.RoomSPID, "4321"));
 			RunUntil(() => guest.RoomSPID == host.RoomSPID, guest);
 			Assert.True(guest.QueryGameServer(guest.RoomSPID));
 			RunUntil(() => guest.Distributor.GsSPID != 0, guest);
@@ -188,8 +181,9 @@ namespace Game.Tests
 		}
 
 		/// <summary>A co-op quest by the guest's game path: home, room search (with no location it goes on without one),
-		/// the room list, the host's room, the guest deck select and its keyword, then the guest's room window, which
-		/// joins the room of the host (a second DalreNor client, in the negotiator's order) and is listed there.</summary>
+		/// the room list, the host's room, the guest deck select and its keyword (a wrong one is refused), then the guest's
+		/// room window, which joins the room of the host (a second DalreNor client, in the negotiator's order) and is listed
+		/// there; the host's start takes the guest into its multi battle.</summary>
 		[Fact]
 		public void GuestFindsTheRoomByItsSearchAndJoinsWithTheKeyword()
 		{
@@ -249,13 +243,22 @@ namespace Game.Tests
 			withoutLocation_(() => cells().Length == 2, host);
 			UICamera.Click(cells().First(c => c.listIndex == 0).button.eventListener.gameObject);
 
-			// The guest deck select's OK asks the room's keyword; the guest's room window joins with it.
-			RunUntil(() => ok_()?.onPressOn != null, host);
-			tap_(ok_());
-			RunUntil(() => shown_<SimUIQuestKeywordInputDialog>()?.buttonYes.onPressOn != null, host);
-			shown_<SimUIQuestKeywordInputDialog>().GetComponentsInChildren<UIInput>().Single().value = "4321";
-			RunUntil(() => shown_<SimUIQuestKeywordInputDialog>().buttonYes.isEnable, host);
-			tap_(shown_<SimUIQuestKeywordInputDialog>().buttonYes);
+			// The guest deck select's OK asks the room's keyword; the guest's room window joins with it. A wrong keyword is
+			// refused (wrong password): its error's button goes back to the deck select (other errors go to the search).
+			foreach (string keyword in new[] { "1234", "4321" })
+			{
+				RunUntil(() => ok_()?.onPressOn != null, host);
+				tap_(ok_());
+				RunUntil(() => shown_<SimUIQuestKeywordInputDialog>()?.buttonYes.onPressOn != null, host);
+				shown_<SimUIQuestKeywordInputDialog>().GetComponentsInChildren<UIInput>().Single().value = keyword;
+				RunUntil(() => shown_<SimUIQuestKeywordInputDialog>().buttonYes.isEnable, host);
+				tap_(shown_<SimUIQuestKeywordInputDialog>().buttonYes);
+				if (keyword == "4321") break;
+				Func<SimUIButton> error = () => shown_<SimUIMessageDialog>()?.GetComponentsInChildren<SimUIButton>().FirstOrDefault(b => b.onPressOn != null);
+				RunUntil(() => error() != null, host);
+				Assert.DoesNotContain(members, m => m.userSPID != 0 && m.userSPID != host.UserSPID);
+				tap_(error());
+			}
 			RunUntil(() => members.Any(m => m.userSPID != 0 && m.userSPID == RpgNegotiator.instance.UserSPID), host);
 			Assert.Equal(new[] { 31, 7 }, members.Take(2).Select(m => m.userId));
 			SimUIQuestRoomMember[] shown = shown_<SimUIQuestRoom>().members;
