@@ -164,7 +164,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void BattleDebugMenuOpensOnThreeFingersAndItsFlagsActOnTheBattle()
+		public void DebugMenuOnThreeFingersActsOnTheBattleAndAFullGaugeFiresTheGearBurst()
 		{
 			BattleMaster master = StartBattle(BattleText);
 			var wolf = (Monster)master.GetBattler(4);
@@ -195,6 +195,11 @@ namespace Game.Tests
 			Run(master, 300, () => me.Status.NormalDamageNum > 0, () => Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2));
 			Assert.True(me.Status.TotalDamage >= wolf.Status.MaxLife);
 			Assert.Equal(wolf.Status.MaxLife, wolf.Status.Life);
+			// The monster standing, my next hit fills the helmet's gauge, and its button fires the burst.
+			int[] bursts = BattleContext.Instance.InvokeGearBurstNum;
+			Run(master, 300, () => me.Status.IsMaxBurstGauge(GearType.Helmet), () => Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2));
+			Run(master, 90, () => bursts[(int)GearType.Helmet] > 0, () => { if (frame++ % 10 == 0) UICamera.Click(Listener(RpgIfButtonType.GearBurst, 1)); });
+			Assert.Equal(1, bursts[(int)GearType.Helmet]);
 		}
 
 		// A button of the dialog on screen, clicked.
