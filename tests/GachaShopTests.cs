@@ -15,7 +15,7 @@ namespace Game.Tests
 		const string home = """
 			{"res":0,"msg":"","stat":0,
 			"friendList":[{"userId":7,"name":"Rin","level":2},{"userId":8,"name":"Kai","level":3}],
-			"userParam":{"userId":7,"deckNo":1,"name":"Rin","exp":150,"cp":50,"rainbowGearPaid":30,"rainbowGearFree":20,"stamina":30,"staminaMax":40,
+			"userParam":{"userId":7,"deckNo":1,"name":"Rin","exp":150,"cp":50,"coin":30,"rainbowGearPaid":30,"rainbowGearFree":20,"stamina":30,"staminaMax":40,
 				"staminaStepTime":300,"staminaNextTime":200,"license":3,"licenseMax":5,"licenseStepTime":600,"licenseNextTime":500}}
 			""";
 		const string decks = """
@@ -28,11 +28,14 @@ namespace Game.Tests
 		static string gacha_(int id, int banner, string title, bool paidOnly)
 		{
 			return "{\"gachaId\":" + id + ",\"gachaType\":2,\"bannerId\":" + banner + ",\"title\":\"" + title + "\",\"paidOnly\":" + (paidOnly ? "true" : "false")
-				+ ",\"isSingle\":true,\"singleItemId\":10000002,\"singleItemNum\":5,\"isMulti\":true,\"multiItemId\":10000002,\"multiItemNum\":50,\"multiNum\":10}";
+				+ ",\"isSingle\":true,\"singleItemId\":10000002,\"singleItemNum\":5,\"isMulti\":true,\"multiItemId\":10000002,\"multiItemNum\":50,\"multiNum\":10,\"showLineup\":true,\"rate\":[80,15,5],"
+				+ "\"feature\":[{\"cell\":2,\"title\":\"1/400\",\"gear\":[{\"id\":1110000001}]},{\"cell\":2,\"title\":\"1/200\",\"gear\":[{\"id\":1120000001}]}]}";
 		}
 		static readonly string lineup = "{\"res\":0,\"msg\":\"\",\"stat\":0,\"items\":[{\"id\":10000002,\"num\":50},{\"id\":10000004,\"num\":30}],"
 			+ "\"gachaLineup\":[{\"lineupId\":1,\"isOpen\":true,\"title\":\"Premium\",\"gacha\":[" + gacha_(101, 1, "Rainbow", false) + "," + gacha_(102, 2, "Paid", true) + "]},"
-			+ "{\"lineupId\":2,\"isOpen\":true,\"title\":\"Chapter\",\"gacha\":[" + gacha_(201, 3, "Chapter", false) + "]}]}";
+			+ "{\"lineupId\":2,\"isOpen\":true,\"title\":\"Chapter\",\"gacha\":[" + gacha_(201, 1, "Chapter", false) + "]}],"
+			// The medal trades: two pots for 10 medals, a key for 50.
+			+ "\"tradeLineup\":[{\"lineupId\":1,\"trade\":[{\"tradeId\":11,\"medal\":10,\"cell\":3,\"itemId\":10000004,\"num\":2},{\"tradeId\":12,\"medal\":50,\"cell\":3,\"itemId\":10000005,\"num\":1}]}]}";
 		// Ten capsules: gear and items by turns.
 		static readonly string purchase = "{\"res\":0,\"msg\":\"\",\"stat\":0,\"capsule\":[" + string.Join(",", Enumerable.Range(1, 10).Select(n =>
 			"{\"id\":" + (n % 2 == 0 ? "1110000001" : "1000000" + n) + ",\"num\":" + n + ",\"rarity\":" + (n % 3 + 3) + ",\"capsuleColor\":1}")) + "]}";
@@ -54,9 +57,11 @@ namespace Game.Tests
 			// The drawn gear with its level table and the monster it is made from.
 			SimJsonGameBaseData data = SimParamManager.jsonGameBaseData;
 			data.gearBase = data.gearBase.Concat(new[] {
-				new SimJsonGearBaseData { id = 1110000001, type = 111, rarity = 4, monsterId = 10000001 }, new SimJsonGearBaseData { id = 1120000001, type = 112, rarity = 3, monsterId = 20000001 } }).ToArray();
+				new SimJsonGearBaseData { id = 1110000001, type = 111, rarity = 4, monsterId = 10000001, awake = new[] { new SimJsonGearAwakeBaseData { abilityName = "Keen" } } },
+				new SimJsonGearBaseData { id = 1120000001, type = 112, rarity = 3, monsterId = 20000001, awake = new[] { new SimJsonGearAwakeBaseData { abilityName = "Tough" } } } }).ToArray();
 			var calc = new[] { new SimJsonLevelCalcData { growth = 0, param = new float[] { 10, 1, 2, 1, 1 } }, new SimJsonLevelCalcData { growth = 1, param = new float[] { 20, 1, 3, 1, 1 } } };
 			data.levelBaseData.power = data.levelBaseData.critical = data.levelBaseData.hp = data.levelBaseData.attack = data.levelBaseData.defence = calc;
+			data.itemBase = new[] { new SimJsonItemBaseData { id = 10000004, name = "Pot" }, new SimJsonItemBaseData { id = 10000005, name = "Key" } };
 			data.monster = new[] { new SimJsonMonsterBaseData { monsterId = 10000001, name = "Wolf" }, new SimJsonMonsterBaseData { monsterId = 20000001, name = "Boar" } };
 			return server;
 		}
@@ -202,6 +207,71 @@ namespace Game.Tests
 				SimRootRun.until_(() => list()?.boxButton.onClick != null);
 				Assert.Equal(2, sent.Count);
 				Assert.Null(box());
+			}
+		}
+	
+
+		static SimUIGachaFrame frame_(int gachaId)
+		{
+			return UnityEngine.Object.FindObjectsOfType<SimUIGachaFrame>().FirstOrDefault(f => f.gameObject.activeInHierarchy && f.gachaData?.gachaId == gachaId);
+		}
+
+		static void gachaTop_()
+		{
+			Func<SimUIButton> gacha = () => SimRootRun.shown_<SimUIMenuButtons>()?.buttonGacha;
+			SimRootRun.until_(() => gacha()?.onPressOn != null);
+			SimRootRun.tap_(gacha());
+			SimRootRun.until_(() => frame_(101)?.buttonLineup.onClick != null);
+		}
+
+		[Fact]
+		public void TheLineupButtonListsTheGachasContents()
+		{
+			using (server_(new List<(string, Dictionary<string, string>)>()))
+			{
+				gachaTop_();
+				SimRootRun.tap_(frame_(101).buttonLineup);
+				Func<SimUIGachaSoubiList[]> rows = () => UnityEngine.Object.FindObjectsOfType<SimUIGachaSoubiList>().Where(r => r.gameObject.activeInHierarchy).ToArray();
+				SimRootRun.until_(() => rows().Length == 2);
+				List<string> screen = Host.Program.Screen();
+				Assert.Contains("_labelTitle: 1/200", screen);
+				Assert.Contains("_labelAbilityTitle: Tough", screen);
+				Assert.Contains("_labelRateNormal: 15.00%", screen);
+			}
+		}
+
+		[Fact]
+		public void MedalExchangeTradesMedalsAndRefusesWhenShort()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/game/gacha/TradePurchase.do"] = f => { lock (sent) sent.Add(("TradePurchase", f)); return """{"res":0,"msg":"","stat":0}"""; };
+				server.replies["/socialsv/game/Home.do"] = _ => sent.Count == 0 ? home : home.Replace("\"coin\":30", "\"coin\":20");
+				// The top's second tab holds the medal exchange (beside the alchemy, of the same parts).
+				gachaTop_();
+				Func<SimUIButton> tab = () => SimRootRun.shown_<SimUIGachaTab>()?.icons.Single(i => i.lineupId == 2).button;
+				SimRootRun.tap_(tab());
+				Func<SimUIGachaMedalExchange> medals = () => UnityEngine.Object.FindObjectsOfType<SimUIGachaMedalExchange>().FirstOrDefault(m => m.gameObject.activeInHierarchy && m.name.StartsWith("SimGachaMedalExchangeScroll"));
+				// The cell is made and its press handled in one frame; the button hears taps from its first frame on.
+				SimRootRun.until_(() => medals()?.button.onClick != null && medals().button.eventListener.onClick != null);
+				SimRootRun.tap_(medals().button);
+				Func<SimUIMedalExchangeCell[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUIMedalExchangeCell>().Where(c => c.gameObject.activeInHierarchy).OrderBy(c => c.button.buttonNo).ToArray();
+				SimRootRun.until_(() => cells().Length == 2 && cells()[1].button.onClick != null && cells()[1].button.eventListener.onClick != null);
+				Assert.Contains("_labelTitle: Potx2", Host.Program.Screen());
+
+				// The key wants 50 of the 30 medals held: the shortage dialog (deliver, cancel); cancel, nothing sent.
+				SimRootRun.tap_(cells()[1].button);
+				SimRootRun.dialogButton_(2);
+				SimRootRun.until_(() => cells().Length == 2 && cells()[0].button.onClick != null);
+				Assert.Empty(sent);
+
+				// The pots (10) ask; yes trades them, and the home's medals follow.
+				SimRootRun.tap_(cells()[0].button);
+				SimRootRun.yes_();
+				SimRootRun.until_(() => sent.Count == 1);
+				Assert.Equal("11", sent[0].Item2["tradeId"]);
+				SimRootRun.until_(() => SimParamManager.jsonHome.userParam.coin == 20);
 			}
 		}
 	}
