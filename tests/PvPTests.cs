@@ -36,6 +36,16 @@ namespace Game.Tests
 			return server;
 		}
 
+		// The PvP home from the menu, its buttons armed.
+		static SimUIPvpHome pvpHome_()
+		{
+			Func<SimUIButton> pvp = () => shown_<SimUIMenuButtons>()?.buttonPvp;
+			until_(() => pvp()?.onPressOn != null);
+			tap_(pvp());
+			until_(() => shown_<SimUIPvpHome>()?.buttonMatching.onPressOn != null);
+			return shown_<SimUIPvpHome>();
+		}
+
 		[Fact]
 		public void PvPHomeLeadsThroughMatchingAndADeckToTheBattleStart()
 		{
@@ -48,17 +58,14 @@ namespace Game.Tests
 				SimParamManager.AddQuestKind(9001, new SimQuestKind { questType = (int)SimQuestType.Compe });
 
 				// The menu's PvP button opens the PvP home: the season's end and the player's rank from the reply.
-				Func<SimUIButton> pvp = () => shown_<SimUIMenuButtons>()?.buttonPvp;
-				until_(() => pvp()?.onPressOn != null);
-				tap_(pvp());
-				until_(() => shown_<SimUIPvpHome>()?.buttonMatching.onPressOn != null);
+				SimUIPvpHome home = pvpHome_();
 				List<string> screen = Host.Program.Screen();
 				Assert.Contains("_labelRankName: Bronze", screen);
 				Assert.Contains("_labelMaxRankName: Silver", screen);
 				Assert.Contains("_labelRate: 55%", screen);
 
 				// Matching shows the two opponents of the reply; the second one's battle opens the quest detail.
-				tap_(shown_<SimUIPvpHome>().buttonMatching);
+				tap_(home.buttonMatching);
 				until_(() => shown_<SimUIPvpSearch>()?.batteHunter[1]._buttonBattle.onPressOn != null);
 				screen = Host.Program.Screen();
 				Assert.Contains("_labelName: Tora", screen);
@@ -75,6 +82,243 @@ namespace Game.Tests
 				Assert.Equal("bg_arena", SimParamManager.battleParameter.battleData.bgTexture);
 				Assert.True(SimParamManager.battleParameter.isCompe);
 				Assert.Equal(SimCallFrom.Competition, SimParamManager.callOtherScene.callFrom);
+			}
+		}
+
+		// Two monsters bred by the player, known to the base data.
+		static void breedMonsters_()
+		{
+			SimParamManager.jsonGameBaseData.monster = new[] { new SimJsonMonsterBaseData { monsterId = 1310000001, name = "Wolf" }, new SimJsonMonsterBaseData { monsterId = 1320000001, name = "Bear" } };
+			SimParamManager.jsonGameBaseData.breedMonsterBaseData = new[] { new SimJsonBreedMonsterBaseData { monsterId = 1310000001 }, new SimJsonBreedMonsterBaseData { monsterId = 1320000001 } };
+			SimParamManager.jsonGameBaseData.breedMonsterMaxLevelData = new[] { new SimJsonBreedMonsterMaxLevelData { levelMax = 20 } };
+		}
+		const string breeds = """
+			{"res":0,"msg":"","stat":0,"breedData":[{"id":1310000001,"level":5,"name":"Fang"},{"id":1320000001,"level":7,"name":"Paw"}]}
+			""";
+
+		[Fact]
+		public void FormationSlotTakesABredMonsterChosenFromTheList()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			// Two slots of the formation: the first holds the wolf, the second is empty; the change puts the bear there.
+			const string formation = """
+				{"res":0,"msg":"","stat":0,"formation":[{"position":0,"positionOrder":1,"monsterId":1310000001},{"position":1,"positionOrder":1,"monsterId":0}],
+					"monster":[{"wave":1,"num":1,"limit":2},{"wave":2,"num":0,"limit":2}],
+					"equipBonus":[{"iconId":1,"title":"Sword","text":"Swords hit harder","rate":"+10%"},{"iconId":2,"title":"Bow","text":"Bows hit harder","rate":"+5%"}],
+					"monsterBonus":[{"iconId":3,"title":"Beast","text":"Beasts last longer","rate":"+20%"}]}
+				""";
+			const string changed = """
+				{"res":0,"msg":"","stat":0,"formation":[{"position":0,"positionOrder":1,"monsterId":1310000001},{"position":1,"positionOrder":1,"monsterId":1320000001}]}
+				""";
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "pvp/PvPHome.do", pvpHome }, { "pvp/PvPFormationList.do", formation }, { "breed/GetBreedMonsterData.do", breeds }, { "pvp/PvPChangeFormation.do", changed } }))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				breedMonsters_();
+				tap_(pvpHome_().buttonFormation);
+
+				// The formation shows its two slots, the first with the wolf's nickname; the empty one opens the list of bred monsters.
+				Func<SimUIPvPMonsterCell[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUIPvPMonsterCell>();
+				until_(() => cells().Length == 2 && cells()[1].button.onClick != null);
+				Assert.Contains("_labelNickName: Fang", Host.Program.Screen());
+				UICamera.Click(cells().First(c => c.formation.position == 1).button.eventListener.gameObject);
+				Func<SimUICommonIcon> bear = () => UnityEngine.Object.FindObjectsOfType<SimUICommonIcon>().FirstOrDefault(i => i.breedData?.id == 1320000001 && i.button?.onClick != null);
+				until_(() => bear() != null && shown_<SimUIIconGalleryBreed>().onClick != null);
+				UICamera.Click(bear().button.eventListener.gameObject);
+
+				// The change is sent for that slot, and the formation comes back with the bear in it.
+				until_(() => cells().Length == 2 && Host.Program.Screen().Contains("_labelNickName: Paw"));
+				(string path, Dictionary<string, string> change) = sent.Last();
+				Assert.Equal(("pvp/PvPChangeFormation.do", "1320000001", "1", "1"), (path, change["monsterId"], change["position"], change["positionOrder"]));
+
+				// The bonus button shows the reply's gear bonuses.
+				Func<SimUIButton> bonus = () => UnityEngine.Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimMenuSubFormation") && b.onPressOn != null);
+				until_(() => bonus() != null);
+				tap_(bonus());
+				until_(() => UnityEngine.Object.FindObjectsOfType<SimUIGvgBonusCell>().Length == 2);
+				Assert.Contains("_labelBonus: +10%", Host.Program.Screen());
+				Assert.Contains("_labelName: Bow", Host.Program.Screen());
+			}
+		}
+
+		[Fact]
+		public void ResultLogListsAttacksAndDefencesAndADefenceShowsItsWaves()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			const string records = """
+				{"res":0,"msg":"","stat":0,"attackNum":2,"attackWin":1,"defenseNum":2,"defenseWin":1,
+					"attackRecord":[{"id":61,"title":"Arena","rivalName":"Gai","badge":12,"rivalRank":2,"time":1700000000,"result":"WIN"},{"id":62,"title":"Arena","rivalName":"Tora","badge":0,"rivalRank":3,"time":1700100000,"result":"LOSE"}],
+					"defenseRecord":[{"id":71,"title":"Arena","rivalName":"Mio","rate":"30%","rivalRank":2,"time":1700200000,"result":"WIN"},{"id":72,"title":"Arena","rivalName":"Sou","rate":"80%","rivalRank":3,"time":1700300000,"result":"LOSE"}]}
+				""";
+			const string detail = """
+				{"res":0,"msg":"","stat":0,"detail":{"title":"Arena","result":"LOSE","myRank":2,"rivalName":"Sou","rivalRank":3,"time":1700300000},
+					"wave":[{"position":0,"monsterId":1310000001,"monsterLevel":10,"clearTime":42000,"isClear":true},{"position":1,"monsterId":1320000001,"monsterLevel":12,"clearTime":0,"isClear":false}]}
+				""";
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "pvp/PvPHome.do", pvpHome }, { "pvp/PvPRecord.do", records }, { "pvp/PvPRecordDetail.do", detail } }))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				breedMonsters_();
+				tap_(pvpHome_().buttonResultLog);
+
+				// The attacks first; the defence tab lists the defences, and one of them opens its waves.
+				Func<SimUIPvPResultLogCell[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUIPvPResultLogCell>().Where(c => c.gameObject.activeInHierarchy).ToArray();
+				until_(() => cells().Length == 2 && cells()[1].button.onClick != null);
+				Assert.Equal(new[] { "Gai", "Tora" }, cells().Select(c => c.GetComponentsInChildren<UILabel>().First(l => l.name == "_labelRivalName").text).OrderBy(n => n));
+				tap_(shown_<SimUIPvPTab2>().tabButton[1].button);
+				until_(() => cells().Any(c => c.recordId == 72) && cells()[1].button.onClick != null);
+				Assert.Equal(new long[] { 71, 72 }, cells().Select(c => c.recordId).OrderBy(n => n));
+				UICamera.Click(cells().First(c => c.recordId == 72).button.eventListener.gameObject);
+				until_(() => Host.Program.Screen().Contains("_labelMonsterName: Bear"));
+				Assert.Contains("_labelRivalName: Sou", Host.Program.Screen());
+				Assert.Contains("_labelMonsterName: Wolf", Host.Program.Screen());
+				(string path, Dictionary<string, string> asked) = sent.Last();
+				Assert.Equal(("pvp/PvPRecordDetail.do", "72", "1"), (path, asked["id"], asked["type"]));
+			}
+		}
+
+		[Fact]
+		public void RankingShowsTheFirstAndTheRowsOfEachRound()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			const string ranking = """
+				{"res":0,"msg":"","stat":0,"first":{"userId":50,"name":"Top"},"firstScore":900,"playerScore":300,"playerRank":12,
+					"ranking":[{"userId":51,"name":"Gai","rank":2,"score":800},{"userId":52,"name":"Tora","rank":3,"score":700}]}
+				""";
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "pvp/PvPHome.do", pvpHome }, { "pvp/PvPRanking.do", ranking } }))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				tap_(pvpHome_().buttonRanking);
+				Func<SimUIPvpRankingCell[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUIPvpRankingCell>().Where(c => c.gameObject.activeInHierarchy).ToArray();
+				until_(() => shown_<SimUIPvpRankingTab>()?.buttonLast.onPressOn != null);
+				Assert.Equal(new[] { "Gai", "Top", "Tora" }, cells().Select(c => c.GetComponentsInChildren<UILabel>().First(l => l.name == "_labelName").text).OrderBy(n => n));
+				Assert.Equal("0", sent.Last().Item2["round"]);
+
+				// The last round's tab asks again for that round.
+				tap_(shown_<SimUIPvpRankingTab>().buttonLast);
+				until_(() => sent.Count == 3 && shown_<SimUIPvpRankingTab>().buttonNow.onPressOn != null);
+				Assert.Equal("1", sent.Last().Item2["round"]);
+			}
+		}
+
+		[Fact]
+		public void RewardDialogListsTheRankRewardsThenTheRivalRewards()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			string home = pvpHome.Replace("\"pvpData\"", """
+				"rankReward":[{"title":"Rank 1","detail":"Gold x3","iconId":10000001},{"title":"Rank 2","detail":"Gold x2","iconId":10000001}],
+				"rivalReward":[{"title":"Beat 5","detail":"Gem x1","iconId":10000002},{"title":"Beat 10","detail":"Gem x2","iconId":10000002}],
+				"pvpData"
+				""");
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "pvp/PvPHome.do", home } }))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				tap_(pvpHome_().buttonRewardRank);
+				Func<string[]> titles = () => UnityEngine.Object.FindObjectsOfType<SimUIGvgRewardCell>().Select(c => c.GetComponentsInChildren<UILabel>().First(l => l.name == "_labelName").text).OrderBy(n => n).ToArray();
+				until_(() => shown_<SimUIGvgBonusDialogWindow>()?.buttonOk.onPressOn != null);
+				Assert.Equal(new[] { "Rank 1", "Rank 2" }, titles());
+				tap_(shown_<SimUIGvgBonusDialogWindow>().buttonTab[1].button);
+				until_(() => titles().Contains("Beat 5"));
+				Assert.Equal(new[] { "Beat 10", "Beat 5" }, titles());
+			}
+		}
+
+		[Fact]
+		public void PvPResultShowsTheWavesClearedThenTheBadgesAndRank()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			const string result = """
+				{"res":0,"msg":"","stat":0,"questResult":{"questId":9001,"wave":1,"rivalQuestData":{"getPoint":[30,20,10],"clearTime":[60000,90000,120000]},
+					"rivalRateBadge":4,"myRateBadge":2,"getBadge":25,"totalBadge":140,"nowBadge":95,"rank":3,"nextPoint":15}}
+				""";
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "result/PvPResultQuestBattle.do", result } }))
+			{
+				startSimRoot_(0, SimCallFrom.Competition);
+				SimParamManager.jsonGameBaseData.hunterRank = new[] { new SimJsonHunterRankBaseData { hunterRankId = 2, name = "Bronze" }, new SimJsonHunterRankBaseData { hunterRankId = 3, name = "Silver", rankNum = 3 } };
+				breedMonsters_();
+				// As the PvP battle leaves things: its parameter (two waves) and its result.
+				SimParamManager.battleParameter = new SimBattleParameter { isCompe = true, questName = "Arena", battleData = new SimJsonBattleParameterData { questId = 9001, bgTexture = "bg_arena",
+					battleMonsterSet = new[] { new SimJsonBattleMonsterSet { monster = new[] { new SimJsonBattleMonsterData { monsterId = 1310000001, level = 10 } } }, new SimJsonBattleMonsterSet { monster = new[] { new SimJsonBattleMonsterData { monsterId = 1320000001, level = 12 } } } } } };
+				SimParamManager.soloBattleResult = new SimSoloBattleResult { isWin = true, clearTime = 75000 };
+
+				until_(() => Host.Program.Screen().Contains("_labelWord: Lv 12"));
+				Assert.Equal(("result/PvPResultQuestBattle.do", "1", "75000"), (sent[0].Item1, sent[0].Item2["result"], sent[0].Item2["clearTime"]));
+				List<string> screen = Host.Program.Screen();
+				Assert.Contains("_labelClear: 1/2", screen);
+				Assert.Contains("monsterName: Wolf", screen);
+				Assert.Contains("monsterName: Bear", screen);
+				// A touch goes on to the badges won against the rival's times and the rank reached; the next, home.
+				touchUntil_(() => Host.Program.Screen().Contains("_labelGetBadge: 25"));
+				screen = Host.Program.Screen();
+				Assert.Contains("_labelGetBadge: 25", screen);
+				Assert.Contains("_labelTime: 01:30:00", screen);
+				Assert.Contains("_labelRank: 3", screen);
+				touchUntil_(() => server.asked.Contains("/socialsv/game/Home.do"));
+			}
+		}
+
+		// The home's reply with a result to show before the home (startTime set: the result has not been seen).
+		static GameServer.Server homeWith_(string result)
+		{
+			GameServer.Server server = server_(new List<(string, Dictionary<string, string>)>(), new Dictionary<string, string>());
+			server.replies["/socialsv/game/Home.do"] = _ => home.Replace("\"userParam\"", result + ",\"userParam\"");
+			return server;
+		}
+
+		// Each item dialog shown is closed with its OK, until the home's menu is back.
+		static void closeItemDialogs_(int count)
+		{
+			for (int i = 0; i < count; i++)
+			{
+				Func<SimUIButton> ok = () => shown_<SimUIItemMultiGetWindow>()?.button;
+				until_(() => ok()?.onPressOn != null);
+				tap_(ok());
+				until_(() => ok()?.onPressOn == null);
+			}
+			until_(() => shown_<SimUIMenuButtons>()?.buttonPvp.onPressOn != null);
+		}
+
+		[Fact]
+		public void GvGResultOfTheHomeShowsTheScoresThenGivesItsRewards()
+		{
+			using (GameServer.Server server = homeWith_("""
+				"gvgResultData":{"isWin":true,"title":"Dragon Arena","startTime":1800000000,"guildName":"Blue","rivalName":"Red","guildScore":5200,"rivalScore":4100,
+					"rankPointGain":-12,"rankPoint":300,"guildPointRate":1.5,"guildPoint":80,"playerScore":900,"playerPointRate":2,"playerPoint":30,
+					"reward":[{"title":"Win","reward":{"iconId":10000001,"text":"Gold x2","reward":[{"itemId":10000001,"num":2}]}},
+						{"title":"Score","reward":{"iconId":10000002,"text":"Potion x1","reward":[{"itemId":10000002,"num":1}]}}]}
+				"""))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				// The cut-in, then the scores counted up, then (a touch) the points and the two rewards.
+				until_(() => Host.Program.Screen().Contains("_labelMyGuildScore: 5200"));
+				List<string> screen = Host.Program.Screen();
+				Assert.Contains("_labelRivalGuildScore: 4100", screen);
+				Assert.Contains("_labelRankPointGain: －12", screen);
+				Assert.Contains("_labelGuildPointRate: ×1.5", screen);
+				Assert.Contains("labelTitle: Score", screen);
+				touchUntil_(() => shown_<SimUIItemMultiGetWindow>() != null);
+				closeItemDialogs_(2);
+				Assert.Null(SimParamManager.gvgResultData);
+			}
+		}
+
+		[Fact]
+		public void ContestResultOfTheHomeShowsTheScoreAndRankThenGivesItsReward()
+		{
+			using (GameServer.Server server = homeWith_("""
+				"contestResult":{"title":"Spring Contest","startTime":1800000000,"endTime":1800600000,"score":4200,"ranking":4,
+					"reward":{"title":"Top 10","iconId":10000001,"reward":[{"itemId":10000001,"num":2},{"itemId":10000002,"num":1}]}}
+				"""))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				SimParamManager.jsonGameBaseData.itemBase = new[] { new SimJsonItemBaseData { id = 10000001, name = "Gold" }, new SimJsonItemBaseData { id = 10000002, name = "Potion" } };
+				// The cut-in, then the score, the rank and the reward list; closing it (its button listens from its first frame on) gives the reward.
+				Func<SimUIPVPResultCutIn02Contest> result = () => shown_<SimUIPVPResultCutIn02Contest>();
+				until_(() => result() != null && Host.Program.Screen().Any(l => l.StartsWith("_labelReward: ")));
+				List<string> screen = Host.Program.Screen();
+				Assert.Contains("_labelReward: Top 10", screen);
+				Assert.Contains(screen, l => l.StartsWith("_labelRewardList: Gold") && l.Contains("Potion"));
+				until_(() => { if (result() != null) tap_(result().GetComponentsInChildren<SimUIButton>().First(b => b.name == "_buttonClose")); return result() == null; });
+				closeItemDialogs_(1);
+				Assert.Null(SimParamManager.contestResultData);
 			}
 		}
 	}
