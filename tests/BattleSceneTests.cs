@@ -54,12 +54,15 @@ namespace Game.Tests
 				monster = new[] { new SimJsonMonsterBaseData { monsterId = 1, name = "wolf" }, new SimJsonMonsterBaseData { monsterId = 2, name = "boar" } },
 				gearBase = new[]
 				{
-					new SimJsonGearBaseData { id = 1, type = 111, rarity = 3, gearBurstId = 1 }, new SimJsonGearBaseData { id = 2, type = 2, rarity = 3, gearBurstId = 1 },
-					new SimJsonGearBaseData { id = 3, type = 3, rarity = 3, gearBurstId = 1 }, new SimJsonGearBaseData { id = 4, type = 4, rarity = 3, gearBurstId = 1 },
+					new SimJsonGearBaseData { id = 1, type = 111, rarity = 3, gearBurstId = 1, monsterId = 1 }, new SimJsonGearBaseData { id = 2, type = 2, rarity = 3, gearBurstId = 1, monsterId = 1 },
+					new SimJsonGearBaseData { id = 3, type = 3, rarity = 3, gearBurstId = 1, monsterId = 1 }, new SimJsonGearBaseData { id = 4, type = 4, rarity = 3, gearBurstId = 1, monsterId = 1 },
 					new SimJsonGearBaseData { id = 5, type = 112, rarity = 3, gearBurstId = 1 },
 				},
 				tipsBaseData = new[] { new SimJsonTipsBaseData { timing = 1, title = "Tip", text = "Guard" }, new SimJsonTipsBaseData { timing = 1, title = "Tip", text = "Combo" },
 					new SimJsonTipsBaseData { timing = 2, title = "Tip", text = "Poison" }, new SimJsonTipsBaseData { timing = 2, title = "Tip", text = "Gear" } },
+				// The wolf's core: a set of the four gear made from it holds its monster burst (effect type 3).
+				abilityMoncoreBase = new[] { new SimJsonAbilityMoncoreBaseData { monsterId = 1, effect_type = 3, effect_id = 2, level_max = 10, level_curve = 1, damage_max_min = 1000, damage_max_max = 9999 },
+					new SimJsonAbilityMoncoreBaseData { monsterId = 2, effect_type = 3, effect_id = 2, level_max = 10, level_curve = 1 } },
 				gearBurstBase = new[] { new SimJsonGearBurstBaseData { id = 1, capacity = 1000, damageExp = 300, damageMax = 99999 }, new SimJsonGearBurstBaseData { id = 2, capacity = 1000 } },
 			};
 			SimParamManager.battleParameter = new SimBattleParameter
@@ -164,9 +167,11 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void DebugMenuOnThreeFingersActsOnTheBattleAndAFullGaugeFiresTheGearBurst()
+		public void DebugMenuOnThreeFingersActsOnTheBattleAndFullGaugesFireTheBursts()
 		{
-			BattleMaster master = StartBattle(BattleText);
+			// My gear, each a core of the wolf.
+			string cores = ",\"moncoreWeapon\":[{\"id\":1,\"moncoreLevel\":1}],\"moncoreHelmet\":[{\"id\":2,\"moncoreLevel\":1}],\"moncoreArmor\":[{\"id\":3,\"moncoreLevel\":1}],\"moncoreGauntlet\":[{\"id\":4,\"moncoreLevel\":1}]}";
+			BattleMaster master = StartBattle(BattleText.Replace(Hunter(1), Hunter(1).Remove(Hunter(1).Length - 1) + cores));
 			var wolf = (Monster)master.GetBattler(4);
 			Assert.False(SysDebugDisplayManager.show);
 			// Three fingers on the screen show the debug display, with the menu's top window.
@@ -200,6 +205,10 @@ namespace Game.Tests
 			Run(master, 300, () => me.Status.IsMaxBurstGauge(GearType.Helmet), () => Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2));
 			Run(master, 90, () => bursts[(int)GearType.Helmet] > 0, () => { if (frame++ % 10 == 0) UICamera.Click(Listener(RpgIfButtonType.GearBurst, 1)); });
 			Assert.Equal(1, bursts[(int)GearType.Helmet]);
+			// The wolf's core gives my monster burst; the same hits filled its gauge, and its button fires it (the gauge spent).
+			Assert.True(me.Status.IsMaxMonsterBurstGauge());
+			Run(master, 150, () => me.Status.GetMonsterBurstGauge() == 0, () => { if (frame++ % 10 == 0) UICamera.Click(Listener(RpgIfButtonType.MonsterBurst, 1)); });
+			Assert.Equal(0, me.Status.GetMonsterBurstGauge());
 		}
 
 		// A button of the dialog on screen, clicked.
