@@ -57,12 +57,12 @@ namespace Game.Tests
 			// The drawn gear with its level table and the monster it is made from.
 			SimJsonGameBaseData data = SimParamManager.jsonGameBaseData;
 			data.gearBase = data.gearBase.Concat(new[] {
-				new SimJsonGearBaseData { id = 1110000001, type = 111, rarity = 4, monsterId = 10000001, awake = new[] { new SimJsonGearAwakeBaseData { abilityName = "Keen" } } },
-				new SimJsonGearBaseData { id = 1120000001, type = 112, rarity = 3, monsterId = 20000001, awake = new[] { new SimJsonGearAwakeBaseData { abilityName = "Tough" } } } }).ToArray();
+				new SimJsonGearBaseData { id = 1110000001, type = 111, rarity = 4, monsterId = 1300000001, awake = new[] { new SimJsonGearAwakeBaseData { abilityName = "Keen" } } },
+				new SimJsonGearBaseData { id = 1120000001, type = 112, rarity = 3, monsterId = 1300000002, awake = new[] { new SimJsonGearAwakeBaseData { abilityName = "Tough" } } } }).ToArray();
 			var calc = new[] { new SimJsonLevelCalcData { growth = 0, param = new float[] { 10, 1, 2, 1, 1 } }, new SimJsonLevelCalcData { growth = 1, param = new float[] { 20, 1, 3, 1, 1 } } };
 			data.levelBaseData.power = data.levelBaseData.critical = data.levelBaseData.hp = data.levelBaseData.attack = data.levelBaseData.defence = calc;
 			data.itemBase = new[] { new SimJsonItemBaseData { id = 10000004, name = "Pot" }, new SimJsonItemBaseData { id = 10000005, name = "Key" } };
-			data.monster = new[] { new SimJsonMonsterBaseData { monsterId = 10000001, name = "Wolf" }, new SimJsonMonsterBaseData { monsterId = 20000001, name = "Boar" } };
+			data.monster = new[] { new SimJsonMonsterBaseData { monsterId = 1300000001, name = "Wolf" }, new SimJsonMonsterBaseData { monsterId = 1300000002, name = "Boar" } };
 			return server;
 		}
 
@@ -272,6 +272,30 @@ namespace Game.Tests
 				SimRootRun.until_(() => sent.Count == 1);
 				Assert.Equal("11", sent[0].Item2["tradeId"]);
 				SimRootRun.until_(() => SimParamManager.jsonHome.userParam.coin == 20);
+			}
+		}
+	
+
+		[Fact]
+		public void TheGachaQuestTopOpensAMonstersQuests()
+		{
+			using (GameServer.Server server = server_(new List<(string, Dictionary<string, string>)>()))
+			{
+				// The wolf's one quest, the boar's two; the boar's difficulties as the quest data list gives them.
+				server.replies["/socialsv/game/quest/GachaQuestList.do"] = _ => """
+					{"res":0,"msg":"","stat":0,"questData":[{"monsterId":1300000001,"questData":[{"questId":101}]},{"monsterId":1300000002,"questData":[{"questId":102},{"questId":103}]}]}
+					""";
+				server.replies["/socialsv/game/quest/QuestDataList.do"] = _ => """{"res":0,"msg":"","stat":0,"quest":[{"questId":102,"stamina":5},{"questId":103,"stamina":10}]}""";
+				Func<SimUIButton> gachaQuests = () => SimRootRun.shown_<SimUIMainHomeQuest>()?.buttonInfos.First(b => b._type == SimQuestType.Gacha)._button;
+				SimRootRun.until_(() => gachaQuests()?.onPressOn != null);
+				SimRootRun.tap_(gachaQuests());
+				// The top's monster icons (data index 1: the boar), once the window takes presses.
+				Func<int, SimUICommonIcon> icon = index => SimRootRun.shown_<SimUIIconGalleryMonster>()?.FindIcon(index);
+				SimRootRun.until_(() => SimRootRun.shown_<SimUIIconGalleryMonster>()?.onClick != null && icon(1)?.button.eventListener.onClick != null);
+				SimRootRun.tap_(icon(1).button);
+				SimRootRun.until_(() => Host.Program.Screen().Contains("_labelStamina: 10"));
+				Assert.Contains("_labelStamina: 5", Host.Program.Screen());
+				Assert.Contains("/socialsv/game/quest/QuestDataList.do", server.asked);
 			}
 		}
 	}
