@@ -195,6 +195,30 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void RegionQuestsNeedALocationThatTheDesktopRefuses()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				DRAROTEC.SysGlobalSaveData.SetInt("LocationConfirm", 0);
+
+				// Asked once to allow the location; the desktop's plug-in refuses it, and the error offers cancel, retry
+				// and help. Retried, it is refused again; cancelled, the home stays and no region quest is asked.
+				homeQuestButton_(SimQuestType.Region);
+				dialogButton_(1);
+				Func<int> buttons = () => shown_<SimUIMessageDialog>()?.GetComponentsInChildren<SimUIButton>().Count(b => b.onPressOn != null) ?? 0;
+				until_(() => buttons() == 3);
+				dialogButton_(2);
+				until_(() => buttons() == 0);
+				until_(() => buttons() == 3);
+				dialogButton_(1);
+				until_(() => buttons() == 0 && shown_<SimUIMainHomeQuest>()?.buttonInfos.First(b => b._type == SimQuestType.Region)._button.onPressOn != null);
+				Assert.DoesNotContain("/socialsv/game/quest/RegionQuestList.do", server.asked);
+			}
+		}
+
+		[Fact]
 		public void SupportItemChosenReplacesTheActiveOneAfterAsking()
 		{
 			var sent = new List<Dictionary<string, string>>();
