@@ -46,6 +46,12 @@ namespace Game.Tests
 				{"goods_id":2,"category":1,"title":"Box key","text":"Opens a box","price":80,"limit":0,"start":0,"end":0,"item_list":[{"id":10000005,"val":1,"type":"item"}]}]}
 			""";
 
+		// The box (goods 1000) costs 10 a time, stamina (goods 2000) 45; the box may grow to 100.
+		const string boxAndStamina = """
+			{"res":0,"msg":"","stat":0,"extendMax":100,"list":[
+				{"goods_id":1000,"category":1,"title":"Box","price":10,"item_list":[]},{"goods_id":2000,"category":1,"title":"Stamina","price":45,"item_list":[]}]}
+			""";
+
 		static GameServer.Server server_(List<(string, Dictionary<string, string>)> sent)
 		{
 			var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting());
@@ -160,11 +166,8 @@ namespace Game.Tests
 			var sent = new List<(string, Dictionary<string, string>)>();
 			using (GameServer.Server server = server_(sent))
 			{
-				// The box (goods 1000) costs 10 a time, stamina (goods 2000) 45; 50 gear held, a box of 0 that may grow to 100.
-				server.replies["/socialsv/shop/ShopList.do"] = _ => """
-					{"res":0,"msg":"","stat":0,"extendMax":100,"list":[
-						{"goods_id":1000,"category":1,"title":"Box","price":10,"item_list":[]},{"goods_id":2000,"category":1,"title":"Stamina","price":45,"item_list":[]}]}
-					""";
+				// 50 gear held, a box of 0.
+				server.replies["/socialsv/shop/ShopList.do"] = _ => boxAndStamina;
 				server.replies["/socialsv/shop/ShopBuy.do"] = f => { lock (sent) sent.Add(("ShopBuy", f)); return """{"res":0,"msg":"","stat":0,"new_val":40,"effect_msg":"done"}"""; };
 				goodsTab_();
 				Func<SimUIItemList> list = () => SimRootRun.shown_<SimUIItemList>();
@@ -296,6 +299,26 @@ namespace Game.Tests
 				SimRootRun.until_(() => Host.Program.Screen().Contains("_labelStamina: 10"));
 				Assert.Contains("_labelStamina: 5", Host.Program.Screen());
 				Assert.Contains("/socialsv/game/quest/QuestDataList.do", server.asked);
+			}
+		}
+	
+
+		[Fact]
+		public void AStaminaPurchaseTheServerRefusesShowsItsMessageAndSpendsNothing()
+		{
+			using (GameServer.Server server = server_(new List<(string, Dictionary<string, string>)>()))
+			{
+				server.replies["/socialsv/shop/ShopList.do"] = _ => boxAndStamina;
+				server.replies["/socialsv/shop/ShopBuy.do"] = _ => """{"res":1301,"msg":"Sold out","stat":0}""";
+				goodsTab_();
+				Func<SimUIItemList> list = () => SimRootRun.shown_<SimUIItemList>();
+				SimRootRun.until_(() => list()?.staminaButton.onClick != null && list().staminaButton.eventListener.onClick != null);
+				SimRootRun.tap_(list().staminaButton);
+				SimRootRun.yes_();
+				SimRootRun.until_(() => string.Join("\n", Host.Program.Screen()).Contains("Sold out"));
+				SimRootRun.dialogButton_(1);
+				SimRootRun.until_(() => list()?.staminaButton.onClick != null);
+				Assert.Equal((50, 30), (SimParamManager.jsonHome.userParam.cp, SimParamManager.jsonHome.userParam.stamina));
 			}
 		}
 	}
