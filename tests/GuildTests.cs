@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Simulation;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.SimRootRun;
+
+namespace Game.Tests
+{
+	// The guild, from the home's menu of SimRoot as the title leaves it.
+	[Collection("player")]
+	public class GuildTests
+	{
+		const string noGuild = """{"res":0,"msg":"","stat":0,"guild":{"id":0},"gvgOpen":{},"gvgClose":{}}""";
+		const string wolves = """{"res":0,"msg":"","stat":0,"myPosition":1,"guild":{"id":5,"name":"Wolves","level":1,"memberNum":1,"activeTime":2,"activity":12,"admission":22,"comment":"Hunt together","memberMax":20,"leader":{"userId":7,"name":"Rin"}},"gvgOpen":{},"gvgClose":{}}""";
+
+		// SimRoot with a player of that much gold, the guild base data (its fee, two rows of each setting), the guild's replies.
+		static void start_(GameServer.Server server, int gold, Func<Dictionary<string, string>, string> create)
+		{
+			bool made = false;
+			server.replies["/socialsv/game/Home.do"] = _ => home.Replace("\"exp\":150", "\"exp\":150,\"gold\":" + gold);
+			server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
+			server.replies["/socialsv/game/guild/GuildHome.do"] = _ => made ? wolves : noGuild;
+			server.replies["/socialsv/game/guild/GuildCreate.do"] = f => { string reply = create(f); made |= reply.Contains("\"res\":0"); return reply; };
+			startSimRoot_(0, SimCallFrom.Title);
+			Func<int, string, SimJsonGuildCategoryBaseData> row = (id, text) => new SimJsonGuildCategoryBaseData { id = id, text = text };
+			SimParamManager.jsonGameBaseData.guildBase = new SimJsonGuildBaseData
+			{
+				gold = 1000,
+				activeTime = new[] { row(1, "Night"), row(2, "Day") },
+				activity = new[] { row(11, "Casual"), row(12, "Hard") },
+				admission = new[] { row(21, "Free"), row(22, "Approval") },
+			};
+			// The guild button of the menu leads to the guild's info (no guild yet), and its make button to the make window.
+			until_(() => shown_<SimUIMenuButtons>()?.buttonGuild.onPressOn != null);
+			tap_(shown_<SimUIMenuButtons>().buttonGuild);
+			until_(() => shown_<SimUIGuildNotBelong>()?.buttonMake.onPressOn != null);
+			tap_(shown_<SimUIGuildNotBelong>().buttonMake);
+			until_(() => shown_<SimUIGuildMake>()?.buttonMake.onPressOn != null);
+		}
+
+		[Fact]
+		public void GuildMadeOpensItsHome()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				start_(server, 1500, f => { lock (sent) sent.Add(f); return """{"res":0,"msg":"","stat":0}"""; });
+				Assert.Contains("_labelActiveTime: Night", Host.Program.Screen());
+				shown_<SimUIGuildMake>().inputName.value = "Wolves";
+				tap_(shown_<SimUIGuildMake>().buttonMake);
+				yes_();
+				until_(() => sent.Count == 1);
+				dialogButton_(1);
+				Assert.Equal(("Wolves", "1", "11", "21"), (sent[0]["name"], sent[0]["activeTime"], sent[0]["activity"], sent[0]["admission"]));
+
+				// The fee is paid, and the new guild's home shows the reply's guild.
+				until_(() => shown_<SimUIGuildHomeTitle>() != null);
+				List<string> screen = Host.Program.Screen();
+				Assert.Contains("_labelName: Wolves", screen);
+				Assert.Contains("_labelLeader: Rin", screen);
+				Assert.Contains("_labelResourceGold: 500", screen);
+			}
+		}
+
+		[Fact]
+		public void GuildMakeRefused()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				// Without the fee, the notice is shown and nothing is sent.
+				start_(server, 900, f => { lock (sent) sent.Add(f); return f["name"] == "" ? """{"res":1,"msg":"Name required","stat":0}""" : """{"res":0,"msg":"","stat":0}"""; });
+				tap_(shown_<SimUIGuildMake>().buttonMake);
+				dialogButton_(1);
+				until_(() => shown_<SimUIGuildMake>().buttonMake.onPressOn != null);
+				Assert.Empty(sent);
+
+				// With it, an empty name is sent and the server's refusal is shown; the make window stays.
+				SimParamManager.jsonHome.userParam.gold = 1500;
+				tap_(shown_<SimUIGuildMake>().buttonMake);
+				yes_();
+				until_(() => sent.Count == 1 && Host.Program.Screen().Any(line => line.Contains("Name required")));
+				dialogButton_(1);
+				until_(() => shown_<SimUIGuildMake>().buttonMake.onPressOn != null);
+				Assert.Null(shown_<SimUIGuildHomeTitle>());
+				Assert.Equal(1500, SimParamManager.jsonHome.userParam.gold);
+			}
+		}
+	}
+}
