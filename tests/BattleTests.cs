@@ -29,7 +29,8 @@ namespace Game.Tests
 
 		void setUp_()
 		{
-			Host.Scenes.Register();
+			// Nothing of an earlier test's scenes runs beside the battle.
+			SimRootRun.clearScenes_();
 			// The battle scene's singletons, as its table lists them (but the debug flags, which only a debug menu fills).
 			foreach (string singleton in new[] { "DRAROTEC.SysResidentManager", "DRAROTEC.SysCommandManager", "DRAROTEC.SysThreadPool",
 				"DRAROTEC.SysUIRoot", "DRAROTEC.SysUIPanelManager", "DRAROTEC.SysTextData", "DRAROTEC.SysDebugDisplayManager", "Simulation.SimParamManager",

@@ -15,14 +15,13 @@ namespace Game.Tests
 		const string noGuild = """{"res":0,"msg":"","stat":0,"guild":{"id":0},"gvgOpen":{},"gvgClose":{}}""";
 		const string wolves = """{"res":0,"msg":"","stat":0,"myPosition":1,"guild":{"id":5,"name":"Wolves","level":1,"memberNum":1,"activeTime":2,"activity":12,"admission":22,"comment":"Hunt together","memberMax":20,"leader":{"userId":7,"name":"Rin"}},"gvgOpen":{},"gvgClose":{}}""";
 
-		// SimRoot with a player of that much gold, the guild base data (its fee, two rows of each setting), the guild's replies.
-		static void start_(GameServer.Server server, int gold, Func<Dictionary<string, string>, string> create)
+		// SimRoot with a player of that much gold, the guild base data (its fee, two rows of each setting), the guild's home
+		// (the guild of the player once a member); the guild button of the menu leads to the guild's info (no guild yet).
+		static void start_(GameServer.Server server, int gold, Func<bool> member)
 		{
-			bool made = false;
 			server.replies["/socialsv/game/Home.do"] = _ => home.Replace("\"exp\":150", "\"exp\":150,\"gold\":" + gold);
 			server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
-			server.replies["/socialsv/game/guild/GuildHome.do"] = _ => made ? wolves : noGuild;
-			server.replies["/socialsv/game/guild/GuildCreate.do"] = f => { string reply = create(f); made |= reply.Contains("\"res\":0"); return reply; };
+			server.replies["/socialsv/game/guild/GuildHome.do"] = _ => member() ? wolves : noGuild;
 			startSimRoot_(0, SimCallFrom.Title);
 			Func<int, string, SimJsonGuildCategoryBaseData> row = (id, text) => new SimJsonGuildCategoryBaseData { id = id, text = text };
 			SimParamManager.jsonGameBaseData.guildBase = new SimJsonGuildBaseData
@@ -31,11 +30,19 @@ namespace Game.Tests
 				activeTime = new[] { row(1, "Night"), row(2, "Day") },
 				activity = new[] { row(11, "Casual"), row(12, "Hard") },
 				admission = new[] { row(21, "Free"), row(22, "Approval") },
+				levelBase = new[] { new SimJsonGuildLevelBaseData { level = 1, icon = 1 }, new SimJsonGuildLevelBaseData { level = 2, icon = 2 }, new SimJsonGuildLevelBaseData { level = 3, icon = 3 } },
 			};
-			// The guild button of the menu leads to the guild's info (no guild yet), and its make button to the make window.
 			until_(() => shown_<SimUIMenuButtons>()?.buttonGuild.onPressOn != null);
 			tap_(shown_<SimUIMenuButtons>().buttonGuild);
 			until_(() => shown_<SimUIGuildNotBelong>()?.buttonMake.onPressOn != null);
+		}
+
+		// The guild's info, its make button to the make window.
+		static void make_(GameServer.Server server, int gold, Func<Dictionary<string, string>, string> create)
+		{
+			bool made = false;
+			server.replies["/socialsv/game/guild/GuildCreate.do"] = f => { string reply = create(f); made |= reply.Contains("\"res\":0"); return reply; };
+			start_(server, gold, () => made);
 			tap_(shown_<SimUIGuildNotBelong>().buttonMake);
 			until_(() => shown_<SimUIGuildMake>()?.buttonMake.onPressOn != null);
 		}
@@ -46,7 +53,7 @@ namespace Game.Tests
 			var sent = new List<Dictionary<string, string>>();
 			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
 			{
-				start_(server, 1500, f => { lock (sent) sent.Add(f); return """{"res":0,"msg":"","stat":0}"""; });
+				make_(server, 1500, f => { lock (sent) sent.Add(f); return """{"res":0,"msg":"","stat":0}"""; });
 				Assert.Contains("_labelActiveTime: Night", Host.Program.Screen());
 				shown_<SimUIGuildMake>().inputName.value = "Wolves";
 				tap_(shown_<SimUIGuildMake>().buttonMake);
@@ -56,7 +63,7 @@ namespace Game.Tests
 				Assert.Equal(("Wolves", "1", "11", "21"), (sent[0]["name"], sent[0]["activeTime"], sent[0]["activity"], sent[0]["admission"]));
 
 				// The fee is paid, and the new guild's home shows the reply's guild.
-				until_(() => shown_<SimUIGuildHomeTitle>() != null);
+				until_(() => shown_<SimUIGuildHomeRoot01>()?.buttonHall.onPressOn != null);
 				List<string> screen = Host.Program.Screen();
 				Assert.Contains("_labelName: Wolves", screen);
 				Assert.Contains("_labelLeader: Rin", screen);
@@ -71,7 +78,7 @@ namespace Game.Tests
 			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
 			{
 				// Without the fee, the notice is shown and nothing is sent.
-				start_(server, 900, f => { lock (sent) sent.Add(f); return f["name"] == "" ? """{"res":1,"msg":"Name required","stat":0}""" : """{"res":0,"msg":"","stat":0}"""; });
+				make_(server, 900, f => { lock (sent) sent.Add(f); return f["name"] == "" ? """{"res":1,"msg":"Name required","stat":0}""" : """{"res":0,"msg":"","stat":0}"""; });
 				tap_(shown_<SimUIGuildMake>().buttonMake);
 				dialogButton_(1);
 				until_(() => shown_<SimUIGuildMake>().buttonMake.onPressOn != null);
@@ -86,6 +93,32 @@ namespace Game.Tests
 				until_(() => shown_<SimUIGuildMake>().buttonMake.onPressOn != null);
 				Assert.Null(shown_<SimUIGuildHomeTitle>());
 				Assert.Equal(1500, SimParamManager.jsonHome.userParam.gold);
+			}
+		}
+
+		[Fact]
+		public void GuildFoundAndJoined()
+		{
+			var joined = new List<string>();
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				server.replies["/socialsv/game/guild/GuildSearch.do"] = _ => """{"res":0,"msg":"","stat":0,"guildData":[{"id":5,"name":"Wolves","level":3,"admission":21,"memberNum":4,"memberMax":20},{"id":6,"name":"Owls","level":2,"admission":22,"memberNum":9,"memberMax":20}]}""";
+				server.replies["/socialsv/game/guild/GuildJoinRequest.do"] = f => { lock (joined) joined.Add(f["id"]); return """{"res":0,"msg":"","stat":0,"join":false}"""; };
+				start_(server, 0, () => false);
+
+				// The search with every filter open lists the reply's guilds; a join request is sent to one.
+				tap_(shown_<SimUIGuildNotBelong>().buttonSearch);
+				until_(() => shown_<SimUIGuildSearch>()?.buttonSearch.onPressOn != null);
+				tap_(shown_<SimUIGuildSearch>().buttonSearch);
+				Func<SimUIGuildCell[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUIGuildCell>().Where(c => c.gameObject.activeInHierarchy && c.buttonJoin.onClick != null).ToArray();
+				until_(() => cells().Length == 2);
+				Assert.Contains("_labelName: Owls", Host.Program.Screen());
+				UICamera.Click(cells().First(c => c.listIndex == 0).buttonJoin.eventListener.gameObject);
+				yes_();
+				until_(() => joined.Count == 1);
+				dialogButton_(1);
+				until_(() => cells().Length == 2);
+				Assert.Equal("5", joined.Single());
 			}
 		}
 	}

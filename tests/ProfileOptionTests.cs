@@ -14,20 +14,6 @@ namespace Game.Tests
 	{
 		const string profile = """{"res":0,"msg":"","stat":0,"userName":"Rina","level":2,"comment":"Hello","commentHelper":"Thanks","degree":{"id":1,"name":"Rookie"},"degrees":[{"id":1,"name":"Rookie"},{"id":2,"name":"Hunter"}]}""";
 
-		static SimUIButton cell_(int buttonNo)
-		{
-			return UnityEngine.Object.FindObjectsOfType<SimUICellText>().Where(c => c.gameObject.activeInHierarchy).SelectMany(c => c.GetComponentsInChildren<SimUIButton>()).FirstOrDefault(b => b.buttonNo == buttonNo && b.onPressOn != null);
-		}
-
-		// The home's mini menu, then the option list's cell of that type.
-		static void option_(SimHomeOptionCellType type)
-		{
-			until_(() => shown_<SimUITopButtons>()?.buttonMiniMenu.onPressOn != null);
-			tap_(shown_<SimUITopButtons>().buttonMiniMenu);
-			until_(() => cell_((int)type) != null);
-			tap_(cell_((int)type));
-		}
-
 		[Fact]
 		public void ProfileCommentEditedIsSent()
 		{
@@ -50,8 +36,34 @@ namespace Game.Tests
 				until_(() => shown_<SimOptionProfileComment>() != null && SimUIManager.menuTitle.buttonBack.onPressOn != null);
 				UnityEngine.Object.FindObjectsOfType<UIInput>().First(i => i.label == shown_<SimOptionProfileComment>().labelHome).value = "Good hunting";
 				tap_(SimUIManager.menuTitle.buttonBack);
-				until_(() => sent.Count == 1);
+				until_(() => sent.Count == 1 && shown_<SimOptionProfileFront>()?.buttonChangeComment.onPressOn != null);
 				Assert.Equal(("Good hunting", "Thanks"), (sent[0]["comment"], sent[0]["commentHelper"]));
+			}
+		}
+
+		[Fact]
+		public void SoundOptionsAreKept()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				server.replies["/socialsv/game/Home.do"] = _ => home;
+				server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
+				startSimRoot_(0, SimCallFrom.Title);
+
+				// The option list's sound settings: the BGM slider sets the volume, the cut-in pair hides and shows the cut-in, each saved.
+				option_(SimHomeOptionCellType.Option);
+				Func<string, object> field = name => typeof(SimOptionSound).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(shown_<SimOptionSound>());
+				Func<int, SimUIButton> cutIn = i => (SimUIButton)((Array)field("osButtonCutIn_")).GetValue(i).GetType().GetField("button").GetValue(((Array)field("osButtonCutIn_")).GetValue(i));
+				until_(() => shown_<SimOptionSound>() != null && cutIn(1).onClick != null);
+				((UISlider)field("BGMVolume")).value = 0.25f;
+				Assert.Equal(0.25f, DRAROTEC.SysAudioPlayer.BGMMasterVolume);
+				UICamera.Click(cutIn(1).eventListener.gameObject);
+				Assert.True(Rpg.Battle.BattleContext.Instance.HideGearBurstCutin);
+				Assert.Equal(1, DRAROTEC.SysGlobalSaveData.GetInt("HideGearBurstCutin"));
+				((UISlider)field("BGMVolume")).value = 1f;
+				UICamera.Click(cutIn(0).eventListener.gameObject);
+				Assert.False(Rpg.Battle.BattleContext.Instance.HideGearBurstCutin);
+				Assert.Equal(0, DRAROTEC.SysGlobalSaveData.GetInt("HideGearBurstCutin"));
 			}
 		}
 	}
