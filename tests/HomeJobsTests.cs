@@ -29,11 +29,18 @@ namespace Game.Tests
 		static readonly string levelCalc = "[{'growth':0,'param':[1,1,0.1,0]},{'growth':1,'param':[1,1,0.2,0]}]";
 		static readonly string baseData = J("{'levelBaseData':{'playerLevel':[0,100,200,400],'limitLevelMax3':[10,15,20],"
 			+ "'gearLevel3':[0,100,200,300,400,500,600,700,800,900,1000],'gearExp3':[10,20,30,40,50,60,70,80,90,100],"
+			+ "'monsterLevelExp3':[" + string.Join(",", Enumerable.Range(0, 32).Select(level => level * 100)) + "],"
 			+ "'power':" + levelCalc + ",'critical':" + levelCalc + ",'hp':" + levelCalc + ",'attack':" + levelCalc + ",'defence':" + levelCalc + "},"
 			+ "'monster':[{'monsterId':1300000025,'name':'Wolf','property':1},{'monsterId':1300000026,'name':'Bird','property':2}],"
 			+ "'gearBase':[{'id':1010005001,'name':'Sword','rarity':3,'type':1,'exp':100,'monsterId':1300000025},"
 			+ "{'id':1010005003,'name':'Stone','rarity':3,'type':1,'exp':100,'monsterId':1300000026},"
-			+ "{'id':1010005004,'name':'Rock','rarity':3,'type':1,'exp':100,'monsterId':1300000026}]}");
+			+ "{'id':1010005004,'name':'Rock','rarity':3,'type':1,'exp':100,'monsterId':1300000026}],"
+			+ "'breedMonsterBaseData':[{'monsterId':1300000025,'rarity':3,'eggId':1400000025,'levelTblNo':1,'power':1,'critical':1,'hp':1,'attMag':1,'hpMag':1},"
+			+ "{'monsterId':1300000026,'rarity':3,'eggId':1400000026,'levelTblNo':1,'power':1,'critical':1,'hp':1,'attMag':1,'hpMag':1}],"
+			+ "'breedMonsterMaxLevelData':[{'rarity':3,'levelMax':30,'levelDefault':20,'maxLimitBreak':5}],"
+			+ "'monsterSkill':[{'id':1,'name':'Bite','max':5},{'id':2,'name':'Howl','max':5}],'monsterSkillLvup':[{'rate':[50,40,30,20,10]}],"
+			+ "'monsterLevelUpParamData':[" + string.Join(",", Enumerable.Repeat("{'initialValue':10,'ascendingCurve':1,'rateOfClimb':2,'monotonicIncrease':0}", 3)) + "],"
+			+ "'breedMonsterLvupEffectInfo':[{'effectId':1,'attack':{'param1':1},'critical':{'param1':1},'hp':{'param1':1}}]}");
 
 		static void StartHome(GameServer.Server server, int gold)
 		{
@@ -178,6 +185,135 @@ namespace Game.Tests
 					() => Object.FindObjectOfType<SimUIItemGetWindow>() != null);
 				Assert.Equal("41", sent);
 				Tap(() => Object.FindObjectOfType<SimUIItemGetWindow>().OkButtonSingle, () => Object.FindObjectOfType<SimUIItemGetWindow>() == null);
+			}
+		}
+
+		[Fact]
+		public void AlchemyTradesTheCountChosenForTheMaterialsPickedAndShowsWhatItGave()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				// Two recipe sets of two recipes each; a recipe has its six material slots, the first one stone.
+				string slots = "{'itemId':[1010005003],'num':1,'name':'Stone'}" + string.Concat(Enumerable.Repeat(",{'itemId':[],'num':0}", 5));
+				string recipe = "{'alchemyId':ID,'itemType':1,'itemuId':1010005001,'name':'Sword ID','recipeData':[" + slots + "],'gold':100,'isInfinite':true}";
+				string set = "{'alchemySetId':SET,'title':'Set SET','limit':'','itemData':[" + recipe.Replace("ID", "SET1") + "," + recipe.Replace("ID", "SET2") + "],'isInfinite':true}";
+				Reply(server, "gacha/GachaLineup.do", "'alchemyListData':{'EventAlchemyList':[" + set.Replace("SET", "5") + "," + set.Replace("SET", "6") + "]},'items':[{'id':10000001,'num':1000}]");
+				Reply(server, "equip/GetEquipData.do", "'gear':[{'id':1010005001,'uniqueId':11,'level':5},{'id':1010005003,'uniqueId':13,'level':1},{'id':1010005003,'uniqueId':14,'level':1}]");
+				string sent = null;
+				Reply(server, "alchemy/AlchemyTrade.do", f =>
+				{
+					sent = "alchemyId=" + f["alchemyId"] + " count=" + f["count"] + " sacrifice1=" + f["sacrifice1"];
+					return "'multiReward':[{'reward':[{'itemId':1010005001,'num':1}]}]";
+				});
+				Reply(server, "ItemGet.do", "'items':[{'id':10000001,'num':800}]");
+				StartHome(server, 1000);
+
+				// The home's alchemy, a set, then its first recipe.
+				Tap(() => Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimMainAlchemy")), () => Object.FindObjectsOfType<SimUIAlchemyCell>().Length == 2);
+				Tap(() => Object.FindObjectsOfType<SimUIAlchemyCell>().First().button, () => Object.FindObjectsOfType<SimUIAlchemyChangeCell>().Length == 2);
+				Assert.Contains("_labelTitle: Sword 52", Host.Program.Screen());
+				Tap(() => Object.FindObjectsOfType<SimUIAlchemyChangeCell>()[0].buttonAlchemy, () => Object.FindObjectOfType<SimUIAlchemyMaterial>() != null);
+
+				// The count dialog: two trades need two stones and twice the gold.
+				Tap(() => Object.FindObjectOfType<SimUIAlchemyStatus>().countButton, () => Object.FindObjectOfType<SimUIAlchemyDialogWindow>() != null);
+				SimUIAlchemyDialogWindow count = Object.FindObjectOfType<SimUIAlchemyDialogWindow>();
+				Tap(() => count.plusButton, () => count.nowNumLabel.text == "2");
+				Tap(() => count.okButton, () => Object.FindObjectOfType<SimUIAlchemyDialogWindow>() == null);
+				Assert.Contains("_needGoldLabel: 200", Host.Program.Screen());
+				Assert.Contains("_needNumLabel: 2", Host.Program.Screen());
+
+				// The stones picked, then Start and Yes: the trade request, and the item-get dialog of its reward.
+				Tap(() => Object.FindObjectOfType<SimUIAlchemyMaterial>().materialButton[0], () => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(1) != null);
+				SimUIIconGalleryGear stones = Object.FindObjectOfType<SimUIIconGalleryGear>();
+				SimUIEvolutionSelect picked = Object.FindObjectOfType<SimUIEvolutionSelect>();
+				Tap(() => stones.FindIcon(0).button, () => picked.selectNumber.text == "1");
+				Tap(() => stones.FindIcon(1).button, () => picked.selectNumber.text == "2");
+				Tap(() => picked.OkButton, () => Object.FindObjectOfType<SimUIEvolutionSelect>() == null);
+				Tap(() => Object.FindObjectOfType<SimUIEquipStrengthBtn>().startButton, () => SimRootRun.shown_<SimUIMessageDialog>() != null);
+				SimRootRun.yes_();
+				RunUntil(() => Object.FindObjectOfType<SimUIItemGetWindow>() != null);
+				Assert.Equal("alchemyId=51 count=2 sacrifice1=13,14,", sent);
+
+				// OK: back to the recipes of the set.
+				Tap(() => Object.FindObjectOfType<SimUIItemGetWindow>()?.OkButtonSingle, () => Object.FindObjectOfType<SimUIAlchemyMaterial>() == null);
+				Assert.Equal(2, Object.FindObjectsOfType<SimUIAlchemyChangeCell>().Length);
+			}
+		}
+
+		[Fact]
+		public void BreedingFeedsTwoMaterialsToTheMainMonsterAndShowsItsNewLevel()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				Reply(server, "equip/GetEquipData.do", "'gear':[{'id':1010005001,'uniqueId':11,'level':5},{'id':1010005003,'uniqueId':13,'level':1},{'id':1010005004,'uniqueId':14,'level':1}]");
+				Reply(server, "breed/GetBreedMonsterData.do", "'mainId':1300000025,'breedData':[{'id':1300000025,'level':5,'exp':100,'name':'Wolfy'},{'id':1300000026,'level':3,'exp':10}],'exceedText':'','rewardText':''");
+				string sent = null;
+				Reply(server, "breed/BreedMonster.do", f =>
+				{
+					sent = "breedId=" + f["breedId"] + " sacrifice=" + f["sacrifice"];
+					return "'breedData':{'id':1300000025,'level':7,'exp':300,'name':'Wolfy'}";
+				});
+				StartHome(server, 5000);
+
+				// The home's breeding shows the main monster; its strengthening, then two materials.
+				Tap(() => Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimMainBreed")), () => Object.FindObjectOfType<SimUIMonsterProfileBreed>() != null);
+				Assert.Contains("label: Wolfy", Host.Program.Screen());
+				Tap(() => Object.FindObjectOfType<SimUIMonsterProfileBreed>().buttonBreed, () => Object.FindObjectOfType<SimUIEquipMaterialGear>() != null);
+				SimUIEquipMaterialGear strength = Object.FindObjectOfType<SimUIEquipMaterialGear>();
+				Tap(() => strength.materialGearButton[0], () => Object.FindObjectOfType<SimUIEquipStrengthMaterial>() != null && Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(2) != null);
+				SimUIIconGalleryGear materials = Object.FindObjectOfType<SimUIIconGalleryGear>();
+				SimUIEquipStrengthMaterial picked = Object.FindObjectOfType<SimUIEquipStrengthMaterial>();
+				Tap(() => materials.FindIcon(2).button, () => picked.needGoldLabel.text == "600");
+				Tap(() => materials.FindIcon(1).button, () => picked.needGoldLabel.text == "1200");
+				Tap(() => picked.OkButton, () => strength.needGoldLabel.text == "1200");
+
+				// Start: the request with both materials, the cost taken, and the new level shown.
+				Tap(() => Object.FindObjectOfType<SimUIEquipStrengthBtn>().startButton, () => Host.Program.Screen().Contains("shown: composition_result_strengthen"));
+				RunUntil(() => Host.Program.Screen().Contains("_labelLevel: 7"));
+				Assert.Equal("breedId=1300000025 sacrifice=14,13,", sent);
+				Assert.Contains("_labelResourceGold: 3800", Host.Program.Screen());
+			}
+		}
+
+		[Fact]
+		public void ExploreSendsTheMonstersPickedStartsAndShowsTheResultWhenItEnds()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				string sent = "", area = "{'exploreId':ID,'bannerId':1,'title':'Area ID','limit':''}";
+				string ended = "{'exploreId':71,'title':'Area 71','result':2,'exp':50,'monsters':[{'monsterId':1300000025,'monsterLv':5},{'monsterId':1300000026,'monsterLv':3}],"
+					+ "'reward':{'iconId':10000001,'title':'Gold','detail':'Gold x100'}}";
+				bool told = false;
+				// The list: its result once the exploring has started, given once.
+				Reply(server, "explore/ExploreList.do", _ => "'list':[" + area.Replace("ID", "71") + "," + area.Replace("ID", "72") + "],'result':["
+					+ (sent.Contains("start") && !told && (told = true) ? ended : "") + "]");
+				Reply(server, "explore/ExploreInfo.do", "'data':{'exploreId':71,'title':'Area 71','needTime':3600,'monsterMax':2,'successRate':[0,0,0],'monsters':[]},'reward':[],'bonus':[]");
+				string monster = "{'id':ID,'level':5,'position':-1,'successRate':[10,20],'monster':{'monsterId':ID}}";
+				Reply(server, "explore/ExploreMonsterList.do", "'monsters':[" + monster.Replace("ID", "1300000025") + "," + monster.Replace("ID", "1300000026") + "]");
+				Reply(server, "explore/ExploreMonsterSet.do", f => { sent = "set " + f["exploreId"] + " " + f["monsterIds"]; return "'res':0"; });
+				Reply(server, "explore/ExploreStart.do", f => { sent += " start " + f["exploreId"]; return "'res':0"; });
+				StartHome(server, 1000);
+
+				// The home's explore lists the two areas; the first, then its monsters: both picked and set.
+				Tap(() => Object.FindObjectOfType<SimUIExploreButtons>()?.button.FirstOrDefault(b => b.isDisplay), () => Object.FindObjectsOfType<SimUIExploreCell>().Length == 2);
+				Tap(() => Object.FindObjectsOfType<SimUIExploreCell>()[0].button, () => Object.FindObjectOfType<SimUIExploreDetail>() != null);
+				Assert.False(Object.FindObjectOfType<SimUIExploreDetail>().buttonStart.isEnable);
+				Tap(() => Object.FindObjectOfType<SimUIExploreDetail>().buttonSelect, () => Object.FindObjectOfType<SimUIIconGalleryBreed>()?.FindIcon(1) != null);
+				SimUIIconGalleryBreed monsters = Object.FindObjectOfType<SimUIIconGalleryBreed>();
+				Tap(() => monsters.FindIcon(0).button, () => monsters.FindIcon(0).gearIcon.selection == 1);
+				Tap(() => monsters.FindIcon(1).button, () => monsters.FindIcon(1).gearIcon.selection == 2);
+				Tap(() => Object.FindObjectOfType<SimUIExplorePercent>()?.buttonOk, () => Object.FindObjectOfType<SimUIIconGalleryBreed>() == null);
+				Assert.Equal("set 71 1300000025,1300000026,", sent);
+
+				// With their odds the start is open: it sends the start, its notice closes and the list shows the result.
+				Assert.True(Object.FindObjectOfType<SimUIExploreDetail>().buttonStart.isEnable);
+				Tap(() => Object.FindObjectOfType<SimUIExploreDetail>().buttonStart, () => Object.FindObjectOfType<SimUIDialogButton>() != null);
+				Assert.EndsWith("start 71", sent);
+				Tap(() => Object.FindObjectOfType<SimUIDialogButton>()?.button, () => Object.FindObjectOfType<SimUIExploreResult>() != null);
+				Assert.Contains("_labelDetail: Gold x100", Host.Program.Screen());
+				Tap(() => Object.FindObjectOfType<SimUIExploreResult>()?.GetComponentsInChildren<SimUIButton>().First(b => b.name == "_buttonClose"),
+					() => Object.FindObjectOfType<SimUIExploreResult>() == null);
+				Assert.Equal(2, Object.FindObjectsOfType<SimUIExploreCell>().Length);
 			}
 		}
 	}
