@@ -4,6 +4,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using DRAROTEC;
+using Simulation;
 using UnityEngine;
 using Xunit;
 
@@ -61,6 +62,30 @@ namespace Game.Tests
 				Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "SE_Sim.acb")));
 				Assert.Contains("404", missing.error);
 				Assert.False(File.Exists(Path.Combine(dir, "missing.bin")));
+			}
+		}
+
+		// The options' download-all, from the home's mini menu. The build setting keeps the asset bundles off, so the title
+		// lists no file (SimSeqInitAssetBundle): none is missing, and the download is marked complete for this asset version.
+		[Fact]
+		public void DownloadAllWithNoFileMissingIsMarkedComplete()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				server.replies["/socialsv/game/Home.do"] = _ => SimRootRun.home;
+				server.replies["/socialsv/game/GetDeckData.do"] = _ => SimRootRun.decks;
+				SimRootRun.startSimRoot_(0, SimCallFrom.Title);
+				SimOptionDownloadUtil.ClearComplete();
+				SimRootRun.until_(() => SimRootRun.shown_<SimUITopButtons>()?.buttonMiniMenu.onPressOn != null);
+				SimRootRun.tap_(SimRootRun.shown_<SimUITopButtons>().buttonMiniMenu);
+				SimRootRun.until_(() => SimRootRun.cell_<SimUICellText>((int)SimHomeOptionCellType.Download) != null);
+				SimRootRun.tap_(SimRootRun.cell_<SimUICellText>((int)SimHomeOptionCellType.Download));
+				SimRootRun.until_(() => SimRootRun.shown_<SimUIOptionDownload>()?.button.onPressOn != null);
+				Assert.False(SimOptionDownloadUtil.IsComplete());
+				SimRootRun.tap_(SimRootRun.shown_<SimUIOptionDownload>().button);
+				SimRootRun.dialogButton_(1);
+				Assert.True(SimOptionDownloadUtil.IsComplete());
+				Assert.False(SimRootRun.shown_<SimUIOptionDownload>().button.isEnable);
 			}
 		}
 	}

@@ -21,11 +21,6 @@ namespace Game.Tests
 		const string friends = """{"res":0,"msg":"","stat":0,"friendList":[{"userId":21,"name":"Aya","level":4,"hunter":{"weapon":{"id":1110001}}},{"userId":22,"name":"Ben","level":6,"hunter":{"weapon":{"id":1110001}}}]}""";
 		const string offered = """{"res":0,"msg":"","stat":0,"friendList":[{"userId":31,"name":"Cid","level":8,"hunter":{"weapon":{"id":1110001}}},{"userId":32,"name":"Dee","level":9,"hunter":{"weapon":{"id":1110001}}}],"offerList":[]}""";
 
-		static SimUIButton cell_<T>(int buttonNo) where T : Component
-		{
-			return UnityEngine.Object.FindObjectsOfType<T>().Where(c => c.gameObject.activeInHierarchy).SelectMany(c => c.GetComponentsInChildren<SimUIButton>()).FirstOrDefault(b => b.buttonNo == buttonNo && b.onPressOn != null);
-		}
-
 		[Fact]
 		public void OfferAcceptedJoinsTheFriendList()
 		{

@@ -95,6 +95,12 @@ namespace Game.Tests
 		}
 
 		// A button shown in this frame takes presses from its first Start on.
+		// The button, listened to, of the shown cell of that type numbered so (an option list's entry).
+		public static SimUIButton cell_<T>(int buttonNo) where T : Component
+		{
+			return UnityEngine.Object.FindObjectsOfType<T>().Where(c => c.gameObject.activeInHierarchy).SelectMany(c => c.GetComponentsInChildren<SimUIButton>()).FirstOrDefault(b => b.buttonNo == buttonNo && b.onPressOn != null);
+		}
+
 		public static void tap_(SimUIButton button)
 		{
 			until_(() => button.eventListener.onClick != null);
