@@ -107,12 +107,6 @@ namespace Game.Tests
 			UICamera.Click(button.eventListener.gameObject);
 		}
 
-		// The active button of that number in the cells of type T shown (a list's cell, wired to its window).
-		public static SimUIButton cell_<T>(int buttonNo) where T : Component
-		{
-			return UnityEngine.Object.FindObjectsOfType<T>().Where(c => c.gameObject.activeInHierarchy).SelectMany(c => c.GetComponentsInChildren<SimUIButton>()).FirstOrDefault(b => b.buttonNo == buttonNo && b.onPressOn != null);
-		}
-
 		// The home's mini menu, then the option list's cell of that type (the list's cells left once it has taken the tap).
 		public static void option_(SimHomeOptionCellType type)
 		{
