@@ -321,5 +321,37 @@ namespace Game.Tests
 				Assert.Equal((50, 30), (SimParamManager.jsonHome.userParam.cp, SimParamManager.jsonHome.userParam.stamina));
 			}
 		}
+	
+
+		[Fact]
+		public void StaminaShortForAQuestIsRecoveredWithGearAndRefusedWhenNoneIsLeft()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			using (GameServer.Server server = server_(sent))
+			{
+				// 5 stamina for a quest of 8, one gear held: one recovery (UserRecoverAp.do paid in gear), then none.
+				server.replies["/socialsv/game/Home.do"] = _ => home.Replace("\"cp\":50", "\"cp\":1").Replace("\"stamina\":30", "\"stamina\":5");
+				server.replies["/socialsv/game/quest/QuestList.do"] = _ => SimRootRun.questList;
+				server.replies["/socialsv/game/quest/QuestDataList.do"] = _ => """{"res":0,"msg":"","stat":0,"quest":[{"questId":102,"stamina":8},{"questId":103,"stamina":12}]}""";
+				server.replies["/socialsv/game/UserRecoverAp.do"] = f => { lock (sent) sent.Add(("UserRecoverAp", f)); return """{"res":0,"msg":"","stat":0,"old_val":5,"new_val":7}"""; };
+				UICamera.Click(SimRootRun.toMap_()[1].button.eventListener.gameObject);
+				Func<SimUIButton> solo = () => SimRootRun.shown_<SimUIQuestDetail>()?.buttonSolo;
+				SimRootRun.until_(() => solo()?.onPressOn != null);
+				SimRootRun.tap_(solo());
+				SimRootRun.yes_();
+				SimRootRun.until_(() => sent.Count == 1);
+				Assert.Equal("0", sent[0].Item2["type"]);
+				SimRootRun.dialogButton_(1);
+				SimRootRun.until_(() => solo()?.onPressOn != null);
+				Assert.Equal((0, 7), (SimParamManager.jsonHome.userParam.cp, SimParamManager.jsonHome.userParam.stamina));
+
+				// Still short, no gear left: the dialog offers the shop (cancel, shop); cancel, nothing sent, no helper asked.
+				SimRootRun.tap_(solo());
+				SimRootRun.dialogButton_(1);
+				SimRootRun.until_(() => solo()?.onPressOn != null);
+				Assert.Single(sent);
+				Assert.DoesNotContain("/socialsv/game/quest/QuestHelper.do", server.asked);
+			}
+		}
 	}
 }
