@@ -278,6 +278,60 @@ namespace Game.Tests
 			Assert.Equal((1234, RpgNegotiator.instance.UserSPID), (waits[0].keyCode, waits[0].userSpid));
 		}
 
+		/// <summary>A URL room: the multi deck select's invite makes the room (URLMultiCreate.do) and offers its link; the link
+		/// copied, the host's own tap on it (the debug menu's URL page stands in for the messenger) starts the room
+		/// (URLMultiBattleStart.do) and the room window opens on it.</summary>
+		[Fact]
+		public void InvitationLinkTappedByItsHostOpensTheURLRoom()
+		{
+			using var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting());
+			server.replies["/socialsv/game/Home.do"] = _ => home;
+			server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
+			server.replies["/socialsv/game/quest/QuestList.do"] = _ => questList;
+			server.replies["/socialsv/game/quest/QuestDataList.do"] = _ => """{"res":0,"msg":"","stat":0,"quest":[{"questId":102,"stamina":8,"QuestQualifyData":{"multi":[4,2]}},{"questId":103,"stamina":12}]}""";
+			server.replies["/socialsv/game/quest/URLMultiCreate.do"] = _ => """{"res":0,"msg":"","stat":0,"mid":"m7","message":"Join my hunt","line_url":"line://msg/m7"}""";
+			server.replies["/socialsv/game/quest/URLMultiBattleStart.do"] = _ => """
+				{"res":0,"msg":"","stat":0,"questId":102,"deckNo":1,"msHost":"127.0.0.1","msPort":5000,"requirement":1,
+				"questData":{"questId":102,"stamina":8,"QuestQualifyData":{"multi":[4,2]}}}
+				""";
+			startCoop_();
+			// The title's version check leaves its reply (invitations not hidden).
+			SimParamManager.jsonVersionCheck = new SimJsonVersionCheck();
+			UICamera.Click(toMap_()[1].button.eventListener.gameObject);
+			until_(() => shown_<SimUIQuestDetail>()?.buttonMulti.onPressOn != null);
+			tap_(shown_<SimUIQuestDetail>().buttonMulti);
+			Func<SimUIButton> invite = () => shown_<SimUIQuestButtonUrlInvite>()?.buttonInvite;
+			until_(() => invite()?.onPressOn != null);
+			tap_(invite());
+			Func<SimUIButton> copy = () => shown_<SimUIURLMultiCreate>()?.buttonCopy;
+			until_(() => copy()?.onPressOn != null);
+			Assert.Contains("_labelMessage: Join my hunt", Host.Program.Screen());
+			tap_(copy());
+			dialogButton_(1);
+			Assert.Equal("Join my hunt", CopyClipBoardPlugin.text);
+
+			// The debug display opens by the middle button; its URL page taps the link of the room's id.
+			for (int i = 0; i < 5 && !Host.Program.Screen().Contains("gui: [Debug Menu]"); i++)
+			{
+				Input.SetMouseButton(2, Vector2.zero);
+				Player.RunFrame();
+				Player.RunFrame();
+			}
+			foreach (string button in new[] { "Debug Menu", "Top", "Simulation", "URLマルチ" })
+			{
+				GUI.Press(button);
+				Player.RunFrame();
+				Player.RunFrame();
+			}
+			GUI.Type("m7");
+			Player.RunFrame();
+			GUI.Press("tap");
+			until_(() => RpgNegotiator.instance.RoomSPID != 0 && shown_<SimUIQuestRoom>() != null);
+			Assert.Contains("_labelTitle: Quest 102", Host.Program.Screen());
+			Assert.False(SimSNSHandler.isHandled);
+			SimSNSHandler.my_mid = SimSNSHandler.tap_mid = string.Empty;
+		}
+
 		static string RunUntil(Func<string, bool> shown, params Client[] clients)
 		{
 			RunUntil(() => Host.Program.Screen().Any(shown), clients);
