@@ -87,6 +87,26 @@ namespace Game.Tests
 			SimParamManager.jsonGameBaseData.tipsBaseData = new[] { new SimJsonTipsBaseData { timing = 1, title = "Tip", text = "Guard" }, new SimJsonTipsBaseData { timing = 1, title = "Tip", text = "Combo" } };
 		}
 
+		// The game server's replies of the way to a co-op quest: the home, the decks, the quest list and quest 102's data
+		// (up to four hunters).
+		static GameServer.Server coopServer_()
+		{
+			var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting());
+			server.replies["/socialsv/game/Home.do"] = _ => home;
+			server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
+			server.replies["/socialsv/game/quest/QuestList.do"] = _ => questList;
+			server.replies["/socialsv/game/quest/QuestDataList.do"] = _ => """{"res":0,"msg":"","stat":0,"quest":[{"questId":102,"stamina":8,"QuestQualifyData":{"multi":[4,2]}},{"questId":103,"stamina":12}]}""";
+			return server;
+		}
+
+		// From the home's map to quest 102's multi deck select.
+		static void toMultiDeckSelect_()
+		{
+			UICamera.Click(toMap_()[1].button.eventListener.gameObject);
+			until_(() => shown_<SimUIQuestDetail>()?.buttonMulti.onPressOn != null);
+			tap_(shown_<SimUIQuestDetail>().buttonMulti);
+		}
+
 		/// <summary>A co-op quest by the game's path: the host goes home, quest, multi deck select (its saved keyword), the
 		/// start request and the room window, which shows the quest; the guest, a second DalreNor client, joins with the
 		/// keyword and is listed in the host's room; the room window's start takes both
@@ -94,19 +114,13 @@ namespace Game.Tests
 		[Fact]
 		public void HostAndGuestMeetInTheRoomWindowPlayTheBattleAndLeave()
 		{
-			using var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting());
-			server.replies["/socialsv/game/Home.do"] = _ => home;
-			server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
-			server.replies["/socialsv/game/quest/QuestList.do"] = _ => questList;
-			server.replies["/socialsv/game/quest/QuestDataList.do"] = _ => """{"res":0,"msg":"","stat":0,"quest":[{"questId":102,"stamina":8,"QuestQualifyData":{"multi":[4,2]}},{"questId":103,"stamina":12}]}""";
+			using GameServer.Server server = coopServer_();
 			using Client guest = new Client();
 			server.replies["/socialsv/game/quest/QuestMultiBattleParameter.do"] = _ => battle_(RpgNegotiator.instance.UserSPID, guest.UserSPID);
 			server.replies["/socialsv/game/quest/QuestMultiBattleStart.do"] = _ => """{"res":0,"msg":"","stat":0,"msHost":"127.0.0.1","msPort":5000}""";
 			startCoop_();
 			SimUIQuestMenuRoomKey.Save(true, 4321);
-			UICamera.Click(toMap_()[1].button.eventListener.gameObject);
-			until_(() => shown_<SimUIQuestDetail>()?.buttonMulti.onPressOn != null);
-			tap_(shown_<SimUIQuestDetail>().buttonMulti);
+			toMultiDeckSelect_();
 			until_(() => ok_()?.onPressOn != null);
 			DRAROTEC.SysLocationManager.polling = true;
 			tap_(ok_());
@@ -187,10 +201,8 @@ namespace Game.Tests
 		[Fact]
 		public void GuestFindsTheRoomByItsSearchAndJoinsWithTheKeyword()
 		{
-			using var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting());
+			using GameServer.Server server = coopServer_();
 			using Client host = new Client();
-			server.replies["/socialsv/game/Home.do"] = _ => home;
-			server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
 			server.replies["/socialsv/game/quest/QuestRoomList.do"] = _ => """
 				{"res":0,"msg":"","stat":0,"room":[
 					{"msHost":"127.0.0.1","msPort":5000,"lobbySpid":LOBBY,"roomSpid":ROOM,"questType":1,"questId":102,"joinNum":1,"isPassword":true,"userId":31,"requirement":1,"player":{"userId":31,"name":"Ann","hunter":{"weapon":{"id":1110001}}},"QuestQualifyData":{"multi":[4,2]}},
@@ -284,11 +296,7 @@ namespace Game.Tests
 		[Fact]
 		public void InvitationLinkTappedByItsHostOpensTheURLRoom()
 		{
-			using var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting());
-			server.replies["/socialsv/game/Home.do"] = _ => home;
-			server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
-			server.replies["/socialsv/game/quest/QuestList.do"] = _ => questList;
-			server.replies["/socialsv/game/quest/QuestDataList.do"] = _ => """{"res":0,"msg":"","stat":0,"quest":[{"questId":102,"stamina":8,"QuestQualifyData":{"multi":[4,2]}},{"questId":103,"stamina":12}]}""";
+			using GameServer.Server server = coopServer_();
 			server.replies["/socialsv/game/quest/URLMultiCreate.do"] = _ => """{"res":0,"msg":"","stat":0,"mid":"m7","message":"Join my hunt","line_url":"line://msg/m7"}""";
 			server.replies["/socialsv/game/quest/URLMultiBattleStart.do"] = _ => """
 				{"res":0,"msg":"","stat":0,"questId":102,"deckNo":1,"msHost":"127.0.0.1","msPort":5000,"requirement":1,
@@ -297,9 +305,7 @@ namespace Game.Tests
 			startCoop_();
 			// The title's version check leaves its reply (invitations not hidden).
 			SimParamManager.jsonVersionCheck = new SimJsonVersionCheck();
-			UICamera.Click(toMap_()[1].button.eventListener.gameObject);
-			until_(() => shown_<SimUIQuestDetail>()?.buttonMulti.onPressOn != null);
-			tap_(shown_<SimUIQuestDetail>().buttonMulti);
+			toMultiDeckSelect_();
 			Func<SimUIButton> invite = () => shown_<SimUIQuestButtonUrlInvite>()?.buttonInvite;
 			until_(() => invite()?.onPressOn != null);
 			tap_(invite());
