@@ -22,13 +22,7 @@ namespace Game.Tests
 				// The home shown (its requests answered), the debug menus hold their windows.
 				until_(() => shown_<SimUIMainHomeQuest>() != null);
 				Assert.NotNull(SysDebugMenu.rootWindow.FindByTitle("Simulation"));
-				// The debug display opens by the middle button (or a three-finger touch).
-				for (int i = 0; i < 5 && !Host.Program.Screen().Contains("gui: [Debug Menu]"); i++)
-				{
-					Input.SetMouseButton(2, Vector2.zero);
-					Player.RunFrame();
-					Player.RunFrame();
-				}
+				openDebugDisplay_();
 
 				ViewerTests.press("Debug Menu");
 				Assert.Contains("gui: Top / ", ViewerTests.press("Top"));

@@ -316,19 +316,9 @@ namespace Game.Tests
 			dialogButton_(1);
 			Assert.Equal("Join my hunt", CopyClipBoardPlugin.text);
 
-			// The debug display opens by the middle button; its URL page taps the link of the room's id.
-			for (int i = 0; i < 5 && !Host.Program.Screen().Contains("gui: [Debug Menu]"); i++)
-			{
-				Input.SetMouseButton(2, Vector2.zero);
-				Player.RunFrame();
-				Player.RunFrame();
-			}
-			foreach (string button in new[] { "Debug Menu", "Top", "Simulation", "URLマルチ" })
-			{
-				GUI.Press(button);
-				Player.RunFrame();
-				Player.RunFrame();
-			}
+			// The debug display's URL page taps the link of the room's id.
+			openDebugDisplay_();
+			foreach (string button in new[] { "Debug Menu", "Top", "Simulation", "URLマルチ" }) ViewerTests.press(button);
 			GUI.Type("m7");
 			Player.RunFrame();
 			GUI.Press("tap");

@@ -134,5 +134,16 @@ namespace Game.Tests
 			until_(() => SimUIManager.questMap.questMap?.normalIcons.Count == 3 && SimUIManager.questMap.questMap.normalIcons[1].button.onClick != null);
 			return SimUIManager.questMap.questMap.normalIcons;
 		}
+
+		// The debug display, opened by the middle button (or a three-finger touch).
+		public static void openDebugDisplay_()
+		{
+			for (int i = 0; i < 5 && !Host.Program.Screen().Contains("gui: [Debug Menu]"); i++)
+			{
+				Input.SetMouseButton(2, Vector2.zero);
+				Player.RunFrame();
+				Player.RunFrame();
+			}
+		}
 	}
 }
