@@ -32,7 +32,9 @@ namespace Game.Tests
 			+ "'monsterLevelExp3':[" + string.Join(",", Enumerable.Range(0, 32).Select(level => level * 100)) + "],"
 			+ "'power':" + levelCalc + ",'critical':" + levelCalc + ",'hp':" + levelCalc + ",'attack':" + levelCalc + ",'defence':" + levelCalc + "},"
 			+ "'monster':[{'monsterId':1300000025,'name':'Wolf','property':1},{'monsterId':1300000026,'name':'Bird','property':2}],"
-			+ "'gearBase':[{'id':1010005001,'name':'Sword','rarity':3,'type':1,'exp':100,'monsterId':1300000025},"
+			+ "'gearBase':[{'id':1010005001,'name':'Sword','rarity':3,'type':1,'exp':100,'monsterId':1300000025,"
+			+ "'evolution':[{'gearId':1010005002,'gold':500,'comment':['Sharper'],'iconId':[1],'recipe':[{'itemId':1010005003,'num':1},{'itemId':1010005004,'num':1}]}]},"
+			+ "{'id':1010005002,'name':'Great sword','rarity':3,'type':1,'exp':100,'monsterId':1300000025},"
 			+ "{'id':1010005003,'name':'Stone','rarity':3,'type':1,'exp':100,'price':150,'monsterId':1300000026},"
 			+ "{'id':1010005004,'name':'Rock','rarity':3,'type':1,'exp':100,'price':150,'monsterId':1300000026}],"
 			+ "'itemBase':[{'id':20000008,'name':'Key','info':'Opens a door','tab':1,'priority':1,'show':0},{'id':20000009,'name':'Ticket','info':'A ticket','tab':1,'priority':2,'show':2},"
@@ -385,6 +387,42 @@ namespace Game.Tests
 				Tap(() => Object.FindObjectsOfType<SimUIItem>().First().button, () => Object.FindObjectOfType<SimUIItemDetail>() != null);
 				Assert.Contains("_labelText: Opens a door", Host.Program.Screen());
 				Tap(() => Object.FindObjectOfType<SimUIItemDetail>()?.okButton, () => Object.FindObjectOfType<SimUIItemDetail>() == null);
+			}
+		}
+
+		[Fact]
+		public void EvolutionTakesTheRecipesMaterialsSendsTheEvolutionAndShowsTheNewForm()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				Reply(server, "equip/GetEquipData.do", "'gear':[{'id':1010005001,'uniqueId':11,'level':10},{'id':1010005003,'uniqueId':13,'level':1},{'id':1010005004,'uniqueId':14,'level':1}]");
+				string sent = null;
+				Reply(server, "equip/GearEvolution.do", f =>
+				{
+					sent = "target=" + f["target"] + " sacrifice=" + f["sacrifice"];
+					return "'gear':{'id':1010005002,'uniqueId':11,'level':1}";
+				});
+				StartHome(server, 1000);
+
+				// Equip, the gear menu, evolution, the sword at its level cap: its evolved form and the recipe's two materials.
+				Tap(() => Object.FindObjectOfType<SimUIMenuButtons>().buttonEquip, () => Object.FindObjectsOfType<SimUICellText>().Length == 8);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().First(c => c.button.buttonNo == (int)SimEquipCellType.Gear_Menu).button, () => Object.FindObjectsOfType<SimUICellText>().Length == 14);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == (int)SimEquipGearCellType.Gear_Evolution).button,
+					() => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(0) != null);
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(0).button, () => Object.FindObjectOfType<SimUIEvolutionMaterial>() != null);
+				Assert.Contains("_nameLabel: Great sword", Host.Program.Screen());
+				Assert.Contains("_itemNameLabel: Rock", Host.Program.Screen());
+
+				// Start stays shut until the materials are taken (the auto pick), then sends the evolution.
+				SimUIButton start = Object.FindObjectOfType<SimUIEquipStrengthBtn>().startButton;
+				Assert.False(start.isEnable);
+				Tap(() => Object.FindObjectsOfType<SimUIButton>().First(b => b.name.StartsWith("SimEquipRandomButton")), () => start.isEnable);
+				Tap(() => start, () => SimRootRun.shown_<SimUIMessageDialog>() != null);
+				SimRootRun.yes_();
+				RunUntil(() => Host.Program.Screen().Contains("shown: composition_result_evolve"));
+				Assert.Equal("target=11 sacrifice=13,14,", sent);
+				Assert.Contains("_gearNameLabel: Great sword", Host.Program.Screen());
+				Assert.Contains("_labelResourceGold: 500", Host.Program.Screen());
 			}
 		}
 	}
