@@ -46,6 +46,12 @@ namespace Game.Tests
 			+ "'monsterLevelUpParamData':[" + string.Join(",", Enumerable.Repeat("{'initialValue':10,'ascendingCurve':1,'rateOfClimb':2,'monotonicIncrease':0}", 3)) + "],"
 			+ "'breedMonsterLvupEffectInfo':[{'effectId':1,'attack':{'param1':1},'critical':{'param1':1},'hp':{'param1':1}}]}");
 
+		// The gear box: the sword (of deck 1) at the level given, a stone and a rock.
+		static void ReplyGears(GameServer.Server server, int swordLevel)
+		{
+			Reply(server, "equip/GetEquipData.do", "'gear':[{'id':1010005001,'uniqueId':11,'level':" + swordLevel + "},{'id':1010005003,'uniqueId':13,'level':1},{'id':1010005004,'uniqueId':14,'level':1}]");
+		}
+
 		static void StartHome(GameServer.Server server, int gold)
 		{
 			Reply(server, "Home.do", "'userParam':{'userId':7,'level':3,'name':'Hunter','exp':150,'stamina':20,'staminaMax':30,'staminaStepTime':300,"
@@ -89,7 +95,7 @@ namespace Game.Tests
 			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
 			{
 				string sent = null;
-				Reply(server, "equip/GetEquipData.do", "'gear':[{'id':1010005001,'uniqueId':11,'level':5},{'id':1010005003,'uniqueId':13,'level':1},{'id':1010005004,'uniqueId':14,'level':1}]");
+				ReplyGears(server, 5);
 				Reply(server, "equip/GearMerge.do", f =>
 				{
 					sent = "target=" + f["target"] + " sacrifice=" + f["sacrifice"];
@@ -249,7 +255,7 @@ namespace Game.Tests
 		{
 			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
 			{
-				Reply(server, "equip/GetEquipData.do", "'gear':[{'id':1010005001,'uniqueId':11,'level':5},{'id':1010005003,'uniqueId':13,'level':1},{'id':1010005004,'uniqueId':14,'level':1}]");
+				ReplyGears(server, 5);
 				Reply(server, "breed/GetBreedMonsterData.do", "'mainId':1300000025,'breedData':[{'id':1300000025,'level':5,'exp':100,'name':'Wolfy'},{'id':1300000026,'level':3,'exp':10}],'exceedText':'','rewardText':''");
 				string sent = null;
 				Reply(server, "breed/BreedMonster.do", f =>
@@ -395,7 +401,7 @@ namespace Game.Tests
 		{
 			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
 			{
-				Reply(server, "equip/GetEquipData.do", "'gear':[{'id':1010005001,'uniqueId':11,'level':10},{'id':1010005003,'uniqueId':13,'level':1},{'id':1010005004,'uniqueId':14,'level':1}]");
+				ReplyGears(server, 10);
 				string sent = null;
 				Reply(server, "equip/GearEvolution.do", f =>
 				{
