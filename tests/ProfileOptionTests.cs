@@ -66,5 +66,21 @@ namespace Game.Tests
 				Assert.Equal(0, DRAROTEC.SysGlobalSaveData.GetInt("HideGearBurstCutin"));
 			}
 		}
+
+		[Fact]
+		public void PurchaseInfoShowsThePaidAndFreeGear()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				server.replies["/socialsv/game/Home.do"] = _ => home.Replace("\"stamina\":30", "\"rainbowGearPaid\":12,\"rainbowGearFree\":34,\"stamina\":30");
+				server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
+				startSimRoot_(0, SimCallFrom.Title);
+
+				// The option list's purchase info shows the home's paid and free rainbow gear.
+				option_(SimHomeOptionCellType.History);
+				until_(() => shown_<SimOptionPurchaseInfo>() != null && Host.Program.Screen().Any(l => l.Contains("_paidGear: 12")));
+				Assert.Contains(Host.Program.Screen(), l => l.Contains("_freeGear: 34"));
+			}
+		}
 	}
 }

@@ -349,6 +349,44 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void EventQuestRetryShortOfStaminaAsksTheChargeThenBuysTheRecovery()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/game/Home.do"] = _ => home.Replace("\"stamina\":30", "\"stamina\":4,\"potStamina\":2");
+				server.replies["/socialsv/game/result/ResultQuestSoloBattle.do"] = _ => result.Replace("\"questId\":102", "\"questId\":201");
+				server.replies["/socialsv/shop/ShopBuy.do"] = f => { lock (sent) sent.Add(f); return """{"res":0,"msg":"","stat":0,"old_val":4,"new_val":40,"effect_msg":"Recovered"}"""; };
+				startSimRoot_(0, SimCallFrom.QuestMap);
+				// As the deck select and the battle of the event quest leave things.
+				SimParamManager.callOtherScene.questId = 201;
+				SimParamManager.jsonQuestData = new SimJsonQuestData { questId = 201, stamina = 10 };
+				SimParamManager.battleParameter = new SimBattleParameter { battleData = new SimJsonBattleParameterData { questId = 201,
+					battlePlayer = new[] { new SimJsonBattlePlayerData { userId = 7 }, new SimJsonBattlePlayerData { userId = 31 } } } };
+				SimParamManager.jsonPlayerData = new SimJsonPlayerData { userId = 7, name = "Rin" };
+				SimParamManager.soloBattleResult = new SimSoloBattleResult { isWin = true, clearTime = 95, dropItemIds = new[] { 10000001 } };
+				Func<SimUIButton> next = () => shown_<SimUIResultRoot>()?.reward.buttonNext;
+				until_(() => next()?.onPressOn != null);
+				tap_(next());
+				until_(() => shown_<SimUIResultFriend>()?.buttonRetry.onClick != null);
+
+				// Retry with 4 stamina for a quest of 10: the charge dialog shows the stamina pots held.
+				tap_(shown_<SimUIResultFriend>().buttonRetry);
+				Func<int, SimUIButton> charge = n => shown_<SimUIChargeDialog>()?.GetComponentsInChildren<SimUIButton>().FirstOrDefault(b => b.buttonNo == n);
+				until_(() => charge(1)?.onPressOn != null);
+				Assert.Contains(Host.Program.Screen(), l => l.Contains("_labelItemAmount: 2"));
+
+				// Its first button buys the recovery: one pot spent, the stamina the reply's.
+				tap_(charge(1));
+				until_(() => sent.Any(f => f.ContainsKey("id")));
+				Assert.Equal("2000", sent.Last()["id"]);
+				dialogButton_(1);
+				until_(() => SimParamManager.jsonHome.userParam.stamina == 40 && shown_<SimUIChargeDialog>() == null);
+				Assert.Equal(1, SimParamManager.jsonHome.userParam.potStamina);
+			}
+		}
+
+		[Fact]
 		public void EventRankingQuestResultShowsTheGainsThenTheRankingThenTheEventQuests()
 		{
 			var sent = new List<Dictionary<string, string>>();
