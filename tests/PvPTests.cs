@@ -321,5 +321,42 @@ namespace Game.Tests
 				Assert.Null(SimParamManager.contestResultData);
 			}
 		}
+
+		[Fact]
+		public void ContestHomeShowsItsRewardsAndItsRanking()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			const string top = """
+				{"res":0,"msg":"","stat":0,"status":2,"title":"Spring Contest","startTime":1800000000,"endTime":1800600000,"score":4200,"ranking":4,"questData":{"questId":9101},
+					"rankingReward":[{"title":"Top 1","detail":"Gem x10","iconId":10000001},{"title":"Top 10","detail":"Gem x3","iconId":10000002}]}
+				""";
+			const string ranking = """
+				{"res":0,"msg":"","stat":0,"first":{"userId":50,"name":"Top"},"firstScore":9000,"playerScore":4200,"playerRanking":4,
+					"ranking":[{"userId":51,"name":"Gai","rank":2,"score":8000},{"userId":52,"name":"Tora","rank":3,"score":7000}]}
+				""";
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "pvp/PvPHome.do", pvpHome }, { "contest/ContestTop.do", top }, { "contest/ContestRanking.do", ranking } }))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				pvpHome_();
+				// The PvP home's contest button opens the contest home of ContestTop.do.
+				tap_(shown_<SimUIContestMenuButton>().button);
+				Func<SimUIContestHome> contest = () => shown_<SimUIContestHome>();
+				until_(() => contest()?.buttonRanking.onPressOn != null);
+				Assert.Contains("_labelTitle: Spring Contest", Host.Program.Screen());
+
+				// Its rewards: a row each.
+				tap_(contest().buttonReward);
+				Func<SimUIButton> ok = () => shown_<SimUIContestDialogWindow>()?.buttonOk;
+				until_(() => ok()?.onPressOn != null);
+				Assert.Equal(new[] { "Top 1", "Top 10" }, UnityEngine.Object.FindObjectsOfType<SimUIGvgRewardCell>().Select(c => c.GetComponentsInChildren<UILabel>().First(l => l.name == "_labelName").text).OrderBy(n => n));
+				tap_(ok());
+
+				// Its ranking: the first and the rows of ContestRanking.do.
+				until_(() => contest()?.buttonRanking.onPressOn != null);
+				tap_(contest().buttonRanking);
+				until_(() => shown_<SimUIPvpRankingTab>()?.buttonLast.onPressOn != null);
+				Assert.Equal(new[] { "Gai", "Top", "Tora" }, UnityEngine.Object.FindObjectsOfType<SimUIPvpRankingCell>().Where(c => c.gameObject.activeInHierarchy).Select(c => c.GetComponentsInChildren<UILabel>().First(l => l.name == "_labelName").text).OrderBy(n => n));
+			}
+		}
 	}
 }
