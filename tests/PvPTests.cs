@@ -358,5 +358,69 @@ namespace Game.Tests
 				Assert.Equal(new[] { "Gai", "Top", "Tora" }, UnityEngine.Object.FindObjectsOfType<SimUIPvpRankingCell>().Where(c => c.gameObject.activeInHierarchy).Select(c => c.GetComponentsInChildren<UILabel>().First(l => l.name == "_labelName").text).OrderBy(n => n));
 			}
 		}
+
+		[Fact]
+		public void ContestQuestStartsItsBattleWithAHelperAndADeck()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			const string top = """
+				{"res":0,"msg":"","stat":0,"status":2,"title":"Spring Contest","endTime":4000000000,"questData":{"questId":9101,"message":"Beat the wolf fast"}}
+				""";
+			const string battle = """
+				{"res":0,"msg":"","stat":0,"cp":3,"contestEventType":0,"battleParameter":{"questId":9101,"bgTexture":"bg_contest",
+					"battlePlayer":[{"userId":7,"name":"Rin"},{"userId":32,"name":"Bo"}]}}
+				""";
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "pvp/PvPHome.do", pvpHome }, { "contest/ContestTop.do", top }, { "quest/QuestHelper.do", helpers }, { "quest/QuestSoloBattleParameter.do", battle } }))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				SimParamManager.jsonQuestBaseDatas[9101] = new SimJsonQuestBaseData { questId = 9101, title = "Wolf Hunt", monster = new int[0] };
+				SimParamManager.AddQuestKind(9101, new SimQuestKind { questType = 11 });
+				pvpHome_();
+				tap_(shown_<SimUIContestMenuButton>().button);
+				Func<SimUIContestHome> contest = () => shown_<SimUIContestHome>();
+				until_(() => contest()?.buttonQuest.onPressOn != null);
+
+				// The quest's detail, then a helper and the deck: the battle loads as the contest's.
+				tap_(contest().buttonQuest);
+				until_(() => shown_<SimUIContestQuestDetail>()?.buttonSolo.onPressOn != null);
+				tap_(shown_<SimUIContestQuestDetail>().buttonSolo);
+				until_(() => UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().Count(c => c.button.onClick != null) == 2);
+				helperAndDeck_(1);
+				until_(() => Application.loadedLevelName == "BattleScene");
+				(string path, Dictionary<string, string> start) = sent.Last();
+				Assert.Equal(("quest/QuestSoloBattleParameter.do", "9101", "32"), (path, start["questId"], start["helperUserId"]));
+				Assert.True(SimParamManager.battleParameter.isContest);
+				Assert.Equal(SimCallFrom.Contest, SimParamManager.callOtherScene.callFrom);
+			}
+		}
+
+		[Fact]
+		public void ContestBattleResultShowsTheScoresAgainstTheBestAndTheRank()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			const string result = """
+				{"res":0,"msg":"","stat":0,"questResult":{"questId":9101,"score":4600,"highscore":4200,
+					"normal":[{"iconId":1,"name":"Speed","param":"01:10","score":2600},{"iconId":2,"name":"No damage","param":"0","score":2000}]}}
+				""";
+			const string top = """
+				{"res":0,"msg":"","stat":0,"status":2,"title":"Spring Contest","ranking":3,"nextScore":5000,"nextRanking":2,"questData":{"questId":9101,"message":"Beat the wolf fast"}}
+				""";
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "result/ContestResultQuestSoloBattle.do", result }, { "contest/ContestTop.do", top } }))
+			{
+				startSimRoot_(0, SimCallFrom.Contest);
+				// As the contest's battle leaves things: its parameter and result.
+				SimParamManager.battleParameter = new SimBattleParameter { isContest = true, questName = "Wolf Hunt", battleData = new SimJsonBattleParameterData { questId = 9101, bgTexture = "bg_contest" } };
+				SimParamManager.soloBattleResult = new SimSoloBattleResult { isWin = true, clearTime = 70000 };
+
+				// The score's parts, the task of the contest's quest and, the score beating the best, the new best; a touch goes home.
+				until_(() => Host.Program.Screen().Contains("_labelTask: Beat the wolf fast"));
+				Assert.Equal(("result/ContestResultQuestSoloBattle.do", "1", "70000"), (sent[0].Item1, sent[0].Item2["result"], sent[0].Item2["clearTime"]));
+				List<string> screen = Host.Program.Screen();
+				Assert.Contains("name: Speed", screen);
+				Assert.Contains("param: 0", screen);
+				Assert.True(shown_<SimUIPVPResultContest>().goScoreUpdate.activeSelf);
+				touchUntil_(() => server.asked.Contains("/socialsv/game/Home.do"));
+			}
+		}
 	}
 }
