@@ -195,6 +195,35 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void SupportItemChosenReplacesTheActiveOneAfterAsking()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/game/Home.do"] = _ => home.Replace("\"license\":3", "\"activeSupportItem\":{\"itemId\":10000002,\"limitTime\":600},\"license\":3");
+				server.replies["/socialsv/game/quest/QuestMenu.do"] = _ => """{"res":0,"msg":"","stat":0,"supportItem":[{"itemId":10000001,"itemNum":2},{"itemId":10000002,"itemNum":1}]}""";
+				server.replies["/socialsv/game/quest/ItemUse.do"] = f => { lock (sent) sent.Add(f); return """{"res":0,"msg":"","stat":0}"""; };
+				startSimRoot_(0, SimCallFrom.Title);
+				SimParamManager.jsonGameBaseData.itemBase = new[] { new SimJsonItemBaseData { id = 10000001, name = "Whetstone" }, new SimJsonItemBaseData { id = 10000002, name = "Drum" } };
+
+				// The resources' support button lists the support items; one chosen shows its detail.
+				until_(() => shown_<SimUIResources>()?.buttonSupport.onPressOn != null);
+				tap_(shown_<SimUIResources>().buttonSupport);
+				until_(() => cells_<SimUIItem>(c => c.button).Length == 2);
+				tap_(cells_<SimUIItem>(c => c.button).First(c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == "Whetstone")).button);
+				until_(() => shown_<SimUIItemDetail>()?.buttonUse.onClick != null);
+
+				// Used while another is active: asked first, then sent; the list closes after the notice.
+				tap_(shown_<SimUIItemDetail>().buttonUse);
+				yes_();
+				until_(() => sent.Any(f => f.ContainsKey("itemId")));
+				Assert.Equal("10000001", sent.Last()["itemId"]);
+				dialogButton_(1);
+				until_(() => shown_<SimUISupportDialog>() == null && shown_<SimUIMessageDialog>() == null);
+			}
+		}
+
+		[Fact]
 		public void EventQuestsShowTheirRankingRewardsAndDifficulties()
 		{
 			var sent = new List<Dictionary<string, string>>();
@@ -296,7 +325,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void EventRankingQuestResultShowsTheGainsThenTheRanking()
+		public void EventRankingQuestResultShowsTheGainsThenTheRankingThenTheEventQuests()
 		{
 			var sent = new List<Dictionary<string, string>>();
 			using (GameServer.Server server = server_(sent))
@@ -305,6 +334,9 @@ namespace Game.Tests
 					{"res":0,"msg":"","stat":0,"questResult":{"questId":201,"exp":40,"gold":200,"clearTime":80,"dropItems":[{"itemId":10000001,"num":1},{"itemId":10000002,"num":2}]},
 					"questResultRanking":{"questId":201,"score":700,"scoreSum":1500,"nowScoreSumRank":12,"nextScoreSum":1800,"nextScoreSumRank":11,"normal":[{"score":300},{"score":400}]}}
 					"""; };
+				server.replies["/socialsv/game/quest/EventQuestList.do"] = _ => """
+					{"res":0,"msg":"","stat":0,"questData":[{"eventQuestId":901,"title":"Fire Fest","tab":1,"questData":[{"questId":201}]},{"eventQuestId":902,"title":"Ice Fest","tab":1,"questData":[{"questId":202}]}]}
+					""";
 				startSimRoot_(0, SimCallFrom.EventQuest);
 				SimParamManager.jsonPlayerData = new SimJsonPlayerData { userId = 7, name = "Rin" };
 				SimParamManager.battleParameter = new SimBattleParameter { isContest = true, contestEventType = 1, battleData = new SimJsonBattleParameterData { questId = 201,
@@ -319,6 +351,12 @@ namespace Game.Tests
 				Func<SimUIButton> rankingNext = () => shown_<SimUIEventQuestRankingResult>()?.transform.Cast<Transform>().Select(t => t.GetComponent<SimUIButton>()).FirstOrDefault(b => b?.onPressOn != null);
 				until_(() => rankingNext() != null);
 				Assert.Equal(2, shown_<SimUIEventQuestRankingResult>().scoreNormal.Count);
+
+				// Next leads on to the helper met, then back to the event quests the battle was started from.
+				tap_(rankingNext());
+				until_(() => shown_<SimUIResultFriend>()?.buttonClose.onClick != null);
+				tap_(shown_<SimUIResultFriend>().buttonClose);
+				until_(() => UnityEngine.Object.FindObjectsOfType<SimUIEventQuestCell>().Count(c => c.button.onClick != null) == 2);
 			}
 		}
 
