@@ -422,5 +422,129 @@ namespace Game.Tests
 				touchUntil_(() => server.asked.Contains("/socialsv/game/Home.do"));
 			}
 		}
+
+		const string badge = """{"res":0,"msg":"","stat":0,"badgeData":{"gvgStatus":1}}""";
+		const string guild = """
+			{"res":0,"msg":"","stat":0,"guild":{"id":5,"name":"Blue"},"gvgStatus":2,
+				"gvgOpen":{"title":"Dragon Arena","rivalName":"Red","startTime":1800000000,"endTime":4000000000,"gp":30,"maxGp":100,"heatRateMax":10}}
+			""";
+
+		// The guild's battle tab (the badge tells of a guild battle), its buttons armed.
+		static SimUIGuildHomeRoot03 guildBattle_()
+		{
+			// The guild's base data: a text for each category id the guild holds (0), a level.
+			var any = new[] { new SimJsonGuildCategoryBaseData { id = 0, text = "Any" } };
+			SimParamManager.jsonGameBaseData.guildBase = new SimJsonGuildBaseData { activity = any, admission = any, activeTime = any, scale = any, level = any, position = any, gvgRank = any, levelBase = new[] { new SimJsonGuildLevelBaseData() } };
+			Func<SimUIButton> guildButton = () => shown_<SimUIMenuButtons>()?.buttonGuild;
+			until_(() => guildButton()?.onPressOn != null && SimParamManager.jsonBadgeData?.gvgStatus == 1);
+			tap_(guildButton());
+			until_(() => shown_<SimUIGuildHomeRoot03>()?.buttonQuest.onPressOn != null);
+			return shown_<SimUIGuildHomeRoot03>();
+		}
+
+		[Fact]
+		public void GvGQuestsOfTheGuildShowTheirMonstersAndOneBeyondTheGuildsPointsIsRefused()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			// Three quests (one a slot); the second's waves hold monsters found by the guild's hunters, and it costs more points than the guild has.
+			const string quests = """
+				{"res":0,"msg":"","stat":0,"damage":[100,200,300,400],"quest":[
+					{"questId":9201,"gp":10,"rate":1.5},
+					{"questId":9202,"gp":50,"rate":2,"monster":[
+						{"wave":1,"num":3,"attackRate":"110","hpRate":"120","discover":[{"monsterId":1310000001,"lv":10,"hunter":"Gai","time":1800000000},{"monsterId":1320000001,"lv":12,"hunter":"Tora","time":1800000600}]},
+						{"wave":2,"num":1},{"wave":3,"num":1}]},
+					{"questId":9203,"gp":20,"rate":3}]}
+				""";
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "home/BadgeInfo.do", badge }, { "guild/GuildHome.do", guild }, { "gvg/GvGQuestList.do", quests } }))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				breedMonsters_();
+				foreach (int id in new[] { 9201, 9202, 9203 })
+					SimParamManager.jsonQuestBaseDatas[id] = new SimJsonQuestBaseData { questId = id, title = "Gate " + id, monster = new int[0] };
+
+				// The guild's battle tab: its quest button lists the three quests with their points.
+				tap_(guildBattle_().buttonQuest);
+				until_(() => shown_<SimUIGvGQuestSelect>()?.buttons[1].onPressOn != null);
+				List<string> screen = Host.Program.Screen();
+				Assert.Contains("_labelGp: 30/100", screen);
+				Assert.Equal(new[] { "10", "20", "50" }, screen.Where(l => l.StartsWith("_labelGp: ") && !l.Contains('/')).Select(l => l.Substring(10)).OrderBy(n => n));
+
+				// The second quest's detail: its first wave's monsters found, by whom.
+				tap_(shown_<SimUIGvGQuestSelect>().buttons[1]);
+				Func<SimUIGvGQuestDetail> detail = () => shown_<SimUIGvGQuestDetail>();
+				until_(() => detail()?.buttonSolo.onPressOn != null);
+				tap_(detail().buttonDiscover[0]);
+				until_(() => shown_<SimUIGvGMonsterDiscoveryDialog>()?.button.onPressOn != null);
+				screen = Host.Program.Screen();
+				Assert.Contains("_labelMonster: Wolf", screen);
+				Assert.Contains("_labelHunter: Tora", screen);
+				Assert.Contains("_labelMonster: ??????", screen);
+				tap_(shown_<SimUIGvGMonsterDiscoveryDialog>().button);
+
+				// Its battle costs 50 points of the guild's 30: refused with a notice, nothing asked.
+				until_(() => detail()?.buttonSolo.onPressOn != null);
+				tap_(detail().buttonSolo);
+				dialogButton_(1);
+				until_(() => detail()?.buttonSolo.onPressOn != null);
+				Assert.DoesNotContain("/socialsv/game/quest/QuestHelper.do", server.asked);
+			}
+		}
+
+		[Fact]
+		public void GvGResultLogListsTheBattlesAndOneShowsItsScores()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			const string records = """
+				{"res":0,"msg":"","stat":0,"num":2,"win":1,"record":[{"id":81,"win":true,"time":1800000000,"title":"Week 1","rivalName":"Red","rank":"B"},{"id":82,"win":false,"time":1800600000,"title":"Week 2","rivalName":"Green","rank":"B"}]}
+				""";
+			const string log = """
+				{"res":0,"msg":"","stat":0,"record":{"win":false,"title":"Week 2","name":"Blue","rivalName":"Green","guildScore":4100,"rivalScore":5200,
+					"battleScore":[1000,2000,1100],"guardBattle":[4,2,1],"guardDefeat":[1,1,0]}}
+				""";
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "home/BadgeInfo.do", badge }, { "guild/GuildHome.do", guild }, { "gvg/GvGRecord.do", records }, { "gvg/GvGRecordLog.do", log } }))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				tap_(guildBattle_().buttonLogDetail);
+				Func<SimUIGvgResultLogCell[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUIGvgResultLogCell>();
+				until_(() => cells().Length == 2 && cells()[1].button.onClick != null);
+				Assert.Equal(new[] { "Week 1", "Week 2" }, cells().Select(c => c.GetComponentsInChildren<UILabel>().First(l => l.name == "_labelTitle").text).OrderBy(n => n));
+				UICamera.Click(cells().First(c => c.button.buttonNo == 1).button.eventListener.gameObject);
+				until_(() => Host.Program.Screen().Contains("_labelRival: Green"));
+				Assert.Equal(("gvg/GvGRecordLog.do", "82"), (sent.Last().Item1, sent.Last().Item2["id"]));
+				Assert.Contains("_labelRivalScore: 5200", Host.Program.Screen());
+				Assert.Contains("_labelBattleScore: 2000", Host.Program.Screen());
+			}
+		}
+
+		[Fact]
+		public void GvGBattleResultShowsTheWavesAndWhoFoundThemThenTheScore()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			const string result = """
+				{"res":0,"msg":"","stat":0,"questResult":{"questId":9202,"questType":1,"wave":1,"heat":35,"playerScore":880,"subtotal":800,
+					"normal":[{"iconId":1,"name":"Speed","param":"01:10","score":500},{"iconId":2,"name":"Waves","param":"1","score":300}],
+					"rate":[{"name":"Gate","rate":1.1}]}}
+				""";
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "result/GvGResultQuestSoloBattle.do", result } }))
+			{
+				startSimRoot_(0, SimCallFrom.GvG);
+				breedMonsters_();
+				// As the guild battle leaves things: its parameter (two waves of monsters found by the guild's hunters) and its result.
+				SimParamManager.battleParameter = new SimBattleParameter { questName = "Gate", battleData = new SimJsonBattleParameterData { questId = 9202, isGvG = true, bgTexture = "bg_gate",
+					battleMonsterSet = new[] { new SimJsonBattleMonsterSet { monster = new[] { new SimJsonBattleMonsterData { monsterId = 1310000001, level = 10, gvgHunterName = "Gai" } } }, new SimJsonBattleMonsterSet { monster = new[] { new SimJsonBattleMonsterData { monsterId = 1320000001, level = 12, gvgHunterName = "Tora" } } } } } };
+				SimParamManager.soloBattleResult = new SimSoloBattleResult { isWin = false, clearTime = 70000 };
+
+				until_(() => Host.Program.Screen().Contains("_labelWord: Lv 12"));
+				Assert.Equal(("result/GvGResultQuestSoloBattle.do", "2"), (sent[0].Item1, sent[0].Item2["result"]));
+				List<string> screen = Host.Program.Screen();
+				Assert.Contains("_labelClear: 1/2", screen);
+				Assert.Contains("_labelDamage: 35", screen);
+				Assert.Contains("hunterName: Tora", screen);
+				// A touch: the score's parts and the total; its OK, home.
+				touchUntil_(() => Host.Program.Screen().Contains("_labelTotalScore: 800"));
+				Assert.Contains("name: Waves", Host.Program.Screen());
+				until_(() => { SimUIButton ok = shown_<SimUIGvGResultRoot2>()?.okButton; if (ok?.onClick != null) UICamera.Click(ok.eventListener.gameObject); return server.asked.Contains("/socialsv/game/Home.do"); });
+			}
+		}
 	}
 }
