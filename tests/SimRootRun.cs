@@ -107,6 +107,16 @@ namespace Game.Tests
 			UICamera.Click(button.eventListener.gameObject);
 		}
 
+		// The home's mini menu, then the option list's cell of that type (the list's cells left once it has taken the tap).
+		public static void option_(SimHomeOptionCellType type)
+		{
+			until_(() => shown_<SimUITopButtons>()?.buttonMiniMenu.onPressOn != null);
+			tap_(shown_<SimUITopButtons>().buttonMiniMenu);
+			until_(() => cell_<SimUICellText>((int)type) != null);
+			tap_(cell_<SimUICellText>((int)type));
+			until_(() => cell_<SimUICellText>((int)type) == null);
+		}
+
 		// The Yes of the confirmation dialog shown.
 		public static void yes_()
 		{
