@@ -102,12 +102,17 @@ namespace Game.Tests
 			var joined = new List<string>();
 			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
 			{
-				server.replies["/socialsv/game/guild/GuildSearch.do"] = _ => """{"res":0,"msg":"","stat":0,"guildData":[{"id":5,"name":"Wolves","level":3,"admission":21,"memberNum":4,"memberMax":20},{"id":6,"name":"Owls","level":2,"admission":22,"memberNum":9,"memberMax":20}]}""";
+				int searches = 0;
+				server.replies["/socialsv/game/guild/GuildSearch.do"] = _ => ++searches == 1 ? """{"res":0,"msg":"","stat":0,"guildData":[]}""" : """{"res":0,"msg":"","stat":0,"guildData":[{"id":5,"name":"Wolves","level":3,"admission":21,"memberNum":4,"memberMax":20},{"id":6,"name":"Owls","level":2,"admission":22,"memberNum":9,"memberMax":20}]}""";
 				server.replies["/socialsv/game/guild/GuildJoinRequest.do"] = f => { lock (joined) joined.Add(f["id"]); return """{"res":0,"msg":"","stat":0,"join":false}"""; };
 				start_(server, 0, () => false);
 
-				// The search with every filter open lists the reply's guilds; a join request is sent to one.
+				// The search with every filter open; a join request is sent to a guild found.
 				tap_(shown_<SimUIGuildNotBelong>().buttonSearch);
+				// A search that finds nothing shows its notice and stays; the next lists the reply's guilds.
+				until_(() => shown_<SimUIGuildSearch>()?.buttonSearch.onPressOn != null);
+				tap_(shown_<SimUIGuildSearch>().buttonSearch);
+				dialogButton_(1);
 				until_(() => shown_<SimUIGuildSearch>()?.buttonSearch.onPressOn != null);
 				tap_(shown_<SimUIGuildSearch>().buttonSearch);
 				Func<SimUIGuildCell[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUIGuildCell>().Where(c => c.gameObject.activeInHierarchy && c.buttonJoin.onClick != null).ToArray();
