@@ -18,7 +18,6 @@ namespace DRAROTEC
         /// <param name="message"></param>
         public static void Log(string message, params object[] args)
         {
-            Debug.Log(text_(message, args));
         }
         /// <summary>
         /// ワーニングログ
@@ -26,7 +25,6 @@ namespace DRAROTEC
         /// <param name="message"></param>
         public static void LogWarning(string message, params object[] args)
         {
-            Debug.LogWarning(text_(message, args));
         }
 
         /// <summary>
@@ -35,16 +33,6 @@ namespace DRAROTEC
         /// <param name="message"></param>
         public static void LogError(string message, params object[] args)
         {
-            Debug.LogError(text_(message, args));
-        }
-
-        /// <summary>
-        /// 書式を埋めたログの文（MAX_LENGTH まで）
-        /// </summary>
-        private static string text_(string message, object[] args)
-        {
-            string text = (args == null || args.Length == 0) ? message : string.Format(message, args);
-            return (text != null && text.Length > MAX_LENGTH) ? text.Substring(0, MAX_LENGTH) : text;
         }
 
         #endregion
