@@ -11,7 +11,7 @@ namespace Game.Tests
 	// The jobs behind the home, reached as a user does: SimRoot started as the title leaves it (login, base data,
 	// callFrom Title), the server's replies registered on the game-server stand-in (made-up rows).
 	[Collection("player")]
-	public class HomeJobsTests
+	public partial class HomeJobsTests
 	{
 		const string ok = "'res':0,'msg':'','stat':0";
 

@@ -316,7 +316,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool awoken_, started_, onEnabled_;
+		internal bool awoken_, started_, onEnabled_, destroying_;
 		internal readonly List<Coroutine> coroutines_ = new List<Coroutine>();
 		public bool useGUILayout { get; set; }
 

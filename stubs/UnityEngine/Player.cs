@@ -143,9 +143,11 @@ namespace UnityEngine
 			var go = obj as GameObject;
 			if (go != null)
 			{
+				// As in Unity, the object's OnDestroy runs while its children still live; then the children go.
+				Component[] components = go.components_.ToArray();
+				foreach (Component c in components) DestroyCallbacks(c);
 				foreach (Transform child in go.transform.children_.ToArray()) DestroyNow(child.gameObject_);
-				bool active = go.activeInHierarchy;
-				foreach (Component c in go.components_.ToArray()) DestroyComponent(c, active);
+				foreach (Component c in components) c.OnDestroyed();
 				if (go.transform.parent_ != null) go.transform.parent_.children_.Remove(go.transform);
 				go.OnDestroyed();
 				return;
@@ -163,16 +165,19 @@ namespace UnityEngine
 
 		static void DestroyComponent(Component c, bool active)
 		{
-			if (c.destroyed_) return;
-			var m = c as MonoBehaviour;
-			if (m != null)
-			{
-				if (m.onEnabled_) { m.onEnabled_ = false; Call(m, "OnDisable"); }
-				m.coroutines_.Clear();
-				invokes_.RemoveAll(e => e.target == m);
-				if (m.awoken_) Call(m, "OnDestroy");
-			}
+			DestroyCallbacks(c);
 			c.OnDestroyed();
+		}
+
+		static void DestroyCallbacks(Component c)
+		{
+			var m = c as MonoBehaviour;
+			if (m == null || m.destroyed_ || m.destroying_) return;
+			m.destroying_ = true;
+			if (m.onEnabled_) { m.onEnabled_ = false; Call(m, "OnDisable"); }
+			m.coroutines_.Clear();
+			invokes_.RemoveAll(e => e.target == m);
+			if (m.awoken_) Call(m, "OnDestroy");
 		}
 
 		internal static void ComponentAdded(Component c)

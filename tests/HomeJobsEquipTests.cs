@@ -1,0 +1,134 @@
+using System;
+using System.Linq;
+using Simulation;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests
+{
+	// The equipment jobs of the equip menu's orb, soul and moncore menus.
+	public partial class HomeJobsTests
+	{
+		// Equip, then the cell of that menu.
+		static void EquipMenu(SimEquipCellType cell, Func<bool> arrived)
+		{
+			Tap(() => Object.FindObjectOfType<SimUIMenuButtons>().buttonEquip, () => Object.FindObjectsOfType<SimUICellText>().Length == 8);
+			Tap(() => Object.FindObjectsOfType<SimUICellText>().First(c => c.button.buttonNo == (int)cell).button, arrived);
+		}
+
+		static void Show() { Console.WriteLine("=====\n" + string.Join("\n", Host.Program.Screen().SkipWhile(l => !l.StartsWith("shown: SimMenuTitle")))); }
+
+		[Fact]
+		public void SoulsScratch()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				string sent = null;
+				Reply(server, "equip/GetEquipData.do", _ => "'gear':[],'soul':[{'id':4000001,'num':" + (sent == null ? 3 : 1) + "},{'id':4000002,'num':5}]");
+				Reply(server, "equip/SoulSell.do", f => { sent = "soulId=" + f["soulId"] + " num=" + f["num"]; return "'gold':200"; });
+				StartHome(server, 1000);
+				SimParamManager.jsonGameBaseData.soulBase = new[] {
+					new SimJsonSoulBaseData { id = 4000001, name = "Fire soul", rarity = 3, type = 1, price = 100 },
+					new SimJsonSoulBaseData { id = 4000002, name = "Ice soul", rarity = 2, type = 2, price = 50 } };
+				EquipMenu(SimEquipCellType.Soul_Menu, () => Object.FindObjectsOfType<SimUICellText>().Length == 8 + (int)SimSoulCelltype.Num);
+				// The box lists both souls; a tap shows the soul's profile, OK closes it.
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == (int)SimSoulCelltype.Soul_Box).button, () => Object.FindObjectOfType<SimUIIconGallerySoul>()?.FindIcon(1) != null);
+				Assert.Contains("_labelNumber: ×3", Host.Program.Screen());
+				Tap(() => Object.FindObjectOfType<SimUIIconGallerySoul>().FindIcon(0).button, () => Object.FindObjectOfType<SimUISoulProfile>() != null);
+				Console.WriteLine(string.Join("\n", Host.Program.Screen()));
+				Tap(() => Object.FindObjectOfType<SimUISoulProfile>()?.okButton, () => Object.FindObjectOfType<SimUISoulProfile>() == null);
+
+				// Back to the soul menu, delivery: a soul, two of it, then Deliver sends the sale.
+				Tap(() => SimUIManager.menuTitle.buttonBack, () => Object.FindObjectOfType<SimUIIconGallerySoul>() == null);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == (int)SimSoulCelltype.Soul_Delivery).button, () => Object.FindObjectOfType<SimUIIconGallerySoul>()?.FindIcon(1) != null);
+				Tap(() => Object.FindObjectOfType<SimUIIconGallerySoul>().FindIcon(0).button, () => Object.FindObjectOfType<SimUISoulDeliveryWindow>() != null);
+				SimUISoulDeliveryWindow delivery = Object.FindObjectOfType<SimUISoulDeliveryWindow>();
+				Tap(() => delivery.plusButton, () => delivery.selectNum == 2);
+				Console.WriteLine(string.Join("\n", Host.Program.Screen()));
+				Tap(() => delivery.deliveryButton, () => Object.FindObjectOfType<SimUISoulDeliveryWindow>() == null);
+				Console.WriteLine(sent);
+				Console.WriteLine(string.Join("\n", Host.Program.Screen()));
+			}
+		}
+
+		[Fact]
+		public void MoncoreScratch()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				string sent = null;
+				Reply(server, "equip/GetEquipData.do", _ => "'gear':[{'id':1010005001,'uniqueId':11,'level':5,'moncoreLevel':1,'moncoreExp':0},{'id':1010005003,'uniqueId':13,'level':1}],"
+					+ "'gem':[{'id':5000001,'num':" + (sent == null ? 3 : 1) + "},{'id':5000002,'num':2}]");
+				Reply(server, "equip/GearAndGemMerge.do", f => { sent = "target=" + f["target"] + " sacrifice=" + f["sacrifice"]; return "'gear':{'id':1010005001,'uniqueId':11,'level':5,'moncoreLevel':2,'moncoreExp':300000}"; });
+				StartHome(server, 30000);
+				SimParamManager.jsonGameBaseData.gemBase = new[] {
+					new SimJsonGemBaseData { id = 5000001, name = "Red gem", rarity = 3, type = 1, exp = 200000, price = 100 },
+					new SimJsonGemBaseData { id = 5000002, name = "Blue gem", rarity = 2, type = 1, exp = 100000, price = 50 } };
+				SimParamManager.jsonGameBaseData.abilityMoncoreBase = new[] {
+					new SimJsonAbilityMoncoreBaseData { monsterId = 1300000025, effect_type = 1, effect_id = 1, name = "Wolf core", level_max = 15, effect1_min = 1, effect1_max = 10 },
+					new SimJsonAbilityMoncoreBaseData { monsterId = 1300000025, effect_type = 2, effect_id = 2, name = "Wolf fang", level_max = 15, effect1_min = 1, effect1_max = 10 } };
+				EquipMenu(SimEquipCellType.Moncore, () => Object.FindObjectsOfType<SimUICellText>().Length == 8 + (int)SimMoncoreCelltype.Num);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == (int)SimMoncoreCelltype.Gem_Box).button, () => Object.FindObjectOfType<SimUIIconGalleryGem>()?.FindIcon(1) != null);
+				Console.WriteLine(string.Join("\n", Host.Program.Screen()));
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryGem>().FindIcon(0).button, () => Object.FindObjectOfType<SimUIMoncoreProfile>() != null);
+				Tap(() => Object.FindObjectOfType<SimUIMoncoreProfile>()?.okButton, () => Object.FindObjectOfType<SimUIMoncoreProfile>() == null);
+				Tap(() => SimUIManager.menuTitle.buttonBack, () => Object.FindObjectOfType<SimUIIconGalleryGem>() == null);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == (int)SimMoncoreCelltype.Moncore_Strength).button, () => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(0) != null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryGear>().FindIcon(0).button, () => Object.FindObjectOfType<SimUIEquipMaterialGear>() != null);
+				Show();
+				SimUIEquipMaterialGear strength = Object.FindObjectOfType<SimUIEquipMaterialGear>();
+				Tap(() => strength.materialGearButton[0], () => Object.FindObjectOfType<SimUIIconGalleryGem>()?.FindIcon(1) != null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryGem>().FindIcon(0).button, () => Object.FindObjectOfType<SimUIMoncoreNumSelect>() != null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIMoncoreNumSelect>().plusButton, () => Object.FindObjectOfType<SimUIMoncoreNumSelect>().selectNum == 2);
+				Tap(() => Object.FindObjectOfType<SimUIMoncoreNumSelect>()?.okButton, () => Object.FindObjectOfType<SimUIMoncoreNumSelect>() == null && Object.FindObjectOfType<SimUIIconGalleryGem>() == null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIEquipStrengthBtn>().startButton, () => sent != null);
+				for (int i = 0; i < 90; i++) Player.RunFrame();
+				Console.WriteLine(sent);
+				Show();
+			}
+		}
+
+		static SimJsonOrbBaseData Orb(int id, string name, int rarity, int evolvesTo)
+		{
+			return new SimJsonOrbBaseData { id = id, name = name, rarity = rarity, property = 1, category = 1, parts = 1, type = 1,
+				level = Enumerable.Range(1, 5).Select(l => new SimJsonOrbLevelBaseData { level = l, gold = 100 * l, price = 50 * l, abilityName = name + " " + l }).ToArray(),
+				evolution = new SimJsonOrbEvolutionBaseData { orbId = evolvesTo, gold = 300, needLevel = 3 } };
+		}
+
+		[Fact]
+		public void OrbsScratch()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				string sent = null;
+				Reply(server, "equip/GetEquipData.do", _ => "'gear':[{'id':1010005001,'uniqueId':11,'level':5},{'id':1010005003,'uniqueId':13,'level':1}],"
+					+ "'orb':[{'id':6000001,'uniqueId':61,'level':1},{'id':6000001,'uniqueId':62,'level':1},{'id':6000002,'uniqueId':63,'level':3}" + (sent == null ? ",{'id':6000001,'uniqueId':64,'level':1}" : "") + "]");
+				Reply(server, "equip/OrbSell.do", f => { sent = "orbId=" + f["orbId"] + " level=" + f["level"] + " num=" + f["num"]; return "'gold':100,'medal':0"; });
+				StartHome(server, 1000);
+				SimParamManager.jsonGameBaseData.orbBase = new[] { Orb(6000001, "Fire orb", 2, 6000002), Orb(6000002, "Flame orb", 3, 0) };
+				EquipMenu(SimEquipCellType.Orb_Menu, () => Object.FindObjectsOfType<SimUICellText>().Length > 8); for (int i = 0; i < 60; i++) Player.RunFrame(); Show(); Console.WriteLine(Object.FindObjectsOfType<SimUICellText>().Length);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == 6).button, () => Object.FindObjectOfType<SimUIIconGalleryOrb>() != null); for (int i = 0; i < 90; i++) Player.RunFrame(); Show();
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryOrb>().FindIcon(0).button, () => Object.FindObjectOfType<SimUIOrbProfile>() != null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIOrbProfile>()?.okButton, () => Object.FindObjectOfType<SimUIOrbProfile>() == null);
+				Tap(() => SimUIManager.menuTitle.buttonBack, () => Object.FindObjectOfType<SimUIIconGalleryOrb>() == null);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == 4).button, () => Object.FindObjectOfType<SimUIIconGalleryOrb>()?.FindIcon(2) != null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryOrb>().FindIcon(0).button, () => Object.FindObjectOfType<SimUISoulDeliveryWindow>() != null);
+				SimUISoulDeliveryWindow delivery = Object.FindObjectOfType<SimUISoulDeliveryWindow>();
+				Tap(() => delivery.plusButton, () => delivery.selectNum == 2);
+				Show();
+				Tap(() => delivery.deliveryButton, () => Object.FindObjectOfType<SimUISoulDeliveryWindow>() == null);
+				for (int i = 0; i < 30; i++) Player.RunFrame();
+				Console.WriteLine(sent);
+				Show();
+			}
+		}
+	}
+}
