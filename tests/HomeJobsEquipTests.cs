@@ -25,12 +25,12 @@ namespace Game.Tests
 			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
 			{
 				string sent = null;
-				Reply(server, "equip/GetEquipData.do", _ => "'gear':[],'soul':[{'id':4000001,'num':" + (sent == null ? 3 : 1) + "},{'id':4000002,'num':5}]");
+				Reply(server, "equip/GetEquipData.do", _ => "'gear':[],'soul':[{'id':40000001,'num':" + (sent == null ? 3 : 1) + "},{'id':40000002,'num':5}]");
 				Reply(server, "equip/SoulSell.do", f => { sent = "soulId=" + f["soulId"] + " num=" + f["num"]; return "'gold':200"; });
 				StartHome(server, 1000);
 				SimParamManager.jsonGameBaseData.soulBase = new[] {
-					new SimJsonSoulBaseData { id = 4000001, name = "Fire soul", rarity = 3, type = 1, price = 100 },
-					new SimJsonSoulBaseData { id = 4000002, name = "Ice soul", rarity = 2, type = 2, price = 50 } };
+					new SimJsonSoulBaseData { id = 40000001, name = "Fire soul", rarity = 3, type = 1, price = 100 },
+					new SimJsonSoulBaseData { id = 40000002, name = "Ice soul", rarity = 2, type = 2, price = 50 } };
 				EquipMenu(SimEquipCellType.Soul_Menu, () => Object.FindObjectsOfType<SimUICellText>().Length == 8 + (int)SimSoulCelltype.Num);
 				// The box lists both souls; a tap shows the soul's profile, OK closes it.
 				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == (int)SimSoulCelltype.Soul_Box).button, () => Object.FindObjectOfType<SimUIIconGallerySoul>()?.FindIcon(1) != null);
@@ -59,12 +59,12 @@ namespace Game.Tests
 			{
 				string sent = null;
 				Reply(server, "equip/GetEquipData.do", _ => "'gear':[{'id':1010005001,'uniqueId':11,'level':5,'moncoreLevel':1,'moncoreExp':0},{'id':1010005003,'uniqueId':13,'level':1}],"
-					+ "'gem':[{'id':5000001,'num':" + (sent == null ? 3 : 1) + "},{'id':5000002,'num':2}]");
+					+ "'gem':[{'id':2010000001,'num':" + (sent == null ? 3 : 1) + "},{'id':2010000002,'num':2}]");
 				Reply(server, "equip/GearAndGemMerge.do", f => { sent = "target=" + f["target"] + " sacrifice=" + f["sacrifice"]; return "'gear':{'id':1010005001,'uniqueId':11,'level':5,'moncoreLevel':2,'moncoreExp':300000}"; });
 				StartHome(server, 30000);
 				SimParamManager.jsonGameBaseData.gemBase = new[] {
-					new SimJsonGemBaseData { id = 5000001, name = "Red gem", rarity = 3, type = 1, exp = 200000, price = 100 },
-					new SimJsonGemBaseData { id = 5000002, name = "Blue gem", rarity = 2, type = 1, exp = 100000, price = 50 } };
+					new SimJsonGemBaseData { id = 2010000001, name = "Red gem", rarity = 3, type = 1, exp = 200000, price = 100 },
+					new SimJsonGemBaseData { id = 2010000002, name = "Blue gem", rarity = 2, type = 1, exp = 100000, price = 50 } };
 				SimParamManager.jsonGameBaseData.abilityMoncoreBase = new[] {
 					new SimJsonAbilityMoncoreBaseData { monsterId = 1300000025, effect_type = 1, effect_id = 1, name = "Wolf core", level_max = 15, effect1_min = 1, effect1_max = 10 },
 					new SimJsonAbilityMoncoreBaseData { monsterId = 1300000025, effect_type = 2, effect_id = 2, name = "Wolf fang", level_max = 15, effect1_min = 1, effect1_max = 10 } };
@@ -107,10 +107,10 @@ namespace Game.Tests
 			{
 				string sent = null;
 				Reply(server, "equip/GetEquipData.do", _ => "'gear':[{'id':1010005001,'uniqueId':11,'level':5},{'id':1010005003,'uniqueId':13,'level':1}],"
-					+ "'orb':[{'id':6000001,'uniqueId':61,'level':1},{'id':6000001,'uniqueId':62,'level':1},{'id':6000002,'uniqueId':63,'level':3}" + (sent == null ? ",{'id':6000001,'uniqueId':64,'level':1}" : "") + "]");
+					+ "'orb':[{'id':30000001,'uniqueId':61,'level':1},{'id':30000001,'uniqueId':62,'level':1},{'id':30000002,'uniqueId':63,'level':3}" + (sent == null ? ",{'id':30000001,'uniqueId':64,'level':1}" : "") + "]");
 				Reply(server, "equip/OrbSell.do", f => { sent = "orbId=" + f["orbId"] + " level=" + f["level"] + " num=" + f["num"]; return "'gold':100,'medal':0"; });
 				StartHome(server, 1000);
-				SimParamManager.jsonGameBaseData.orbBase = new[] { Orb(6000001, "Fire orb", 2, 6000002), Orb(6000002, "Flame orb", 3, 0) };
+				SimParamManager.jsonGameBaseData.orbBase = new[] { Orb(30000001, "Fire orb", 2, 30000002), Orb(30000002, "Flame orb", 3, 0) };
 				EquipMenu(SimEquipCellType.Orb_Menu, () => Object.FindObjectsOfType<SimUICellText>().Length > 8); for (int i = 0; i < 60; i++) Player.RunFrame(); Show(); Console.WriteLine(Object.FindObjectsOfType<SimUICellText>().Length);
 				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == 6).button, () => Object.FindObjectOfType<SimUIIconGalleryOrb>() != null); for (int i = 0; i < 90; i++) Player.RunFrame(); Show();
 				Show();
@@ -126,6 +126,66 @@ namespace Game.Tests
 				Show();
 				Tap(() => delivery.deliveryButton, () => Object.FindObjectOfType<SimUISoulDeliveryWindow>() == null);
 				for (int i = 0; i < 30; i++) Player.RunFrame();
+				Console.WriteLine(sent);
+				Show();
+			}
+		}
+
+		[Fact]
+		public void OrbsScratch2()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				string sent = null;
+				Reply(server, "equip/GetEquipData.do", _ => "'gear':[{'id':1010005001,'uniqueId':11,'level':5},{'id':1010005003,'uniqueId':13,'level':1}],"
+					+ "'orb':[{'id':30000001,'uniqueId':61,'level':" + (sent == null ? 1 : 2) + "},{'id':30000002,'uniqueId':63,'level':3}]");
+				Reply(server, "equip/OrbGrow.do", f => { sent = "uniqueId=" + f["uniqueId"] + " type=" + f["type"]; return "'res':0"; });
+				StartHome(server, 1000);
+				SimParamManager.jsonGameBaseData.orbBase = new[] { Orb(30000001, "Fire orb", 2, 30000002), Orb(30000002, "Flame orb", 3, 0) };
+				EquipMenu(SimEquipCellType.Orb_Menu, () => Object.FindObjectsOfType<SimUICellText>().Length == 8 + 7);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == 2).button, () => Object.FindObjectsOfType<SimUICellText>().Length == 15 + 2);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == (int)SimOrbStrCellType.Cell_Orb).button, () => Object.FindObjectOfType<SimUIIconGalleryOrb>()?.FindIcon(1) != null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryOrb>().FindIcon(0).button, () => Object.FindObjectOfType<SimUIOrbStrengthStatus>() != null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIEquipStrengthBtn>().startButton, () => SimRootRun.shown_<SimUIMessageDialog>() != null);
+				SimRootRun.yes_();
+				RunUntil(() => sent != null);
+				for (int i = 0; i < 90; i++) Player.RunFrame();
+				Console.WriteLine(sent);
+				Show();
+			}
+		}
+
+		[Fact]
+		public void OrbsScratch3()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				string sent = null;
+				Reply(server, "equip/GetEquipData.do", _ => "'gear':[{'id':1010005001,'uniqueId':11,'level':5},{'id':1010005003,'uniqueId':13,'level':1}],"
+					+ "'orb':[" + (sent == null ? "{'id':30000001,'uniqueId':61,'level':3},{'id':30000003,'uniqueId':65,'level':1}," : "{'id':30000002,'uniqueId':61,'level':1},") + "{'id':30000003,'uniqueId':66,'level':1}]");
+				Reply(server, "equip/OrbEvolution.do", f => { sent = "uniqueId=" + f["uniqueId"] + " target=" + f["target"] + " type=" + f["type"]; return "'orb':{'id':30000002,'uniqueId':61,'level':1}"; });
+				StartHome(server, 1000);
+				SimJsonOrbBaseData fire = Orb(30000001, "Fire orb", 2, 30000002);
+				fire.evolution.recipe = new[] { new SimJsonRecipeData { itemId = 30000003, num = 1, level = 1 } };
+				SimParamManager.jsonGameBaseData.orbBase = new[] { fire, Orb(30000002, "Flame orb", 3, 0), Orb(30000003, "Spark orb", 1, 0) };
+				EquipMenu(SimEquipCellType.Orb_Menu, () => Object.FindObjectsOfType<SimUICellText>().Length == 8 + 7);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == 3).button, () => Object.FindObjectsOfType<SimUICellText>().Length == 15 + 2);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == (int)SimOrbEvoCellType.Orb_Evo_Cell_Orb).button, () => Object.FindObjectOfType<SimUIIconGalleryOrb>()?.FindIcon(0) != null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryOrb>().FindIcon(0).button, () => Object.FindObjectOfType<SimUIOrbEvolutionMaterial>() != null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIOrbEvolutionMaterial>().materialButton[0], () => Object.FindObjectsOfType<SimUIIconGalleryOrb>().Length == 2); for (int i = 0; i < 60; i++) Player.RunFrame(); Show();
+				Show();
+				Tap(() => Newest<SimUIIconGalleryOrb>().FindIcon(1).button, () => Newest<SimUIIconGalleryOrb>().FindIcon(1).orbIcon.selection > 0);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIEvolutionSelect>()?.OkButton, () => Object.FindObjectsOfType<SimUIIconGalleryOrb>().Length == 1);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIEquipStrengthBtn>().startButton, () => SimRootRun.shown_<SimUIMessageDialog>() != null);
+				SimRootRun.yes_();
+				RunUntil(() => sent != null);
+				for (int i = 0; i < 90; i++) Player.RunFrame();
 				Console.WriteLine(sent);
 				Show();
 			}
