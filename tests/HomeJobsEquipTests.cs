@@ -190,5 +190,88 @@ namespace Game.Tests
 				Show();
 			}
 		}
+
+		[Fact]
+		public void OrbsScratch4()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				string sent = null;
+				Reply(server, "equip/GetEquipData.do", _ => "'gear':[{'id':1010005001,'uniqueId':11,'level':5}],'orbRecipe':[{'receiptId':60000001,'id':30000001,'num':2},{'receiptId':60000002,'id':30000002,'num':1}],"
+					+ "'orb':[{'id':30000002,'uniqueId':63,'level':3}" + (sent == null ? "" : ",{'id':30000001,'uniqueId':64,'level':1}") + "]");
+				Reply(server, "equip/OrbCreate.do", f => { sent = "orbId=" + f["orbId"] + " type=" + f["type"]; return "'res':0"; });
+				StartHome(server, 1000);
+				SimParamManager.jsonGameBaseData.orbBase = new[] { Orb(30000001, "Fire orb", 2, 30000002), Orb(30000002, "Flame orb", 3, 0) };
+				EquipMenu(SimEquipCellType.Orb_Menu, () => Object.FindObjectsOfType<SimUICellText>().Length == 8 + 7);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == 0).button, () => Object.FindObjectOfType<SimUIIconGalleryOrb>()?.FindIcon(1) != null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryOrb>().FindIcon(0).button, () => Object.FindObjectOfType<SimUIEquipOrbGenerate>() != null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIEquipStrengthBtn>().startButton, () => SimRootRun.shown_<SimUIMessageDialog>() != null);
+				SimRootRun.yes_();
+				RunUntil(() => sent != null);
+				for (int i = 0; i < 90; i++) Player.RunFrame();
+				Console.WriteLine(sent);
+				Show();
+			}
+		}
+
+		[Fact]
+		public void OrbsScratch5()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				string sent = null;
+				Reply(server, "equip/GetEquipData.do", _ => "'gear':[{'id':1010005001,'uniqueId':11,'level':5,'orb':[{'id':0,'uniqueId':0,'slotLevel':3},{'id':0,'uniqueId':0,'slotLevel':3}]},{'id':1010005003,'uniqueId':13,'level':1}],"
+					+ "'orb':[{'id':30000001,'uniqueId':61,'level':1},{'id':30000002,'uniqueId':63,'level':3}]");
+				// The gear as it would be with the orbs tried (its unique id, then a unique id a slot).
+				Reply(server, "equip/OrbTryEquip.do", f => { Console.WriteLine("try " + f["equip"]); return "'gearData':{'id':1010005001,'uniqueId':11,'level':5,'orb':["
+					+ string.Join(",", f["equip"].Split(',').Skip(1).Take(2).Select(u => u == "63" ? "{'id':30000002,'uniqueId':63,'level':3,'slotLevel':3}" : "{'id':0,'uniqueId':0,'slotLevel':3}")) + "]}"; });
+				Reply(server, "equip/OrbEquip.do", f => { sent = "equip=" + f["equip"]; return "'res':0"; });
+				StartHome(server, 1000);
+				SimParamManager.jsonGameBaseData.orbBase = new[] { Orb(30000001, "Fire orb", 2, 30000002), Orb(30000002, "Flame orb", 3, 0) };
+				SimParamManager.jsonGameBaseData.gearBase[0].orbSlot = 2;
+				SimParamManager.jsonGameBaseData.gearBase[0].startTime = 1;
+				SimParamManager.jsonGameBaseData.gearBase[0].endTime = 4102444800;
+				SimParamManager.jsonGameBaseData.gearBase[0].orbSlotInfo = Enumerable.Range(0, 8).Select(n => new SimJsonOrbSlotInfoBaseData { orbSlotRarity = n < 2 ? 3 : -1, orbSlotMaxRarity = 5 }).ToArray();
+				SimParamManager.jsonGameBaseData.gearCategory = new[] { new SimJsonGearCategoryData { id = 0, name = "Sword" } };
+				EquipMenu(SimEquipCellType.Orb_Menu, () => Object.FindObjectsOfType<SimUICellText>().Length == 8 + 7);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == 1).button, () => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(0) != null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryGear>().FindIcon(0).button, () => Object.FindObjectOfType<SimUIDetailGearProfile>() != null);
+				foreach (var go in Player.Live()) foreach (var c in go.GetComponents<SimUIDetailGearProfile>()) { Console.WriteLine("GP " + go.name + " " + go.activeSelf + " " + go.activeInHierarchy); for (var t = go.transform.parent; t != null; t = t.parent) Console.WriteLine("  P " + t.name + " " + t.gameObject.activeSelf); }
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIDetailGearProfile>().buttonOrbSlot, () => Object.FindObjectOfType<SimUIDetailOrbPlates>() != null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIDetailOrbPlates>().orbPlates[0].buttonEquip, () => Object.FindObjectOfType<SimUIIconGalleryOrb>()?.FindIcon(1) != null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryOrb>().FindIcon(1).button, () => Object.FindObjectOfType<SimUIIconGalleryOrb>() == null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIDetailGearProfile>().buttonOrbOk, () => Object.FindObjectOfType<SimUIEquipGearChangeWindow>() != null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIEquipGearChangeWindow>()?.buttonOk, () => sent != null);
+				for (int i = 0; i < 90; i++) Player.RunFrame();
+				Console.WriteLine(sent);
+				Show();
+			}
+		}
+
+		[Fact]
+		public void OrbsScratch6()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				string orb = "{'id':30000001,'uniqueId':61,'level':1}";
+				Reply(server, "equip/GetEquipData.do", _ => "'gear':[{'id':1010005001,'uniqueId':11,'level':5,'orb':[" + orb + "]},{'id':1010005003,'uniqueId':13,'level':1,'orb':[{'id':30000002,'uniqueId':63,'level':3}]},{'id':1010005004,'uniqueId':14,'level':2,'orb':[" + orb.Replace("61", "62") + "]}],"
+					+ "'orb':[" + orb + "," + orb.Replace("61", "62") + ",{'id':30000002,'uniqueId':63,'level':3}]");
+				StartHome(server, 1000);
+				SimParamManager.jsonGameBaseData.orbBase = new[] { Orb(30000001, "Fire orb", 2, 30000002), Orb(30000002, "Flame orb", 3, 0) };
+				EquipMenu(SimEquipCellType.Orb_Menu, () => Object.FindObjectsOfType<SimUICellText>().Length == 8 + 7);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == 5).button, () => Object.FindObjectOfType<SimUIIconGalleryOrb>()?.FindIcon(2) != null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryOrb>().FindIcon(0).button, () => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(1) != null);
+				Show();
+			}
+		}
 	}
 }
