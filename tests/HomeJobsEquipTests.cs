@@ -273,5 +273,48 @@ namespace Game.Tests
 				Show();
 			}
 		}
+
+		[Fact]
+		public void OrbsScratch7()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				string sent = null;
+				Reply(server, "equip/GetEquipData.do", _ => "'gear':[{'id':1010005001,'uniqueId':11,'level':5,'orb':[{'id':0,'uniqueId':0,'slotLevel':" + (sent == null ? 1 : 2) + "},{'id':0,'uniqueId':0,'slotLevel':1}]},{'id':1010005003,'uniqueId':13,'level':1},{'id':1010005004,'uniqueId':14,'level':1}],"
+					+ "'orb':[{'id':30000001,'uniqueId':61,'level':1},{'id':30000002,'uniqueId':63,'level':3}]");
+				Reply(server, "equip/OrbSlotGrow.do", f => { sent = "uniqueId=" + f["uniqueId"] + " slotNum=" + f["slotNum"] + " target=" + f["target"]; return "'res':0,'success':true,'gear':{'id':1010005001,'uniqueId':11,'level':5,'orb':[{'id':0,'uniqueId':0,'slotLevel':2},{'id':0,'uniqueId':0,'slotLevel':1}]}"; });
+				StartHome(server, 5000);
+				SimParamManager.jsonGameBaseData.orbBase = new[] { Orb(30000001, "Fire orb", 2, 30000002), Orb(30000002, "Flame orb", 3, 0) };
+				SimParamManager.jsonGameBaseData.gearBase[0].orbSlot = 2;
+				SimParamManager.jsonGameBaseData.gearBase[0].startTime = 1;
+				SimParamManager.jsonGameBaseData.gearBase[0].endTime = 4102444800;
+				SimParamManager.jsonGameBaseData.gearBase[0].orbSlotStrRate = 50;
+				SimParamManager.jsonGameBaseData.gearBase[0].orbSlotInfo = Enumerable.Range(0, 8).Select(n => new SimJsonOrbSlotInfoBaseData { orbSlotRarity = n < 2 ? 3 : -1, orbSlotMaxRarity = 5 }).ToArray();
+				SimParamManager.jsonGameBaseData.gearCategory = new[] { new SimJsonGearCategoryData { id = 0, name = "Sword" } };
+				SimParamManager.jsonGameBaseData.rarityData = Enumerable.Range(0, 5).Select(r => new SimJsonRarityData { lvup_slot_gold = 100 * r }).ToArray();
+				foreach (SimJsonGearBaseData material in SimParamManager.jsonGameBaseData.gearBase.Skip(2)) material.orbSlotStrRate = material.orbSlotExRate = 10;
+				SimParamManager.jsonGameBaseData.orbSlotLevelupBaseData = new[] { new SimJsonOrbSlotLevelupBaseData { id = 0, normalSlotRate = new[] { 50, 40, 30, 20, 10 }, extraSlotRate = new[] { 25, 20, 15, 10, 5 } } };
+				Tap(() => Object.FindObjectOfType<SimUIMenuButtons>().buttonEquip, () => Object.FindObjectsOfType<SimUICellText>().Length == 8);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().First(c => c.button.buttonNo == (int)SimEquipCellType.Gear_Menu).button, () => Object.FindObjectsOfType<SimUICellText>().Length == 14);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == (int)SimEquipGearCellType.Gear_OrbSlot).button, () => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(0) != null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryGear>().FindIcon(0).button, () => Object.FindObjectOfType<SimUIDetailGearProfile>() != null);
+				Tap(() => Object.FindObjectOfType<SimUIDetailGearProfile>().buttonOrbSlot, () => Object.FindObjectOfType<SimUIDetailOrbPlates>() != null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIDetailOrbPlates>().orbPlates[0].buttonOrbGrow, () => Object.FindObjectOfType<SimUIOrbSlotMaterial>() != null);
+				Show();
+				Tap(() => Object.FindObjectOfType<SimUIOrbSlotMaterial>().materialButton[0], () => Object.FindObjectOfType<SimUIOrbSlotStrengthMaterial>() != null && Newest<SimUIIconGalleryGear>().FindIcon(1) != null);
+				Show();
+				Tap(() => Newest<SimUIIconGalleryGear>().FindIcon(1).button, () => SimOrbSlotWindow.orbSlotParam.selectCount == 1);
+				Tap(() => Object.FindObjectOfType<SimUIOrbSlotStrengthMaterial>()?.OkButton, () => Object.FindObjectOfType<SimUIOrbSlotStrengthMaterial>() == null);
+				Show(); Console.WriteLine("START " + Object.FindObjectOfType<SimUIEquipStrengthBtn>().startButton.isEnable + " " + SimOrbSlotWindow.orbSlotParam.selectCount);
+				Tap(() => Object.FindObjectOfType<SimUIEquipStrengthBtn>().startButton, () => SimRootRun.shown_<SimUIMessageDialog>() != null);
+				SimRootRun.yes_();
+				RunUntil(() => sent != null);
+				for (int i = 0; i < 120; i++) Player.RunFrame();
+				Console.WriteLine(sent);
+				Show();
+			}
+		}
 	}
 }
