@@ -32,11 +32,16 @@ namespace Game.Tests
 			+ "'monsterLevelExp3':[" + string.Join(",", Enumerable.Range(0, 32).Select(level => level * 100)) + "],"
 			+ "'power':" + levelCalc + ",'critical':" + levelCalc + ",'hp':" + levelCalc + ",'attack':" + levelCalc + ",'defence':" + levelCalc + "},"
 			+ "'monster':[{'monsterId':1300000025,'name':'Wolf','property':1},{'monsterId':1300000026,'name':'Bird','property':2}],"
-			+ "'gearBase':[{'id':1010005001,'name':'Sword','rarity':3,'type':1,'exp':100,'monsterId':1300000025,"
+			+ "'gearBase':[{'id':1010005001,'name':'Sword','rarity':3,'type':1,'exp':100,'monsterId':1300000025,'purpose':1,"
+			+ "'awake':[{},{'gold':400,'abilityName':'Keen edge','recipe':[{'itemId':1500000001,'num':2},{'itemId':1500000002,'num':1}]},"
+			+ "{'gold':2000,'abilityName':'Keener edge','recipe':[{'itemId':1500000001,'num':1},{'itemId':1500000002,'num':1}]}],"
 			+ "'evolution':[{'gearId':1010005002,'gold':500,'comment':['Sharper'],'iconId':[1],'recipe':[{'itemId':1010005003,'num':1},{'itemId':1010005004,'num':1}]}]},"
 			+ "{'id':1010005002,'name':'Great sword','rarity':3,'type':1,'exp':100,'monsterId':1300000025},"
 			+ "{'id':1010005003,'name':'Stone','rarity':3,'type':1,'exp':100,'price':150,'monsterId':1300000026},"
-			+ "{'id':1010005004,'name':'Rock','rarity':3,'type':1,'exp':100,'price':150,'monsterId':1300000026}],"
+			+ "{'id':1010005004,'name':'Rock','rarity':3,'type':1,'exp':100,'price':150,'monsterId':1300000026},"
+			+ "{'id':1020005001,'name':'Cap','rarity':3,'type':101,'monsterId':1300000025},{'id':1020005002,'name':'Hood','rarity':3,'type':101,'monsterId':1300000026},"
+			+ "{'id':1030005001,'name':'Mail','rarity':3,'type':102,'monsterId':1300000025},{'id':1040005001,'name':'Glove','rarity':3,'type':103,'monsterId':1300000026}],"
+			+ "'soulBase':[{'id':1500000001,'name':'Wolf soul'},{'id':1500000002,'name':'Bird soul'}],"
 			+ "'itemBase':[{'id':20000008,'name':'Key','info':'Opens a door','tab':1,'priority':1,'show':0},{'id':20000009,'name':'Ticket','info':'A ticket','tab':1,'priority':2,'show':2},"
 			+ "{'id':20000010,'name':'Old ticket','tab':1,'priority':3,'show':2},{'id':10000001,'name':'Gold','tab':2,'priority':1}],"
 			+ "'breedMonsterBaseData':[{'monsterId':1300000025,'rarity':3,'eggId':1400000025,'levelTblNo':1,'power':1,'critical':1,'hp':1,'attMag':1,'hpMag':1},"
@@ -429,6 +434,94 @@ namespace Game.Tests
 				Assert.Equal("target=11 sacrifice=13,14,", sent);
 				Assert.Contains("_gearNameLabel: Great sword", Host.Program.Screen());
 				Assert.Contains("_labelResourceGold: 500", Host.Program.Screen());
+			}
+		}
+
+		[Fact]
+		public void AwakeningRefusesTooLittleGoldOrSoulsSendsTheAwakeningAndShowsTheNewAbility()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				// Two swords, the second awakened once already; three wolf souls and one bird soul.
+				Reply(server, "equip/GetEquipData.do", "'gear':[{'id':1010005001,'uniqueId':11,'level':5},{'id':1010005001,'uniqueId':12,'level':5,'awakeCount':1},"
+					+ "{'id':1010005003,'uniqueId':13,'level':1}],'soul':[{'id':1500000001,'num':3},{'id':1500000002,'num':1}]");
+				string sent = null;
+				Reply(server, "equip/GearAwake.do", f => { sent = "target=" + f["target"]; return "'res':0"; });
+				StartHome(server, 1000);
+				Func<SimUIArousalSoul> souls = () => Object.FindObjectOfType<SimUIArousalSoul>();
+				Func<SimUIButton> start = () => Object.FindObjectOfType<SimUIEquipStrengthBtn>().startButton;
+				// Whether the gold, the wolf souls and the bird souls held show red (the souls are checked first: gold is
+				// checked only when they suffice).
+				Func<bool[]> red = () => souls().GetComponentsInChildren<UILabel>().Where(l => l.text != "" && (l.name == "_labelNeedGold" || l.name == "_labelMySoul")).Select(l => l.color.g < 0.5f).ToArray();
+
+				// Equip, the gear menu, awakening, the second sword: its next step's souls are held, its 2000 gold is not:
+				// shown red, and Start sends nothing; Change goes back to the list.
+				Tap(() => Object.FindObjectOfType<SimUIMenuButtons>().buttonEquip, () => Object.FindObjectsOfType<SimUICellText>().Length == 8);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().First(c => c.button.buttonNo == (int)SimEquipCellType.Gear_Menu).button, () => Object.FindObjectsOfType<SimUICellText>().Length == 14);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == (int)SimEquipGearCellType.Gear_Arousal).button,
+					() => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(1) != null);
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryGear>().FindIcon(1).button, () => souls() != null);
+				Assert.Equal(new[] { true, false, false }, red());
+				Assert.False(start().isEnable);
+				SimRootRun.tap_(start());
+				for (int i = 0; i < 30; i++) Player.RunFrame();
+				Assert.Null(sent);
+				Tap(() => Object.FindObjectOfType<SimUIEquipStrengthBtn>().changeButton, () => souls() == null);
+
+				// The first sword: 400 gold, two wolf souls and one bird soul, all held; Start, Yes, the request, and the
+				// result shows the ability awakened.
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryGear>().FindIcon(0).button, () => souls() != null);
+				Assert.Contains("_labelNeedGold: 400", Host.Program.Screen());
+				Assert.Equal(new[] { false, false, false }, red());
+				Tap(start, () => SimRootRun.shown_<SimUIMessageDialog>() != null);
+				SimRootRun.yes_();
+				RunUntil(() => Host.Program.Screen().Contains("shown: composition_result_ability"));
+				Assert.Equal("target=11", sent);
+				Assert.Contains("_AbilityNameLabel: Keen edge", Host.Program.Screen());
+				Assert.Contains("_labelResourceGold: 600", Host.Program.Screen());
+
+				// OK: the sword's next step, short of the bird soul spent.
+				Tap(() => Object.FindObjectOfType<SimUIArousalAfterAbility>()?.okButton, () => Object.FindObjectOfType<SimUIArousalAfterAbility>() == null && souls() != null);
+				Assert.Contains("_labelNeedGold: 2000", Host.Program.Screen());
+				Assert.Equal(new[] { false, false, true }, red());
+				Assert.False(start().isEnable);
+			}
+		}
+
+		[Fact]
+		public void EquippingAGearSendsTheDeckAndShowsTheHunterWearingIt()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				// Each deck's three hunters in a sword, cap, mail and glove (their unique ids N1 to N4); the box holds the
+				// first hunter's and a hood.
+				string worn = "{'weapon':{'id':1010005001,'uniqueId':N1},'helmet':{'id':1020005001,'uniqueId':N2},'armor':{'id':1030005001,'uniqueId':N3},'gauntlet':{'id':1040005001,'uniqueId':N4}}";
+				Func<string, string> hunters = ns => "'hunterData':[" + string.Join(",", ns.Select(n => worn.Replace("N", n.ToString()))) + "]";
+				Reply(server, "equip/GetEquipData.do", "'gear':[{'id':1010005001,'uniqueId':11},{'id':1020005001,'uniqueId':12},{'id':1030005001,'uniqueId':13},"
+					+ "{'id':1040005001,'uniqueId':14},{'id':1020005002,'uniqueId':15}]");
+				string sent = null;
+				Reply(server, "equip/ChangeEquip.do", f =>
+				{
+					sent = string.Join(" ", f.Where(p => p.Key == "deckNo" || p.Key == "equip").Select(p => p.Key + "=" + p.Value));
+					return "'deckData':[{'deckId':1," + hunters("123").Replace("{'id':1020005001,'uniqueId':12}", "{'id':1020005002,'uniqueId':15}") + "},{'deckId':2," + hunters("456") + "}]";
+				});
+				StartHome(server, 1000);
+				Reply(server, "GetDeckData.do", "'mainDeckNo':1,'deckData':[{'deckId':1," + hunters("123") + "},{'deckId':2," + hunters("456") + "}]");
+
+				// Equip, its deck screen (leaving it for a hunter sends the deck as it is), the first hunter: the gear worn;
+				// its helmet lists the two helmets of the box.
+				Tap(() => Object.FindObjectOfType<SimUIMenuButtons>().buttonEquip, () => Object.FindObjectsOfType<SimUICellText>().Length == 8);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().First(c => c.button.buttonNo == (int)SimEquipCellType.Gear_Equip).button, () => Object.FindObjectOfType<SimUIEquipGearEdit>() != null);
+				Tap(() => Object.FindObjectOfType<SimUIEquipGearEdit>().buttonEquipEdits[0], () => Object.FindObjectOfType<SimUIDetailEquipPlates>() != null);
+				Assert.Contains("_labelName: Cap", Host.Program.Screen());
+				Tap(() => Object.FindObjectOfType<SimUIDetailEquipPlates>().equipPlates[1].buttonEquip, () => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(4) != null);
+				Assert.Equal(new[] { false, true, false, false, true }, Enumerable.Range(0, 5).Select(i => Object.FindObjectOfType<SimUIIconGalleryGear>().FindIcon(i) != null));
+
+				// The hood, then OK: the deck goes out with the hood on the first hunter, and the hunter is shown wearing it.
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryGear>().FindIcon(4).button, () => Object.FindObjectOfType<SimUIEquipGearChangeWindow>() != null);
+				Tap(() => Object.FindObjectOfType<SimUIEquipGearChangeWindow>()?.buttonOk, () => Object.FindObjectOfType<SimUIIconGalleryGear>() == null && Host.Program.Screen().Contains("_labelName: Hood"));
+				Assert.Equal("equip=1,0,11,15,13,14,0,1,0,0,0,0,0,21,22,23,24,0,1,0,0,0,0,0,31,32,33,34,0,1,0,0,0,0, deckNo=1", sent);
+				Assert.DoesNotContain("_labelName: Cap", Host.Program.Screen());
 			}
 		}
 	}
