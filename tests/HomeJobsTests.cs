@@ -94,6 +94,15 @@ namespace Game.Tests
 
 		static T Newest<T>() where T : Object { return Object.FindObjectsOfType<T>().Last(); }
 
+		// Equip, the gear menu (its six cells after the eight of Equip), then its cell given, until the box's gear of that
+		// index is listed.
+		static void ToGearMenu(SimEquipGearCellType cell, int gear)
+		{
+			Tap(() => Object.FindObjectOfType<SimUIMenuButtons>().buttonEquip, () => Object.FindObjectsOfType<SimUICellText>().Length == 8);
+			Tap(() => Object.FindObjectsOfType<SimUICellText>().First(c => c.button.buttonNo == (int)SimEquipCellType.Gear_Menu).button, () => Object.FindObjectsOfType<SimUICellText>().Length == 14);
+			Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == (int)cell).button, () => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(gear) != null);
+		}
+
 		[Fact]
 		public void StrengthenShowsTheCostRefusesAShortfallSendsTheMergeAndShowsTheNewLevel()
 		{
@@ -361,10 +370,7 @@ namespace Game.Tests
 				StartHome(server, 1000);
 
 				// Equip, the gear menu (its six cells after the eight of Equip), delivery.
-				Tap(() => Object.FindObjectOfType<SimUIMenuButtons>().buttonEquip, () => Object.FindObjectsOfType<SimUICellText>().Length == 8);
-				Tap(() => Object.FindObjectsOfType<SimUICellText>().First(c => c.button.buttonNo == (int)SimEquipCellType.Gear_Menu).button, () => Object.FindObjectsOfType<SimUICellText>().Length == 14);
-				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == (int)SimEquipGearCellType.Gear_Delivery).button,
-					() => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(2) != null);
+				ToGearMenu(SimEquipGearCellType.Gear_Delivery, 2);
 
 				// The two materials picked: their prices summed; OK, then the dialog's OK sends the sale.
 				SimUIIconGalleryGear gears = Object.FindObjectOfType<SimUIIconGalleryGear>();
@@ -416,10 +422,7 @@ namespace Game.Tests
 				StartHome(server, 1000);
 
 				// Equip, the gear menu, evolution, the sword at its level cap: its evolved form and the recipe's two materials.
-				Tap(() => Object.FindObjectOfType<SimUIMenuButtons>().buttonEquip, () => Object.FindObjectsOfType<SimUICellText>().Length == 8);
-				Tap(() => Object.FindObjectsOfType<SimUICellText>().First(c => c.button.buttonNo == (int)SimEquipCellType.Gear_Menu).button, () => Object.FindObjectsOfType<SimUICellText>().Length == 14);
-				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == (int)SimEquipGearCellType.Gear_Evolution).button,
-					() => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(0) != null);
+				ToGearMenu(SimEquipGearCellType.Gear_Evolution, 0);
 				Tap(() => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(0).button, () => Object.FindObjectOfType<SimUIEvolutionMaterial>() != null);
 				Assert.Contains("_nameLabel: Great sword", Host.Program.Screen());
 				Assert.Contains("_itemNameLabel: Rock", Host.Program.Screen());
@@ -434,6 +437,59 @@ namespace Game.Tests
 				Assert.Equal("target=11 sacrifice=13,14,", sent);
 				Assert.Contains("_gearNameLabel: Great sword", Host.Program.Screen());
 				Assert.Contains("_labelResourceGold: 500", Host.Program.Screen());
+			}
+		}
+
+		[Fact]
+		public void EvolutionKeepsStartShutWhenTheGoldIsShortThoughTheMaterialsAreTaken()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				ReplyGears(server, 10);
+				string sent = null;
+				Reply(server, "equip/GearEvolution.do", f => { sent = f["target"]; return "'gear':{'id':1010005002,'uniqueId':11,'level':1}"; });
+				StartHome(server, 400);
+
+				// The sword's evolution costs 500 gold, shown red; with both materials taken Start stays shut and sends nothing.
+				ToGearMenu(SimEquipGearCellType.Gear_Evolution, 0);
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(0).button, () => Object.FindObjectOfType<SimUIEvolutionMaterial>() != null);
+				Assert.True(Object.FindObjectOfType<SimUIEvolutionMaterial>().GetComponentsInChildren<UILabel>().First(l => l.name == "_needGoldLabel").color.g < 0.5f);
+				Tap(() => Object.FindObjectsOfType<SimUIButton>().First(b => b.name.StartsWith("SimEquipRandomButton")),
+					() => SimParamManager.evolutionParameter.evolutionMaterial.All(m => m.selectCount == 1));
+				SimUIButton start = Object.FindObjectOfType<SimUIEquipStrengthBtn>().startButton;
+				Assert.False(start.isEnable);
+				SimRootRun.tap_(start);
+				for (int i = 0; i < 30; i++) Player.RunFrame();
+				Assert.Null(sent);
+				Assert.Null(SimRootRun.shown_<SimUIMessageDialog>());
+			}
+		}
+
+		[Fact]
+		public void RandomStrengthPicksTheMaterialsOfTheRarityChosen()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				ReplyGears(server, 5);
+				StartHome(server, 5000);
+				// As a new user: no condition remembered.
+				SimStrengthMemorize.Save(SimStrengthDialogCondition.None, false, false);
+
+				// Strengthen, the sword, the random pick: its dialog, the rare ones chosen, Yes.
+				Tap(() => Object.FindObjectOfType<SimUIMenuButtons>().buttonEquip, () => Object.FindObjectOfType<SimUICellText>() != null);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().First(c => c.button.buttonNo == (int)SimEquipCellType.Gear_Strengs).button,
+					() => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(0) != null);
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryGear>().FindIcon(0).button, () => Object.FindObjectOfType<SimUIEquipMaterialGear>() != null);
+				Tap(() => Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimEquipRandomButton")), () => Object.FindObjectOfType<SimUIStrengthDialog>() != null);
+				SimUIStrengthDialog dialog = Object.FindObjectOfType<SimUIStrengthDialog>();
+				Tap(() => dialog.GetComponentsInChildren<SimUIButton>().FirstOrDefault(b => b.buttonNo == (int)SimStrengthDialogCondition.Rare), () => dialog.strengthCondition == SimStrengthDialogCondition.Rare);
+				Tap(() => dialog.GetComponentsInChildren<SimUIButton>().First(b => b.name == "_buttonYES"), () => Object.FindObjectOfType<SimUIStrengthDialog>() == null);
+
+				// Both rare materials of the box are picked (not the sword itself): their exp and cost shown, Start open.
+				RunUntil(() => Object.FindObjectOfType<SimUIEquipMaterialGear>().needGoldLabel.text == "1200");
+				Assert.Contains("_getExpLabel: +200", Host.Program.Screen());
+				Assert.Equal(new long[] { 13, 14 }, SimParamManager.strengthParameter.materialGear.Where(g => g != null).Select(g => g.uniqueId).OrderBy(id => id));
+				Assert.True(Object.FindObjectOfType<SimUIEquipStrengthBtn>().startButton.isEnable);
 			}
 		}
 
@@ -456,10 +512,7 @@ namespace Game.Tests
 
 				// Equip, the gear menu, awakening, the second sword: its next step's souls are held, its 2000 gold is not:
 				// shown red, and Start sends nothing; Change goes back to the list.
-				Tap(() => Object.FindObjectOfType<SimUIMenuButtons>().buttonEquip, () => Object.FindObjectsOfType<SimUICellText>().Length == 8);
-				Tap(() => Object.FindObjectsOfType<SimUICellText>().First(c => c.button.buttonNo == (int)SimEquipCellType.Gear_Menu).button, () => Object.FindObjectsOfType<SimUICellText>().Length == 14);
-				Tap(() => Object.FindObjectsOfType<SimUICellText>().Last(c => c.button.buttonNo == (int)SimEquipGearCellType.Gear_Arousal).button,
-					() => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(1) != null);
+				ToGearMenu(SimEquipGearCellType.Gear_Arousal, 1);
 				Tap(() => Object.FindObjectOfType<SimUIIconGalleryGear>().FindIcon(1).button, () => souls() != null);
 				Assert.Equal(new[] { true, false, false }, red());
 				Assert.False(start().isEnable);
