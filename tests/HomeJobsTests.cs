@@ -32,7 +32,7 @@ namespace Game.Tests
 			+ "'monsterLevelExp3':[" + string.Join(",", Enumerable.Range(0, 32).Select(level => level * 100)) + "],"
 			+ "'power':" + levelCalc + ",'critical':" + levelCalc + ",'hp':" + levelCalc + ",'attack':" + levelCalc + ",'defence':" + levelCalc + "},"
 			+ "'monster':[{'monsterId':1300000025,'name':'Wolf','property':1},{'monsterId':1300000026,'name':'Bird','property':2}],"
-			+ "'gearBase':[{'id':1010005001,'name':'Sword','rarity':3,'type':1,'exp':100,'monsterId':1300000025,'purpose':1,"
+			+ "'gearBase':[{'id':1010005001,'name':'Sword','rarity':3,'type':1,'exp':100,'monsterId':1300000025,'purpose':1,'gvgPotentialIds':[71,72],"
 			+ "'awake':[{},{'gold':400,'abilityName':'Keen edge','recipe':[{'itemId':1500000001,'num':2},{'itemId':1500000002,'num':1}]},"
 			+ "{'gold':2000,'abilityName':'Keener edge','recipe':[{'itemId':1500000001,'num':1},{'itemId':1500000002,'num':1}]}],"
 			+ "'evolution':[{'gearId':1010005002,'gold':500,'comment':['Sharper'],'iconId':[1],'recipe':[{'itemId':1010005003,'num':1},{'itemId':1010005004,'num':1}]}]},"
@@ -41,6 +41,7 @@ namespace Game.Tests
 			+ "{'id':1010005004,'name':'Rock','rarity':3,'type':1,'exp':100,'price':150,'monsterId':1300000026},"
 			+ "{'id':1020005001,'name':'Cap','rarity':3,'type':101,'monsterId':1300000025},{'id':1020005002,'name':'Hood','rarity':3,'type':101,'monsterId':1300000026},"
 			+ "{'id':1030005001,'name':'Mail','rarity':3,'type':102,'monsterId':1300000025},{'id':1040005001,'name':'Glove','rarity':3,'type':103,'monsterId':1300000026}],"
+			+ "'gearPotentialBase':[{'id':71,'name':'Quick hands','detail':'Attacks faster','iconId':1},{'id':72,'name':'Iron skin','detail':'Takes less harm','iconId':2}],"
 			+ "'soulBase':[{'id':1500000001,'name':'Wolf soul'},{'id':1500000002,'name':'Bird soul'}],"
 			+ "'itemBase':[{'id':20000008,'name':'Key','info':'Opens a door','tab':1,'priority':1,'show':0},{'id':20000009,'name':'Ticket','info':'A ticket','tab':1,'priority':2,'show':2},"
 			+ "{'id':20000010,'name':'Old ticket','tab':1,'priority':3,'show':2},{'id':10000001,'name':'Gold','tab':2,'priority':1}],"
@@ -561,12 +562,19 @@ namespace Game.Tests
 				StartHome(server, 1000);
 				Reply(server, "GetDeckData.do", "'mainDeckNo':1,'deckData':[{'deckId':1," + hunters("123") + "},{'deckId':2," + hunters("456") + "}]");
 
-				// Equip, its deck screen (leaving it for a hunter sends the deck as it is), the first hunter: the gear worn;
-				// its helmet lists the two helmets of the box.
+				// Equip, its deck screen (leaving it for a hunter sends the deck as it is), the first hunter: the gear worn.
 				Tap(() => Object.FindObjectOfType<SimUIMenuButtons>().buttonEquip, () => Object.FindObjectsOfType<SimUICellText>().Length == 8);
 				Tap(() => Object.FindObjectsOfType<SimUICellText>().First(c => c.button.buttonNo == (int)SimEquipCellType.Gear_Equip).button, () => Object.FindObjectOfType<SimUIEquipGearEdit>() != null);
 				Tap(() => Object.FindObjectOfType<SimUIEquipGearEdit>().buttonEquipEdits[0], () => Object.FindObjectOfType<SimUIDetailEquipPlates>() != null);
 				Assert.Contains("_labelName: Cap", Host.Program.Screen());
+
+				// Its potentials (the sword's two), the second's dialog, closed by OK.
+				Tap(() => Object.FindObjectsOfType<SimUIPotentialButton>().FirstOrDefault(b => b.gameObject.activeInHierarchy)?.button, () => Object.FindObjectOfType<SimUIDetailParameter>().potentialPlate.gameObject.activeSelf);
+				Tap(() => Object.FindObjectOfType<SimUIDetailParameter>().potentialPlate.potentialInfos[1]._button, () => Object.FindObjectOfType<SimUIItemDetail>() != null);
+				Assert.Contains("_labelText: Takes less harm", Host.Program.Screen());
+				Tap(() => Object.FindObjectOfType<SimUIItemDetail>()?.okButton, () => Object.FindObjectOfType<SimUIItemDetail>() == null);
+
+				// Its helmet lists the two helmets of the box.
 				Tap(() => Object.FindObjectOfType<SimUIDetailEquipPlates>().equipPlates[1].buttonEquip, () => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(4) != null);
 				Assert.Equal(new[] { false, true, false, false, true }, Enumerable.Range(0, 5).Select(i => Object.FindObjectOfType<SimUIIconGalleryGear>().FindIcon(i) != null));
 
