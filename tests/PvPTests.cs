@@ -222,6 +222,46 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void PvPHomeShowsTheLastWeeksResultThenTheRankChangeThenGivesTheRewards()
+		{
+			string home = pvpHome.Replace("\"pvpData\"", """
+				"weekResult":{"hunteRank":2,"badge":120,"ranking":5,"startTime":1800000000,"endTime":1800600000,"maxRank":3,
+					"reward":[{"iconId":10000001,"text":"Gold x3","reward":[{"itemId":10000001,"num":3}]}],
+					"allReward":[{"iconId":10000002,"text":"Potion x1","reward":[{"itemId":10000002,"num":1}]}],
+					"rivalResult":{"ranking":4,"rankingMax":10,"bestRivals":[{"name":"Gai","hunterRank":2,"ranking":1,"badge":300},{"name":"Tora","hunterRank":3,"ranking":2,"badge":250}]}},
+				"rankPerformance":{"isPromote":true,"beforeRank":2,"afterRank":3},
+				"pvpData"
+				""");
+			using (GameServer.Server server = server_(new List<(string, Dictionary<string, string>)>(), new Dictionary<string, string> { { "pvp/PvPHome.do", home } }))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				SimParamManager.jsonGameBaseData.hunterRank = new[] { new SimJsonHunterRankBaseData { hunterRankId = 2, name = "Bronze" }, new SimJsonHunterRankBaseData { hunterRankId = 3, name = "Silver" } };
+				Func<SimUIButton> pvp = () => shown_<SimUIMenuButtons>()?.buttonPvp;
+				until_(() => pvp()?.onPressOn != null);
+				tap_(pvp());
+
+				// The week's result: the rank reached, its reward; a touch, the best rivals; its close button ends it.
+				Func<SimUIPvPResultCutIn02> week = () => shown_<SimUIPvPResultCutIn02>();
+				until_(() => week() != null);
+				List<string> screen = Host.Program.Screen();
+				Assert.Contains("_labelRankName: Bronze", screen);
+				Assert.Contains("_labelBestRankName: Silver", screen);
+				Assert.Contains("_labelRewardName: Gold x3", screen);
+				touchUntil_(() => week().goRivalResult.activeSelf);
+				Assert.Contains("name: Tora", Host.Program.Screen());
+				tap_(week().GetComponentsInChildren<SimUIButton>().First(b => b.name == "_buttonClose"));
+
+				// The rank change, Bronze to Silver; its button ends it, then the two rewards are given and the home listens.
+				Func<SimUIButton> end = () => shown_<SimUIPvPRankUp>()?.GetComponentsInChildren<SimUIButton>().First(b => b.name == "buttonEnd_");
+				until_(() => end()?.onPressOn != null);
+				Assert.Contains("labelAfter_: Silver", Host.Program.Screen());
+				tap_(end());
+				closeItemDialogs_(2);
+				until_(() => shown_<SimUIPvpHome>()?.buttonMatching.onPressOn != null);
+			}
+		}
+
+		[Fact]
 		public void PvPResultShowsTheWavesClearedThenTheBadgesAndRank()
 		{
 			var sent = new List<(string, Dictionary<string, string>)>();
@@ -429,6 +469,21 @@ namespace Game.Tests
 				"gvgOpen":{"title":"Dragon Arena","rivalName":"Red","startTime":1800000000,"endTime":4000000000,"gp":30,"maxGp":100,"heatRateMax":10}}
 			""";
 
+		// Three quests (one a slot); the second's waves hold monsters found by the guild's hunters, and it costs more points than the guild has.
+		const string gvgQuests = """
+			{"res":0,"msg":"","stat":0,"damage":[100,200,300,400],"quest":[
+				{"questId":9201,"gp":10,"rate":1.5},
+				{"questId":9202,"gp":50,"rate":2,"monster":[
+					{"wave":1,"num":3,"attackRate":"110","hpRate":"120","discover":[{"monsterId":1310000001,"lv":10,"hunter":"Gai","time":1800000000},{"monsterId":1320000001,"lv":12,"hunter":"Tora","time":1800000600}]},
+					{"wave":2,"num":1},{"wave":3,"num":1}]},
+				{"questId":9203,"gp":20,"rate":3}]}
+			""";
+		static void gvgQuestBase_()
+		{
+			foreach (int id in new[] { 9201, 9202, 9203 })
+				SimParamManager.jsonQuestBaseDatas[id] = new SimJsonQuestBaseData { questId = id, title = "Gate " + id, monster = new int[0] };
+		}
+
 		// The guild's battle tab (the badge tells of a guild battle), its buttons armed.
 		static SimUIGuildHomeRoot03 guildBattle_()
 		{
@@ -446,21 +501,11 @@ namespace Game.Tests
 		public void GvGQuestsOfTheGuildShowTheirMonstersAndOneBeyondTheGuildsPointsIsRefused()
 		{
 			var sent = new List<(string, Dictionary<string, string>)>();
-			// Three quests (one a slot); the second's waves hold monsters found by the guild's hunters, and it costs more points than the guild has.
-			const string quests = """
-				{"res":0,"msg":"","stat":0,"damage":[100,200,300,400],"quest":[
-					{"questId":9201,"gp":10,"rate":1.5},
-					{"questId":9202,"gp":50,"rate":2,"monster":[
-						{"wave":1,"num":3,"attackRate":"110","hpRate":"120","discover":[{"monsterId":1310000001,"lv":10,"hunter":"Gai","time":1800000000},{"monsterId":1320000001,"lv":12,"hunter":"Tora","time":1800000600}]},
-						{"wave":2,"num":1},{"wave":3,"num":1}]},
-					{"questId":9203,"gp":20,"rate":3}]}
-				""";
-			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "home/BadgeInfo.do", badge }, { "guild/GuildHome.do", guild }, { "gvg/GvGQuestList.do", quests } }))
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "home/BadgeInfo.do", badge }, { "guild/GuildHome.do", guild }, { "gvg/GvGQuestList.do", gvgQuests } }))
 			{
 				startSimRoot_(0, SimCallFrom.Title);
 				breedMonsters_();
-				foreach (int id in new[] { 9201, 9202, 9203 })
-					SimParamManager.jsonQuestBaseDatas[id] = new SimJsonQuestBaseData { questId = id, title = "Gate " + id, monster = new int[0] };
+				gvgQuestBase_();
 
 				// The guild's battle tab: its quest button lists the three quests with their points.
 				tap_(guildBattle_().buttonQuest);
@@ -487,6 +532,87 @@ namespace Game.Tests
 				dialogButton_(1);
 				until_(() => detail()?.buttonSolo.onPressOn != null);
 				Assert.DoesNotContain("/socialsv/game/quest/QuestHelper.do", server.asked);
+			}
+		}
+
+		[Fact]
+		public void GvGQuestWithinTheGuildsPointsStartsItsBattle()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			const string battle = """
+				{"res":0,"msg":"","stat":0,"cp":3,"battleParameter":{"questId":9201,"isGvG":true,"bgTexture":"bg_gate","battlePlayer":[{"userId":7,"name":"Rin"},{"userId":31,"name":"Ann"}]}}
+				""";
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "home/BadgeInfo.do", badge }, { "guild/GuildHome.do", guild }, { "gvg/GvGQuestList.do", gvgQuests }, { "quest/QuestHelper.do", helpers }, { "quest/QuestSoloBattleParameter.do", battle } }))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				gvgQuestBase_();
+				tap_(guildBattle_().buttonQuest);
+				until_(() => shown_<SimUIGvGQuestSelect>()?.buttons[0].onPressOn != null);
+				tap_(shown_<SimUIGvGQuestSelect>().buttons[0]);
+				until_(() => shown_<SimUIGvGQuestDetail>()?.buttonSolo.onPressOn != null);
+				tap_(shown_<SimUIGvGQuestDetail>().buttonSolo);
+
+				// Its 10 points are within the guild's 30: a helper, the deck, and the battle loads as the guild's.
+				until_(() => UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().Count(c => c.button.onClick != null) == 2);
+				helperAndDeck_(0);
+				until_(() => Application.loadedLevelName == "BattleScene");
+				(string path, Dictionary<string, string> start) = sent.Last();
+				Assert.Equal(("quest/QuestSoloBattleParameter.do", "9201", "31"), (path, start["questId"], start["helperUserId"]));
+				Assert.Equal("bg_gate", SimParamManager.battleParameter.battleData.bgTexture);
+				Assert.Equal(SimCallFrom.GvG, SimParamManager.callOtherScene.callFrom);
+			}
+		}
+
+		[Fact]
+		public void GvGPersonalRankingAndRuleDialogsShowTheirRows()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			const string ranking = """
+				{"res":0,"msg":"","stat":0,"player":[{"userId":51,"name":"Gai","gvgRanking":1,"gvgScore":900,"hunter":{"weapon":{"id":1110001}}},{"userId":52,"name":"Tora","gvgRanking":2,"gvgScore":700,"hunter":{"weapon":{"id":1120001}}}]}
+				""";
+			const string rules = """
+				{"res":0,"msg":"","stat":0,
+					"guildReward":[{"title":"Win","detail":"Gold x3","iconId":10000001},{"title":"Lose","detail":"Gold x1","iconId":10000001}],
+					"hunterReward":[{"title":"Top hunter","detail":"Gem x2","iconId":10000002},{"title":"Hunter","detail":"Gem x1","iconId":10000002}],
+					"equipBonus":[{"iconId":1,"title":"Sword","text":"Swords hit harder","rate":"+10%"},{"iconId":2,"title":"Bow","text":"Bows hit harder","rate":"+5%"}],
+					"monsterBonus":[{"iconId":3,"title":"Beast","text":"Beasts last longer","rate":"+20%"},{"iconId":4,"title":"Bird","text":"Birds fly","rate":"+3%"}],
+					"regulation":[{"iconId":1,"title":"Speed","text":"Clear fast","bonus":[true,false]},{"iconId":2,"title":"Waves","text":"Clear waves","bonus":[false,true]}]}
+				""";
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "home/BadgeInfo.do", badge }, { "guild/GuildHome.do", guild }, { "gvg/GvGRankingList.do", ranking }, { "gvg/GvGRuleList.do", rules } }))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				SimUIGuildHomeRoot03 battle = guildBattle_();
+				string[] names<T>() where T : Component => UnityEngine.Object.FindObjectsOfType<T>().Where(c => c.gameObject.activeInHierarchy).Select(c => c.GetComponentsInChildren<UILabel>().First(l => l.name == "_labelName").text).OrderBy(n => n).ToArray();
+				// The score rules: a row each; OK closes the dialog, and the tab's buttons listen again.
+				tap_(battle.buttonScoreCondition);
+				until_(() => shown_<SimUIGvgScoreDialogWindow>()?.buttonOk.onPressOn != null);
+				Assert.Equal(new[] { "Speed", "Waves" }, names<SimUIGvgScoreCell>());
+				tap_(shown_<SimUIGvgScoreDialogWindow>().buttonOk);
+
+				// The bonuses and the rewards: the first tab's rows, then the second's.
+				until_(() => battle.buttonRegulation.onPressOn != null);
+				tap_(battle.buttonRegulation);
+				until_(() => shown_<SimUIGvgBonusDialogWindow>()?.buttonOk.onPressOn != null);
+				Assert.Equal(new[] { "Bow", "Sword" }, names<SimUIGvgBonusCell>());
+				tap_(shown_<SimUIGvgBonusDialogWindow>().buttonTab[1].button);
+				until_(() => names<SimUIGvgBonusCell>().Contains("Bird") && shown_<SimUIGvgBonusDialogWindow>().buttonOk.onPressOn != null);
+				Assert.Equal(new[] { "Beast", "Bird" }, names<SimUIGvgBonusCell>());
+				tap_(shown_<SimUIGvgBonusDialogWindow>().buttonOk);
+				until_(() => battle.buttonReward.onPressOn != null);
+				tap_(battle.buttonReward);
+				until_(() => shown_<SimUIGvgRewardDialogWindow>()?.buttonOk.onPressOn != null);
+				Assert.Equal(new[] { "Lose", "Win" }, names<SimUIGvgRewardCell>());
+				tap_(shown_<SimUIGvgRewardDialogWindow>().buttonTab[1].button);
+				until_(() => names<SimUIGvgRewardCell>().Contains("Hunter") && shown_<SimUIGvgRewardDialogWindow>().buttonOk.onPressOn != null);
+				Assert.Equal(new[] { "Hunter", "Top hunter" }, names<SimUIGvgRewardCell>());
+				tap_(shown_<SimUIGvgRewardDialogWindow>().buttonOk);
+
+				// The home guild's personal scores: the two players of GvGRankingList.do.
+				until_(() => battle.buttonHomePersonal.onPressOn != null);
+				tap_(battle.buttonHomePersonal);
+				until_(() => UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().Length == 2);
+				Assert.Equal(new[] { "Gai", "Tora" }, names<SimUICellFriend>());
+				Assert.Equal(("gvg/GvGRankingList.do", "1"), (sent.Last().Item1, sent.Last().Item2["side"]));
 			}
 		}
 
