@@ -583,29 +583,21 @@ namespace Game.Tests
 				startSimRoot_(0, SimCallFrom.Title);
 				SimUIGuildHomeRoot03 battle = guildBattle_();
 				string[] names<T>() where T : Component => UnityEngine.Object.FindObjectsOfType<T>().Where(c => c.gameObject.activeInHierarchy).Select(c => c.GetComponentsInChildren<UILabel>().First(l => l.name == "_labelName").text).OrderBy(n => n).ToArray();
-				// The score rules: a row each; OK closes the dialog, and the tab's buttons listen again.
-				tap_(battle.buttonScoreCondition);
-				until_(() => shown_<SimUIGvgScoreDialogWindow>()?.buttonOk.onPressOn != null);
-				Assert.Equal(new[] { "Speed", "Waves" }, names<SimUIGvgScoreCell>());
-				tap_(shown_<SimUIGvgScoreDialogWindow>().buttonOk);
-
-				// The bonuses and the rewards: the first tab's rows, then the second's.
-				until_(() => battle.buttonRegulation.onPressOn != null);
-				tap_(battle.buttonRegulation);
-				until_(() => shown_<SimUIGvgBonusDialogWindow>()?.buttonOk.onPressOn != null);
-				Assert.Equal(new[] { "Bow", "Sword" }, names<SimUIGvgBonusCell>());
-				tap_(shown_<SimUIGvgBonusDialogWindow>().buttonTab[1].button);
-				until_(() => names<SimUIGvgBonusCell>().Contains("Bird") && shown_<SimUIGvgBonusDialogWindow>().buttonOk.onPressOn != null);
-				Assert.Equal(new[] { "Beast", "Bird" }, names<SimUIGvgBonusCell>());
-				tap_(shown_<SimUIGvgBonusDialogWindow>().buttonOk);
-				until_(() => battle.buttonReward.onPressOn != null);
-				tap_(battle.buttonReward);
-				until_(() => shown_<SimUIGvgRewardDialogWindow>()?.buttonOk.onPressOn != null);
-				Assert.Equal(new[] { "Lose", "Win" }, names<SimUIGvgRewardCell>());
-				tap_(shown_<SimUIGvgRewardDialogWindow>().buttonTab[1].button);
-				until_(() => names<SimUIGvgRewardCell>().Contains("Hunter") && shown_<SimUIGvgRewardDialogWindow>().buttonOk.onPressOn != null);
-				Assert.Equal(new[] { "Hunter", "Top hunter" }, names<SimUIGvgRewardCell>());
-				tap_(shown_<SimUIGvgRewardDialogWindow>().buttonOk);
+				// Each rule dialog from its button: its rows, tab by tab; its OK closes it, and the tab's buttons listen again.
+				void dialog<T>(SimUIButton opener, Func<SimUIButton> ok, Func<SimUIEquipTabIcon[]> tabs, params string[][] rows) where T : Component
+				{
+					until_(() => opener.onPressOn != null);
+					tap_(opener);
+					for (int tab = 0; tab < rows.Length; tab++)
+					{
+						if (tab > 0) tap_(tabs()[tab].button);
+						until_(() => ok()?.onPressOn != null && names<T>().SequenceEqual(rows[tab]));
+					}
+					tap_(ok());
+				}
+				dialog<SimUIGvgScoreCell>(battle.buttonScoreCondition, () => shown_<SimUIGvgScoreDialogWindow>()?.buttonOk, null, new[] { "Speed", "Waves" });
+				dialog<SimUIGvgBonusCell>(battle.buttonRegulation, () => shown_<SimUIGvgBonusDialogWindow>()?.buttonOk, () => shown_<SimUIGvgBonusDialogWindow>().buttonTab, new[] { "Bow", "Sword" }, new[] { "Beast", "Bird" });
+				dialog<SimUIGvgRewardCell>(battle.buttonReward, () => shown_<SimUIGvgRewardDialogWindow>()?.buttonOk, () => shown_<SimUIGvgRewardDialogWindow>().buttonTab, new[] { "Lose", "Win" }, new[] { "Hunter", "Top hunter" });
 
 				// The home guild's personal scores: the two players of GvGRankingList.do.
 				until_(() => battle.buttonHomePersonal.onPressOn != null);
