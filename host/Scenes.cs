@@ -60,6 +60,11 @@ namespace Host
 		// What a scene holds disabled: the debug display stays hidden until shown (by the debug menu's touch or a logged error).
 		static readonly string[] disabled = { "DRAROTEC.SysDebugDisplayManager" };
 
+		// What a scene holds under its own root object, so it goes when the next scene loads (DontDestroyOnLoad keeps
+		// root objects only): the UI manager, whose controllers SimSeqRoot releases before the battle and the next
+		// SimRoot scene makes anew.
+		static readonly string[] sceneHeld = { "Simulation.SimUIManager" };
+
 		static bool added_;
 
 		/// <summary>Fills the player's scene table once; level 0 is "bootstrap".</summary>
@@ -73,6 +78,7 @@ namespace Host
 				string[] types = scene;
 				Player.AddScene(types[0], () =>
 				{
+					GameObject sceneRoot = null;
 					for (int i = 1; i < types.Length; i++)
 					{
 						// The camera that the scene's code finds by its tag (Camera.main).
@@ -88,7 +94,8 @@ namespace Host
 						if (t == null) { UnityEngine.Debug.LogWarning("scene " + types[0] + ": " + types[i] + " is not in the build"); continue; }
 						// A sequence or command executer is no behaviour: the scene starts it, and it joins SysCommandManager.
 						if (!typeof(Component).IsAssignableFrom(t)) { queue(Activator.CreateInstance(t)); continue; }
-						Component c = Create(t);
+						if (Array.IndexOf(sceneHeld, types[i]) >= 0 && sceneRoot == null) sceneRoot = new GameObject(types[0]);
+						Component c = Create(t, Array.IndexOf(sceneHeld, types[i]) >= 0 ? sceneRoot.transform : null);
 						if (Array.IndexOf(disabled, types[i]) >= 0) ((Behaviour)c).enabled = false;
 					}
 				});
@@ -105,10 +112,11 @@ namespace Host
 
 		/// <summary>One object of a scene. The references the scene wires (panels, cameras, ...) can't be had: the
 		/// object is blank, its serialized references filled with blank objects, as a prefab without art is.</summary>
-		public static Component Create(Type t)
+		public static Component Create(Type t, Transform parent = null)
 		{
 			var go = (GameObject)UnityEngine.Object.Instantiate(Player.Placeholder(t.Name));
 			go.name = t.Name;
+			go.transform.parent = parent;
 			Component c = go.AddComponent(t);
 			foreach (string[] a in assets)
 				if (a[0] == t.FullName) t.GetField(a[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, Resources.Load(a[2]));

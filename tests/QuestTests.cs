@@ -478,5 +478,51 @@ namespace Game.Tests
 				Assert.Equal(("1", 6), (sent.Last()["idx"], SimParamManager.jsonLoginData.nextTutorialId));
 			}
 		}
+
+		[Fact]
+		public void TutorialMissionLeadsToItsBattleAndBackToItsRewardThenToTheEquipment()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				// Two extra missions that each start a tutorial battle (the first is cleared once its battle is won), two normal ones.
+				bool won = false;
+				Func<string, string, string> row = (id, title) => "{\"missionId\":" + id + ",\"title\":\"" + title + "\",\"transition\":1,\"transitionParam\":" + (id == "1" ? 2 : 5)
+					+ (id == "1" && won ? ",\"isClear\":true" : "") + ",\"progressBase\":1,\"reward\":{\"itemId\":10000001,\"num\":100}}";
+				server.replies["/socialsv/game/mission/Mission.do"] = _ => """{"res":0,"msg":"","stat":0,"normalMission":{"mission":[""" + row("41", "Bow") + "," + row("42", "Lance")
+					+ """]},"eventMission":{"mission":[""" + row("1", "Sword") + "," + row("2", "Gun") + "]}}";
+				server.replies["/socialsv/game/mission/EventMissionRewardGet.do"] = f => { lock (sent) sent.Add(f); return """{"res":0,"msg":"","stat":0,"nextTutorialId":8,"eventMission":{"mission":[""" + row("2", "Gun") + "," + row("3", "Axe") + "]}}"; };
+				server.replies["/socialsv/game/tutorial/TutorialBattleParameter.do"] = f => { lock (sent) sent.Add(f); return """
+					{"res":0,"msg":"","stat":0,"battleParameter":{"questId":2,"bgTexture":"bg_mission","battlePlayer":[{"userId":7,"name":"Rin"},{"userId":0,"name":"Navi","isNpc":true}]}}
+					"""; };
+				server.replies["/socialsv/game/tutorial/TutorialBattleResult.do"] = _ => { won = true; return """{"res":0,"msg":"","stat":0,"nextTutorialId":7}"""; };
+				startSimRoot_(TutorialDef.START_HOME_1, SimCallFrom.Title);
+				SimParamManager.jsonGameBaseData.tipsBaseData = new[] { new SimJsonTipsBaseData { timing = 1, title = "Tip 1" }, new SimJsonTipsBaseData { timing = 1, title = "Tip 2" } };
+
+				// The home's arrow leads to the missions, opened on the extra ones; the first one's battle, confirmed, is asked for and loaded.
+				until_(() => shown_<SimUILeadButtons>() is SimUILeadButtons lead && arrowOn_(lead.buttonDailyMission) && lead.buttonDailyMission.onPressOn != null);
+				tap_(shown_<SimUILeadButtons>().buttonDailyMission);
+				Func<SimUICellDailyMission> sword = () => UnityEngine.Object.FindObjectsOfType<SimUICellDailyMission>().FirstOrDefault(c => c.buttonMission.onClick != null && c.labelMissionTitle.text == "Sword");
+				until_(() => sword() != null && arrowOn_(sword()));
+				tap_(sword().buttonMission);
+				yes_();
+				until_(() => Application.loadedLevelName == "BattleScene");
+				Assert.Equal("2", sent.Last()["questId"]);
+				Assert.Equal(("bg_mission", SimCallFrom.TutorialBattle), (SimParamManager.battleParameter.battleData.bgTexture, SimParamManager.callOtherScene.callFrom));
+
+				// Back from it the battle's result is sent and its next step shows the missions again, the first one cleared.
+				Application.LoadLevel("SimRoot");
+				until_(() => won && sword() != null);
+				Assert.Equal(7, SimParamManager.jsonLoginData.nextTutorialId);
+
+				// Its reward is taken: the item-get dialog, then the next step's arrow on the equipment menu.
+				tap_(sword().buttonMission);
+				until_(() => shown_<SimUIItemGetWindow>()?.OkButtonSingle.onPressOn != null);
+				Assert.Equal("1", sent.Last()["missionId"]);
+				tap_(shown_<SimUIItemGetWindow>().OkButtonSingle);
+				until_(() => arrowOn_(SimUIManager.menuButtons.GetTransform(SimMenuButtonSelect.Equip)));
+				Assert.Equal((8, 100), (SimParamManager.jsonLoginData.nextTutorialId, SimParamManager.jsonHome.userParam.gold));
+			}
+		}
 	}
 }

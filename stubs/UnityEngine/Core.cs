@@ -45,7 +45,8 @@ namespace UnityEngine
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target is Component ? ((Component)target).gameObject : target as GameObject;
-			if (go != null) go.transform.root.gameObject.persistent_ = true;
+			// As Unity: only a root object is kept; a child goes with its scene's root.
+			if (go != null && go.transform.parent_ == null) go.persistent_ = true;
 		}
 
 		internal virtual void OnDestroyed() { destroyed_ = true; }
