@@ -524,5 +524,63 @@ namespace Game.Tests
 				Assert.Equal((8, 100), (SimParamManager.jsonLoginData.nextTutorialId, SimParamManager.jsonHome.userParam.gold));
 			}
 		}
+
+		[Fact]
+		public void TutorialQuestWonLeadsThroughTheMapsGachaToTheTutorialsEnd()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				// The boss quest's result moves the tutorial on to the gacha; the list holds the world's gacha quest (104), cleared.
+				server.replies["/socialsv/game/result/ResultQuestSoloBattle.do"] = _ => result.Replace("\"res\":0,", "\"res\":0,\"nextTutorialId\":11,");
+				server.replies["/socialsv/game/quest/QuestList.do"] = _ => questList.Replace("{\"questId\":102}", "{\"questId\":102,\"clear\":true},{\"questId\":104,\"clear\":true}");
+				string gacha = "{\"gachaId\":ID,\"gachaType\":2,\"bannerId\":BANNER,\"title\":\"Gacha ID\",\"isSingle\":true,\"singleItemId\":10000002,\"singleItemNum\":5,\"isMulti\":true,\"multiItemId\":10000002,\"multiItemNum\":50,\"multiNum\":10,\"rate\":[80,15,5]}";
+				Func<int, int, string> lineup = (id, banner) => gacha.Replace("ID", id.ToString()).Replace("BANNER", banner.ToString());
+				server.replies["/socialsv/game/gacha/GachaLineup.do"] = _ => "{\"res\":0,\"msg\":\"\",\"stat\":0,\"items\":[{\"id\":10000002,\"num\":50},{\"id\":10000004,\"num\":30}],\"gachaLineup\":["
+					+ "{\"lineupId\":1,\"isOpen\":true,\"title\":\"Premium\",\"gacha\":[" + lineup(101, 1) + "]},{\"lineupId\":100,\"isOpen\":true,\"title\":\"Chapter 1\",\"gacha\":[" + lineup(1001, 1) + "," + lineup(1002, 2) + "]}]}";
+				server.replies["/socialsv/game/gacha/GachaPurchase.do"] = f => { lock (sent) sent.Add(f); return """
+					{"res":0,"msg":"","stat":0,"nextTutorialId":12,"capsule":[{"id":1110000001,"num":1,"rarity":3,"capsuleColor":1},{"id":10000004,"num":2,"rarity":4,"capsuleColor":1}]}
+					"""; };
+				server.replies["/socialsv/game/tutorial/EndTutorial.do"] = f => { lock (sent) sent.Add(f); return """{"res":0,"msg":"","stat":0,"nextTutorialId":0}"""; };
+				startSimRoot_(TutorialDef.START_QUEST_BOSS, SimCallFrom.QuestMap);
+				// As the tutorial's boss quest leaves things, with the gear drawn and its level tables.
+				SimParamManager.callOtherScene.questId = 102;
+				SimParamManager.battleParameter = new SimBattleParameter { battleData = new SimJsonBattleParameterData { questId = 102,
+					battlePlayer = new[] { new SimJsonBattlePlayerData { userId = 7 }, new SimJsonBattlePlayerData { userId = 31 } } } };
+				SimParamManager.jsonPlayerData = new SimJsonPlayerData { userId = 7, name = "Rin" };
+				SimParamManager.soloBattleResult = new SimSoloBattleResult { isWin = true, clearTime = 95, dropItemIds = new[] { 10000001, 10000002 } };
+				SimJsonGameBaseData data = SimParamManager.jsonGameBaseData;
+				data.gearBase = data.gearBase.Concat(new[] { new SimJsonGearBaseData { id = 1110000001, type = 111, rarity = 3, monsterId = 1300000001 }, new SimJsonGearBaseData { id = 1120000001, type = 112, rarity = 4, monsterId = 1300000002 } }).ToArray();
+				var calc = new[] { new SimJsonLevelCalcData { growth = 0, param = new float[] { 10, 1, 2, 1, 1 } }, new SimJsonLevelCalcData { growth = 1, param = new float[] { 20, 1, 3, 1, 1 } } };
+				data.levelBaseData.power = data.levelBaseData.critical = data.levelBaseData.hp = data.levelBaseData.attack = data.levelBaseData.defence = calc;
+				data.monster = new[] { new SimJsonMonsterBaseData { monsterId = 1300000001, name = "Wolf" }, new SimJsonMonsterBaseData { monsterId = 1300000002, name = "Boar" } };
+				data.itemBase = new[] { new SimJsonItemBaseData { id = 10000004, name = "Pot" }, new SimJsonItemBaseData { id = 10000005, name = "Key" } };
+
+				// Past the result, the map's arrow is on its gacha icon, which opens the tutorial's gacha (lineup 100).
+				until_(() => shown_<SimUIResultRoot>()?.reward.buttonNext.onPressOn != null);
+				tap_(shown_<SimUIResultRoot>().reward.buttonNext);
+				until_(() => shown_<SimUIResultFriend>()?.buttonClose.onClick != null);
+				tap_(shown_<SimUIResultFriend>().buttonClose);
+				Func<SimUIQuestIconRoot> gachaIcon = () => SimUIManager.questMap?.questMap?.gachaIcon;
+				until_(() => gachaIcon()?.button.onClick != null && arrowOn_(gachaIcon()));
+				Assert.Equal(11, SimParamManager.jsonLoginData.nextTutorialId);
+				UICamera.Click(gachaIcon().button.eventListener.gameObject);
+
+				// Its arrow is on the first draw; drawn and confirmed, the draw is sent and its gains shown.
+				Func<SimUIGachaFrame> first = () => UnityEngine.Object.FindObjectsOfType<SimUIGachaFrame>().FirstOrDefault(f => f.buttonSingleGacha.onClick != null);
+				until_(() => first() != null && arrowOn_(first().buttonSingleGacha));
+				tap_(first().buttonSingleGacha);
+				yes_();
+				Func<SimUIButton> ok = () => UnityEngine.Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimGachaButtonOK") && b.onPressOn != null);
+				until_(() => ok() != null);
+				Assert.Equal(("1001", 12), (sent.Last()["gachaId"], SimParamManager.jsonLoginData.nextTutorialId));
+				Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<SimUICapsuleIcon>().Length);
+
+				// OK leads home, where the tutorial's end is sent; the home then takes its buttons as usual.
+				tap_(ok());
+				until_(() => SimParamManager.jsonLoginData.nextTutorialId == 0 && shown_<SimUIMainHomeQuest>()?.buttonInfos[0]._button.onPressOn != null);
+				Assert.Equal("12", sent.Last()["tutorialId"]);
+			}
+		}
 	}
 }
