@@ -32,7 +32,7 @@ namespace Game.Tests
 			+ "'monsterLevelExp3':[" + string.Join(",", Enumerable.Range(0, 32).Select(level => level * 100)) + "],"
 			+ "'power':" + levelCalc + ",'critical':" + levelCalc + ",'hp':" + levelCalc + ",'attack':" + levelCalc + ",'defence':" + levelCalc + "},"
 			+ "'monster':[{'monsterId':1300000025,'name':'Wolf','property':1},{'monsterId':1300000026,'name':'Bird','property':2}],"
-			+ "'gearBase':[{'id':1010005001,'name':'Sword','rarity':3,'type':1,'exp':100,'monsterId':1300000025,'purpose':1,'gvgPotentialIds':[71,72],"
+			+ "'gearBase':[{'id':1010005001,'name':'Sword','rarity':3,'type':1,'exp':100,'monsterId':1300000025,'purpose':1,'categoryId':1,'gvgPotentialIds':[71,72],"
 			+ "'awake':[{},{'gold':400,'abilityName':'Keen edge','recipe':[{'itemId':1500000001,'num':2},{'itemId':1500000002,'num':1}]},"
 			+ "{'gold':2000,'abilityName':'Keener edge','recipe':[{'itemId':1500000001,'num':1},{'itemId':1500000002,'num':1}]}],"
 			+ "'evolution':[{'gearId':1010005002,'gold':500,'comment':['Sharper'],'iconId':[1],'recipe':[{'itemId':1010005003,'num':1},{'itemId':1010005004,'num':1}]}]},"
@@ -41,6 +41,7 @@ namespace Game.Tests
 			+ "{'id':1010005004,'name':'Rock','rarity':3,'type':1,'exp':100,'price':150,'monsterId':1300000026},"
 			+ "{'id':1020005001,'name':'Cap','rarity':3,'type':101,'monsterId':1300000025},{'id':1020005002,'name':'Hood','rarity':3,'type':101,'monsterId':1300000026},"
 			+ "{'id':1030005001,'name':'Mail','rarity':3,'type':102,'monsterId':1300000025},{'id':1040005001,'name':'Glove','rarity':3,'type':103,'monsterId':1300000026}],"
+			+ "'gearCategory':[{'id':1,'name':'Blade'},{'id':2,'name':'Guard'}],"
 			+ "'gearPotentialBase':[{'id':71,'name':'Quick hands','detail':'Attacks faster','iconId':1},{'id':72,'name':'Iron skin','detail':'Takes less harm','iconId':2}],"
 			+ "'soulBase':[{'id':1500000001,'name':'Wolf soul'},{'id':1500000002,'name':'Bird soul'}],"
 			+ "'itemBase':[{'id':20000008,'name':'Key','info':'Opens a door','tab':1,'priority':1,'show':0},{'id':20000009,'name':'Ticket','info':'A ticket','tab':1,'priority':2,'show':2},"
@@ -491,6 +492,33 @@ namespace Game.Tests
 				Assert.Contains("_getExpLabel: +200", Host.Program.Screen());
 				Assert.Equal(new long[] { 13, 14 }, SimParamManager.strengthParameter.materialGear.Where(g => g != null).Select(g => g.uniqueId).OrderBy(id => id));
 				Assert.True(Object.FindObjectOfType<SimUIEquipStrengthBtn>().startButton.isEnable);
+			}
+		}
+
+		[Fact]
+		public void TheGearBoxSortDialogFiltersByAttributeAndAGearShowsItsDetail()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				ReplyGears(server, 5);
+				StartHome(server, 1000);
+				// As a new user: no sort remembered.
+				SimSortMemorize.Save(new SimSortInfo { occasion = SimSortOccasion.GearSelect });
+
+				// The box, its sort dialog: water (the stone's and rock's monster) taken off the attributes leaves 1 of 3.
+				ToGearMenu(SimEquipGearCellType.Gear_Box, 2);
+				Tap(() => Object.FindObjectOfType<SimUISortButton>()?.button, () => Object.FindObjectOfType<SimUISortDialog>() != null);
+				SimUISortDialog dialog = Object.FindObjectOfType<SimUISortDialog>();
+				Tap(() => dialog.GetComponentsInChildren<SimUIButton>().LastOrDefault(b => b.buttonNo == (int)SimSortAttribute.Water && b.onClick != null),
+					() => Host.Program.Screen().Contains("_labelSearch: 1/3"));
+
+				// OK: the box lists the sword alone; its detail shows its name, rarity and category.
+				Tap(() => dialog.GetComponentsInChildren<SimUIButton>().FirstOrDefault(b => b.name == "_buttonOK"), () => Object.FindObjectOfType<SimUISortDialog>() == null);
+				SimUIIconGalleryGear box = Object.FindObjectOfType<SimUIIconGalleryGear>();
+				Assert.Equal(new[] { true, false, false }, Enumerable.Range(0, 3).Select(i => box.FindIcon(i) != null));
+				Tap(() => box.FindIcon(0).button, () => Object.FindObjectOfType<SimUIDetailGearProfile>() != null);
+				Assert.Contains("_labelRarity: ★3", Host.Program.Screen());
+				Assert.Contains("_labelCategory: Blade", Host.Program.Screen());
 			}
 		}
 
