@@ -512,7 +512,7 @@ namespace Game.Tests
 				Tap(() => dialog.GetComponentsInChildren<SimUIButton>().LastOrDefault(b => b.buttonNo == (int)SimSortAttribute.Water && b.onClick != null),
 					() => Host.Program.Screen().Contains("_labelSearch: 1/3"));
 
-				// OK: the box lists the sword alone; its detail shows its name, rarity and category.
+				// OK: the box lists the sword alone; its detail shows its rarity and category.
 				Tap(() => dialog.GetComponentsInChildren<SimUIButton>().FirstOrDefault(b => b.name == "_buttonOK"), () => Object.FindObjectOfType<SimUISortDialog>() == null);
 				SimUIIconGalleryGear box = Object.FindObjectOfType<SimUIIconGalleryGear>();
 				Assert.Equal(new[] { true, false, false }, Enumerable.Range(0, 3).Select(i => box.FindIcon(i) != null));
