@@ -50,6 +50,16 @@ namespace Game.Tests
 			return target.transform.Cast<Transform>().Any(t => t.name.StartsWith("SimTutorialArrow") && t.gameObject.activeInHierarchy);
 		}
 
+		// A gear of each kind (weapons 111 and 112, head, body, arm) with its monster, and the gear level tables.
+		static void gearTables_()
+		{
+			SimJsonGameBaseData data = SimParamManager.jsonGameBaseData;
+			data.gearBase = data.gearBase.Concat(new[] { 111, 112, 101, 102, 103 }.Select(type => new SimJsonGearBaseData { id = type * 10000000 + 1, type = type, rarity = 3, monsterId = 1300000001 })).ToArray();
+			var calc = new[] { new SimJsonLevelCalcData { growth = 0, param = new float[] { 10, 1, 2, 1, 1 } }, new SimJsonLevelCalcData { growth = 1, param = new float[] { 20, 1, 3, 1, 1 } } };
+			data.levelBaseData.power = data.levelBaseData.critical = data.levelBaseData.hp = data.levelBaseData.attack = data.levelBaseData.defence = calc;
+			data.monster = new[] { new SimJsonMonsterBaseData { monsterId = 1300000001, name = "Wolf" }, new SimJsonMonsterBaseData { monsterId = 1300000002, name = "Boar" } };
+		}
+
 		[Fact]
 		public void QuestChosenOnTheMapStartsItsBattle()
 		{
@@ -526,6 +536,53 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TutorialEquipmentStepChangesTheWeaponThenPointsHome()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				Func<int, string> hunter = w => "{\"gender\":1,\"face\":1,\"weapon\":{\"id\":" + (w == 12 ? 1120000001 : 1110000001) + ",\"uniqueId\":" + w + "},\"helmet\":{\"id\":1010000001,\"uniqueId\":21},\"armor\":{\"id\":1020000001,\"uniqueId\":22},\"gauntlet\":{\"id\":1030000001,\"uniqueId\":23}}";
+				Func<int, string> deckData = w => "\"deckData\":[{\"deckId\":1,\"name\":\"Deck 1\",\"hunterData\":[" + hunter(w) + "," + hunter(0) + "," + hunter(0) + "]},{\"deckId\":2,\"name\":\"Deck 2\",\"hunterData\":[" + hunter(0) + "," + hunter(0) + "," + hunter(0) + "]}]";
+				server.replies["/socialsv/game/GetDeckData.do"] = _ => "{\"res\":0,\"msg\":\"\",\"stat\":0,\"mainDeckNo\":1," + deckData(11) + "}";
+				server.replies["/socialsv/game/equip/GetEquipData.do"] = _ => """{"res":0,"msg":"","stat":0,"tutorialGearUniqueId":12,"gear":[{"id":1110000001,"uniqueId":11,"level":1},{"id":1120000001,"uniqueId":12,"level":1}]}""";
+				server.replies["/socialsv/game/ItemGet.do"] = _ => """{"res":0,"msg":"","stat":0,"items":[{"id":10000001,"num":3},{"id":10000002,"num":1}]}""";
+				server.replies["/socialsv/game/equip/ChangeEquip.do"] = f => { lock (sent) sent.Add(f); return "{\"res\":0,\"msg\":\"\",\"stat\":0,\"nextTutorialId\":9," + deckData(12) + "}"; };
+				startSimRoot_(TutorialDef.START_EQUIP, SimCallFrom.Title);
+				gearTables_();
+				// The equipment menu's arrow is on its first cell (gear equip), which alone takes taps.
+				Func<bool> arrow = () => Host.Program.Screen().Contains("shown: SimTutorialArrow");
+				Func<SimUIButton> equipCell = () => UnityEngine.Object.FindObjectsOfType<SimUICellText>().Select(c => c.button).FirstOrDefault(b => b.buttonNo == 0 && b.onClick != null);
+				until_(() => equipCell() != null && arrow());
+				tap_(equipCell());
+				// The deck's screen: its arrow on the first hunter's edit button.
+				until_(() => shown_<SimUIEquipGearEdit>() is SimUIEquipGearEdit gear && arrowOn_(gear.buttonEquipEdits[0]) && gear.buttonEquipEdits[0].onPressOn != null);
+				tap_(shown_<SimUIEquipGearEdit>().buttonEquipEdits[0]);
+				// The hunter's detail: its arrow on the weapon's change button; the weapon list's on the tutorial's gear.
+				until_(() => shown_<SimUIDetailEquipPlates>() is SimUIDetailEquipPlates plates && arrowOn_(plates.equipPlates[0].buttonEquip) && plates.equipPlates[0].buttonEquip.onPressOn != null);
+				tap_(shown_<SimUIDetailEquipPlates>().equipPlates[0].buttonEquip);
+				Func<SimUICommonIcon> gear = () => shown_<SimUIIconGalleryGear>()?.FindIcon(1);
+				until_(() => gear() != null && shown_<SimUIIconGalleryGear>().onClickWithoutDim != null && arrow());
+				Assert.False(shown_<SimUIIconGalleryGear>().FindIcon(0).gearIcon.button.isEnable);
+				tap_(gear().button);
+				// The change window's arrow on its OK: OK sends the change, whose reply moves the tutorial on.
+				Func<SimUIButton> ok = () => shown_<SimUIEquipGearChangeWindow>()?.buttonOk;
+				until_(() => ok()?.onPressOn != null && arrowOn_(ok()));
+				tap_(ok());
+				until_(() => SimParamManager.jsonLoginData.nextTutorialId == 9);
+				Assert.StartsWith("1,1,12,21,22,23,", sent.Last()["equip"]);
+				// Back on the hunter's detail, the ability button's arrow: its two presses show the burst, then the abilities.
+				Func<SimUIButton> ability = () => UnityEngine.Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimAbilityButton"));
+				for (int press = 0; press < 2; press++)
+				{
+					until_(() => ability()?.onPressOn != null && ability().isEnable && arrow());
+					tap_(ability());
+				}
+				// Then the arrow is on the Home menu button, for step 9.
+				until_(() => arrowOn_(SimUIManager.menuButtons.GetTransform(SimMenuButtonSelect.Home)));
+			}
+		}
+
+		[Fact]
 		public void TutorialQuestWonLeadsThroughTheMapsGachaToTheTutorialsEnd()
 		{
 			var sent = new List<Dictionary<string, string>>();
@@ -549,12 +606,8 @@ namespace Game.Tests
 					battlePlayer = new[] { new SimJsonBattlePlayerData { userId = 7 }, new SimJsonBattlePlayerData { userId = 31 } } } };
 				SimParamManager.jsonPlayerData = new SimJsonPlayerData { userId = 7, name = "Rin" };
 				SimParamManager.soloBattleResult = new SimSoloBattleResult { isWin = true, clearTime = 95, dropItemIds = new[] { 10000001, 10000002 } };
-				SimJsonGameBaseData data = SimParamManager.jsonGameBaseData;
-				data.gearBase = data.gearBase.Concat(new[] { new SimJsonGearBaseData { id = 1110000001, type = 111, rarity = 3, monsterId = 1300000001 }, new SimJsonGearBaseData { id = 1120000001, type = 112, rarity = 4, monsterId = 1300000002 } }).ToArray();
-				var calc = new[] { new SimJsonLevelCalcData { growth = 0, param = new float[] { 10, 1, 2, 1, 1 } }, new SimJsonLevelCalcData { growth = 1, param = new float[] { 20, 1, 3, 1, 1 } } };
-				data.levelBaseData.power = data.levelBaseData.critical = data.levelBaseData.hp = data.levelBaseData.attack = data.levelBaseData.defence = calc;
-				data.monster = new[] { new SimJsonMonsterBaseData { monsterId = 1300000001, name = "Wolf" }, new SimJsonMonsterBaseData { monsterId = 1300000002, name = "Boar" } };
-				data.itemBase = new[] { new SimJsonItemBaseData { id = 10000004, name = "Pot" }, new SimJsonItemBaseData { id = 10000005, name = "Key" } };
+				gearTables_();
+				SimParamManager.jsonGameBaseData.itemBase = new[] { new SimJsonItemBaseData { id = 10000004, name = "Pot" }, new SimJsonItemBaseData { id = 10000005, name = "Key" } };
 
 				// Past the result, the map's arrow is on its gacha icon, which opens the tutorial's gacha (lineup 100).
 				until_(() => shown_<SimUIResultRoot>()?.reward.buttonNext.onPressOn != null);
