@@ -82,5 +82,143 @@ namespace Game.Tests
 				Assert.Contains(Host.Program.Screen(), l => l.Contains("_freeGear: 34"));
 			}
 		}
+
+		[Fact]
+		public void FaceChosenFromTheProfileIsSent()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				server.replies["/socialsv/game/Home.do"] = _ => home;
+				server.replies["/socialsv/game/GetDeckData.do"] = _ => """
+					{"res":0,"msg":"","stat":0,"mainDeckNo":1,"deckData":[{"deckId":1,"hunterData":[{"gender":1,"face":11},{"gender":1,"face":11},{"gender":2,"face":12}]},
+						{"deckId":2,"hunterData":[{"gender":1,"face":11},{"gender":1,"face":11},{"gender":2,"face":12}]}]}
+					""";
+				server.replies["/socialsv/game/option/Profile.do"] = _ => profile;
+				server.replies["/socialsv/game/option/OptionFaceList.do"] = _ => """{"res":0,"msg":"","stat":0,"faces":[{"face_id":11,"face_name":"A"},{"face_id":12,"face_name":"B"}]}""";
+				server.replies["/socialsv/game/option/OptionFaceSet.do"] = f => { lock (sent) sent.Add(f); return """{"res":0,"msg":"","stat":0}"""; };
+				startSimRoot_(0, SimCallFrom.Title);
+
+				// The profile's face button opens the face select; the next face, decided and confirmed, is sent for the first hunter.
+				option_(SimHomeOptionCellType.Profile);
+				until_(() => shown_<SimOptionProfileFront>()?.buttonChangeFace.onPressOn != null);
+				tap_(shown_<SimOptionProfileFront>().buttonChangeFace);
+				until_(() => shown_<SimUIFaceChange>()?.decideButton.onPressOn != null);
+				tap_(shown_<SimUIFaceChange>().rButton);
+				until_(() => shown_<SimUIFaceChange>().faceData.face_id == 12);
+				tap_(shown_<SimUIFaceChange>().decideButton);
+				yes_();
+				until_(() => sent.Count == 1 && shown_<SimOptionProfileFront>()?.buttonChangeFace.onPressOn != null);
+				Assert.Equal(("12", "1", "0"), (sent[0]["face"], sent[0]["gender"], sent[0]["position"]));
+				Assert.Equal(12, SimParamManager.jsonPlayerData.hunter.face);
+			}
+		}
+
+		[Fact]
+		public void NoticeSwitchesAreKept()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				server.replies["/socialsv/game/Home.do"] = _ => home;
+				server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
+				server.replies["/socialsv/game/OptionGet.do"] = _ => """{"res":0,"msg":"","stat":0,"param_array":[{"key":"stamina","val":1},{"key":"friend","val":0}]}""";
+				server.replies["/socialsv/game/OptionSet.do"] = f => { lock (sent) sent.Add(f); return """{"res":0,"msg":"","stat":0}"""; };
+				startSimRoot_(0, SimCallFrom.Title);
+				SimParamManager.jsonGameBaseData.optionSettingBase = new[] { new SimJsonOptionSettingBaseData { id = 1, name = "stamina" }, new SimJsonOptionSettingBaseData { id = 3, name = "friend" } };
+
+				// The notice setup shows the reply's switches; stamina turned off and friend on are sent on leaving.
+				option_(SimHomeOptionCellType.Notice);
+				Func<SimUINoticeSetup> notice = () => shown_<SimUINoticeSetup>();
+				until_(() => notice()?.staminaButton[1].onPressOn != null);
+				Assert.False(notice().staminaButton[0].isEnable);
+				Assert.False(notice().friendButton[1].isEnable);
+				tap_(notice().staminaButton[1]);
+				tap_(notice().friendButton[0]);
+				Assert.False(notice().staminaButton[1].isEnable);
+				tap_(SimUIManager.menuTitle.buttonBack);
+				until_(() => sent.Count == 1);
+				Assert.Equal("stamina,0:friend,1", sent[0]["p"]);
+			}
+		}
+
+		[Fact]
+		public void DeviceChangeSendsItsPassword()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				server.replies["/socialsv/game/Home.do"] = _ => home;
+				server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
+				server.replies["/socialsv/game/account/Password.do"] = f => { lock (sent) sent.Add(f); return """{"res":0,"msg":"","stat":0}"""; };
+				startSimRoot_(0, SimCallFrom.Title);
+
+				// The device change shows the account's id; the password typed twice (eight characters) is sent, and the caution follows.
+				option_(SimHomeOptionCellType.ChangePlatform);
+				Func<SimOptionKisyuhenFront> front = () => shown_<SimOptionKisyuhenFront>();
+				DRAROTEC.SysAccount.accountId = "acct-4004";
+				server.keys.Add("acct-4004");
+				until_(() => front()?.setupButton.onPressOn != null);
+				Assert.Contains("_changeID: " + DRAROTEC.SysAccount.accountId, Host.Program.Screen());
+				front().Password01 = "abcd1234";
+				front().Password02 = "abcd1235";
+				Player.RunFrame();
+				Assert.False(front().setupButton.isEnable);
+				front().Password02 = "abcd1234";
+				until_(() => front().setupButton.isEnable);
+				tap_(front().setupButton);
+				Func<SimUIButton> caution = () => UnityEngine.Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimOptionKisyuhenCaution"));
+				until_(() => sent.Count == 1 && caution()?.onClick != null);
+				Assert.Equal("abcd1234", sent[0]["password"]);
+				// The caution's button goes back to the device change, its fields emptied.
+				tap_(caution());
+				until_(() => caution() == null && front()?.setupButton.onPressOn != null);
+				Assert.Equal("", front().Password01);
+				DRAROTEC.SysAccount.accountId = null;
+			}
+		}
+
+		[Fact]
+		public void ScenarioChapterAndPrologueArePlayed()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				server.replies["/socialsv/game/Home.do"] = _ => home;
+				server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
+				server.replies["/socialsv/game/scenario/ChapterScenarioList.do"] = _ => """
+					{"res":0,"msg":"","stat":0,"scenario":[{"name":"Chapter 1","scenarioSub":[{"scenarioId":1,"name":"Dawn"},{"scenarioId":10003,"name":"Dusk"}]},
+						{"name":"Chapter 2","isLock":true,"scenarioSub":[{"scenarioId":10004,"name":"Night"},{"scenarioId":10005,"name":"Day"}]}]}
+					""";
+				startSimRoot_(0, SimCallFrom.Title);
+
+				// The scenario list's chapters open their scenarios; one is played (its talk ends at once) and the list stays.
+				Func<int, SimUIButton> cell = no => UnityEngine.Object.FindObjectsOfType<SimUICellText>().Where(c => c.gameObject.activeInHierarchy).Select(c => c.button).FirstOrDefault(b => b.buttonNo == no && b.onClick != null);
+				Func<bool> talking = () => shown_<SimUITalkPuppet>() != null;
+				Action<int> play = no =>
+				{
+					tap_(cell(no));
+					until_(talking);
+					until_(() => !talking() && cell(no) != null);
+				};
+				option_(SimHomeOptionCellType.Scenario);
+				until_(() => cell((int)SimOptionScenarioTopCellType.Chapter) != null);
+				tap_(cell((int)SimOptionScenarioTopCellType.Chapter));
+				until_(() => Host.Program.Screen().Any(l => l.Contains("Chapter 1")) && cell(0) != null);
+				tap_(cell(0));
+				until_(() => Host.Program.Screen().Any(l => l.Contains("Dusk")) && cell(1) != null);
+				play(1);
+
+				// The events' prologue plays its scenario too.
+				tap_(SimUIManager.menuTitle.buttonBack);
+				until_(() => !Host.Program.Screen().Any(l => l.Contains("Dusk")) && cell(1) != null);
+				tap_(SimUIManager.menuTitle.buttonBack);
+				until_(() => !Host.Program.Screen().Any(l => l.Contains("Chapter 1")) && cell((int)SimOptionScenarioTopCellType.Event) != null);
+				tap_(cell((int)SimOptionScenarioTopCellType.Event));
+				until_(() => cell((int)SimOptionScenarioEventCellType.Mission) != null);
+				tap_(cell((int)SimOptionScenarioEventCellType.Prologue));
+				until_(() => cell((int)SimOptionScenarioEventCellType.Mission) == null && cell(0) != null);
+				play(0);
+			}
+		}
 	}
 }

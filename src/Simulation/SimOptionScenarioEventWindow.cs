@@ -74,6 +74,7 @@ namespace Simulation
 				SimUIManager.BeginAcceptButtonPress ();
 				talk_.balloon.gameObject.SetActive (true);
 				talk_.puppet.isDisplay = true;
+				view_.optionScenario.scrollView.gameObject.SetActive (true);
 				phase ++;
 				break;
 			case 1:
