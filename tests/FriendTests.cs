@@ -197,5 +197,32 @@ namespace Game.Tests
 				Assert.DoesNotContain("_labelName: Gus", Host.Program.Screen());
 			}
 		}
+
+		[Fact]
+		public void NearbySearchStopsAtTheDesktopsLocationRefusal()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				server.replies["/socialsv/game/Home.do"] = _ => home;
+				server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
+				startSimRoot_(0, SimCallFrom.Title);
+				DRAROTEC.SysGlobalSaveData.SetInt("LocationConfirm", 0);
+
+				// The nearby search asks once to allow the location; the desktop refuses it, and cancelled, the search
+				// stays without registering the player nearby.
+				option_(SimHomeOptionCellType.Friend);
+				until_(() => cell_<SimUICellText>((int)SimFriendTopCellType.SuguFure) != null);
+				tap_(cell_<SimUICellText>((int)SimFriendTopCellType.SuguFure));
+				Func<SimUIButton> search = () => shown_<SimUIFriendSuguTap>()?.button;
+				until_(() => search()?.onPressOn != null);
+				tap_(search());
+				dialogButton_(1);
+				Func<int> buttons = () => shown_<SimUIMessageDialog>()?.GetComponentsInChildren<SimUIButton>().Count(b => b.onPressOn != null) ?? 0;
+				until_(() => buttons() == 3);
+				dialogButton_(1);
+				until_(() => buttons() == 0 && search()?.onPressOn != null);
+				Assert.DoesNotContain("/socialsv/friend/NearFriendRequestRegist.do", server.asked);
+			}
+		}
 	}
 }

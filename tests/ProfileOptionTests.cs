@@ -220,5 +220,34 @@ namespace Game.Tests
 				play(0);
 			}
 		}
+
+		[Fact]
+		public void HunterNameOverTheFieldIsCutAndSent()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				server.replies["/socialsv/game/Home.do"] = _ => home;
+				server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
+				server.replies["/socialsv/game/tutorial/UserNameRegist.do"] = f => { lock (sent) sent.Add(f); return """{"res":0,"msg":"","stat":0,"nextTutorialId":5}"""; };
+				server.replies["/socialsv/game/tutorial/EquipList.do"] = _ => """
+					{"res":0,"msg":"","stat":0,"equipSet":[{"feature":"Swift","deckData":{"deckId":1,"hunterData":[{"gender":1,"weapon":{"id":1110001}},{"gender":1,"weapon":{"id":1120001}},{"gender":1,"weapon":{"id":1120001}}]}},
+						{"feature":"Far","deckData":{"deckId":2,"hunterData":[{"gender":1,"weapon":{"id":1120001}},{"gender":1,"weapon":{"id":1110001}},{"gender":1,"weapon":{"id":1110001}}]}}]}
+					""";
+				startSimRoot_(4, SimCallFrom.Title);
+
+				// The hunter name: what passes the field's one line is cut as typed, and the name shown is sent.
+				until_(() => shown_<SimUIHunterName>()?.okButton.onPressOn != null);
+				shown_<SimUIHunterName>().nameInput.value = "Rinnosuke Hunterfield";
+				Assert.Equal("Rinnosuke Hunter", shown_<SimUIHunterName>().nameInput.value);
+				until_(() => shown_<SimUIHunterName>().okButton.isEnable);
+				tap_(shown_<SimUIHunterName>().okButton);
+				yes_();
+				until_(() => sent.Count == 1 && shown_<SimUIHunterName>() == null);
+				Assert.Equal("Rinnosuke Hunter", sent[0]["user_name"]);
+				// The tutorial goes on to its deck select.
+				until_(() => shown_<SimUITutorialWeaponSelect>()?.buttonRight.onPressOn != null);
+			}
+		}
 	}
 }
