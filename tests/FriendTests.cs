@@ -112,7 +112,7 @@ namespace Game.Tests
 			tap_(button());
 		}
 
-		static void toSearch_(GameServer.Server server, Func<Dictionary<string, string>, string> search)
+		static void toSearch_(GameServer.Server server, Func<Dictionary<string, string>, string> search, SimFriendSearchTopCellType cell = SimFriendSearchTopCellType.Search)
 		{
 			server.replies["/socialsv/game/Home.do"] = _ => home;
 			server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
@@ -124,7 +124,7 @@ namespace Game.Tests
 			tap_(cell_<SimUICellText>((int)SimFriendTopCellType.Search));
 			// The search top's cells, once the friends' top has left its own.
 			until_(() => cell_<SimUICellText>((int)SimFriendTopCellType.Search) == null && cell_<SimUICellText>((int)SimFriendSearchTopCellType.Search) != null);
-			tap_(cell_<SimUICellText>((int)SimFriendSearchTopCellType.Search));
+			tap_(cell_<SimUICellText>((int)cell));
 		}
 
 		[Fact]
@@ -222,6 +222,30 @@ namespace Game.Tests
 				dialogButton_(1);
 				until_(() => buttons() == 0 && search()?.onPressOn != null);
 				Assert.DoesNotContain("/socialsv/friend/NearFriendRequestRegist.do", server.asked);
+			}
+		}
+
+		[Fact]
+		public void PlayerOfTheBattleRecordIsOffered()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				server.replies["/socialsv/friend/FriendBattleRecord.do"] = _ => """{"res":0,"msg":"","stat":0,"user_list":[{"userId":51,"name":"Ivo","level":3,"hunter":{"weapon":{"id":1110001}}},{"userId":52,"name":"Jun","level":5,"hunter":{"weapon":{"id":1110001}}}]}""";
+				server.replies["/socialsv/friend/FriendOffer.do"] = f => { lock (sent) sent.Add(f); return """{"res":0,"msg":"","stat":0,"offer_result":0}"""; };
+				toSearch_(server, null, SimFriendSearchTopCellType.Helper);
+
+				// The players played with are listed; the second, tapped and confirmed, is sent an offer and leaves the list.
+				Func<SimUICellFriend[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().Where(c => c.gameObject.activeInHierarchy && c.button.onClick != null).ToArray();
+				until_(() => cells().Length == 2);
+				Assert.Contains("_labelName: Jun", Host.Program.Screen());
+				UICamera.Click(cells().First(c => c.listIndex == 1).button.eventListener.gameObject);
+				yes_();
+				until_(() => sent.Count == 1);
+				dialogButton_(1);
+				until_(() => cells().Length == 1);
+				Assert.Equal("52", sent.Single()["fid"]);
+				Assert.Contains("_labelName: Ivo", Host.Program.Screen());
 			}
 		}
 	}
