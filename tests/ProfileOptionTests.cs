@@ -214,6 +214,7 @@ namespace Game.Tests
 				tap_(SimUIManager.menuTitle.buttonBack);
 				until_(() => !Host.Program.Screen().Any(l => l.Contains("Chapter 1")) && cell((int)SimOptionScenarioTopCellType.Event) != null);
 				tap_(cell((int)SimOptionScenarioTopCellType.Event));
+				until_(() => cell((int)SimOptionScenarioTopCellType.Chapter) == null);
 				until_(() => cell((int)SimOptionScenarioEventCellType.Mission) != null);
 				tap_(cell((int)SimOptionScenarioEventCellType.Prologue));
 				until_(() => cell((int)SimOptionScenarioEventCellType.Mission) == null && cell(0) != null);
