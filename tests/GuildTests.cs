@@ -30,11 +30,13 @@ namespace Game.Tests
 				activeTime = new[] { row(1, "Night"), row(2, "Day") },
 				activity = new[] { row(11, "Casual"), row(12, "Hard") },
 				admission = new[] { row(21, "Free"), row(22, "Approval") },
+				position = new[] { row(1, "Leader"), row(3, "Member") },
 				levelBase = new[] { new SimJsonGuildLevelBaseData { level = 1, icon = 1 }, new SimJsonGuildLevelBaseData { level = 2, icon = 2 }, new SimJsonGuildLevelBaseData { level = 3, icon = 3 } },
 			};
 			until_(() => shown_<SimUIMenuButtons>()?.buttonGuild.onPressOn != null);
 			tap_(shown_<SimUIMenuButtons>().buttonGuild);
-			until_(() => shown_<SimUIGuildNotBelong>()?.buttonMake.onPressOn != null);
+			if (!member()) until_(() => shown_<SimUIGuildNotBelong>()?.buttonMake.onPressOn != null);
+			else until_(() => shown_<SimUIGuildHomeRoot01>()?.buttonHall.onPressOn != null);
 		}
 
 		// The guild's info, its make button to the make window.
@@ -124,6 +126,75 @@ namespace Game.Tests
 				dialogButton_(1);
 				until_(() => cells().Length == 2);
 				Assert.Equal("5", joined.Single());
+			}
+		}
+	
+		// The guild's hall (the player leads Wolves), its cell of that type.
+		static void hall_(SimGuildHallCellType type)
+		{
+			until_(() => shown_<SimUIGuildHomeRoot01>()?.buttonHall.onPressOn != null);
+			tap_(shown_<SimUIGuildHomeRoot01>().buttonHall);
+			until_(() => cell_<SimUICellText>((int)type) != null);
+			tap_(cell_<SimUICellText>((int)type));
+			until_(() => cell_<SimUICellText>((int)type) == null);
+		}
+
+		// The hall's offers, on the tab of those who asked to join.
+		static Func<SimUICellFriend[]> applicants_()
+		{
+			hall_(SimGuildHallCellType.Offer);
+			until_(() => shown_<SimUIGuildTab2>()?.tabButton[1].button.onPressOn != null);
+			tap_(shown_<SimUIGuildTab2>().tabButton[1].button);
+			return () => UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().Where(c => c.gameObject.activeInHierarchy && c.button.onClick != null).ToArray();
+		}
+
+		[Fact]
+		public void GuildHallMembersAndOffers()
+		{
+			var sent = new List<string>();
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				Func<string, Func<Dictionary<string, string>, string>> log = what => f => { lock (sent) sent.Add(what + " " + string.Join(",", f.Where(p => p.Key != "param" && p.Key != "timestamp").Select(p => p.Key + "=" + p.Value))); return """{"res":0,"msg":"","stat":0}"""; };
+				server.replies["/socialsv/game/guild/GuildLodgeInfo.do"] = _ => """{"res":0,"msg":"","stat":0,"lodge":{"level":1,"memberNum":2,"memberMax":20,"member":[{"userId":7,"name":"Rin","level":2,"guildPosition":1,"hunter":{"weapon":{"id":1110001}}},{"userId":41,"name":"Eve","level":6,"guildPosition":3,"hunter":{"weapon":{"id":1120001}}}]}}""";
+				server.replies["/socialsv/game/guild/GuildPositionChange.do"] = log("position");
+				string applicants = """[{"userId":21,"name":"Ann","level":9,"hunter":{"weapon":{"id":1110001}}},{"userId":22,"name":"Bo","level":11,"hunter":{"weapon":{"id":1120001}}}]""";
+				server.replies["/socialsv/game/guild/GuildJoinRequestList.do"] = _ => """{"res":0,"msg":"","stat":0,"scoutPlayer":[{"userId":31,"name":"Cid","level":4,"hunter":{"weapon":{"id":1110001}}},{"userId":32,"name":"Dee","level":5,"hunter":{"weapon":{"id":1120001}}}],"player":""" + applicants + "}";
+				server.replies["/socialsv/game/guild/GuildJoinAccept.do"] = f => { applicants = applicants.Substring(applicants.IndexOf(",{") + 1).Insert(0, "["); return log("accept")(f); };
+				server.replies["/socialsv/game/guild/GuildJoinReject.do"] = log("reject");
+				start_(server, 0, () => true);
+
+				// The members: the hall's member menu, a sub-leader appointed from the list of GuildLodgeInfo.do's members.
+				hall_(SimGuildHallCellType.Member);
+				until_(() => cell_<SimUICellText>((int)SimGuildHallMembarCellType.Personnel) != null);
+				tap_(cell_<SimUICellText>((int)SimGuildHallMembarCellType.Personnel));
+				Func<SimUICellFriend[]> members = () => UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().Where(c => c.gameObject.activeInHierarchy && c.button.onClick != null).ToArray();
+				until_(() => members().Length == 2);
+				Assert.Contains("_labelName: Eve", Host.Program.Screen());
+				UICamera.Click(members().First(c => c.listIndex == 1).button.eventListener.gameObject);
+				yes_();
+				until_(() => sent.Count == 1);
+				dialogButton_(1);
+				Assert.Equal("position id=41,position=2", sent[0]);
+
+				// The offers: the scout tab lists the scouted, the other tab those who asked; one is accepted.
+				Func<SimUICellFriend[]> cells = applicants_();
+				until_(() => cells().Length == 2 && Host.Program.Screen().Contains("_labelName: Bo"));
+				UICamera.Click(cells().First(c => c.listIndex == 0).button.eventListener.gameObject);
+				yes_();
+				until_(() => sent.Count == 2);
+				dialogButton_(1);
+				Assert.Equal("accept id=21", sent[1]);
+
+				// Back in the hall, the list is without the one accepted; the rest are refused.
+				cells = applicants_();
+				until_(() => cells().Length == 1);
+				Assert.DoesNotContain("_labelName: Ann", Host.Program.Screen());
+				tap_(UnityEngine.Object.FindObjectsOfType<SimUIGuildInfoButton>().Single(b => b.gameObject.activeInHierarchy && b.allButton.isDisplay).allButton);
+				yes_();
+				until_(() => sent.Count == 3);
+				dialogButton_(1);
+				Assert.Equal("reject id=22", sent[2]);
+				until_(() => shown_<SimUIGuildHomeRoot01>()?.buttonHall.onPressOn != null);
 			}
 		}
 	}

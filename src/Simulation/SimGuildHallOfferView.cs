@@ -137,7 +137,7 @@ public class SimGuildHallOfferView : SimPanelView
 			// create a guild hall tab.
 			guildTab_ = DRAROTEC.SysUIPanelManager.Instantiate2d(panelId, DRAROTEC.SysUIAnchorType.Top, requests_[0].prefab).GetComponent<SimUIGuildTab2>();
 			// Tab 0 is the scout tab, which matches the Scout list built below.
-			guildTab_.Setup(0);
+			guildTab_.Setup(0, true);
 
 			// set butotn no.
 			int i0 = 0;

@@ -433,7 +433,7 @@ public class SimGuildHallOfferWindow : SimWindowBase
 
 	// タブ切替
 	private void OnPressTab(int buttonNo) {
-		view_.friendTab.Setup(buttonNo);
+		view_.friendTab.Setup(buttonNo, true);
 		// Relies on tab button numbers matching SimGuildHallOfferListType values.
 		listType_	= (SimGuildHallOfferListType)buttonNo;
 		tabChange_	= true;
