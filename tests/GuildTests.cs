@@ -197,5 +197,58 @@ namespace Game.Tests
 				until_(() => shown_<SimUIGuildHomeRoot01>()?.buttonHall.onPressOn != null);
 			}
 		}
+
+		// The title's back button, pressed until the window it leads to takes input (a window answering a dialog of its own
+		// command takes input again only once that command ends).
+		static void back_(Func<bool> shown)
+		{
+			int frame = 0;
+			until_(() =>
+			{
+				if (!shown() && frame++ % 10 == 0) UICamera.Click(SimUIManager.menuTitle.buttonBack.eventListener.gameObject);
+				return shown();
+			});
+		}
+
+		[Fact]
+		public void GuildScoutSearchAndInvite()
+		{
+			var sent = new List<string>();
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				server.replies["/socialsv/friend/FriendList.do"] = _ => """{"res":0,"msg":"","stat":0,"friendList":[{"userId":21,"name":"Aya","level":4,"hunter":{"weapon":{"id":1110001}}},{"userId":22,"name":"Ben","level":6,"isGuildMember":true,"hunter":{"weapon":{"id":1110001}}}]}""";
+				server.replies["/socialsv/friend/FriendSearch.do"] = f => """{"res":0,"msg":"","stat":0,"player":{"userId":""" + f["friend_code"].Substring(7) + ""","name":"Cid","level":8,"hunter":{"weapon":{"id":1110001}}}}""";
+				server.replies["/socialsv/game/guild/GuildScoutRequest.do"] = f => { lock (sent) sent.Add(f["id"]); return """{"res":0,"msg":"","stat":0}"""; };
+				start_(server, 0, () => true);
+				Func<SimUICellFriend[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().Where(c => c.gameObject.activeInHierarchy && c.button.onClick != null).ToArray();
+
+				// The scout's search: the player of the id is found and invited.
+				hall_(SimGuildHallCellType.Scout);
+				until_(() => cell_<SimUICellText>((int)SimGuildScoutTopCellType.Search) != null);
+				tap_(cell_<SimUICellText>((int)SimGuildScoutTopCellType.Search));
+				Func<SimUIButton> search = () => shown_<SimUIGuildScoutSearchDialog>()?.button;
+				until_(() => search()?.onPressOn != null);
+				shown_<SimUIGuildScoutSearchDialog>().GetComponentsInChildren<UIInput>().Single(i => i.name == "_inputPlayerId").value = "100000031";
+				tap_(search());
+				until_(() => cells().Length == 1);
+				Assert.Contains("_labelName: Cid", Host.Program.Screen());
+				UICamera.Click(cells().Single().button.eventListener.gameObject);
+				yes_();
+				until_(() => sent.Count == 1);
+				dialogButton_(1);
+				until_(() => cells().Length == 1);
+				Assert.Equal("31", sent[0]);
+
+				// Back to the scout's top, its friends: both listed, one already in a guild is only told so.
+				back_(() => search()?.onPressOn != null);
+				back_(() => cell_<SimUICellText>((int)SimGuildScoutTopCellType.Friend) != null);
+				tap_(cell_<SimUICellText>((int)SimGuildScoutTopCellType.Friend));
+				until_(() => cells().Length == 2);
+				Assert.Contains("_labelName: Ben", Host.Program.Screen());
+				UICamera.Click(cells().First(c => c.listIndex == 1).button.eventListener.gameObject);
+				dialogButton_(1);
+				until_(() => cells().Length == 2);
+			}
+		}
 	}
 }
