@@ -250,5 +250,63 @@ namespace Game.Tests
 				until_(() => cells().Length == 2);
 			}
 		}
+
+		[Fact]
+		public void GuildBoardRankingAndSetting()
+		{
+			var sent = new List<string>();
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				server.replies["/socialsv/game/guild/GuildLogInfo.do"] = f => f.ContainsKey("lastLogId")
+					? """{"res":0,"msg":"","stat":0,"lastLogId":13,"log":[{"id":13,"category":1,"text":"On my way","name":"Rin","userId":7}]}"""
+					: """{"res":0,"msg":"","stat":0,"lastLogId":12,"stampId":[1,2],"log":[{"id":12,"category":1,"text":"Hunt at nine","name":"Eve","userId":41},{"id":11,"category":2,"text":"Eve joined"}]}""";
+				var ranked = new List<Dictionary<string, string>>();
+				var configs = new List<Dictionary<string, string>>();
+				server.replies["/socialsv/game/guild/GuildConfig.do"] = f => { lock (configs) configs.Add(f); return """{"res":0,"msg":"","stat":0}"""; };
+				server.replies["/socialsv/game/ranking/RankingEventLineup.do"] = _ => """{"res":0,"msg":"","stat":0,"currentEvents":[{"rankingId":21,"rankingName":"Spring hunt","status":5},{"rankingId":22,"rankingName":"Summer hunt","status":2}]}""";
+				server.replies["/socialsv/game/ranking/RankingList.do"] = f => { lock (ranked) ranked.Add(f); return """{"res":0,"msg":"","stat":0,"rankingList":"1 Wolves 900\n2 Owls 700\n","myInfo":"1 Wolves","currentPage":1,"maxPage":2}"""; };
+				server.replies["/socialsv/game/guild/GuildLogPost.do"] = f => { lock (sent) sent.Add(f["text"]); return """{"res":0,"msg":"","stat":0}"""; };
+				start_(server, 0, () => true);
+
+				// The board lists GuildLogInfo.do's posts; a post sent is followed by the posts after the last one.
+				tap_(shown_<SimUIGuildHomeRoot01>().buttonBoard);
+				until_(() => shown_<SimUIBoardComment>()?.button.onClick != null);
+				Assert.Contains("Hunt at nine", string.Join("|", Host.Program.Screen()));
+				shown_<SimUIBoardComment>().input.value = "On my way";
+				tap_(shown_<SimUIBoardComment>().button);
+				until_(() => sent.Count == 1 && Host.Program.Screen().Any(l => l.Contains("On my way")));
+				Assert.Equal("On my way", sent[0]);
+				back_(() => shown_<SimUIGuildHomeRoot01>()?.buttonHall.onPressOn != null);
+
+				// The ranking's events (RankingEventLineup.do), one's ranking (RankingList.do's lines).
+				tap_(shown_<SimUIBadgeButton>().button);
+				Func<SimUICellGuildRankingBanner[]> events = () => UnityEngine.Object.FindObjectsOfType<SimUICellGuildRankingBanner>().Where(c => c.gameObject.activeInHierarchy && c.buttonRanking.onPressOn != null).ToArray();
+				until_(() => events().Length == 2);
+				tap_(events().Single(c => c.buttonRanking.buttonNo == 1).buttonRanking);
+				until_(() => shown_<SimUIGuildRanking>()?.buttonNext.onPressOn != null);
+				Assert.Contains("2 Owls 700", string.Join("\n", Host.Program.Screen()));
+				tap_(shown_<SimUIGuildRanking>().buttonNext);
+				until_(() => ranked.Count == 2);
+				Assert.Equal(("22", "1", "2"), (ranked[0]["rankingEventId"], ranked[0]["page"], ranked[1]["page"]));
+				back_(() => events().Length == 2);
+				back_(() => shown_<SimUIGuildHomeRoot01>()?.buttonHall.onPressOn != null);
+
+				// The setting: the policy chosen in its dialog, and the guild's setting sent on leaving.
+				hall_(SimGuildHallCellType.Config);
+				until_(() => shown_<SimUIGuildMake>()?.buttonPolicy.onPressOn != null);
+				shown_<SimUIGuildMake>().inputComment.value = "Hunt at night";
+				tap_(shown_<SimUIGuildMake>().buttonPolicy);
+				Func<SimUIGuildSetupDialog> dialog = () => shown_<SimUIGuildSetupDialog>();
+				until_(() => dialog()?.buttonChange.onPressOn != null);
+				tap_(dialog().buttons[0]);
+				tap_(dialog().buttonChange);
+				until_(() => shown_<SimUIGuildMake>()?.buttonPolicy.onPressOn != null);
+				Assert.Contains("_labelPolicy: Casual", Host.Program.Screen());
+				back_(() => configs.Count == 1);
+				Assert.Equal(("Wolves", "Hunt at night", "2", "11", "22"), (configs[0]["name"], configs[0]["comment"], configs[0]["activeTime"], configs[0]["activity"], configs[0]["admission"]));
+				until_(() => cell_<SimUICellText>((int)SimGuildHallCellType.Config) != null);
+				back_(() => shown_<SimUIGuildHomeRoot01>()?.buttonHall.onPressOn != null);
+			}
+		}
 	}
 }

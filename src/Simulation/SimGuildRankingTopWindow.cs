@@ -36,7 +36,7 @@ namespace Simulation
 						currentEvents_ = httpRequest_.jsonResult.currentEvents;
 						// Event order is kept, so a cell's button number indexes currentEvents_
 						// directly.
-						WaitCommand( view_, view_.cmdCreate, currentEvents_ );
+						WaitCommand( view_, view_.cmdCreate, (object)currentEvents_ );
 						phase++;
 					}
 				}
