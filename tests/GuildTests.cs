@@ -252,7 +252,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void GuildBoardRankingAndSetting()
+		public void GuildBoardRankingSettingAndFormation()
 		{
 			var sent = new List<string>();
 			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
@@ -262,6 +262,9 @@ namespace Game.Tests
 					: """{"res":0,"msg":"","stat":0,"lastLogId":12,"stampId":[1,2],"log":[{"id":12,"category":1,"text":"Hunt at nine","name":"Eve","userId":41},{"id":11,"category":2,"text":"Eve joined"}]}""";
 				var ranked = new List<Dictionary<string, string>>();
 				var configs = new List<Dictionary<string, string>>();
+				var changes = new List<Dictionary<string, string>>();
+				server.replies["/socialsv/game/gvg/GvGChangeFormation.do"] = f => { lock (changes) changes.Add(f); return """{"res":0,"msg":"","stat":0,"formation":[{"userId":7,"hunter":"Rin","position":2,"breed":{"id":1310000001,"level":5,"name":"Fang"}},{"userId":41,"hunter":"Eve","position":1,"breed":{"id":1320000001,"level":7,"name":"Paw"}}]}"""; };
+				server.replies["/socialsv/game/gvg/GvGFormationList.do"] = _ => """{"res":0,"msg":"","stat":0,"formation":[{"userId":7,"hunter":"Rin","position":0,"breed":{"id":1310000001,"level":5,"name":"Fang"}},{"userId":41,"hunter":"Eve","position":1,"breed":{"id":1320000001,"level":7,"name":"Paw"}}],"monster":[{"wave":1,"limit":3},{"wave":2,"limit":2},{"wave":3,"limit":1}]}""";
 				server.replies["/socialsv/game/guild/GuildConfig.do"] = f => { lock (configs) configs.Add(f); return """{"res":0,"msg":"","stat":0}"""; };
 				server.replies["/socialsv/game/ranking/RankingEventLineup.do"] = _ => """{"res":0,"msg":"","stat":0,"currentEvents":[{"rankingId":21,"rankingName":"Spring hunt","status":5},{"rankingId":22,"rankingName":"Summer hunt","status":2}]}""";
 				server.replies["/socialsv/game/ranking/RankingList.do"] = f => { lock (ranked) ranked.Add(f); return """{"res":0,"msg":"","stat":0,"rankingList":"1 Wolves 900\n2 Owls 700\n","myInfo":"1 Wolves","currentPage":1,"maxPage":2}"""; };
@@ -306,6 +309,25 @@ namespace Game.Tests
 				Assert.Equal(("Wolves", "Hunt at night", "2", "11", "22"), (configs[0]["name"], configs[0]["comment"], configs[0]["activeTime"], configs[0]["activity"], configs[0]["admission"]));
 				until_(() => cell_<SimUICellText>((int)SimGuildHallCellType.Config) != null);
 				back_(() => shown_<SimUIGuildHomeRoot01>()?.buttonHall.onPressOn != null);
+
+				// The formation (no guild battle on, from the battle tab): GvGFormationList.do's monsters.
+				SimParamManager.jsonGameBaseData.monster = new[] { new SimJsonMonsterBaseData { monsterId = 1310000001, name = "Wolf" }, new SimJsonMonsterBaseData { monsterId = 1320000001, name = "Bear" } };
+				tap_(shown_<SimUIGuildHomeTab>().tabButton[1].button);
+				until_(() => shown_<SimUIGuildHomeRoot02>()?.buttonFormation.onPressOn != null);
+				tap_(shown_<SimUIGuildHomeRoot02>().buttonFormation);
+				Func<SimUIGuildMonsterCell[]> monsters = () => UnityEngine.Object.FindObjectsOfType<SimUIGuildMonsterCell>().Where(c => c.gameObject.activeInHierarchy && c.button.onClick != null).ToArray();
+				until_(() => monsters().Length == 2);
+				UICamera.Click(monsters().Single(c => c.formation.userId == 7).button.eventListener.gameObject);
+				// Its change: a position chosen (the third), confirmed, sent with GvGChangeFormation.do; the list comes back changed.
+				Func<MonoBehaviour, string, SimUIButton[]> buttons = (dialog, name) => dialog?.GetComponentsInChildren<SimUIButton>().Where(b => b.name == name && b.onPressOn != null).ToArray() ?? new SimUIButton[0];
+				until_(() => buttons(shown_<SimUIGuildMonsterRoleChangeDialog01>(), "buttonPosition").Length == 3);
+				tap_(buttons(shown_<SimUIGuildMonsterRoleChangeDialog01>(), "buttonPosition")[2]);
+				until_(() => buttons(shown_<SimUIGuildMonsterRoleChangeDialog01>(), "_buttonOK").Length == 1);
+				tap_(buttons(shown_<SimUIGuildMonsterRoleChangeDialog01>(), "_buttonOK")[0]);
+				until_(() => buttons(shown_<SimUIGuildMonsterRoleChangeDialog02>(), "_buttonOK").Length == 1);
+				tap_(buttons(shown_<SimUIGuildMonsterRoleChangeDialog02>(), "_buttonOK")[0]);
+				until_(() => changes.Count == 1 && monsters().Length == 2 && monsters().Any(c => c.formation.position == 2));
+				Assert.Equal(("7", "2"), (changes[0]["userId"], changes[0]["position"]));
 			}
 		}
 	}
