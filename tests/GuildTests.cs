@@ -155,7 +155,8 @@ namespace Game.Tests
 			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
 			{
 				Func<string, Func<Dictionary<string, string>, string>> log = what => f => { lock (sent) sent.Add(what + " " + string.Join(",", f.Where(p => p.Key != "param" && p.Key != "timestamp").Select(p => p.Key + "=" + p.Value))); return """{"res":0,"msg":"","stat":0}"""; };
-				server.replies["/socialsv/game/guild/GuildLodgeInfo.do"] = _ => """{"res":0,"msg":"","stat":0,"lodge":{"level":1,"memberNum":2,"memberMax":20,"member":[{"userId":7,"name":"Rin","level":2,"guildPosition":1,"hunter":{"weapon":{"id":1110001}}},{"userId":41,"name":"Eve","level":6,"guildPosition":3,"hunter":{"weapon":{"id":1120001}}}]}}""";
+				var lodges = new List<string>();
+				server.replies["/socialsv/game/guild/GuildLodgeInfo.do"] = f => { lock (lodges) if (f.ContainsKey("id")) lodges.Add(f["id"]); return """{"res":0,"msg":"","stat":0,"lodge":{"level":1,"memberNum":2,"memberMax":20,"member":[{"userId":7,"name":"Rin","level":2,"guildPosition":1,"hunter":{"weapon":{"id":1110001}}},{"userId":41,"name":"Eve","level":6,"guildPosition":3,"hunter":{"weapon":{"id":1120001}}}]}}"""; };
 				server.replies["/socialsv/game/guild/GuildPositionChange.do"] = log("position");
 				string applicants = """[{"userId":21,"name":"Ann","level":9,"hunter":{"weapon":{"id":1110001}}},{"userId":22,"name":"Bo","level":11,"hunter":{"weapon":{"id":1120001}}}]""";
 				server.replies["/socialsv/game/guild/GuildJoinRequestList.do"] = _ => """{"res":0,"msg":"","stat":0,"scoutPlayer":[{"userId":31,"name":"Cid","level":4,"hunter":{"weapon":{"id":1110001}}},{"userId":32,"name":"Dee","level":5,"hunter":{"weapon":{"id":1120001}}}],"player":""" + applicants + "}";
@@ -163,11 +164,17 @@ namespace Game.Tests
 				server.replies["/socialsv/game/guild/GuildJoinReject.do"] = log("reject");
 				start_(server, 0, () => true);
 
-				// The members: the hall's member menu, a sub-leader appointed from the list of GuildLodgeInfo.do's members.
+				// The lodge of the home's member button lists GuildLodgeInfo.do's members of the guild.
+				Func<SimUICellFriend[]> members = () => UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().Where(c => c.gameObject.activeInHierarchy && c.button.onClick != null).ToArray();
+				tap_(shown_<SimUIGuildHomeRoot01>().buttonMenber);
+				until_(() => members().Length == 2);
+				Assert.Equal("5", lodges.Single());
+				back_(() => shown_<SimUIGuildHomeRoot01>()?.buttonHall.onPressOn != null);
+
+				// The members: the hall's member menu, a sub-leader appointed from the list of the guild's members.
 				hall_(SimGuildHallCellType.Member);
 				until_(() => cell_<SimUICellText>((int)SimGuildHallMembarCellType.Personnel) != null);
 				tap_(cell_<SimUICellText>((int)SimGuildHallMembarCellType.Personnel));
-				Func<SimUICellFriend[]> members = () => UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().Where(c => c.gameObject.activeInHierarchy && c.button.onClick != null).ToArray();
 				until_(() => members().Length == 2);
 				Assert.Contains("_labelName: Eve", Host.Program.Screen());
 				UICamera.Click(members().First(c => c.listIndex == 1).button.eventListener.gameObject);
