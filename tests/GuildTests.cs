@@ -140,12 +140,17 @@ namespace Game.Tests
 		}
 
 		// The hall's offers, on the tab of those who asked to join.
-		static Func<SimUICellFriend[]> applicants_()
+		static void applicants_()
 		{
 			hall_(SimGuildHallCellType.Offer);
 			until_(() => shown_<SimUIGuildTab2>()?.tabButton[1].button.onPressOn != null);
 			tap_(shown_<SimUIGuildTab2>().tabButton[1].button);
-			return () => UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().Where(c => c.gameObject.activeInHierarchy && c.button.onClick != null).ToArray();
+		}
+
+		// The players listed, their cells taking taps.
+		static SimUICellFriend[] listed_()
+		{
+			return UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().Where(c => c.gameObject.activeInHierarchy && c.button.onClick != null).ToArray();
 		}
 
 		[Fact]
@@ -165,9 +170,8 @@ namespace Game.Tests
 				start_(server, 0, () => true);
 
 				// The lodge of the home's member button lists GuildLodgeInfo.do's members of the guild.
-				Func<SimUICellFriend[]> members = () => UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().Where(c => c.gameObject.activeInHierarchy && c.button.onClick != null).ToArray();
 				tap_(shown_<SimUIGuildHomeRoot01>().buttonMenber);
-				until_(() => members().Length == 2);
+				until_(() => listed_().Length == 2);
 				Assert.Equal("5", lodges.Single());
 				back_(() => shown_<SimUIGuildHomeRoot01>()?.buttonHall.onPressOn != null);
 
@@ -175,26 +179,26 @@ namespace Game.Tests
 				hall_(SimGuildHallCellType.Member);
 				until_(() => cell_<SimUICellText>((int)SimGuildHallMembarCellType.Personnel) != null);
 				tap_(cell_<SimUICellText>((int)SimGuildHallMembarCellType.Personnel));
-				until_(() => members().Length == 2);
+				until_(() => listed_().Length == 2);
 				Assert.Contains("_labelName: Eve", Host.Program.Screen());
-				UICamera.Click(members().First(c => c.listIndex == 1).button.eventListener.gameObject);
+				UICamera.Click(listed_().First(c => c.listIndex == 1).button.eventListener.gameObject);
 				yes_();
 				until_(() => sent.Count == 1);
 				dialogButton_(1);
 				Assert.Equal("position id=41,position=2", sent[0]);
 
 				// The offers: the scout tab lists the scouted, the other tab those who asked; one is accepted.
-				Func<SimUICellFriend[]> cells = applicants_();
-				until_(() => cells().Length == 2 && Host.Program.Screen().Contains("_labelName: Bo"));
-				UICamera.Click(cells().First(c => c.listIndex == 0).button.eventListener.gameObject);
+				applicants_();
+				until_(() => listed_().Length == 2 && Host.Program.Screen().Contains("_labelName: Bo"));
+				UICamera.Click(listed_().First(c => c.listIndex == 0).button.eventListener.gameObject);
 				yes_();
 				until_(() => sent.Count == 2);
 				dialogButton_(1);
 				Assert.Equal("accept id=21", sent[1]);
 
 				// Back in the hall, the list is without the one accepted; the rest are refused.
-				cells = applicants_();
-				until_(() => cells().Length == 1);
+				applicants_();
+				until_(() => listed_().Length == 1);
 				Assert.DoesNotContain("_labelName: Ann", Host.Program.Screen());
 				tap_(UnityEngine.Object.FindObjectsOfType<SimUIGuildInfoButton>().Single(b => b.gameObject.activeInHierarchy && b.allButton.isDisplay).allButton);
 				yes_();
@@ -227,7 +231,6 @@ namespace Game.Tests
 				server.replies["/socialsv/friend/FriendSearch.do"] = f => """{"res":0,"msg":"","stat":0,"player":{"userId":""" + f["friend_code"].Substring(7) + ""","name":"Cid","level":8,"hunter":{"weapon":{"id":1110001}}}}""";
 				server.replies["/socialsv/game/guild/GuildScoutRequest.do"] = f => { lock (sent) sent.Add(f["id"]); return """{"res":0,"msg":"","stat":0}"""; };
 				start_(server, 0, () => true);
-				Func<SimUICellFriend[]> cells = () => UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().Where(c => c.gameObject.activeInHierarchy && c.button.onClick != null).ToArray();
 
 				// The scout's search: the player of the id is found and invited.
 				hall_(SimGuildHallCellType.Scout);
@@ -237,24 +240,24 @@ namespace Game.Tests
 				until_(() => search()?.onPressOn != null);
 				shown_<SimUIGuildScoutSearchDialog>().GetComponentsInChildren<UIInput>().Single(i => i.name == "_inputPlayerId").value = "100000031";
 				tap_(search());
-				until_(() => cells().Length == 1);
+				until_(() => listed_().Length == 1);
 				Assert.Contains("_labelName: Cid", Host.Program.Screen());
-				UICamera.Click(cells().Single().button.eventListener.gameObject);
+				UICamera.Click(listed_().Single().button.eventListener.gameObject);
 				yes_();
 				until_(() => sent.Count == 1);
 				dialogButton_(1);
-				until_(() => cells().Length == 1);
+				until_(() => listed_().Length == 1);
 				Assert.Equal("31", sent[0]);
 
 				// Back to the scout's top, its friends: both listed, one already in a guild is only told so.
 				back_(() => search()?.onPressOn != null);
 				back_(() => cell_<SimUICellText>((int)SimGuildScoutTopCellType.Friend) != null);
 				tap_(cell_<SimUICellText>((int)SimGuildScoutTopCellType.Friend));
-				until_(() => cells().Length == 2);
+				until_(() => listed_().Length == 2);
 				Assert.Contains("_labelName: Ben", Host.Program.Screen());
-				UICamera.Click(cells().First(c => c.listIndex == 1).button.eventListener.gameObject);
+				UICamera.Click(listed_().First(c => c.listIndex == 1).button.eventListener.gameObject);
 				dialogButton_(1);
-				until_(() => cells().Length == 2);
+				until_(() => listed_().Length == 2);
 			}
 		}
 
