@@ -116,7 +116,6 @@ namespace Game.Tests
 			data.gearBase[0].startTime = 1;
 			data.gearBase[0].endTime = 4102444800;
 			foreach (SimJsonGearBaseData material in data.gearBase.Skip(2)) material.orbSlotStrRate = material.orbSlotExRate = 10;
-			data.gearCategory = new[] { new SimJsonGearCategoryData { name = "Sword" } };
 			data.rarityData = Enumerable.Range(0, 5).Select(r => new SimJsonRarityData { lvup_slot_gold = 100 * r }).ToArray();
 			data.orbSlotLevelupBaseData = new[] { new SimJsonOrbSlotLevelupBaseData { normalSlotRate = new[] { 50, 40, 30 }, extraSlotRate = new[] { 25, 20, 15 } } };
 		}

@@ -33,6 +33,7 @@ namespace Game.Tests
 			+ "'power':" + levelCalc + ",'critical':" + levelCalc + ",'hp':" + levelCalc + ",'attack':" + levelCalc + ",'defence':" + levelCalc + "},"
 			+ "'monster':[{'monsterId':1300000025,'name':'Wolf','property':1},{'monsterId':1300000026,'name':'Bird','property':2}],"
 			+ "'gearBase':[{'id':1010005001,'name':'Sword','rarity':3,'type':1,'exp':100,'monsterId':1300000025,'purpose':1,'categoryId':1,'gvgPotentialIds':[71,72],"
+			+ "'orbSlotInfo':[" + string.Join(",", Enumerable.Repeat("{'orbSlotRarity':-1}", 8)) + "],"
 			+ "'awake':[{},{'gold':400,'abilityName':'Keen edge','recipe':[{'itemId':1500000001,'num':2},{'itemId':1500000002,'num':1}]},"
 			+ "{'gold':2000,'abilityName':'Keener edge','recipe':[{'itemId':1500000001,'num':1},{'itemId':1500000002,'num':1}]}],"
 			+ "'evolution':[{'gearId':1010005002,'gold':500,'comment':['Sharper'],'iconId':[1],'recipe':[{'itemId':1010005003,'num':1},{'itemId':1010005004,'num':1}]}]},"
