@@ -143,9 +143,10 @@ namespace UnityEngine
 			var go = obj as GameObject;
 			if (go != null)
 			{
-				foreach (Transform child in go.transform.children_.ToArray()) DestroyNow(child.gameObject_);
+				// As Unity: the object's own OnDestroy runs before its children go, so it can still reach them.
 				bool active = go.activeInHierarchy;
 				foreach (Component c in go.components_.ToArray()) DestroyComponent(c, active);
+				foreach (Transform child in go.transform.children_.ToArray()) DestroyNow(child.gameObject_);
 				if (go.transform.parent_ != null) go.transform.parent_.children_.Remove(go.transform);
 				go.OnDestroyed();
 				return;
