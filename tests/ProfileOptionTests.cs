@@ -250,5 +250,35 @@ namespace Game.Tests
 				until_(() => shown_<SimUITutorialWeaponSelect>()?.buttonRight.onPressOn != null);
 			}
 		}
+
+		[Fact]
+		public void DegreeGotAtHomeOpensTheProfile()
+		{
+			var got = new List<string>();
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				server.replies["/socialsv/game/Home.do"] = _ => got.Count == 0 ? home.Replace("\"stamina\":30", "\"newDegrees\":[{\"id\":1,\"name\":\"Rookie\",\"reward\":{\"itemId\":10000001,\"num\":2}},{\"id\":2,\"name\":\"Hunter\",\"reward\":{\"itemId\":10000002,\"num\":1}}],\"stamina\":30") : home;
+				server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
+				server.replies["/socialsv/game/home/DegreeGet.do"] = f => { lock (got) got.Add(f["degreeId"]); return """{"res":0,"msg":"","stat":0}"""; };
+				server.replies["/socialsv/game/option/Profile.do"] = _ => profile.Replace("\"id\":1,\"name\":\"Rookie\"}", "\"id\":2,\"name\":\"Hunter\"}");
+				startSimRoot_(0, SimCallFrom.Title);
+				SimParamManager.jsonGameBaseData.itemBase = new[] { new SimJsonItemBaseData { id = 10000001, name = "Whetstone" }, new SimJsonItemBaseData { id = 10000002, name = "Drum" } };
+
+				// Each degree got: its reward shown, then its dialog (the degree read); OK goes on to the next, whose change
+				// button opens the profile with it.
+				Func<SimUIItemGetWindow> reward = () => shown_<SimUIItemGetWindow>();
+				Func<SimUIDegreeDialog> dialog = () => shown_<SimUIDegreeDialog>();
+				until_(() => reward()?.OkButtonSingle.onPressOn != null);
+				tap_(reward().OkButtonSingle);
+				until_(() => dialog()?.buttonOK.onPressOn != null);
+				tap_(dialog().buttonOK);
+				until_(() => reward()?.OkButtonSingle.onPressOn != null);
+				tap_(reward().OkButtonSingle);
+				until_(() => dialog()?.buttonChange.onPressOn != null);
+				tap_(dialog().buttonChange);
+				until_(() => dialog() == null && Host.Program.Screen().Contains("_labelName: Hunter"));
+				Assert.Equal(new[] { "1", "2" }, got);
+			}
+		}
 	}
 }
