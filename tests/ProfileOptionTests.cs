@@ -99,17 +99,25 @@ namespace Game.Tests
 				server.replies["/socialsv/game/option/OptionFaceSet.do"] = f => { lock (sent) sent.Add(f); return """{"res":0,"msg":"","stat":0}"""; };
 				startSimRoot_(0, SimCallFrom.Title);
 
-				// The profile's face button opens the face select; the next face, decided and confirmed, is sent for the first hunter.
+				// The profile's face button opens the face select: the first hunter takes the next face, the third the male
+				// model; decided and confirmed, each hunter changed is sent.
 				option_(SimHomeOptionCellType.Profile);
 				until_(() => shown_<SimOptionProfileFront>()?.buttonChangeFace.onPressOn != null);
 				tap_(shown_<SimOptionProfileFront>().buttonChangeFace);
-				until_(() => shown_<SimUIFaceChange>()?.decideButton.onPressOn != null);
-				tap_(shown_<SimUIFaceChange>().rButton);
-				until_(() => shown_<SimUIFaceChange>().faceData.face_id == 12);
-				tap_(shown_<SimUIFaceChange>().decideButton);
+				Func<SimUIFaceChange> face = () => shown_<SimUIFaceChange>();
+				until_(() => face()?.decideButton.onPressOn != null);
+				tap_(face().rButton);
+				until_(() => face().faceData.face_id == 12);
+				// A frame passes between the player's taps (the select keeps the shown face for the hunter each frame).
+				Player.RunFrame();
+				tap_(face().hunterButton[2]);
+				until_(() => face().nowGender == 2);
+				tap_(face().maleButton);
+				until_(() => face().nowGender == 1);
+				tap_(face().decideButton);
 				yes_();
-				until_(() => sent.Count == 1 && shown_<SimOptionProfileFront>()?.buttonChangeFace.onPressOn != null);
-				Assert.Equal(("12", "1", "0"), (sent[0]["face"], sent[0]["gender"], sent[0]["position"]));
+				until_(() => sent.Count == 2 && shown_<SimOptionProfileFront>()?.buttonChangeFace.onPressOn != null);
+				Assert.Equal(new[] { ("0", "12", "1"), ("2", "12", "1") }, sent.Select(f => (f["position"], f["face"], f["gender"])).OrderBy(f => f.Item1));
 				Assert.Equal(12, SimParamManager.jsonPlayerData.hunter.face);
 			}
 		}
