@@ -99,17 +99,25 @@ namespace Game.Tests
 				server.replies["/socialsv/game/option/OptionFaceSet.do"] = f => { lock (sent) sent.Add(f); return """{"res":0,"msg":"","stat":0}"""; };
 				startSimRoot_(0, SimCallFrom.Title);
 
-				// The profile's face button opens the face select; the next face, decided and confirmed, is sent for the first hunter.
+				// The profile's face button opens the face select: the first hunter takes the next face, the third the male
+				// model; decided and confirmed, each hunter changed is sent.
 				option_(SimHomeOptionCellType.Profile);
 				until_(() => shown_<SimOptionProfileFront>()?.buttonChangeFace.onPressOn != null);
 				tap_(shown_<SimOptionProfileFront>().buttonChangeFace);
-				until_(() => shown_<SimUIFaceChange>()?.decideButton.onPressOn != null);
-				tap_(shown_<SimUIFaceChange>().rButton);
-				until_(() => shown_<SimUIFaceChange>().faceData.face_id == 12);
-				tap_(shown_<SimUIFaceChange>().decideButton);
+				Func<SimUIFaceChange> face = () => shown_<SimUIFaceChange>();
+				until_(() => face()?.decideButton.onPressOn != null);
+				tap_(face().rButton);
+				until_(() => face().faceData.face_id == 12);
+				// A frame passes between the player's taps (the select keeps the shown face for the hunter each frame).
+				Player.RunFrame();
+				tap_(face().hunterButton[2]);
+				until_(() => face().nowGender == 2);
+				tap_(face().maleButton);
+				until_(() => face().nowGender == 1);
+				tap_(face().decideButton);
 				yes_();
-				until_(() => sent.Count == 1 && shown_<SimOptionProfileFront>()?.buttonChangeFace.onPressOn != null);
-				Assert.Equal(("12", "1", "0"), (sent[0]["face"], sent[0]["gender"], sent[0]["position"]));
+				until_(() => sent.Count == 2 && shown_<SimOptionProfileFront>()?.buttonChangeFace.onPressOn != null);
+				Assert.Equal(new[] { ("0", "12", "1"), ("2", "12", "1") }, sent.Select(f => (f["position"], f["face"], f["gender"])).OrderBy(f => f.Item1));
 				Assert.Equal(12, SimParamManager.jsonPlayerData.hunter.face);
 			}
 		}
@@ -248,6 +256,36 @@ namespace Game.Tests
 				Assert.Equal("Rinnosuke Hunter", sent[0]["user_name"]);
 				// The tutorial goes on to its deck select.
 				until_(() => shown_<SimUITutorialWeaponSelect>()?.buttonRight.onPressOn != null);
+			}
+		}
+
+		[Fact]
+		public void DegreeGotAtHomeOpensTheProfile()
+		{
+			var got = new List<string>();
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				server.replies["/socialsv/game/Home.do"] = _ => got.Count == 0 ? home.Replace("\"stamina\":30", "\"newDegrees\":[{\"id\":1,\"name\":\"Rookie\",\"reward\":{\"itemId\":10000001,\"num\":2}},{\"id\":2,\"name\":\"Hunter\",\"reward\":{\"itemId\":10000002,\"num\":1}}],\"stamina\":30") : home;
+				server.replies["/socialsv/game/GetDeckData.do"] = _ => decks;
+				server.replies["/socialsv/game/home/DegreeGet.do"] = f => { lock (got) got.Add(f["degreeId"]); return """{"res":0,"msg":"","stat":0}"""; };
+				server.replies["/socialsv/game/option/Profile.do"] = _ => profile.Replace("\"id\":1,\"name\":\"Rookie\"}", "\"id\":2,\"name\":\"Hunter\"}");
+				startSimRoot_(0, SimCallFrom.Title);
+				SimParamManager.jsonGameBaseData.itemBase = new[] { new SimJsonItemBaseData { id = 10000001, name = "Whetstone" }, new SimJsonItemBaseData { id = 10000002, name = "Drum" } };
+
+				// Each degree got: its reward shown, then its dialog (the degree read); OK goes on to the next, whose change
+				// button opens the profile with it.
+				Func<SimUIItemGetWindow> reward = () => shown_<SimUIItemGetWindow>();
+				Func<SimUIDegreeDialog> dialog = () => shown_<SimUIDegreeDialog>();
+				until_(() => reward()?.OkButtonSingle.onPressOn != null);
+				tap_(reward().OkButtonSingle);
+				until_(() => dialog()?.buttonOK.onPressOn != null);
+				tap_(dialog().buttonOK);
+				until_(() => reward()?.OkButtonSingle.onPressOn != null);
+				tap_(reward().OkButtonSingle);
+				until_(() => dialog()?.buttonChange.onPressOn != null);
+				tap_(dialog().buttonChange);
+				until_(() => dialog() == null && Host.Program.Screen().Contains("_labelName: Hunter"));
+				Assert.Equal(new[] { "1", "2" }, got);
 			}
 		}
 	}
