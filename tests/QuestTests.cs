@@ -101,21 +101,32 @@ namespace Game.Tests
 			var sent = new List<Dictionary<string, string>>();
 			using (GameServer.Server server = server_(sent))
 			{
+				// Step 9: two normal missions that lead to the map; the world's first quest open, the others closed.
+				Func<string, string, string> row = (id, title) => "{\"missionId\":" + id + ",\"title\":\"" + title + "\",\"transition\":2,\"progressBase\":1,\"reward\":{\"itemId\":10000001,\"num\":100}}";
+				server.replies["/socialsv/game/mission/Mission.do"] = _ => """{"res":0,"msg":"","stat":0,"normalMission":{"mission":[""" + row("41", "Hunt") + "," + row("42", "Clear") + "]}}";
+				server.replies["/socialsv/game/quest/QuestList.do"] = _ => questList.Replace("\"newQuestId\":102", "\"newQuestId\":101").Replace(",\"clear\":true},{\"questId\":102}", "}");
+				server.replies["/socialsv/game/quest/QuestDataList.do"] = _ => questData.Replace("102", "101").Replace("103", "102");
 				server.replies["/socialsv/game/Home.do"] = _ => home.Replace("\"stamina\":30", "\"stamina\":5");
 				server.replies["/socialsv/game/quest/QuestHelper.do"] = _ => helpers;
-				startSimRoot_(TutorialDef.START_QUEST_BOSS, SimCallFrom.Title);
+				startSimRoot_(TutorialDef.START_QUEST_ZAKO, SimCallFrom.Title);
 
-				// The tutorial's step opens the map at once, its arrow on the second quest.
-				until_(() => SimUIManager.questMap?.questMap?.normalIcons.Count == 3 && arrowOn_(SimUIManager.questMap.questMap.normalIcons[1]));
-				UICamera.Click(SimUIManager.questMap.questMap.normalIcons[1].button.eventListener.gameObject);
+				// The home's arrow leads to the missions, their arrow to the first one, which opens the map, its arrow on the first quest.
+				until_(() => shown_<SimUILeadButtons>() is SimUILeadButtons lead && arrowOn_(lead.buttonDailyMission) && lead.buttonDailyMission.onPressOn != null);
+				tap_(shown_<SimUILeadButtons>().buttonDailyMission);
+				Func<SimUICellDailyMission> hunt = () => UnityEngine.Object.FindObjectsOfType<SimUICellDailyMission>().FirstOrDefault(c => c.buttonMission.onClick != null && c.labelMissionTitle.text == "Hunt");
+				until_(() => hunt() != null && arrowOn_(hunt()));
+				tap_(hunt().buttonMission);
+				until_(() => SimUIManager.questMap?.questMap?.normalIcons.Count == 3 && arrowOn_(SimUIManager.questMap.questMap.normalIcons[0]) && SimUIManager.questMap.questMap.normalIcons[0].button.onClick != null);
+				UICamera.Click(SimUIManager.questMap.questMap.normalIcons[0].button.eventListener.gameObject);
 
-				// The tutorial's detail takes Solo whatever stamina is left; its helper list takes the helper chosen.
+				// The tutorial's detail takes Solo whatever stamina is left; its helper list (scenario 10013 played) takes
+				// the helper chosen, its deck select (scenario 10014 played) OK.
 				until_(() => shown_<SimUIQuestDetail>()?.buttonSolo.onPressOn?.GetInvocationList().Any(d => d.Target is SimQuestDetailTutorialWindow) == true);
 				tap_(shown_<SimUIQuestDetail>().buttonSolo);
 				until_(() => UnityEngine.Object.FindObjectsOfType<SimUICellFriend>().Count(c => c.button.onClick?.GetInvocationList().Any(d => d.Target is SimQuestHelperListTutorialWindow) == true) == 2);
 				helperAndDeck_(1);
 				until_(() => Application.loadedLevelName == "BattleScene");
-				Assert.Equal(("102", "32", "1"), (sent.Last()["questId"], sent.Last()["helperUserId"], sent.Last()["deckNo"]));
+				Assert.Equal(("101", "32", "1"), (sent.Last()["questId"], sent.Last()["helperUserId"], sent.Last()["deckNo"]));
 			}
 		}
 
