@@ -438,8 +438,11 @@ namespace Game.Tests
 			var sent = new List<Dictionary<string, string>>();
 			using (GameServer.Server server = server_(sent))
 			{
+				// My hunter and the guide's, a wave of a wolf, then the boss's.
 				server.replies["/socialsv/game/tutorial/TutorialBattleParameter.do"] = _ => """
-					{"res":0,"msg":"","stat":0,"battleParameter":{"questId":1,"bgTexture":"bg_tutorial","battlePlayer":[{"userId":7,"name":"Rin"},{"userId":0,"name":"Navi","isNpc":true}]}}
+					{"res":0,"msg":"","stat":0,"battleParameter":{"questId":1,"bgTexture":"bg_tutorial",
+						"battlePlayer":[{"userId":7,"name":"Rin","hunter":{"hp":2000,"power":300,"defence":40,"weapon":{"id":1110000001}}},{"userId":0,"name":"Navi","isNpc":true,"hunter":{"hp":2000,"power":300,"defence":40,"weapon":{"id":1120000001}}}],
+						"battleMonsterSet":[{"monster":[{"monsterId":1,"hp":100,"power":50,"defence":10}]},{"isBoss":true,"monster":[{"monsterId":1,"hp":200,"power":50,"defence":10}]}]}}
 					""";
 				server.replies["/socialsv/game/tutorial/FaceList.do"] = _ => """{"res":0,"msg":"","stat":0,"faces":[{"face_id":11,"face_name":"A"},{"face_id":12,"face_name":"B"}]}""";
 				// Two sets of three hunters (a set's deck shows all three).
@@ -449,14 +452,27 @@ namespace Game.Tests
 					""";
 				startSimRoot_(1, SimCallFrom.Title);
 				SimParamManager.jsonGameBaseData.gearBase = new[] { new SimJsonGearBaseData { id = 1110000001, type = 111 }, new SimJsonGearBaseData { id = 1120000001, type = 112 } };
+				SimParamManager.jsonGameBaseData.monster = new[] { new SimJsonMonsterBaseData { monsterId = 1, name = "Wolf" }, new SimJsonMonsterBaseData { monsterId = 2, name = "Boar" } };
 
 				// A new account's first battle.
 				until_(() => Application.loadedLevelName == "BattleScene");
 				Assert.Equal("bg_tutorial", SimParamManager.battleParameter.battleData.bgTexture);
 				Assert.Equal(SimCallFrom.TutorialBattle, SimParamManager.callOtherScene.callFrom);
 
-				// Back from it the tutorial's end is sent, and the face select shows the two faces, each for both genders.
-				Application.LoadLevel("SimRoot");
+				// It plays its scenario (no error shown) and my taps on the attack button win it; the battle goes back to SimRoot,
+				// which sends the tutorial's end, and the face select shows the two faces, each for both genders.
+				int frame = 0;
+				bool errorShown = false;
+				var result = Rpg.Battle.BattleMaster.BattleResult.Invalid;
+				until_(() =>
+				{
+					Rpg.Battle.BattleMaster master = BattleSceneTests.Master();
+					if (master?.IsPlaying == true) BattleSceneTests.Press(Rpg.RpgIfButtonType.Attack, 1, frame++ % 4 < 2);
+					result = master?.Result ?? result;
+					errorShown |= DRAROTEC.SysDebugDisplayManager.show;
+					return Application.loadedLevelName == "SimRoot";
+				});
+				Assert.Equal((Rpg.Battle.BattleMaster.BattleResult.Win, false), (result, errorShown));
 				until_(() => UnityEngine.Object.FindObjectsOfType<SimUIFaceChange>().Any(f => f.decideButton.onPressOn != null));
 				Assert.Equal("1", sent[0]["tutorialId"]);
 				Assert.Equal(3, SimParamManager.jsonLoginData.nextTutorialId);
