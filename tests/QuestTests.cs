@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using Rpg;
+using Rpg.Battle;
 using Simulation;
 using UnityEngine;
 using Xunit;
@@ -54,10 +56,18 @@ namespace Game.Tests
 		static void gearTables_()
 		{
 			SimJsonGameBaseData data = SimParamManager.jsonGameBaseData;
-			data.gearBase = data.gearBase.Concat(new[] { 111, 112, 101, 102, 103 }.Select(type => new SimJsonGearBaseData { id = type * 10000000 + 1, type = type, rarity = 3, monsterId = 1300000001 })).ToArray();
+			data.gearBase = data.gearBase.Concat(new[] { 111, 112, 101, 102, 103 }.Select(type => new SimJsonGearBaseData { id = type * 10000000 + 1, type = type, rarity = 3, monsterId = 1300000001, classisText = "Class " + type })).ToArray();
+			data.levelBaseData.limitLevelMax3 = new[] { 50, 60 };
 			var calc = new[] { new SimJsonLevelCalcData { growth = 0, param = new float[] { 10, 1, 2, 1, 1 } }, new SimJsonLevelCalcData { growth = 1, param = new float[] { 20, 1, 3, 1, 1 } } };
 			data.levelBaseData.power = data.levelBaseData.critical = data.levelBaseData.hp = data.levelBaseData.attack = data.levelBaseData.defence = calc;
 			data.monster = new[] { new SimJsonMonsterBaseData { monsterId = 1300000001, name = "Wolf" }, new SimJsonMonsterBaseData { monsterId = 1300000002, name = "Boar" } };
+		}
+
+		// The tutorial's two decks of three hunters, each wearing the four gear (ids with their kind); deck 1's first hunter holds weapon w (12 the lance, else the sword).
+		static string tutorialDecks_(int w)
+		{
+			Func<int, string> hunter = u => "{\"gender\":1,\"face\":1,\"weapon\":{\"id\":" + (u == 12 ? 1120000001 : 1110000001) + ",\"uniqueId\":" + u + ",\"level\":1},\"helmet\":{\"id\":1010000001,\"uniqueId\":21},\"armor\":{\"id\":1020000001,\"uniqueId\":22},\"gauntlet\":{\"id\":1030000001,\"uniqueId\":23}}";
+			return "\"deckData\":[{\"deckId\":1,\"name\":\"Deck 1\",\"hunterData\":[" + hunter(w) + "," + hunter(0) + "," + hunter(0) + "]},{\"deckId\":2,\"name\":\"Deck 2\",\"hunterData\":[" + hunter(0) + "," + hunter(0) + "," + hunter(0) + "]}]";
 		}
 
 		[Fact]
@@ -529,12 +539,19 @@ namespace Game.Tests
 				server.replies["/socialsv/game/mission/Mission.do"] = _ => """{"res":0,"msg":"","stat":0,"normalMission":{"mission":[""" + row("41", "Bow") + "," + row("42", "Lance")
 					+ """]},"eventMission":{"mission":[""" + row("1", "Sword") + "," + row("2", "Gun") + "]}}";
 				server.replies["/socialsv/game/mission/EventMissionRewardGet.do"] = f => { lock (sent) sent.Add(f); return """{"res":0,"msg":"","stat":0,"nextTutorialId":8,"eventMission":{"mission":[""" + row("2", "Gun") + "," + row("3", "Axe") + "]}}"; };
+				// My hunter and the guide's, a wave of a wolf, then the boss's.
 				server.replies["/socialsv/game/tutorial/TutorialBattleParameter.do"] = f => { lock (sent) sent.Add(f); return """
-					{"res":0,"msg":"","stat":0,"battleParameter":{"questId":2,"bgTexture":"bg_mission","battlePlayer":[{"userId":7,"name":"Rin"},{"userId":0,"name":"Navi","isNpc":true}]}}
+					{"res":0,"msg":"","stat":0,"battleParameter":{"questId":2,"bgTexture":"bg_mission",
+						"battlePlayer":[{"userId":7,"name":"Rin","hunter":{"hp":2000,"power":300,"defence":40,"weapon":{"id":1110000001}}},{"userId":0,"name":"Navi","isNpc":true,"hunter":{"hp":2000,"power":300,"defence":40,"weapon":{"id":1120000001}}}],
+						"battleMonsterSet":[{"monster":[{"monsterId":1,"hp":100,"power":50,"defence":10}]},{"isBoss":true,"monster":[{"monsterId":1,"hp":200,"power":50,"defence":10}]}]}}
 					"""; };
 				server.replies["/socialsv/game/tutorial/TutorialBattleResult.do"] = _ => { won = true; return """{"res":0,"msg":"","stat":0,"nextTutorialId":7}"""; };
+				// The decks read again after the battle: the tutorial's, as step 8 shows them.
+				server.replies["/socialsv/game/GetDeckData.do"] = _ => "{\"res\":0,\"msg\":\"\",\"stat\":0,\"mainDeckNo\":1," + tutorialDecks_(11) + "}";
 				startSimRoot_(TutorialDef.START_HOME_1, SimCallFrom.Title);
+				gearTables_();
 				SimParamManager.jsonGameBaseData.tipsBaseData = new[] { new SimJsonTipsBaseData { timing = 1, title = "Tip 1" }, new SimJsonTipsBaseData { timing = 1, title = "Tip 2" } };
+				SimParamManager.jsonGameBaseData.monster = SimParamManager.jsonGameBaseData.monster.Append(new SimJsonMonsterBaseData { monsterId = 1, name = "Wolf" }).ToArray();
 
 				// The home's arrow leads to the missions, opened on the extra ones; the first one's battle, confirmed, is asked for and loaded.
 				until_(() => shown_<SimUILeadButtons>() is SimUILeadButtons lead && arrowOn_(lead.buttonDailyMission) && lead.buttonDailyMission.onPressOn != null);
@@ -547,8 +564,20 @@ namespace Game.Tests
 				Assert.Equal("2", sent.Last()["questId"]);
 				Assert.Equal(("bg_mission", SimCallFrom.TutorialBattle), (SimParamManager.battleParameter.battleData.bgTexture, SimParamManager.callOtherScene.callFrom));
 
-				// Back from it the battle's result is sent and its next step shows the missions again, the first one cleared.
-				Application.LoadLevel("SimRoot");
+				// It plays its scenario (no error shown) and my taps on the attack button win it; the battle goes back to SimRoot,
+				// which sends the battle's result, and its next step shows the missions again, the first one cleared.
+				int frame = 0;
+				bool errorShown = false;
+				var result = BattleMaster.BattleResult.Invalid;
+				until_(() =>
+				{
+					BattleMaster master = BattleSceneTests.Master();
+					if (master?.IsPlaying == true) BattleSceneTests.Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2);
+					result = master?.Result ?? result;
+					errorShown |= DRAROTEC.SysDebugDisplayManager.show;
+					return Application.loadedLevelName == "SimRoot";
+				});
+				Assert.Equal((BattleMaster.BattleResult.Win, false), (result, errorShown));
 				until_(() => won && sword() != null);
 				Assert.Equal(7, SimParamManager.jsonLoginData.nextTutorialId);
 
@@ -568,12 +597,10 @@ namespace Game.Tests
 			var sent = new List<Dictionary<string, string>>();
 			using (GameServer.Server server = server_(sent))
 			{
-				Func<int, string> hunter = w => "{\"gender\":1,\"face\":1,\"weapon\":{\"id\":" + (w == 12 ? 1120000001 : 1110000001) + ",\"uniqueId\":" + w + "},\"helmet\":{\"id\":1010000001,\"uniqueId\":21},\"armor\":{\"id\":1020000001,\"uniqueId\":22},\"gauntlet\":{\"id\":1030000001,\"uniqueId\":23}}";
-				Func<int, string> deckData = w => "\"deckData\":[{\"deckId\":1,\"name\":\"Deck 1\",\"hunterData\":[" + hunter(w) + "," + hunter(0) + "," + hunter(0) + "]},{\"deckId\":2,\"name\":\"Deck 2\",\"hunterData\":[" + hunter(0) + "," + hunter(0) + "," + hunter(0) + "]}]";
-				server.replies["/socialsv/game/GetDeckData.do"] = _ => "{\"res\":0,\"msg\":\"\",\"stat\":0,\"mainDeckNo\":1," + deckData(11) + "}";
+				server.replies["/socialsv/game/GetDeckData.do"] = _ => "{\"res\":0,\"msg\":\"\",\"stat\":0,\"mainDeckNo\":1," + tutorialDecks_(11) + "}";
 				server.replies["/socialsv/game/equip/GetEquipData.do"] = _ => """{"res":0,"msg":"","stat":0,"tutorialGearUniqueId":12,"gear":[{"id":1110000001,"uniqueId":11,"level":1},{"id":1120000001,"uniqueId":12,"level":1}]}""";
 				server.replies["/socialsv/game/ItemGet.do"] = _ => """{"res":0,"msg":"","stat":0,"items":[{"id":10000001,"num":3},{"id":10000002,"num":1}]}""";
-				server.replies["/socialsv/game/equip/ChangeEquip.do"] = f => { lock (sent) sent.Add(f); return "{\"res\":0,\"msg\":\"\",\"stat\":0,\"nextTutorialId\":9," + deckData(12) + "}"; };
+				server.replies["/socialsv/game/equip/ChangeEquip.do"] = f => { lock (sent) sent.Add(f); return "{\"res\":0,\"msg\":\"\",\"stat\":0,\"nextTutorialId\":9," + tutorialDecks_(12) + "}"; };
 				startSimRoot_(TutorialDef.START_EQUIP, SimCallFrom.Title);
 				gearTables_();
 				// The equipment menu's arrow is on its first cell (gear equip), which alone takes taps.
@@ -586,6 +613,10 @@ namespace Game.Tests
 				tap_(shown_<SimUIEquipGearEdit>().buttonEquipEdits[0]);
 				// The hunter's detail: its arrow on the weapon's change button; the weapon list's on the tutorial's gear.
 				until_(() => shown_<SimUIDetailEquipPlates>() is SimUIDetailEquipPlates plates && arrowOn_(plates.equipPlates[0].buttonEquip) && plates.equipPlates[0].buttonEquip.onPressOn != null);
+				// Its weapon's icon takes turns at the gear's level and class.
+				Func<string, bool> weaponShows = text => shown_<SimUIDetailEquipPlates>().equipPlates[0].gearIcon.GetComponentsInChildren<UILabel>().Any(l => l.text == text);
+				until_(() => weaponShows("Lv 1/50"));
+				until_(() => weaponShows("Class 111"));
 				tap_(shown_<SimUIDetailEquipPlates>().equipPlates[0].buttonEquip);
 				Func<SimUICommonIcon> gear = () => shown_<SimUIIconGalleryGear>()?.FindIcon(1);
 				until_(() => gear() != null && shown_<SimUIIconGalleryGear>().onClickWithoutDim != null && arrow());
