@@ -136,9 +136,10 @@ namespace Game.Tests
 				UICamera.Click(Listener(RpgIfButtonType.GearBurst, 1));
 				Run(master, 10, () => false);
 				Assert.Equal(0, bursts[(int)GearType.Helmet]);
-				// My taps on the attack button strike the wave's monster, combo after combo.
+				// My taps on the attack button strike the wave's monster, combo after combo, until a blow of mine lands (the friend's
+				// may kill the first wave's monster first, and mine then lands on the next wave's).
 				int frame = 0;
-				Run(master, 600, () => wolf.Status.Life < wolf.Status.MaxLife, () => Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2));
+				Run(master, 1200, () => me.Status.GetBurstGauge(GearType.Helmet) > 0, () => Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2));
 				Assert.True(wolf.Status.Life < wolf.Status.MaxLife);
 				Assert.True(BattleContext.Instance.AttackCount > 0);
 				// My hit fills the gauge by its combo row's share (500 of 1000 for the first blow).
