@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using Rpg;
 using Rpg.Battle;
 using Simulation;
 using UnityEngine;
@@ -482,18 +481,7 @@ namespace Game.Tests
 
 				// It plays its scenario (no error shown) and my taps on the attack button win it; the battle goes back to SimRoot,
 				// which sends the tutorial's end, and the face select shows the two faces, each for both genders.
-				int frame = 0;
-				bool errorShown = false;
-				var result = Rpg.Battle.BattleMaster.BattleResult.Invalid;
-				until_(() =>
-				{
-					Rpg.Battle.BattleMaster master = BattleSceneTests.Master();
-					if (master?.IsPlaying == true) BattleSceneTests.Press(Rpg.RpgIfButtonType.Attack, 1, frame++ % 4 < 2);
-					result = master?.Result ?? result;
-					errorShown |= DRAROTEC.SysDebugDisplayManager.show;
-					return Application.loadedLevelName == "SimRoot";
-				});
-				Assert.Equal((Rpg.Battle.BattleMaster.BattleResult.Win, false), (result, errorShown));
+				Assert.Equal((BattleMaster.BattleResult.Win, false), battleByTaps_());
 				until_(() => UnityEngine.Object.FindObjectsOfType<SimUIFaceChange>().Any(f => f.decideButton.onPressOn != null));
 				Assert.Equal("1", sent[0]["tutorialId"]);
 				Assert.Equal(3, SimParamManager.jsonLoginData.nextTutorialId);
@@ -566,18 +554,7 @@ namespace Game.Tests
 
 				// It plays its scenario (no error shown) and my taps on the attack button win it; the battle goes back to SimRoot,
 				// which sends the battle's result, and its next step shows the missions again, the first one cleared.
-				int frame = 0;
-				bool errorShown = false;
-				var result = BattleMaster.BattleResult.Invalid;
-				until_(() =>
-				{
-					BattleMaster master = BattleSceneTests.Master();
-					if (master?.IsPlaying == true) BattleSceneTests.Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2);
-					result = master?.Result ?? result;
-					errorShown |= DRAROTEC.SysDebugDisplayManager.show;
-					return Application.loadedLevelName == "SimRoot";
-				});
-				Assert.Equal((BattleMaster.BattleResult.Win, false), (result, errorShown));
+				Assert.Equal((BattleMaster.BattleResult.Win, false), battleByTaps_());
 				until_(() => won && sword() != null);
 				Assert.Equal(7, SimParamManager.jsonLoginData.nextTutorialId);
 

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using Rpg;
+using Rpg.Battle;
 using Simulation;
 using UnityEngine;
 using Xunit;
@@ -87,6 +89,24 @@ namespace Game.Tests
 				if (++frame % 2 == 0) Input.SetMouseButton(0, Vector2.zero);
 				return done();
 			});
+		}
+
+		// Taps on the attack button while the battle plays, until it goes back to SimRoot: its result, and whether an error was
+		// shown on the way (a logged error shows the debug display).
+		public static (BattleMaster.BattleResult, bool) battleByTaps_()
+		{
+			int frame = 0;
+			bool errorShown = false;
+			var result = BattleMaster.BattleResult.Invalid;
+			until_(() =>
+			{
+				BattleMaster master = BattleSceneTests.Master();
+				if (master?.IsPlaying == true) BattleSceneTests.Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2);
+				result = master?.Result ?? result;
+				errorShown |= DRAROTEC.SysDebugDisplayManager.show;
+				return Application.loadedLevelName == "SimRoot";
+			});
+			return (result, errorShown);
 		}
 
 		public static T shown_<T>() where T : Component
