@@ -200,10 +200,10 @@ namespace DRAROTEC
 				GUILayout.Label( " CommandName : '" + info.info.commandName + "'" );
 				GUILayout.Label( " Phase : '" + info.info.phase + "'" );
 				
-				for( int k = 0; k < info.info.args.Length; k++ )
+				for( int k = 0; info.info.args != null && k < info.info.args.Length; k++ )
 				{
-					// A null argument throws here.
-					GUILayout.Label( " Args[" + k + "] : " + info.info.args[k].ToString() );
+					// A null argument is shown as an empty value.
+					GUILayout.Label( " Args[" + k + "] : " + info.info.args[k] );
 				}
 			}
 			GUILayout.EndVertical();
@@ -224,9 +224,9 @@ namespace DRAROTEC
 				GUILayout.Label( " CommandName : '" + info.info.commandName + "'" );
 				GUILayout.Label( " Phase : '" + info.info.phase + "'" );
 				
-				for( int k = 0; k < info.info.args.Length; k++ )
+				for( int k = 0; info.info.args != null && k < info.info.args.Length; k++ )
 				{
-					GUILayout.Label( " Args[" + k + "] : " + info.info.args[k].ToString() );
+					GUILayout.Label( " Args[" + k + "] : " + info.info.args[k] );
 				}
 
 				GUILayout.Label( " Waiting " + info.info.waitingCommands.Count.ToString() + " Classes" );
@@ -322,9 +322,9 @@ namespace DRAROTEC
 				str += " CommandName : '" + info.info.commandName + "\n";
 				str += " Phase : '" + info.info.phase + "\n";
 				
-				for( int k = 0; k < info.info.args.Length; k++ )
+				for( int k = 0; info.info.args != null && k < info.info.args.Length; k++ )
 				{
-					str += " Args[" + k + "] : " + info.info.args[k].ToString() + "\n";
+					str += " Args[" + k + "] : " + info.info.args[k] + "\n";
 				}
 			}
 
@@ -340,9 +340,9 @@ namespace DRAROTEC
 				str += " CommandName : '" + info.info.commandName + "'\n";
 				str += " Phase : '" + info.info.phase + "'\n";
 				
-				for( int k = 0; k < info.info.args.Length; k++ )
+				for( int k = 0; info.info.args != null && k < info.info.args.Length; k++ )
 				{
-					str += " Args[" + k + "] : " + info.info.args[k].ToString() + "\n";
+					str += " Args[" + k + "] : " + info.info.args[k] + "\n";
 				}
 
 				str += " Waiting " + info.info.waitingCommands.Count + " Classes\n";
