@@ -223,7 +223,7 @@ public void Update(){
         + "\nTarget FileName: " + targetFileName_
         + "\nMD5: " + (string.IsNullOrEmpty(md5_) ? "(NONE)" : md5_)
       );
-      deleteDownloadFile_(targetFileName_);
+      deleteDownloadFile_(targetFileName_, hashedFileName_);
       goto case 1;
     }
     break;
@@ -297,6 +297,12 @@ public void Update(){
     break; 
   case 6:
     if(!www_.isDone) break;
+    
+    if( !string.IsNullOrEmpty( www_.error ) ){
+      error_msg_ = "[DL] " + filename_ + " Download Error. Retry. " + www_.error;
+      SysDebug.Log(error_msg_);
+      goto case CmdRetry;
+    }
     
     using( FileStream file = File.Create(downloadFileName_) ){ // 一時ファイル作成
       file.Write(www_.bytes, 0, www_.bytes.Length);
