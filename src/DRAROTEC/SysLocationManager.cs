@@ -291,6 +291,7 @@ namespace DRAROTEC
                     // off during the wait returns to phase 0.
                     if (Input.location.isEnabledByUser == false)
                     {
+                        isEnabledByUser_ = false;
                         goto case 0;
                     }
                     if (polling_ == false)
