@@ -56,13 +56,15 @@ namespace DRAROTEC
             // This is how many bytes spill past the array end and go to the start. With capacity
             // 8, base 5, size 2 and a 4-byte write: 5+2+4-8 = 3, so 1 byte goes to position 7 and
             // 3 bytes to positions 0..2.
-            int writeEndAddr = baseAddr_ + bufferSize_ + size - bufferCapacity_;
+            int writeAddr = baseAddr_ + bufferSize_;
+            if (writeAddr >= bufferCapacity_) writeAddr -= bufferCapacity_;
+            int writeEndAddr = writeAddr + size - bufferCapacity_;
             if (writeEndAddr < 0) writeEndAddr = 0;
             if (writeEndAddr > size) writeEndAddr = size;
             int writeSize = size - writeEndAddr;
             if(writeSize > 0)
             {
-                System.Array.Copy(bytes, 0, buffer_, baseAddr_ + bufferSize_, writeSize);
+                System.Array.Copy(bytes, 0, buffer_, writeAddr, writeSize);
             }
             if(writeEndAddr > 0)
             {
