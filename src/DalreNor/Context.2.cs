@@ -65,7 +65,14 @@ namespace DalreNor {
                 action(addr);
             } else {
                 System.Net.Dns.BeginGetHostAddresses(hostname_or_addr, (ar) => {
-                    var addrs = System.Net.Dns.EndGetHostAddresses(ar);
+                    System.Net.IPAddress[] addrs;
+                    try {
+                        addrs = System.Net.Dns.EndGetHostAddresses(ar);
+                    } catch (Exception e) {
+                        Utils.Log($"ResolveServerAddr failed {hostname_or_addr}: {e.Message}");
+                        action(null);
+                        return;
+                    }
                     for (int n = 0; n < addrs.Length; n++) {
                         // Link-local IPv6 results are skipped, and so are families other than IPv4
                         // and IPv6; the first usable address wins.
@@ -76,8 +83,8 @@ namespace DalreNor {
                         break;
                     }
                     // If no entry qualifies, addr is still the null set by the failed TryParse,
-                    // and this line throws inside the callback.
-                    Utils.Log($"ServerAddr {addr.ToString()}");
+                    // and the action gets null, as on a failed lookup.
+                    Utils.Log($"ServerAddr {addr}");
                     action(addr);
                 }, null);
             }
