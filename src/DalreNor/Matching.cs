@@ -79,9 +79,10 @@ namespace DalreNor {
             if (!initialized) {
                 return -1;
             }
-            // The switch runs on the phase returned by the event poll, but that value is not
-            // stored, so an abort sets Error here only if a branch assigns it.
-            switch (PollingEvent()) {
+            // The switch runs on the phase returned by the event poll, and that value is
+            // stored, so an abort sets Error here.
+            phase = PollingEvent();
+            switch (phase) {
                 case Phase.Start: {
                     SPE_RETCODE ret = Dorbetor.Sphingo.spcsMcLogin(ref param, ref handle);
                     if (ret != SPE_RETCODE.SPE_SUCCESS) {
@@ -185,9 +186,9 @@ namespace DalreNor {
                 return this.phase;
             }
 
-            // Checks the login response's result rather than res, so a failed leave response is
-            // not detected here.
-            if (response.result != 0) {
+            // Checks the leave response's result, so a failed leave response is
+            // detected here.
+            if (res.result != 0) {
                 Utils.Log("Leave Failure !");
                 return Phase.Error;
             }
