@@ -84,6 +84,7 @@ public class MatchingEx : IDisposable, IConnector
 		IPv6Context.ResolveServerAddr(
 			Context.matchAddr,
 			(s) => {
+				if (s == null) { phase = Phase.Error; return; }
 				// Runs when the server address is resolved; the local address is resolved from it
 				// next, and only then is param complete.
 				IPv6Context.GetServerAddr(ref matchAddr, s, Context.matchPort);
@@ -162,6 +163,7 @@ public class MatchingEx : IDisposable, IConnector
 			break;
 
 		case Phase.Error:
+			phase = Phase.Error;
 			break;
 		}
 
@@ -252,7 +254,7 @@ public class MatchingEx : IDisposable, IConnector
 			return phase;
 
 		// check the error code in the response
-		if (response.result != 0)
+		if (res.result != 0)
 		{
 			Utils.Log("Leave Failure !");
 			return Phase.Error;
