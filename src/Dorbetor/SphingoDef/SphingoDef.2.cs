@@ -251,7 +251,7 @@ namespace Dorbetor.SphingoDef
 		public in_addr sin_addr;
 
 		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
-		public sbyte sin_zero;
+		public sbyte[] sin_zero;
 	}
 	/// <summary>
 	/// Total size is 2 + 2 + 4 + 120 = 128 bytes, so the 120-byte padding must stay as it is to
