@@ -183,12 +183,13 @@ namespace Dorbetor.SphingoDef {
         public System.IntPtr initptr;
     }
     /// <summary>
-    /// Intended as a 64-byte alignment block; the marshalling attribute sits on a single SByte
-    /// rather than an array, so the managed size may not be 64.
+    /// Intended as a 64-byte alignment block; the declared layout size makes the block 64 bytes,
+    /// with dummy as its first byte.
     /// </summary>
+    [StructLayout(LayoutKind.Sequential, Size = 64)]
     public struct SPS_MALC_ALIGN
     {
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 64)] public SByte dummy;
+        public SByte dummy;
     }
     /// <summary>
     /// Union of the header fields and the alignment block, both at offset 0, so the header's size
@@ -238,8 +239,8 @@ namespace Dorbetor.SphingoDef {
     {
         public Byte totStr;
         public Byte numStr;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)] public SByte pad;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 256)] public SByte table;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)] public SByte[] pad;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 256)] public SByte[] table;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)] public SPS_SSNMAN[] ssnS;
     }
     /// <summary>
@@ -732,7 +733,7 @@ namespace Dorbetor.SphingoDef {
         public Int32 numSbuf;
         public Int32 numData;
     }
-    public struct SPS_SBUF_UWK_ESCTP
+    public unsafe struct SPS_SBUF_UWK_ESCTP
     {
         public UInt32 time_sent;
         public UInt32 tsn;
@@ -743,7 +744,7 @@ namespace Dorbetor.SphingoDef {
         public UInt16 chsn;
         public System.IntPtr psack;
         public Byte flag;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)] public Byte pad;
+        public fixed Byte pad[3];
     }
     public struct SPS_SBUF_UWK_SGSL
     {
@@ -774,13 +775,13 @@ namespace Dorbetor.SphingoDef {
         public Int16 workFlag;
     }
     /// <summary>
-    /// pad fixes the union at seven 32-bit words; each protocol-specific view overlays it from
-    /// offset 0.
+    /// The declared size fixes the union at no less than seven 32-bit words; pad and each
+    /// protocol-specific view overlay it from offset 0.
     /// </summary>
-    [StructLayout(LayoutKind.Explicit)]
+    [StructLayout(LayoutKind.Explicit, Size = 28)]
     public struct SPS_SBUF_uwk
     {
-        [FieldOffset(0)][MarshalAs(UnmanagedType.ByValArray, SizeConst = 7)] public Int32[] pad;
+        [FieldOffset(0)] public Int32 pad;
         [FieldOffset(0)] public SPS_SBUF_UWK_SIF sbf_uwk_sif;
         [FieldOffset(0)] public SPS_SBUF_UWK_ESCTP sbf_uwk_esctp;
         [FieldOffset(0)] public SPS_SBUF_UWK_SGSL sbf_uwk_sgsl;
