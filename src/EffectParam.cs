@@ -66,8 +66,8 @@ public class EffectParam : MonoBehaviour
 	public void SetScale(Vector3 scale)
 	{
 		gameObject.transform.localScale = scale;
-		// Vector magnitude is used, so a uniform scale of 1 gives a factor of about 1.73, not 1.
-		float s = scale.magnitude;
+		// Vector magnitude is normalised by sqrt(3), so a uniform scale of 1 gives a factor of 1.
+		float s = scale.magnitude / Mathf.Sqrt(3f);
 		foreach(ParticleSystem ps in m_ps)
 		{
 			// The sizes are multiplied in place, so each call compounds on the current values.
