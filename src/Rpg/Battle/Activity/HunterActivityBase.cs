@@ -120,7 +120,7 @@ namespace Rpg.Battle.Activity
 				case RpgOperationType.Release:
 					// Release maps the physical button through the filter, so the logical action
 					// being held is what ends.
-					int releaseType = actionFilterTable[status.ActionFilterId, operation.buttonNo];
+					int releaseType = (operation.buttonNo < actionFilterTable.GetLength(1)) ? actionFilterTable[status.ActionFilterId, operation.buttonNo] : operation.buttonNo;
 					if (releaseType == 2)
 					{
 						status.IsSpPress = false;
@@ -154,7 +154,7 @@ namespace Rpg.Battle.Activity
 					}
 
 					// SPボタン/攻撃ボタンの判定
-					int buttonNo = actionFilterTable[status.ActionFilterId, operation.buttonNo];
+					int buttonNo = (operation.buttonNo < actionFilterTable.GetLength(1)) ? actionFilterTable[status.ActionFilterId, operation.buttonNo] : operation.buttonNo;
 
 					//---------------------------------------------------------------------------
 
