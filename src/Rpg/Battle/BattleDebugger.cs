@@ -64,12 +64,14 @@ namespace Rpg.Battle {
 						SetMonsterStatusForcibly ();
 
 						if (monsterRecovery) {
+								monsterRecovery = false;
 								MonsterCommonStatus monsterStatus = battleMaster.MonsterCommon;
 								if (monsterStatus != null) {
 										monsterStatus.Life = monsterStatus.MaxLife;
 								}
 						}
 						if (hunterReconeryAll) {
+								hunterReconeryAll = false;
 								foreach (Hunter hunter in battleMaster.HunterList) {
 										hunter.Status.Life = hunter.Status.MaxLife;
 								}
@@ -295,9 +297,9 @@ namespace Rpg.Battle {
 								}	
 								GUILayout.Space(20);
 								// Button returns true only for the event in which it was clicked,
-								// so this is a one-shot pulse, not a held toggle.
-								monsterRecovery = GUILayout.Button("monsterRecovery",GUILayout.Height(60));
-								hunterReconeryAll = GUILayout.Button("hunterRecoveryAll" ,GUILayout.Height(60));
+								// so the click is kept until Update heals and clears it.
+								monsterRecovery |= GUILayout.Button("monsterRecovery",GUILayout.Height(60));
+								hunterReconeryAll |= GUILayout.Button("hunterRecoveryAll" ,GUILayout.Height(60));
 
 								GUILayout.EndArea();
 
