@@ -223,7 +223,7 @@ namespace Rpg.Battle
                 if (passTime > shakeDelta)
                 {
                     // Rate starts at 1 and falls toward 0 as decay drops during the fade-out.
-                    float rate = decay * recp;
+                    float rate = (decay > 0.0f) ? decay * recp : 1.0f;
                    
                     float wofs = (UnityEngine.Random.value * 2.0f - 1.0f) * attenWidth;
                     float hofs = (UnityEngine.Random.value * 2.0f - 1.0f) * attenHeight;
