@@ -36,7 +36,7 @@ namespace Rpg.Battle
 		//++ Property ++//
 		public SimJsonBattleParameterData BattleData{ get{ return battleData; } }
 
-		public SimJsonBattleMonsterSet[] MonsterSets{ get{ return battleData.battleMonsterSet; } }
+		public SimJsonBattleMonsterSet[] MonsterSets{ get{ return (battleData != null) ? battleData.battleMonsterSet : null; } }
 
 		public int NowStage{ get{ return nowStage; } }
 
