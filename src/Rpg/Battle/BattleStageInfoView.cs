@@ -196,7 +196,8 @@ namespace Rpg.Battle
 					// Only the topmost bar of a fractional maximum is partial. Example:
 					// MaxGaugeCount 4.25 leaves fillAmount 0.75 so the empty part of that bar is
 					// masked.
-					if (System.Math.Ceiling((double)num) == System.Math.Ceiling((double)MaxGaugeCount))
+					if (System.Math.Ceiling((double)num) == System.Math.Ceiling((double)MaxGaugeCount) &&
+						MaxGaugeCount % 1f != 0f)
 					{
 						LifeGaugeMaxBgSprite.gameObject.SetActive(true);
 
@@ -233,7 +234,7 @@ namespace Rpg.Battle
 
 					// When a whole bar has been lost the trail restarts full, so the drain
 					// animation plays on the new bar.
-					if ( num != 0f &&
+					if ( lifeDiffGauge != null && num != 0f &&
 						beforeBarCount > System.Math.Ceiling((double)num) )
 					{
 						lifeDiffGauge.amount = 1.0f;
