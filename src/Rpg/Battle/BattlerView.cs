@@ -355,16 +355,19 @@ namespace Rpg.Battle
 				// 開始時間が古いやつから順にやる
 				for (int i = motionEventList.Count - 1; i >= 0; i--)
 				{
+					if (i >= motionEventList.Count)
+					{
+						continue;
+					}
 					var eventInfo = motionEventList[i];	// イベント情報
 					var eventFrame = eventInfo.Value1;	// イベントフレーム
 
 					if (eventFrame <= nowFrame)
 					{
-						// The action runs before removal, so an action that adds a new motion
-						// event or changes motion alters the list while this loop is still
-						// indexing it.
-						eventInfo.Value2();	// イベント関数実行
+						// The entry is removed before the action runs, so an action that adds a
+						// new motion event or changes motion alters the list only after removal.
 						motionEventList.RemoveAt(i);
+						eventInfo.Value2();	// イベント関数実行
 					}
 				}
 			}
@@ -529,10 +532,8 @@ namespace Rpg.Battle
 		{
 			if (CurrentState != null)
 			{
-				// Resume restores animSpeed alone, not baseSpeed * animSpeed as BaseSpeed and
-				// NowSpeed do, so a base speed other than 1 is lost until one of those setters
-				// runs again.
-				CurrentState.speed = animSpeed;
+				// Resume restores baseSpeed * animSpeed, as BaseSpeed and NowSpeed do.
+				CurrentState.speed = baseSpeed * animSpeed;
 			}
 			isPaused = false;
 		}
