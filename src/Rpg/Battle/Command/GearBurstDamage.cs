@@ -248,7 +248,7 @@ namespace Rpg.Battle.Command
                     {
                         ComboUp comboUp = battleMaster.Enqueue<ComboUp>();
                         comboUp.PrevComboCount = battleMaster.Judgment.ChainComboCount;
-                        battleMaster.Judgment.ChainComboCount += consumption;
+                        battleMaster.Judgment.ChainComboCount = Mathf.Max(0, battleMaster.Judgment.ChainComboCount - consumption);
                         comboUp.ComboCount = battleMaster.Judgment.ChainComboCount;
                     }
 					break;
