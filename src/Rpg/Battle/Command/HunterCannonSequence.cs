@@ -23,6 +23,7 @@ namespace Rpg.Battle.Command
 			/// <summary>コンボ数.</summary>
 			public sbyte comboCount;
 			/// <summary>CPU狩人判定.</summary>
+			[MarshalAs(UnmanagedType.I1)]
 			public bool isNpc;
 			/// <summary>狩人１の行動.</summary>
 			public sbyte atk1;
