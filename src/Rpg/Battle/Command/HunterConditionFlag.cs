@@ -109,6 +109,10 @@ namespace Rpg.Battle.Command
 		/// </summary>
 		public void OnReceive(BattleMaster battleMaster, int dataSize, ref System.IntPtr dataPtr)
 		{
+			if (dataPtr == System.IntPtr.Zero || dataSize < Marshal.SizeOf(typeof(Packet)))
+			{
+				return;
+			}
 			// パケットデータのアンパック.
 			Packet unpacker = (Packet)Marshal.PtrToStructure(dataPtr, typeof(Packet));
 			// Incoming bytes replace the whole packet; IsDirty then marks it for processing.
