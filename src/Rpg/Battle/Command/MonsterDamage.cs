@@ -826,8 +826,8 @@ namespace Rpg.Battle.Command
             int gradeIndex = UnityEngine.Mathf.Min(cannonData.gatlingShotList.Length - 1, UnityEngine.Mathf.Max(0, hunter.Status.AttackGrade - 1));
             int showHitNum = UnityEngine.Mathf.Min(hitNum, cannonData.gatlingShotList[gradeIndex].maxDamageViewCount);
 
-            // Damage is split over all hits but at most maxDamageViewCount minus one plates are
-            // shown, so the plates can sum to less than the total and isFinish is not shown here.
+            // Damage is split over all hits and at most maxDamageViewCount plates are shown; the
+            // last plate carries the remainder and isFinish.
             long perDamage = damage / hitNum;                   // 複数ヒットのダメージを均等均しする
             
             // 複数ヒットはまとめて表示.
@@ -842,8 +842,17 @@ namespace Rpg.Battle.Command
                 }, "DamageEffect");
 
                 delay += hitInterval;        // 次のガトリングダメージ演出までのディレイ
+                damage -= perDamage;
                 showHitNum--;
             }
+
+            // 最後の1回.
+            battleMaster.Effector.AddDelayAction(delay, () =>
+            {
+                // 1回分のダメージ.
+                DispDamageEffect(battleMaster, monster, hunter, attrDamage, damage, isFinish, isAntiAura, isAffect, isCritical, isSpAttack, isMaxGrade, 0.8f);
+
+            }, "DamageEffect");
         }
         
         /// <summary>
