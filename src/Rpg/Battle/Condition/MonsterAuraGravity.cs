@@ -27,6 +27,12 @@ namespace Rpg.Battle.Condition
 		*/
 		public void ApplyDamage(BattleMaster battleMaster, Battler battler, long damage, long rate)
 		{
+			// Like the other damagable auras, hits are ignored until checking starts.
+			if( !Check )
+			{
+				return;
+			}
+
 			Hunter hunter = battler.Cast<Hunter>();
 
 			//	ハンター能力補正
@@ -42,8 +48,6 @@ namespace Rpg.Battle.Condition
 				CreateDamageEffect(battleMaster, hunter, damageRate);
 			}
 			
-			// Unlike the other damagable auras, this one applies damage without first testing
-			// Check, so hits land even before checking starts.
 			ApplyDamage(damage, rate);
 		}
 
