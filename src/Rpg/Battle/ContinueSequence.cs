@@ -117,7 +117,7 @@ namespace Rpg.Battle
                 isLoop = (!negotiator.IsInvokeContinue && negotiator.IsMultiPlay);
                 while (isLoop) {
                     float waitTime = 0.0f;
-                    ContinueDialog continueDialog = ContinueDialog.Open(ContinueDialog.Mode.Notice, isGetItemWithoutClear);
+                    continueDialog = ContinueDialog.Open(ContinueDialog.Mode.Notice, isGetItemWithoutClear);
                     // The notice stays up for at least 0.5 seconds even after an answer.
                     while ((Widget.ConfirmDialog.Response.None == continueDialog.NowResponse) || (waitTime < 0.5f)) {
                         if (negotiator.IsExitContinueAll || negotiator.IsInvokeContinue) break;
