@@ -776,6 +776,7 @@ namespace Rpg.Battle.Data
           aura_Ht = (byte)condition.aura_Ht,
           aura_Cd = (byte)condition.aura_Cd,
           aura_Wd = (byte)condition.aura_Wd,
+          aura_Lt = (byte)condition.aura_Lt,
           aura_Hl = (byte)condition.aura_Hl,
           aura_Pu = (byte)condition.aura_Pu,
           aura_Ac = (byte)condition.aura_Ac,
