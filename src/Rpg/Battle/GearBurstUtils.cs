@@ -22,8 +22,8 @@ namespace Rpg.Battle
 
 			// 真ギアバーストIDを取得する
 			var trueGearBurstId = 0;
-			// The data may be null, and the damage task reads its damageNum unchecked after the
-			// delay, so null data only postpones a failure.
+			// The data may be null, in which case the damage task treats its hit count as zero
+			// before the floor of one hit is applied.
 			var bindTrueGearBurstBaseData = hunter.Status.Profile.GetGearBurstBaseData(gearType);
 			if (bindTrueGearBurstBaseData != null)
 			{
@@ -372,15 +372,16 @@ namespace Rpg.Battle
 
 			// Zero or negative hit counts in the data are raised to one hit before any bonus is
 			// applied.
-			var damageNum = Mathf.Max(1, baseData.damageNum);
+			var baseDamageNum = baseData != null ? baseData.damageNum : 0;
+			var damageNum = Mathf.Max(1, baseDamageNum);
 
 			if (multiDamageAbility != 0)
 			{
 				// The rate bonus is a percentage of the current hit count and uses integer
 				// division, so 3 hits with a 50 bonus gives 3 + 150/100 = 4.
-				damageNum += (damageNum * hunter.Ability.Affect(battleMaster, hunter, monster, (int)Ability.Kind.AddRateDamageAbility, multiDamageAbility, baseData.damageNum)) / 100;
+				damageNum += (damageNum * hunter.Ability.Affect(battleMaster, hunter, monster, (int)Ability.Kind.AddRateDamageAbility, multiDamageAbility, baseDamageNum)) / 100;
 
-				damageNum += hunter.Ability.Affect(battleMaster, hunter, monster, (int)Ability.Kind.AddDamageAbility, multiDamageAbility, baseData.damageNum);
+				damageNum += hunter.Ability.Affect(battleMaster, hunter, monster, (int)Ability.Kind.AddDamageAbility, multiDamageAbility, baseDamageNum);
 				// Bonus 229 is added for every kind that passes a nonzero ability id, alongside
 				// the kind-specific bonuses below.
 				damageNum += hunter.Ability.Affect(battleMaster, hunter, monster, (int)Ability.Kind.AddDamageAbility, 229);
