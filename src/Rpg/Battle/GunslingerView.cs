@@ -431,7 +431,7 @@ namespace Rpg.Battle
                 }
             }
 
-            while (this.isTargetChanged)
+            while (this.isTargetChanged || this.isModeChanged)
             {
                 yield return null;
             }
