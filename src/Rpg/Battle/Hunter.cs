@@ -1722,7 +1722,7 @@ namespace Rpg.Battle
                     break;
                 case ConditionFactor.Bleed:
                     conditionVal = Ability.Affect(battleMaster, this, monster, 3, 172);
-                    Ability.AffectAny(battleMaster, this, monster, 170);
+                    Ability.AffectAny(battleMaster, this, monster, 172);
                     break;
                 case ConditionFactor.Wind:
                     conditionVal = Ability.Affect(battleMaster, this, monster, 3, 185);
