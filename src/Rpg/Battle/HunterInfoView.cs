@@ -75,6 +75,12 @@ namespace Rpg.Battle
 
 		private bool isBonusOpen;// ボーナス表示中
 
+		private Coroutine dispInfoCoroutine;
+
+		private Coroutine abilityInfoCoroutine;
+
+		private Coroutine bonusInfoCoroutine;
+
 		private static readonly string[] roleNames =
 		{
 			"spr_icon_sub1",
@@ -310,18 +316,18 @@ namespace Rpg.Battle
 				return;
 			}
 
-			StartCoroutine(DispAbilityInfoSub(abilityGroups, bonusCnt));
+			abilityInfoCoroutine = StartCoroutine(DispAbilityInfoSub(abilityGroups, bonusCnt));
 		}
 
 		public void ClearInfo()
 		{
-			// These stop-by-name calls only match coroutines that were started by name.
-			StopCoroutine("DispInfoSub");
-			StopCoroutine("DispAbilityInfoSub");
+			// The notice coroutines are stopped through the handles kept when they were started.
+			if (dispInfoCoroutine != null) { StopCoroutine(dispInfoCoroutine); dispInfoCoroutine = null; }
+			if (abilityInfoCoroutine != null) { StopCoroutine(abilityInfoCoroutine); abilityInfoCoroutine = null; }
 			abilityInfo.root.SetActive(false);
 			abilityInfo.anim.Stop();
 			abilityInfo.anim.Rewind();
-			StopCoroutine("DispBonusInfoSub");
+			if (bonusInfoCoroutine != null) { StopCoroutine(bonusInfoCoroutine); bonusInfoCoroutine = null; }
 			bonusInfo.root.SetActive(false);
 			bonusInfo.anim.Stop();
 			bonusInfo.anim.Rewind();
@@ -334,7 +340,7 @@ namespace Rpg.Battle
 				return;
 			}
 
-			StartCoroutine(DispBonusInfoSub(bonusList, abilityCount));
+			bonusInfoCoroutine = StartCoroutine(DispBonusInfoSub(bonusList, abilityCount));
 		}
 
 		public enum QuestGearBonusType
@@ -347,7 +353,7 @@ namespace Rpg.Battle
 		}
 		public void DispInfo(int questGearBonusFlag, HunterAbilityGroup[] abilityGroups)
 		{
-			StartCoroutine(
+			dispInfoCoroutine = StartCoroutine(
 				DispInfoSub(GetBonusTextList(questGearBonusFlag),
 				abilityGroups));
 		}
