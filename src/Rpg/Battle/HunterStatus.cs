@@ -122,7 +122,7 @@ namespace Rpg.Battle
                         {
                             int gauge = 0;
                             int remainGauge;
-                            if (CalcGauge(tmpGaugeValue, out remainGauge))
+                            if (this.GaugeMax > 0 && CalcGauge(tmpGaugeValue, out remainGauge))
                             {
                                 gauge = tmpGaugeValue - remainGauge;
                                 tmpGauge = remainGauge;
