@@ -95,8 +95,8 @@ namespace Rpg.Battle
 					int ddr = GetAffectDownRate(battleMaster, hunter, monster, affectId);
 					int ddv = GetAffectDownValue(battleMaster, hunter, monster, affectId);
 					int front = rate * Mathf.Max (0, (100 - ddr));
-					int back = Mathf.Max (0, (100 - ddv));
-					// If ddv reaches 100 or more, back becomes 0 and this division throws.
+					int back = Mathf.Max (1, (100 - ddv));
+					// If ddv reaches 100 or more, back is held at 1 so the division stays defined.
 					rate = front / back;
 				}
 				// A zero or negative rate leaves the value unchanged.
