@@ -80,7 +80,10 @@ namespace Rpg.Battle
                                 yield return null;
                             }
                             // 続行は完了した
-                            if (negotiator.IsInvokeContinue) break;
+                            if (negotiator.IsInvokeContinue) {
+                                IsRebirth = true;
+                                break;
+                            }
                             // 続行は失敗した場合は次ループでダイアログを表示する
                             continue;
                         } else {
