@@ -94,6 +94,7 @@ namespace Rpg.Battle.State
 					if (hitInfo.frame >= 0)
 					{
 						this.JudgeAttack(battleMaster, hunter, combo, param, hitInfo);
+						this.hitCount++;
 					}
 					this.phase++;
 				}
