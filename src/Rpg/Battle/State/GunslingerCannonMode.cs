@@ -119,7 +119,10 @@ namespace Rpg.Battle.State
 			gunslingerView = hunter.View.GetComponent<GunslingerView>();
 			if ( gunslingerView != null )
 			{
-				gunslingerView.InitScales(cannonData.cannonTimingList);
+				if( cannonData != null )
+				{
+					gunslingerView.InitScales(cannonData.cannonTimingList);
+				}
 				gunslingerView.ShowTarget();
 			}
 
