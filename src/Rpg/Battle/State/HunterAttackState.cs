@@ -26,7 +26,7 @@ namespace Rpg.Battle.State
 		{
 			HunterStatus status = hunter.Status;
 			BiAttackData.ComboInfo combo = status.BiAttackData.GetCombo(biAttackIndex);
-			Action result = OnCommonAttackEnter(battleMaster, hunter, combo, combo.DamageCap);
+			Action result = OnCommonAttackEnter(battleMaster, hunter, combo, (combo != null) ? combo.DamageCap : 0L);
 			status.BiAttackIndex = biAttackIndex;
 			return result;
 		}
