@@ -61,8 +61,8 @@ namespace Rpg.Battle.State
           
             public void Reset(int startFrame, int endFrame, int totalFrame)
             {
-                this.startFrame = startFrame < 0 ? totalFrame - startFrame : startFrame;
-                this.endFrame = endFrame < 0 ? totalFrame - endFrame : endFrame;
+                this.startFrame = startFrame < 0 ? totalFrame + startFrame : startFrame;
+                this.endFrame = endFrame < 0 ? totalFrame + endFrame : endFrame;
             }
 
             /// <summary>
