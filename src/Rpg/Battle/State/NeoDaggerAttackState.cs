@@ -125,6 +125,7 @@ namespace Rpg.Battle.State
 					// A negative hit frame still advances the phase but deals no hit.
 					if( hitInfo.frame >= 0 ) {
 						JudgeAttack( battleMaster, hunter, nowCombo, nowParam, hitInfo );
+						hitCount += 1;
 					}
 					++this.phase;
 				}
