@@ -96,6 +96,9 @@ namespace Rpg.Battle
 		/// </summary>
         protected override void OnDestroy()
         {
+            // リスナー削除
+            removeTrigger_();
+
             // A subroutine procedure shares the battle with its caller, so only the top-level
             // procedure clears flags and resumes the battle on destroy.
             if( isSubroutine_ == false )
