@@ -34,7 +34,7 @@ namespace Rpg {
         
         /// <summary>
         /// Returns null for null, Invalid or Null JSON, and for lists whose target is neither an
-        /// array nor an IList subclass.
+        /// array nor a generic IList implementation.
         /// </summary>
         public static object JsonToObject( SysJsonData json, Type type ) {
             object ret = null;
@@ -107,8 +107,8 @@ namespace Rpg {
                                                             array.SetValue(elm, i);
                                                         }
                                                         ret = array;
-                                                    } else if( type.IsSubclassOf(typeof(IList)) ) {
-                                                        Type eType = type.GetElementType();
+                                                    } else if( type.IsGenericType && typeof(IList).IsAssignableFrom(type) ) {
+                                                        Type eType = type.GetGenericArguments()[0];
                                                         IList list = System.Activator.CreateInstance(type) as System.Collections.IList;
                                                         for(int i = 0; i < json.Length ; i++) {
                                                             object elm = null;
