@@ -110,6 +110,7 @@ namespace Rpg
 						invokeCombine.anim.Play();
 
 						invokeCombine.sealedIcon.enabled = false;
+						joinCombine.sealedIcon.enabled = false;
 						break;
 
 					case CombineType.Join:
@@ -119,6 +120,7 @@ namespace Rpg
 						joinCombine.anim.Rewind();
 						joinCombine.anim.Play();
 
+						invokeCombine.sealedIcon.enabled = false;
 						joinCombine.sealedIcon.enabled = false;
 						break;
 					// Sealed states hide both overlays and show only the matching sealed icon.
