@@ -330,9 +330,9 @@ namespace Rpg
 				}
 			}
 
-			// Each new press or release clears the long-tap flag so a later click is not
+			// Each new press clears the long-tap flag so a later click is not
 			// suppressed.
-			isLongTapOccured_ = false;
+			if ( isPressed == true ) isLongTapOccured_ = false;
 		}
 
 		void OnCannotUseButton()
