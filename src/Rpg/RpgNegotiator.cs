@@ -383,7 +383,7 @@ namespace Rpg
 
         void OnApplicationPause(bool pause)
         {
-            OnApplicationFocus(pause);
+            OnApplicationFocus(!pause);
         }
 
         public bool Connect(SimQuestRoomInfo roomInfo, UpdateActionDelegate updateAction = null, Action closedAction = null,
