@@ -295,9 +295,9 @@ namespace Rpg
 
 			if (tutorialArrowCtrl_ != null)
 			{
-				// The arrow controller was added to this manager's own object, so destroying its
-				// gameObject removes the manager too.
-				Destroy(tutorialArrowCtrl_.gameObject);
+				// The arrow controller was added to this manager's own object, so only the
+				// component is destroyed.
+				Destroy(tutorialArrowCtrl_);
 				tutorialArrowCtrl_ = null;
 			}
 
