@@ -21,9 +21,9 @@ namespace Rpg
 		{
 			get
 			{
-				// Calls Equals on Value1 directly, so a null reference-type member throws here
-				// instead of returning true.
-				return Value1.Equals(default(T1)) && Value2.Equals(default(T2));
+				// Compares through the default equality comparer, so a null reference-type member
+				// counts as its default value.
+				return System.Collections.Generic.EqualityComparer<T1>.Default.Equals(Value1, default(T1)) && System.Collections.Generic.EqualityComparer<T2>.Default.Equals(Value2, default(T2));
 			}
 		}
 	}
@@ -50,7 +50,7 @@ namespace Rpg
 		{
 			get
 			{
-				return Value1.Equals(default(T1)) && Value2.Equals(default(T2)) && Value3.Equals(default(T3));
+				return System.Collections.Generic.EqualityComparer<T1>.Default.Equals(Value1, default(T1)) && System.Collections.Generic.EqualityComparer<T2>.Default.Equals(Value2, default(T2)) && System.Collections.Generic.EqualityComparer<T3>.Default.Equals(Value3, default(T3));
 			}
 		}
 	}
@@ -79,7 +79,7 @@ namespace Rpg
 		{
 			get
 			{
-				return Value1.Equals(default(T1)) && Value2.Equals(default(T2)) && Value3.Equals(default(T3)) && Value4.Equals(default(T4));
+				return System.Collections.Generic.EqualityComparer<T1>.Default.Equals(Value1, default(T1)) && System.Collections.Generic.EqualityComparer<T2>.Default.Equals(Value2, default(T2)) && System.Collections.Generic.EqualityComparer<T3>.Default.Equals(Value3, default(T3)) && System.Collections.Generic.EqualityComparer<T4>.Default.Equals(Value4, default(T4));
 			}
 		}
 	}
