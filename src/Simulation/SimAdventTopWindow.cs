@@ -93,13 +93,14 @@ namespace Simulation
 			switch (phase)
 			{
 				case 0:
-					// Waits for the quest list request before anything else. Re-creating the
-					// request on failure does not stop this frame from reading jsonResult.
+					// Waits for the quest list request before anything else. A failed
+					// request is re-created and waited on again.
 					if (!questList_.request.isDone) break;
 
 					if (questList_.isFail)
 					{
 						questList_ = new SimSeqHttpRequestAdventQuestList();
+						break;
 					}
 
 					questListData_ = questList_.jsonResult;
