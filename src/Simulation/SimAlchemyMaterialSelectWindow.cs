@@ -228,7 +228,7 @@ public class SimAlchemyMaterialSelectWindow : SimWindowBase {
 			++phase;
 			break;
 		case 201:
-			// The sort dialog's own result, if any, ends this window; otherwise phase 201 repeats.
+			// The sort dialog's own result, if any, ends this window; otherwise input restarts from phase 0.
 			inputResult_ = lastRequest.result as SimWindowInputResult;
 			DestroySortDialog();
 
@@ -236,7 +236,7 @@ public class SimAlchemyMaterialSelectWindow : SimWindowBase {
 				Done( inputResult_ );
 				break;	
 			}
-			break;
+			goto case 0;
 		}
 	}
 
