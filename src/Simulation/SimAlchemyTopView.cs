@@ -171,6 +171,10 @@ public class SimAlchemyTopView : SimPanelView
 			UnityEngine.Object.Destroy(medalExchange_.gameObject);
 			medalExchange_ = null;
 		}
+		if (buttonItemList_ != null) {
+			UnityEngine.Object.Destroy(buttonItemList_.gameObject);
+			buttonItemList_ = null;
+		}
 
 		if (requests_ != null) {
 			for (int i = 0;  i < (int)ResourceType.Num; i++) {
