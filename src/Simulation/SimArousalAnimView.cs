@@ -340,9 +340,14 @@ namespace Simulation{
 		/// </summary>
 		protected void release_(){
 
-			// arousalSlot_ is not destroyed here, and compositionBg_ is destroyed but not set to
+			// compositionBg_ is destroyed but not set to
 			// null. Because this runs both from cmdRelease and from OnDestroy, only the fields set
 			// to null are guarded against a second Destroy.
+			if(arousalSlot_ != null){
+				Destroy(arousalSlot_.gameObject);
+				arousalSlot_ = null;
+			}
+
 			if(arousalAbility_ != null)
 			{
 				Destroy(arousalAbility_.gameObject);
