@@ -324,6 +324,12 @@ public class SimBreedSelectView : SimPanelView
             goMenuSubSort_ = null;
         }
         
+        if (tabRarity_ != null)
+        {
+            GameObject.Destroy(tabRarity_.gameObject);
+            tabRarity_ = null;
+        }
+        
         buttonSort_ = null;
         iconGallery_ = null;
     }
