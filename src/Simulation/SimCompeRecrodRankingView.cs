@@ -227,6 +227,10 @@ namespace Simulation
 				goScrollView_ = null;
 				fScrollView_ = null;
 			}
+			if (aScrollView_ != null) {
+				UnityEngine.Object.Destroy(aScrollView_.gameObject);
+				aScrollView_ = null;
+			}
 
 			if (requests_ != null) {
 				for (int resIndex = 0; resIndex < (int)ResourceType.Num; ++resIndex) {
