@@ -169,6 +169,10 @@ namespace Simulation
 				goScrollView_ = null;
 				rScrollView_ = null;
 			}
+			if (tScrollView_ != null) {
+				UnityEngine.Object.Destroy(tScrollView_.gameObject);
+				tScrollView_ = null;
+			}
 
 			if (requests_ != null) {
 				for (int resIndex = 0; resIndex < (int)ResourceType.Num; ++resIndex) {
