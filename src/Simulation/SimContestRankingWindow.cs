@@ -112,7 +112,7 @@ namespace Simulation
 					{
 						// On failure a new request is started and the phase stays at 1, so the
 						// request is retried until it succeeds.
-						ranking_ = new SimSeqHttpRequestContestRanking();
+						ranking_ = new SimSeqHttpRequestContestRanking() { round = (int)round_, range = (int)range_};
 					}
 					else
 					{
