@@ -314,7 +314,9 @@ namespace Simulation
 
 					// Stores the fresh guild home so the next window is told not to request it
 					// again.
-					SimParamManager.jsonGuildHome	= guildHome_.jsonResult;
+					if(guildHome_.isSuccess){
+						SimParamManager.jsonGuildHome	= guildHome_.jsonResult;
+					}
 					SimRecoveryTimeManager.ResetGuild();
 					guildHome_	= null;
 				}
@@ -323,7 +325,7 @@ namespace Simulation
 			case 2:
 				// A guild id above 0 means the player is in a guild and opens guild home;
 				// otherwise the guild info window opens.
-				if (SimParamManager.jsonGuildHome.guild.id > 0)
+				if (SimParamManager.jsonGuildHome != null && SimParamManager.jsonGuildHome.guild.id > 0)
 				{
 					inputResult_ = new SimWindowInputResult
 					{
@@ -366,6 +368,7 @@ namespace Simulation
 				GameObject.Destroy(goResources_);
 				goResources_ = null;
 				menuButtons_ = null;
+				isAcceptTap_ = false;
 
 				// Unsubscribed only when the object existed, matching where the subscription is
 				// made in cmdCreate.
