@@ -87,6 +87,7 @@ public class SimCtrlMenuTitle : DRAROTEC.SysCommandExecuter {
         switch (phase) {
         case 0:
             if (menuTitle_ != null) {
+                Done();
                 return;
             }
 
@@ -110,6 +111,10 @@ public class SimCtrlMenuTitle : DRAROTEC.SysCommandExecuter {
             goMenuTitle_.SetActive(false);
             isShow_ = false;
             menuTitle_ = goMenuTitle_.GetComponent<SimUIMenuTitle>();
+            if (isAcceptBack_ && !isAcceptTap_) {
+                buttonBack.onPressOn += OnPressBack;
+                isAcceptTap_ = true;
+            }
 
             Done();
             break;
@@ -355,6 +360,7 @@ public class SimCtrlMenuTitle : DRAROTEC.SysCommandExecuter {
             goMenuTitle_ = null;
         }
         menuTitle_ = null;
+        isAcceptTap_ = false;
 
         if (resRequest_ != null) {
             resRequest_.UnloadAsset();
