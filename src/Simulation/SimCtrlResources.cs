@@ -282,10 +282,18 @@ public class SimCtrlResources : DRAROTEC.SysCommandExecuter {
             stamina      = stamina_;
             staminaMax   = staminaMax_;
             staminaBar   = staminaBar_;
+            staminaTime  = staminaTime_;
             gold         = gold_;
             gear         = gear_;
             isSupportDisplay = isSupportDisplay_;
             isSupportActive  = isSupportActive_;
+            supportItem      = supportItem_;
+            // Time and count share one label, so only the one in use is applied.
+            if (supportNum_ > 0) {
+                supportNum   = supportNum_;
+            } else {
+                supportTime  = supportTime_;
+            }
 
             // Licence values are pushed here instead of through the license setters, since both
             // inputs feed one refresh.
