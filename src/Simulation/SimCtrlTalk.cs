@@ -59,6 +59,7 @@ public class SimCtrlTalk : SysCommandExecuter
 
 	DRAROTEC.SysUIAnchorType						anchorType_;					//!< 表示アンカー
 	UnityEngine.Vector3						position_;						//!< 表示位置
+	bool									positionSet_		= false;	//!< 表示位置が指定されたか
 
 	DRAROTEC.SysUIPanelId						panelId_;						//!< 所属パネルＩＤ
 	UIPanel									panel_				= null;		//!< 所属パネル
@@ -91,6 +92,7 @@ public class SimCtrlTalk : SysCommandExecuter
 	{
 		anchorType_ = anchor;
 		position_ = position;
+		positionSet_ = true;
 	}
 
 	//-------------------------------------------------------------
@@ -136,6 +138,7 @@ public class SimCtrlTalk : SysCommandExecuter
 	{
 		anchorType_ = anchor;
 		position_ = position;
+		positionSet_ = true;
 
 		// puppet_ is set only after cmdCreate finishes loading, so before then the position is
 		// stored and applied later.
@@ -352,6 +355,12 @@ public class SimCtrlTalk : SysCommandExecuter
 				dialog_ = DRAROTEC.SysUIPanelManager.Instantiate2d(panelId_, DRAROTEC.SysUIAnchorType.CenterScale, requests_[(int)ResourceType.Dialog].prefab).GetComponent<SimUITutorialDialog>();
 
 				this.Initialize();
+
+				// 指定された表示位置を反映する
+				if(positionSet_)
+				{
+					balloon.transform.localPosition = position_;
+				}
 				
 				Done(null);
 			}
