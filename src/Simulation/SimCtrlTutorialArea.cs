@@ -39,7 +39,7 @@ namespace Simulation
         }
         /// <summary>
         /// Phase 0 starts the async load and phase 1 waits for it. A second create while resources
-        /// exist returns early without calling Done.
+        /// exist completes at once.
         /// </summary>
         public void cmdCreate()
         {
@@ -48,6 +48,7 @@ namespace Simulation
                 case 0:
                     if (goResources_ != null)
                     {
+                        Done();
                         return;
                     }
                     // The display flag comes from args[1] only when more than two args are passed;
@@ -95,10 +96,13 @@ namespace Simulation
                 return;
             }
 
-            // Clear empties the old list but does not destroy its objects, so areas created
-            // earlier stay in the scene.
+            // Areas created earlier are destroyed before the old list is emptied.
             if (areaObject_ != null)
             {
+                foreach (GameObject old in areaObject_)
+                {
+                    Object.Destroy(old);
+                }
                 areaObject_.Clear();
                 areaObject_ = new List<GameObject>();
             }
@@ -125,11 +129,11 @@ namespace Simulation
 
             //prefabコピー
             areaObject_.Add(goResources_.InstantiateAsChild(saveTransform_[idx]));
-            areaObject_[idx].GetComponent<SimUITutorialArea>().areaSprite.SetDimensions(saveWidth_[idx], saveHeight_[idx]);
+            areaObject_[areaObject_.Count - 1].GetComponent<SimUITutorialArea>().areaSprite.SetDimensions(saveWidth_[idx], saveHeight_[idx]);
             if (saveVec_[idx] != Vector2.zero)
             {
-                Vector3 posVec = areaObject_[idx].transform.localPosition;
-                areaObject_[idx].transform.SetLocalPosition(posVec.x + saveVec_[idx].x, posVec.y + saveVec_[idx].y);
+                Vector3 posVec = areaObject_[areaObject_.Count - 1].transform.localPosition;
+                areaObject_[areaObject_.Count - 1].transform.SetLocalPosition(posVec.x + saveVec_[idx].x, posVec.y + saveVec_[idx].y);
             }
         }
 
