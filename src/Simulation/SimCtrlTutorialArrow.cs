@@ -44,6 +44,7 @@ namespace Simulation
                 case 0:
                     if (goResources_ != null)
                     {
+                        Done();
                         return;
                     }
                     if (args.Length > 2)
@@ -82,8 +83,7 @@ namespace Simulation
 
         /// <summary>
         /// Args are parent transform, optional display flag, optional offset Vector2 and optional
-        /// rotation. Phase 0 reads .prefab straight after the async Load call without waiting on
-        /// isDone.
+        /// rotation. Phase 0 waits on isDone of the async Load request before reading .prefab.
         /// </summary>
         public void cmdCreateAsChild()
         {
@@ -92,6 +92,7 @@ namespace Simulation
                 case 0:
                     if (goResources_ != null)
                     {
+                        Done();
                         return;
                     }
                     Transform trans = (Transform)args[0];
@@ -103,8 +104,16 @@ namespace Simulation
                     {
                         isDisplay_ = true;
                     }
-                    // The request is not stored, so release_ cannot unload this asset.
-                    GameObject prefabObj = SysResourceLoader.Load("Assets/Sim Assets/Interfaces/Prefabs/Tutorial/SimTutorialArrow.prefab", SysResourceLoadType.Async).prefab;
+                    // The request is stored, so release_ can unload this asset.
+                    if (resRequest_ == null)
+                    {
+                        resRequest_ = SysResourceLoader.Load("Assets/Sim Assets/Interfaces/Prefabs/Tutorial/SimTutorialArrow.prefab", SysResourceLoadType.Async);
+                    }
+                    if (resRequest_.isDone == false)
+                    {
+                        return;
+                    }
+                    GameObject prefabObj = resRequest_.prefab;
              
                     goResources_ = prefabObj.InstantiateAsChild(trans);
                     if (args.Length > 2)
