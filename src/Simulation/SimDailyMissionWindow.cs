@@ -96,6 +96,7 @@ namespace Simulation
 					if (requestMission_.isFail)
 					{
 						requestMission_ = new SimSeqHttpRequestMission();
+						break;
 					}
 					// Tab arrays and mode are derived from this data, so missionSort must run
 					// before MissionTabSetting and before the view builds its cells.
@@ -1369,6 +1370,7 @@ namespace Simulation
 						if (this.requestMission_.isFail)
 						{
 							this.requestMission_ = new SimSeqHttpRequestMission();
+							break;
 						}
 						SimParamManager.jsonMission = this.requestMission_.jsonResult;
 						this.requestMission_ = null;
