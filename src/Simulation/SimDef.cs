@@ -12,7 +12,7 @@ public class SimJsonGetDeckData
 	public int res;
 	public string msg;
 	public int stat;
-	public SimJsonDeckData[] deckData;
+	public SimJsonDeckData[] deckData = new SimJsonDeckData[0];
 	public int mainDeckNo;
 }
 public class SimJsonGetDeckDataSerializer
@@ -71,7 +71,7 @@ public class SimJsonGetDeckDataSerializer
 					}
 					__list.Add(SimJsonDeckDataSerializer.DeserializeJsonReader(__reader));
 				}
-				// An absent "deckData" key leaves the array null. A present but empty array gives
+				// An absent "deckData" key keeps the empty array. A present but empty array gives
 				// a zero-length array.
 				__data.deckData = __list.ToArray();
 				} break;
@@ -96,7 +96,7 @@ public class SimJsonGetDeckDataSerializer
 		__json_data["res"] = (long)__data.res;
 		__json_data["msg"] = __data.msg;
 		__json_data["stat"] = (long)__data.stat;
-		// foreach over a null deckData throws, so deckData must be assigned before serializing.
+		// deckData starts as an empty array, so a record that was never filled serializes without it.
 		foreach (SimJsonDeckData __x in __data.deckData) {
 			__json_data["deckData"].Add(SimJsonDeckDataSerializer.Serialize(__x));
 		}
