@@ -288,6 +288,8 @@ namespace Simulation {
         // 剥ぎ取りの場合
         if(isRemove_) {
           view_.equipAbility.downObject.SetActive(false);
+          removeCallback_();
+          SimUIManager.EndAcceptButtonPress();
           goto case TUTORIAL_PHASE_INIT;
         }
         view_.equipAbility.downObject.SetActive(false);
@@ -705,9 +707,8 @@ namespace Simulation {
                             hunterD.moncoreArmor.Length,
                             hunterD.moncoreGauntlet.Length}
                             ) + ",";
-            // The row count comes from the weapon moncore length, not from the maximum written
-            // above.
-            for(int j = 0; j < hunterD.moncoreWeapon.Length; j++) {
+            // The row count matches the maximum written above.
+            for(int j = 0; j < Mathf.Max(hunterD.moncoreWeapon.Length, hunterD.moncoreHelmet.Length, hunterD.moncoreArmor.Length, hunterD.moncoreGauntlet.Length); j++) {
               equip += hunterD.moncoreWeapon.Length > j ? hunterD.moncoreWeapon[j].uniqueId + "," : "0,";
               equip += hunterD.moncoreHelmet.Length > j ? hunterD.moncoreHelmet[j].uniqueId + "," : "0,";
               equip += hunterD.moncoreArmor.Length > j ? hunterD.moncoreArmor[j].uniqueId + "," : "0,";
@@ -744,7 +745,7 @@ namespace Simulation {
                           hunterD.moncoreArmor.Length,
                           hunterD.moncoreGauntlet.Length}
                           ) + ",";
-          for(int j = 0; j < hunterD.moncoreWeapon.Length; j++) {
+          for(int j = 0; j < Mathf.Max(hunterD.moncoreWeapon.Length, hunterD.moncoreHelmet.Length, hunterD.moncoreArmor.Length, hunterD.moncoreGauntlet.Length); j++) {
             equip += hunterD.moncoreWeapon.Length > j ? hunterD.moncoreWeapon[j].uniqueId + "," : "0,";
             equip += hunterD.moncoreHelmet.Length > j ? hunterD.moncoreHelmet[j].uniqueId + "," : "0,";
             equip += hunterD.moncoreArmor.Length > j ? hunterD.moncoreArmor[j].uniqueId + "," : "0,";
