@@ -436,6 +436,12 @@ namespace Simulation
                 selectMaterial_ = null;
             }
 
+            if (deliveryParam_ != null)
+            {
+                UnityEngine.Object.Destroy(deliveryParam_.gameObject);
+                deliveryParam_ = null;
+            }
+
             if(orbMaterial_ != null)
             {
                 UnityEngine.Object.Destroy(orbMaterial_.gameObject);
