@@ -226,6 +226,11 @@ namespace Simulation
                 Destroy(this.buttonAiType_.gameObject);
                 this.buttonAiType_ = null;
             }
+            if (this.buttonCopy_ != null)
+            {
+                Destroy(this.buttonCopy_.gameObject);
+                this.buttonCopy_ = null;
+            }
             // Unloads only after the instances are destroyed; requests_ is nulled so a second call
             // skips this.
             if (this.requests_ != null)
