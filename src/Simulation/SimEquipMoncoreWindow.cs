@@ -42,12 +42,13 @@ public class SimEquipMoncoreWindow : SimWindowBase
     public SimEquipMoncoreWindow(int deckId , int hunterId , int moncoreNo = 0)
     {
         deckId_ = deckId;
+        hunterId_ = hunterId;
+        moncoreNo_ = moncoreNo;
 
         //モンコアデータを取得
         SetMoncoreAbilityList ();
         SetMoncorePotentialList ();
 
-        hunterId_ = hunterId;
         SetRefHunterId ();
 
         //テンポラリ用のデータを準備
@@ -186,11 +187,12 @@ public class SimEquipMoncoreWindow : SimWindowBase
 
 			SimJsonAbilityMoncoreBaseData[] workPotentialList = SimBaseDataUtil.GetMoncoreBaseData (SimBaseDataUtil.GetBaseData(data.moncoreWeapon [i]).monsterId , 2);
             foreach (SimJsonAbilityMoncoreBaseData work in workPotentialList) {
-                SimJsonGearPotentialBaseData potentialData = SimBaseDataUtil.GetGearPotentialBaseData (work.effect_id);
+                SimJsonGearPotentialBaseData baseData = SimBaseDataUtil.GetGearPotentialBaseData (work.effect_id);
                 int damege = (int) SimMoncoreUtil.CalcEffectValueLvLimit (targetMoncoreLevel, work.effect1_min, work.effect1_max, work.level_max, work.level_curve , data.weapon);
-                // Writes the computed value into the potential's detail in place, with the same
-                // persistence caveat as the ability text.
-                potentialData.detail = potentialData.detail.Replace ("[arg " + work.effectNo + "]" , damege.ToString());
+                // The computed value goes into a copy, so the shared base data keeps its
+                // placeholder for later builds.
+                SimJsonGearPotentialBaseData potentialData = new SimJsonGearPotentialBaseData { id = baseData.id, name = baseData.name, affectId = baseData.affectId, affectValue = baseData.affectValue, iconId = baseData.iconId };
+                potentialData.detail = baseData.detail.Replace ("[arg " + work.effectNo + "]" , damege.ToString());
                 moncorePotentialList.Add (potentialData);
             }
         }
