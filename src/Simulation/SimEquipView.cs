@@ -188,6 +188,7 @@ namespace Simulation
 				Destroy(goScrollView_);
 				goScrollView_ = null;
 				SimParamManager.onBadgeData -= OnBadgeData;
+				cells_.Clear();
 			}
 			if(requests_ != null) {
 				for(int n = 0; n < (int)ResourceType.Num; n++){
