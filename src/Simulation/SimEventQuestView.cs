@@ -219,7 +219,7 @@ namespace Simulation
         }
 
         /// <summary>
-        /// Key and alchemy objects are not destroyed here.
+        /// Key and alchemy objects are destroyed here as well.
         /// </summary>
         protected void release_()
         {
@@ -246,6 +246,18 @@ namespace Simulation
             {
                 GameObject.Destroy(questTab_.gameObject);
                 questTab_ = null;
+            }
+
+            if (key_ != null)
+            {
+                GameObject.Destroy(key_.gameObject);
+                key_ = null;
+            }
+
+            if (buttonAlchemy_ != null)
+            {
+                GameObject.Destroy(buttonAlchemy_.gameObject);
+                buttonAlchemy_ = null;
             }
 
             if (requests_ != null)
