@@ -85,6 +85,10 @@ namespace Simulation
 
 			bool isMaterial = true;
 			int i = 0;
+			if (SimBaseDataUtil.GetBaseData (gearData).evolution.Length == 0) {
+				evolutionButton_.startButton.isEnable = false;
+				return;
+			}
 			//マテリアル要求値のチェック
 			foreach(SimJsonRecipeData map in SimBaseDataUtil.GetBaseData(gearData).evolution[0].recipe) {
 				// Recipe entries are paired by position with evolutionMaterial, so both lists must
@@ -126,8 +130,7 @@ namespace Simulation
 
 			evolutionButton_.startButton.isEnable = isMaterial;
 			
-			// The start button is set before this check, so evolution[0] is already read above
-			// even when the list is empty.
+			// The start button is set before this check; an empty list returns earlier above.
 			if (SimBaseDataUtil.GetBaseData (gearData).evolution.Length > 0) {
 				evolutionButton_.SetupShortRecipe (SimBaseDataUtil.GetBaseData (gearData).evolution [0].shortRecipe);
 			}
