@@ -293,9 +293,8 @@ namespace Simulation
 				}
 				break;
 
-			// The short path arrives here from 301 without starting a deck fetch. In that case
-			// requestDeckData_ is null, isEvolveAwake is not set, and the screen goes straight to
-			// the animation.
+			// Both paths arrive here from 103 after starting a deck fetch. If requestDeckData_ is
+			// null, isEvolveAwake is not set, and the screen goes straight to the animation.
 			case 104:
 				//デッキ情報を取得
 				if( requestDeckData_ != null )
@@ -325,8 +324,8 @@ namespace Simulation
 				phase += 1;
             	break;
 
-			// Result of the shortened evolution. On success it skips the equipment re-fetch at 103
-			// and goes to 104.
+			// Result of the shortened evolution. On success it continues to the equipment re-fetch
+			// at 103.
 			case 301:
 				//短縮
 				SimJsonGearEvolution result301 = (SimJsonGearEvolution)cmdEvolutionRequest_.result;
@@ -338,10 +337,13 @@ namespace Simulation
 					ItemUpDate();
 					//デッキ情報を更新
 					DeckGearUpdate( result301 );
-					phase = 104;
+					//装備リスト再取得
+					equipData_ = new SimSeqHttpRequestGetEquipData();
+					phase = 103;
 				}
 				else
 				{
+					SimParamManager.shortTimeType = 0;
 					phase	= 0;
 					inputResult_	= null;
 					cmdDialogRequest_	= null;
