@@ -282,6 +282,8 @@ namespace Simulation
         {
             if (goIconGallery_ != null) { GameObject.Destroy(goIconGallery_); goIconGallery_ = null; }
             if (goMenuSubSort_ != null) { GameObject.Destroy(goMenuSubSort_); goMenuSubSort_ = null; }
+            if (tabRarity_ != null) { GameObject.Destroy(tabRarity_.gameObject); tabRarity_ = null; }
+            if (percentList_ != null) { GameObject.Destroy(percentList_.gameObject); percentList_ = null; }
             buttonSort_ = null;
             iconGallery_ = null;
         }
