@@ -348,7 +348,7 @@ namespace Simulation
             {
                 if (monsterId == null)
                     continue;
-                if (icon.breedData.monster.monsterId == monsterId.monsterId)
+                if (icon.breedData.id == monsterId.monsterId)
                 {
                     setted = true;
                     icon.gearIcon.selection = setNum;
