@@ -111,6 +111,7 @@ namespace Simulation
                     {
                         break;
                     }
+                    exploreDetail_.gameObject.SetActive(false);
                     Done();
                     break;
             }
