@@ -731,7 +731,9 @@ namespace Simulation
 						return;
 					}
 					
-					Simulation.SimParamManager.jsonGuildHome = this.guildHome_.jsonResult;
+					if(this.guildHome_.isSuccess){
+						Simulation.SimParamManager.jsonGuildHome = this.guildHome_.jsonResult;
+					}
 					this.guildHome_ = null;
 				}
 				WaitCommand(view_, view_.cmdCreate);
@@ -751,7 +753,7 @@ namespace Simulation
 
 				// The guild cell is usable only when the player belongs to a guild (id above 0).
 				// OnClickCell passes the same id to the guild window.
-				view_.GetCell(SimFriendSearchTopCellType.Guild).button.isEnable = SimParamManager.jsonGuildHome.guild.id > 0;
+				view_.GetCell(SimFriendSearchTopCellType.Guild).button.isEnable = SimParamManager.jsonGuildHome != null && SimParamManager.jsonGuildHome.guild.id > 0;
 
 				Done();
 
@@ -992,11 +994,11 @@ namespace Simulation
 		{
 			// Both release paths clear the references, so later calls skip the destroy.
 			if( dialog_ != null ) {
-				GameObject.Destroy(dialog_);
+				GameObject.Destroy(dialog_.gameObject);
 				dialog_ = null;
 			}
 			if( title_ != null ) {
-				GameObject.Destroy(title_);
+				GameObject.Destroy(title_.gameObject);
 				title_ = null;
 			}
 		}
