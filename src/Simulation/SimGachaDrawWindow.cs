@@ -722,7 +722,9 @@ namespace Simulation
 									 SysTextData.GetText("gacha_retry_title", gachaData_.title),
 						SysTextData.GetText("gacha_dialog_item2", SimItemUtil.GetItemName(itemId), SimItemUtil.GetItemNum(itemId, multiNum),
 												trypay,
-												SimItemUtil.GetItemNum(itemId, drawByItem_.num)
+												SimItemUtil.GetItemName(itemId),
+												SimItemUtil.GetItemNum(itemId, drawByItem_.num),
+												string.Empty
 												),
 						SimDialogButtonInfo.NoEnable,
 						new SimDialogButtonInfo
