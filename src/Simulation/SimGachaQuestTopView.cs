@@ -221,6 +221,11 @@ namespace Simulation
 				UnityEngine.Object.Destroy( goMenuSubSort_ );
 				goMenuSubSort_ = null;
 			}
+			if ( tabRarity_ != null )
+			{
+				UnityEngine.Object.Destroy( tabRarity_.gameObject );
+				tabRarity_ = null;
+			}
 			buttonSort_ = null;
 			iconGallery_ = null;
 		}
