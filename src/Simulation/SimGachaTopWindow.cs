@@ -1007,7 +1007,9 @@ public class SimGachaTopWindow : SimWindowBase
 			Done(null);
 
 			// Runs the same reset as cmdInput phase 100, but does not move that phase; input stays
-			// at 101, so handlers attached earlier are added a second time.
+			// at 101, so handlers attached earlier are taken off before being added again.
+			removeCallback_();
+			SimUIManager.EndAcceptButtonPress();
 			inputResult_ = null;//このタイミングでnull入れるから入っていたらビヒャンを実行
 			view_.scrollView.enabled = true;
 			view_.tab.scrollView.enabled = true;
