@@ -240,6 +240,9 @@ namespace Simulation {
 				UnityEngine.Object.Destroy( goSimBG_ );
 				goSimBG_ = null;
 			}
+			if( modelSubSwitch_ != null ) {
+				UnityEngine.Object.Destroy( modelSubSwitch_.gameObject );
+			}
 
 			gearProfile_ = null;
 			hunterModel_ = null;
