@@ -147,6 +147,7 @@ return param;
 
 				// Exp gained that is zero or negative returns the current level unchanged.
 				loopLevel += 1;
+				answerLevel = loopLevel;
 			}
 
 return	answerLevel;
