@@ -165,7 +165,7 @@ namespace Simulation
             cells_ = null;
             if (comment_ != null)
             {
-                Destroy(comment_);
+                Destroy(comment_.gameObject);
                 comment_ = null;
             }
             if (requests_ != null)
