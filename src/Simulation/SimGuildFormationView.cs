@@ -119,7 +119,7 @@ namespace Simulation
 			cells_ = null;
 			
 			if (roles_ != null) {
-				UnityEngine.Object.Destroy (roles_);
+				UnityEngine.Object.Destroy (roles_.gameObject);
 				roles_ = null;
 			}
 			
