@@ -289,6 +289,8 @@ public class SimGuildHallOfferView : SimPanelView
 	}
 
 	protected override void OnDestroy() {
+		SimParamManager.onBadgeData -= OnBadgeData;
+
 		// release.
 		release_();
 		base.OnDestroy();
