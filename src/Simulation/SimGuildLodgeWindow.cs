@@ -52,6 +52,7 @@ namespace Simulation
 					// A failed request is replaced by a new one and phase 0 polls again, so
 					// failures retry without limit.
 					httpRequest_ = new SimSeqHttpRequestGuildLodgeInfo ();
+					httpRequest_.id = guildId_;
 				} else {
 					WaitCommand (view_, view_.cmdCreate, httpRequest_.jsonResult.lodge);
 					++phase;
