@@ -91,7 +91,7 @@ namespace Simulation
 		{
 			if (dialog_ != null)
 			{
-				UnityEngine.Object.Destroy(dialog_);
+				UnityEngine.Object.Destroy(dialog_.gameObject);
 				dialog_ = null;
 			}
 		}
