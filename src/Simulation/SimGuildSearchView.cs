@@ -56,11 +56,11 @@ namespace Simulation {
     protected override void OnDestroy() { release_(); base.OnDestroy(); }
     protected void release_() {
       if(guildSearch_ != null) {
-        UnityEngine.Object.Destroy(guildSearch_);
+        UnityEngine.Object.Destroy(guildSearch_.gameObject);
         guildSearch_ = null;
       }
       if(setupDialog_ != null) {
-        UnityEngine.Object.Destroy(setupDialog_);
+        UnityEngine.Object.Destroy(setupDialog_.gameObject);
         setupDialog_ = null;
       }
       if(requests_ != null) {
