@@ -176,6 +176,7 @@ namespace Simulation
 					SimParamManager.jsonGuildHome.guild.activity = policySelect_.id;
 					SimParamManager.jsonGuildHome.guild.admission = joinSelect_.id;
 					Done(inputResult_);
+					return;
 				}
 
 				// On failure only the name is reverted; comment and selections keep the user's
