@@ -219,6 +219,14 @@ namespace Simulation
         Destroy(profileEasy_.gameObject);
         profileEasy_ = default(SimUICharaProfileEasy);
       }
+      if (goBgHome03_ != null) {
+        Destroy(goBgHome03_);
+        goBgHome03_ = null;
+      }
+      if (goBgHome04_ != null) {
+        Destroy(goBgHome04_);
+        goBgHome04_ = null;
+      }
       if (requests_ != null) {
         for (int i = 0; i < (int) ResourceType.Num; i++) {
           requests_[i].UnloadAsset();
