@@ -463,13 +463,13 @@ namespace Simulation
 
             if (infoButton_ != null)
             {
-                // infoButton_ and friendButton_ pass the component to Destroy, not its gameObject.
-                UnityEngine.Object.Destroy(infoButton_);
+                // infoButton_ and friendButton_ pass their gameObject to Destroy, like the other buttons.
+                UnityEngine.Object.Destroy(infoButton_.gameObject);
                 infoButton_ = null;
             }
             if (friendButton_ != null)
             {
-                UnityEngine.Object.Destroy(friendButton_);
+                UnityEngine.Object.Destroy(friendButton_.gameObject);
                 friendButton_ = null;
             }
             if (premiumButton_ != null)
