@@ -167,8 +167,8 @@ namespace Simulation
         private void NameRequest()
         {
             nameRequest_ = new SimSeqHttpRequestUserNameRegist();
-            // The label text is sent, and it can differ from the input value read by the dialog.
-            nameRequest_.user_name = view_.hunterName.nameInput.label.text;
+            // The input value is sent, the same value shown in the dialog.
+            nameRequest_.user_name = view_.hunterName.nameInput.value;
         }
     }
 }
