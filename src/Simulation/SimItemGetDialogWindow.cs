@@ -216,10 +216,11 @@ namespace Simulation
 						else if(_presentData.data.type == 9)
 						{
 							SimJsonGemBaseData baseData = SimBaseDataUtil.GetGemBaseData(_presentData.data.id);
-							// An unknown gem id leaves this phase without calling Done, so the
-							// command does not finish.
+							// An unknown gem id finishes this phase without filling in the
+							// label or icon.
 							if(baseData == null)
 							{
+								Done();
 								break;
 							}
 							param[0] = baseData.name;
