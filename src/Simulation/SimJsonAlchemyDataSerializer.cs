@@ -124,9 +124,8 @@ namespace Simulation
             json["detail"] = (SysJsonData)__data.detail;
             json["forecast"] = (SysJsonData)__data.forecast;
             foreach (var __val in __data.recipeData) {
-                // Each recipe is stored as its serialized text, passed through the SysJsonData
-                // string cast, instead of as a nested SysJsonData node.
-                json["recipeData"].Add((SysJsonData)SimJsonAlchemyRecipeDataSerializer.Serialize(__val));
+                // Each recipe is stored as a nested SysJsonData node.
+                json["recipeData"].Add(SimJsonAlchemyRecipeDataSerializer.SerializeJsonData(__val));
             }
             json["gold"] = (SysJsonData)((long)__data.gold);
             json["resetUseCount"] = (SysJsonData)((long)__data.resetUseCount);
