@@ -130,13 +130,13 @@ namespace Simulation
             json["limit"] = (SysJsonData)__data.limit;
             json["detail"] = (SysJsonData)__data.detail;
             foreach (var __val in __data.gearList) {
-                // Nested records are added as their serialized string output. A reader of this
-                // JSON therefore meets strings here, not objects.
-                json["gearList"].Add((SysJsonData)SimJsonGearDataSerializer.Serialize(__val));
+                // Nested records are added as JSON data. A reader of this JSON therefore meets
+                // objects here.
+                json["gearList"].Add(SimJsonGearDataSerializer.SerializeJsonData(__val));
             }
             foreach (var __val in __data.itemData) {
                 // When itemData is empty, nothing is added under the "itemData" key.
-                json["itemData"].Add((SysJsonData)SimJsonAlchemyDataSerializer.Serialize(__val));
+                json["itemData"].Add(SimJsonAlchemyDataSerializer.SerializeJsonData(__val));
             }
             json["exchangeId"] = (SysJsonData)((long)__data.exchangeId);
             json["exchange"] = (SysJsonData)((long)__data.exchange);
