@@ -120,19 +120,19 @@ namespace Simulation
         {
             SysJsonData json = SysJsonData.CreateDictionary();
 
-            // Each lineup is serialized to a string before it is added. Empty lists add nothing
+            // Each lineup is converted to a JSON object before it is added. Empty lists add nothing
             // under their key.
             foreach (var __val in __data.SealedAlchemyList) {
-                json["SealedAlchemyList"].Add((SysJsonData)SimJsonAlchemyLineupDataSerializer.Serialize(__val));
+                json["SealedAlchemyList"].Add(SimJsonAlchemyLineupDataSerializer.SerializeJsonData(__val));
             }
             foreach (var __val in __data.GearAlchemyList) {
-                json["GearAlchemyList"].Add((SysJsonData)SimJsonAlchemyLineupDataSerializer.Serialize(__val));
+                json["GearAlchemyList"].Add(SimJsonAlchemyLineupDataSerializer.SerializeJsonData(__val));
             }
             foreach (var __val in __data.OtherAlchemyList) {
-                json["OtherAlchemyList"].Add((SysJsonData)SimJsonAlchemyLineupDataSerializer.Serialize(__val));
+                json["OtherAlchemyList"].Add(SimJsonAlchemyLineupDataSerializer.SerializeJsonData(__val));
             }
             foreach (var __val in __data.EventAlchemyList) {
-                json["EventAlchemyList"].Add((SysJsonData)SimJsonAlchemyLineupDataSerializer.Serialize(__val));
+                json["EventAlchemyList"].Add(SimJsonAlchemyLineupDataSerializer.SerializeJsonData(__val));
             }
 
             return json;
