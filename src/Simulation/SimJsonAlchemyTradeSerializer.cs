@@ -99,10 +99,10 @@ namespace Simulation
 			// Nothing is added for an empty array, so the output for an empty reward array depends
 			// on how SysJsonData treats an untouched key.
 			foreach (var v_reward in __data.reward) {
-				j["reward"].Add(SimJsonRewardDataSerializer.Serialize(v_reward));
+				j["reward"].Add(SimJsonRewardDataSerializer.SerializeJsonData(v_reward));
 			}
 			foreach (var v_multiReward in __data.multiReward) {
-				j["multiReward"].Add(SimJsonMultiRewardDataSerializer.Serialize(v_multiReward));
+				j["multiReward"].Add(SimJsonMultiRewardDataSerializer.SerializeJsonData(v_multiReward));
 			}
 			j["presentBox"] = __data.presentBox;
 			return j;
