@@ -49,9 +49,8 @@ namespace Simulation
 			j["res"] = __data.res;
 			j["msg"] = __data.msg;
 			j["stat"] = __data.stat;
-			// Stores the nested object as a serialized string from Serialize, not as a nested
-			// SysJsonData.
-			j["badgeData"] = SimJsonBadgeDataSerializer.Serialize(__data.badgeData);
+			// Stores the nested object as a nested SysJsonData from SerializeJsonData.
+			j["badgeData"] = SimJsonBadgeDataSerializer.SerializeJsonData(__data.badgeData);
 			return j;
 		}
 	}
