@@ -134,11 +134,11 @@ namespace Simulation
 			__json_array["msg"] = (DRAROTEC.SysJsonData)(__data.msg);
 			__json_array["stat"] = (DRAROTEC.SysJsonData)((long)(__data.stat));
 			__json_array["isGreate"] = (DRAROTEC.SysJsonData)(__data.isGreate);
-			__json_array["breedData"] = (DRAROTEC.SysJsonData)(SimJsonBreedMonsterDataSerializer.Serialize(__data.breedData));
+			__json_array["breedData"] = SimJsonBreedMonsterDataSerializer.SerializeJsonData(__data.breedData);
 			// An empty multiReward list adds no entry, so the key is absent from the output rather
 			// than written as an empty array.
 			foreach(var __elm in __data.multiReward){
-				__json_array["multiReward"].Add((DRAROTEC.SysJsonData)(SimJsonMultiRewardDataSerializer.Serialize(__elm)));
+				__json_array["multiReward"].Add(SimJsonMultiRewardDataSerializer.SerializeJsonData(__elm));
 			}
 			__json_array["skillGain"] = (DRAROTEC.SysJsonData)(__data.skillGain);
 			__json_array["skillLvup"] = (DRAROTEC.SysJsonData)(__data.skillLvup);
