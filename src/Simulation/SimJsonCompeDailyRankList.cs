@@ -129,11 +129,11 @@ public class SimJsonCompeDailyRankListSerializer
 		// An empty list adds nothing, so the key gets only what indexing an absent entry of this
 		// JSON type produces.
 		foreach(var __element in __data.friendRankList){
-			__json["friendRankList"].Add((DRAROTEC.SysJsonData)SimJsonCompeRankPlayerDataSerializer.Serialize(__element));
+			__json["friendRankList"].Add(SimJsonCompeRankPlayerDataSerializer.SerializeJsonData(__element));
 		}
 		__json["totalRank"] = (DRAROTEC.SysJsonData)__data.totalRank; // integer
 		foreach(var __element in __data.totalRankList){
-			__json["totalRankList"].Add((DRAROTEC.SysJsonData)SimJsonCompeRankPlayerDataSerializer.Serialize(__element));
+			__json["totalRankList"].Add(SimJsonCompeRankPlayerDataSerializer.SerializeJsonData(__element));
 		}
 
 		return __json;
