@@ -141,9 +141,8 @@ public class SimJsonCompeEntryPlayerDataSerializer
 		__json["bodyGearId"] = (DRAROTEC.SysJsonData)__data.bodyGearId; // integer
 		__json["armGearId"] = (DRAROTEC.SysJsonData)__data.armGearId; // integer
 		__json["face"] = (DRAROTEC.SysJsonData)__data.face; // integer
-		// The nested record is serialized to a string and that string is cast to JSON data, so how
-		// it ends up stored depends on that conversion.
-		__json["degreeData"] = (DRAROTEC.SysJsonData)SimJsonDegreeDataSerializer.Serialize(__data.degreeData);
+		// The nested record is stored as a JSON object so the object reader can read it back.
+		__json["degreeData"] = SimJsonDegreeDataSerializer.SerializeJsonData(__data.degreeData);
 		__json["friend"] = (DRAROTEC.SysJsonData)__data.friend; // integer
 		__json["favorite"] = (DRAROTEC.SysJsonData)__data.favorite; // boolean
 		__json["order"] = (DRAROTEC.SysJsonData)__data.order; // integer
