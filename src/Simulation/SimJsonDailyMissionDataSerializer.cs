@@ -87,7 +87,7 @@ namespace Simulation
 			for (int i = 0; i < array.Length; i++)
 			{
 				SimJsonMissionData data = array[i];
-				sysJsonData["mission"].Add(SimJsonMissionDataSerializer.Serialize(data));
+				sysJsonData["mission"].Add(SimJsonMissionDataSerializer.SerializeJsonData(data));
 			}
 			return sysJsonData;
 		}
