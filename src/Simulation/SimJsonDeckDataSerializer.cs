@@ -89,7 +89,7 @@ namespace Simulation
 			for (int i = 0; i < array.Length; i++)
 			{
 				SimJsonHunterData data = array[i];
-				sysJsonData["hunterData"].Add(SimJsonHunterDataSerializer.Serialize(data));
+				sysJsonData["hunterData"].Add(SimJsonHunterDataSerializer.SerializeJsonData(data));
 			}
 			sysJsonData["name"] = __data.name;
 			sysJsonData["gearCategoryBonus"] = __data.gearCategoryBonus;
