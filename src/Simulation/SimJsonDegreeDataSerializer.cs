@@ -89,7 +89,7 @@ namespace Simulation
 			sysJsonData["progress"] = __data.progress;
 			sysJsonData["progressBase"] = __data.progressBase;
 			// Nested under reward as the result of the reward serializer.
-			sysJsonData["reward"] = SimJsonRewardDataSerializer.Serialize(__data.reward);
+			sysJsonData["reward"] = SimJsonRewardDataSerializer.SerializeJsonData(__data.reward);
 			sysJsonData["obtainTime"] = __data.obtainTime;
 			return sysJsonData;
 		}
