@@ -117,9 +117,9 @@ namespace Simulation
 			__node["isGet"] = (SysJsonData)__data.isGet;
 			__node["title"] = (SysJsonData)__data.title;
 			__node["category"] = (SysJsonData)(long)__data.category;
-			// The reward is written through its serializer's string output, unlike the scalar
+			// The reward is written as a nested object through its serializer, unlike the scalar
 			// fields beside it.
-			__node["reward"] = (SysJsonData)SimJsonRewardDataSerializer.Serialize(__data.reward);
+			__node["reward"] = SimJsonRewardDataSerializer.SerializeJsonData(__data.reward);
 			__node["progress"] = (SysJsonData)(long)__data.progress;
 			__node["progressBase"] = (SysJsonData)(long)__data.progressBase;
 			__node["content"] = (SysJsonData)__data.content;
