@@ -73,8 +73,8 @@ namespace Simulation
 			__node["res"] = (SysJsonData)(long)__data.res;
 			__node["msg"] = (SysJsonData)__data.msg;
 			__node["stat"] = (SysJsonData)(long)__data.stat;
-			// The nested mission block is written from its serializer's string output.
-			__node["eventMission"] = (SysJsonData)SimJsonEventMissionDataSerializer.Serialize(__data.eventMission);
+			// The nested mission block is written as a nested object node.
+			__node["eventMission"] = SimJsonEventMissionDataSerializer.SerializeJsonData(__data.eventMission);
 			__node["nextTutorialId"] = (SysJsonData)(long)__data.nextTutorialId;
 			__node["scenario"] = (SysJsonData)__data.scenario;
 			__node["gearPresentNum"] = (SysJsonData)(long)__data.gearPresentNum;
