@@ -111,18 +111,17 @@ namespace Simulation {
 			result["res"] = __data.res;
 			result["msg"] = __data.msg;
 			result["stat"] = __data.stat;
-			// Stores the nested object as its serialized text string, not as a nested JsonData
-			// node.
-			result["data"] = SimJsonExploreDataSerializer.Serialize(__data.data);
+			// Stores the nested object as a nested JsonData node.
+			result["data"] = SimJsonExploreDataSerializer.SerializeJsonData(__data.data);
 			// reward and bonus must be non-null; the defaults guarantee this unless a caller
 			// assigns null.
 			foreach(SimJsonExploreRewardData __value in __data.reward)
 			{
-				result["reward"].Add(SimJsonExploreRewardDataSerializer.Serialize(__value));
+				result["reward"].Add(SimJsonExploreRewardDataSerializer.SerializeJsonData(__value));
 			}
 			foreach(SimJsonExploreBonusData __value in __data.bonus)
 			{
-				result["bonus"].Add(SimJsonExploreBonusDataSerializer.Serialize(__value));
+				result["bonus"].Add(SimJsonExploreBonusDataSerializer.SerializeJsonData(__value));
 			}
 			return result;
 		}
