@@ -317,9 +317,8 @@ namespace Simulation {
 			// An empty array adds nothing, so the "bannerData" key is never created. Reading such
 			// output back leaves the default empty array, which keeps the round trip consistent.
 			foreach(var __cur in __data.bannerData) {
-				// Each child is added as already-serialized JSON text made by Serialize, not as a
-				// nested SysJsonData tree.
-				__ret["bannerData"].Add((SimJsonGachaBannerDataSerializer.Serialize(__cur)));
+				// Each child is added as a nested SysJsonData tree made by SerializeJsonData.
+				__ret["bannerData"].Add((SimJsonGachaBannerDataSerializer.SerializeJsonData(__cur)));
 			}
 			
 			__ret["isNew"] = (long)__data.isNew;
@@ -334,7 +333,7 @@ namespace Simulation {
 			__ret["multiNum"] = (long)__data.multiNum;
 			__ret["multiStar"] = __data.multiStar;
 			foreach(var __cur in __data.feature) {
-				__ret["feature"].Add((SimJsonGachaFeatureDataSerializer.Serialize(__cur)));
+				__ret["feature"].Add((SimJsonGachaFeatureDataSerializer.SerializeJsonData(__cur)));
 			}
 			
 			__ret["isRateUp"] = __data.isRateUp;
