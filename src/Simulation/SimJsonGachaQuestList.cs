@@ -105,7 +105,7 @@ namespace Simulation
 			// No "questData" key is written when the list is empty.
 			foreach(var value in __data.questData)
 			{
-				jdata["questData"].Add(SimJsonGachaQuestDataSerializer.Serialize(value));
+				jdata["questData"].Add(SimJsonGachaQuestDataSerializer.SerializeJsonData(value));
 			}
 			return jdata;
 		}
