@@ -119,7 +119,7 @@ namespace Simulation
         public static DRAROTEC.SysJsonData SerializeJsonData(SimJsonGearAwakeBaseData __data)
         { var __result = DRAROTEC.SysJsonData.CreateDictionary();
             foreach(var element1 in __data.recipe) {
-                __result["recipe"].Add((DRAROTEC.SysJsonData)SimJsonRecipeDataSerializer.Serialize(element1));
+                __result["recipe"].Add(SimJsonRecipeDataSerializer.SerializeJsonData(element1));
             }
             __result["abilityId"] = (DRAROTEC.SysJsonData)(long)__data.abilityId;
             foreach(var element2 in __data.abilityIds) {
@@ -129,7 +129,7 @@ namespace Simulation
             __result["abilityDetail"] = (DRAROTEC.SysJsonData)(string)__data.abilityDetail;
             __result["gold"] = (DRAROTEC.SysJsonData)(long)__data.gold;
             __result["isUltra"] = (DRAROTEC.SysJsonData)__data.isUltra;
-            __result["shortRecipe"] = (DRAROTEC.SysJsonData)SimJsonShortRecipeDataSerializer.Serialize(__data.shortRecipe);
+            __result["shortRecipe"] = SimJsonShortRecipeDataSerializer.SerializeJsonData(__data.shortRecipe);
             __result["needExceedLimit"] = (DRAROTEC.SysJsonData)(long)__data.needExceedLimit;
             __result["startTime"] = (DRAROTEC.SysJsonData)(long)__data.startTime;
             foreach(var element9 in __data.orbSlotOpen) {
