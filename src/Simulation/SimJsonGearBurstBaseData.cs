@@ -260,8 +260,8 @@ namespace Simulation
 		}
 
 		/// <summary>
-		/// Writes every field, with each affect slot stored as the string produced by its own
-		/// Serialize.
+		/// Writes every field, with each affect slot stored as the nested object produced by its
+		/// own SerializeJsonData.
 		/// </summary>
 		public static DRAROTEC.SysJsonData	SerializeJsonData( SimJsonGearBurstBaseData __data )
 		{
@@ -276,25 +276,25 @@ namespace Simulation
 			json["param2"] = __data.param2;
 			json["param3"] = __data.param3;
 			json["param4"] = __data.param4;
-			// Serialize is given the field as it is, so an affect slot set to null reaches it
+			// SerializeJsonData is given the field as it is, so an affect slot set to null reaches it
 			// unchanged.
-			json["affect1"] = SimJsonAffectParamDataSerializer.Serialize(__data.affect1);
+			json["affect1"] = SimJsonAffectParamDataSerializer.SerializeJsonData(__data.affect1);
 			json["target1"] = __data.target1;
 			json["allowGuard1"] = __data.allowGuard1;
 			json["condFlag1"] = __data.condFlag1;
-			json["affect2"] = SimJsonAffectParamDataSerializer.Serialize(__data.affect2);
+			json["affect2"] = SimJsonAffectParamDataSerializer.SerializeJsonData(__data.affect2);
 			json["target2"] = __data.target2;
 			json["allowGuard2"] = __data.allowGuard2;
 			json["condFlag2"] = __data.condFlag2;
-			json["affect3"] = SimJsonAffectParamDataSerializer.Serialize(__data.affect3);
+			json["affect3"] = SimJsonAffectParamDataSerializer.SerializeJsonData(__data.affect3);
 			json["target3"] = __data.target3;
 			json["allowGuard3"] = __data.allowGuard3;
 			json["condFlag3"] = __data.condFlag3;
-			json["affect4"] = SimJsonAffectParamDataSerializer.Serialize(__data.affect4);
+			json["affect4"] = SimJsonAffectParamDataSerializer.SerializeJsonData(__data.affect4);
 			json["target4"] = __data.target4;
 			json["allowGuard4"] = __data.allowGuard4;
 			json["condFlag4"] = __data.condFlag4;
-			json["affect5"] = SimJsonAffectParamDataSerializer.Serialize(__data.affect5);
+			json["affect5"] = SimJsonAffectParamDataSerializer.SerializeJsonData(__data.affect5);
 			json["target5"] = __data.target5;
 			json["allowGuard5"] = __data.allowGuard5;
 			json["condFlag5"] = __data.condFlag5;
