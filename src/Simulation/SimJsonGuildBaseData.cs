@@ -247,51 +247,50 @@ public class SimJsonGuildBaseDataSerializer
 	{
 		DRAROTEC.SysJsonData __data_json = DRAROTEC.SysJsonData.CreateDictionary();
 
-		// Each array is iterated directly, so every category array must be set before this call.
-		foreach ( SimJsonGuildCategoryBaseData __v in __data.activity )
+		// Each array is iterated when set; a null array writes no key.
+		if ( __data.activity != null ) foreach ( SimJsonGuildCategoryBaseData __v in __data.activity )
 		{
-			// Each element is first rendered to a string by Serialize and then cast back to
-			// SysJsonData before being appended under the key.
-			__data_json[ "activity" ].Add( ( DRAROTEC.SysJsonData ) SimJsonGuildCategoryBaseDataSerializer.Serialize( __v ) );
+			// Each element is built as a SysJsonData object and appended under the key.
+			__data_json[ "activity" ].Add( SimJsonGuildCategoryBaseDataSerializer.SerializeJsonData( __v ) );
 		}
 
-		foreach ( SimJsonGuildCategoryBaseData __v in __data.admission )
+		if ( __data.admission != null ) foreach ( SimJsonGuildCategoryBaseData __v in __data.admission )
 		{
-			__data_json[ "admission" ].Add( ( DRAROTEC.SysJsonData ) SimJsonGuildCategoryBaseDataSerializer.Serialize( __v ) );
+			__data_json[ "admission" ].Add( SimJsonGuildCategoryBaseDataSerializer.SerializeJsonData( __v ) );
 		}
 
-		foreach ( SimJsonGuildCategoryBaseData __v in __data.activeTime )
+		if ( __data.activeTime != null ) foreach ( SimJsonGuildCategoryBaseData __v in __data.activeTime )
 		{
-			__data_json[ "activeTime" ].Add( ( DRAROTEC.SysJsonData ) SimJsonGuildCategoryBaseDataSerializer.Serialize( __v ) );
+			__data_json[ "activeTime" ].Add( SimJsonGuildCategoryBaseDataSerializer.SerializeJsonData( __v ) );
 		}
 
-		foreach ( SimJsonGuildCategoryBaseData __v in __data.scale )
+		if ( __data.scale != null ) foreach ( SimJsonGuildCategoryBaseData __v in __data.scale )
 		{
-			__data_json[ "scale" ].Add( ( DRAROTEC.SysJsonData ) SimJsonGuildCategoryBaseDataSerializer.Serialize( __v ) );
+			__data_json[ "scale" ].Add( SimJsonGuildCategoryBaseDataSerializer.SerializeJsonData( __v ) );
 		}
 
-		foreach ( SimJsonGuildCategoryBaseData __v in __data.level )
+		if ( __data.level != null ) foreach ( SimJsonGuildCategoryBaseData __v in __data.level )
 		{
-			__data_json[ "level" ].Add( ( DRAROTEC.SysJsonData ) SimJsonGuildCategoryBaseDataSerializer.Serialize( __v ) );
+			__data_json[ "level" ].Add( SimJsonGuildCategoryBaseDataSerializer.SerializeJsonData( __v ) );
 		}
 
-		foreach ( SimJsonGuildCategoryBaseData __v in __data.position )
+		if ( __data.position != null ) foreach ( SimJsonGuildCategoryBaseData __v in __data.position )
 		{
-			__data_json[ "position" ].Add( ( DRAROTEC.SysJsonData ) SimJsonGuildCategoryBaseDataSerializer.Serialize( __v ) );
+			__data_json[ "position" ].Add( SimJsonGuildCategoryBaseDataSerializer.SerializeJsonData( __v ) );
 		}
 
-		foreach ( SimJsonGuildCategoryBaseData __v in __data.gvgRank )
+		if ( __data.gvgRank != null ) foreach ( SimJsonGuildCategoryBaseData __v in __data.gvgRank )
 		{
-			__data_json[ "gvgRank" ].Add( ( DRAROTEC.SysJsonData ) SimJsonGuildCategoryBaseDataSerializer.Serialize( __v ) );
+			__data_json[ "gvgRank" ].Add( SimJsonGuildCategoryBaseDataSerializer.SerializeJsonData( __v ) );
 		}
 
 		// Gold is written between the category arrays and levelBase. The reader matches keys by
 		// name, so key order does not matter when reading.
 		__data_json[ "gold" ] = (DRAROTEC.SysJsonData) __data.gold;
 
-		foreach ( SimJsonGuildLevelBaseData __v in __data.levelBase )
+		if ( __data.levelBase != null ) foreach ( SimJsonGuildLevelBaseData __v in __data.levelBase )
 		{
-			__data_json[ "levelBase" ].Add( ( DRAROTEC.SysJsonData ) SimJsonGuildLevelBaseDataSerializer.Serialize( __v ) );
+			__data_json[ "levelBase" ].Add( SimJsonGuildLevelBaseDataSerializer.SerializeJsonData( __v ) );
 		}
 
 
