@@ -89,10 +89,10 @@ namespace Simulation {
             __result["res"] = (SysJsonData)(long)__data.res;
             __result["msg"] = (SysJsonData)__data.msg;
             __result["stat"] = (SysJsonData)(long)__data.stat;
-            __result["guild"] = (SysJsonData)Simulation.SimJsonGuildDataSerializer.Serialize(__data.guild);
-            __result["shrine"] = (SysJsonData)Simulation.SimJsonGuildShrineDataSerializer.Serialize(__data.shrine);
+            __result["guild"] = Simulation.SimJsonGuildDataSerializer.SerializeJsonData(__data.guild);
+            __result["shrine"] = Simulation.SimJsonGuildShrineDataSerializer.SerializeJsonData(__data.shrine);
             __result["gvgStatus"] = (SysJsonData)(long)__data.gvgStatus;
-            __result["gvgClose"] = (SysJsonData)Simulation.SimJsonGvGCloseDataSerializer.Serialize(__data.gvgClose);
+            __result["gvgClose"] = Simulation.SimJsonGvGCloseDataSerializer.SerializeJsonData(__data.gvgClose);
             return __result;
         }
     }
