@@ -132,14 +132,14 @@ public class SimJsonGuildJoinRequestListSerializer
 		// A null array here throws, so the field must not be set to null before serializing.
 		foreach (SimJsonPlayerData elemData in __data.player)
 		{
-		    elem = SimJsonPlayerDataSerializer.Serialize(elemData);
+		    elem = SimJsonPlayerDataSerializer.SerializeJsonData(elemData);
 		    // Indexing an absent key and calling Add assumes the JSON library creates the array on
 		    // first use; an empty array writes no key at all.
 		    retJson["player"].Add(elem);
 		}
 		foreach (SimJsonPlayerData elemData in __data.scoutPlayer)
 		{
-		    elem = SimJsonPlayerDataSerializer.Serialize(elemData);
+		    elem = SimJsonPlayerDataSerializer.SerializeJsonData(elemData);
 		    retJson["scoutPlayer"].Add(elem);
 		}
         return retJson;
