@@ -111,7 +111,7 @@ public class SimJsonGuildLodgeDataSerializer
 		// Serializing throws if member has been set to null.
 		foreach (SimJsonPlayerData elemData in __data.member)
 		{
-		    elem = SimJsonPlayerDataSerializer.Serialize(elemData);
+		    elem = SimJsonPlayerDataSerializer.SerializeJsonData(elemData);
 		    // An empty member array writes no "member" key, so a round trip gives back an empty
 		    // array.
 		    retJson["member"].Add(elem);
