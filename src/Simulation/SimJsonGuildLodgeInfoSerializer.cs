@@ -92,9 +92,8 @@ public class SimJsonGuildLodgeInfoSerializer
 		retJson["res"] = __data.res;
 		retJson["msg"] = __data.msg;
 		retJson["stat"] = __data.stat;
-		// This stores the lodge's text form rather than its data object, so the nested lodge may
-		// be written as a string.
-		retJson["lodge"] = SimJsonGuildLodgeDataSerializer.Serialize(__data.lodge);
+		// This stores the lodge's data object, so the nested lodge is written as an object.
+		retJson["lodge"] = SimJsonGuildLodgeDataSerializer.SerializeJsonData(__data.lodge);
         return retJson;
     }
 
