@@ -120,7 +120,7 @@ public class SimJsonGuildLogInfoSerializer
         __result["msg"] = (SysJsonData)__data.msg;
         __result["stat"] = (SysJsonData)((long)__data.stat);
         foreach (var __element in __data.log) {
-            __result["log"].Add((SysJsonData)SimJsonGuildLogDataSerializer.Serialize(__element));
+            __result["log"].Add(SimJsonGuildLogDataSerializer.SerializeJsonData(__element));
         }
         __result["lastLogId"] = (SysJsonData)__data.lastLogId;
         __result["interval"] = (SysJsonData)((long)__data.interval);
