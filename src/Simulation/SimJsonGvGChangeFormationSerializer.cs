@@ -72,9 +72,8 @@ namespace Simulation
 			// With an empty formation array no "formation" key is written; the key is created only
 			// by the first Add.
 			foreach ( SimJsonGvGFormationData this_formation in __data.formation ) {
-				// Each element is serialized to text first and then converted back to SysJsonData
-				// before being appended.
-				__json["formation"].Add( (SysJsonData)SimJsonGvGFormationDataSerializer.Serialize( this_formation ) );
+				// Each element is serialized to a nested SysJsonData object before being appended.
+				__json["formation"].Add( SimJsonGvGFormationDataSerializer.SerializeJsonData( this_formation ) );
 			}
 
 			return __json;
