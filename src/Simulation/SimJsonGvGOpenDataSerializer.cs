@@ -144,8 +144,8 @@ namespace Simulation {
 			// The log entries are serialized one by one into the "log" array. A null log would
 			// throw here.
 			foreach( Simulation.SimJsonGvGLogData vv in __data.log ) {
-				// Each entry is added as the text returned by Serialize, not as a nested tree.
-				___root["log"].Add( (DRAROTEC.SysJsonData)Simulation.SimJsonGvGLogDataSerializer.Serialize( vv ) );
+				// Each entry is added as a nested tree.
+				___root["log"].Add( Simulation.SimJsonGvGLogDataSerializer.SerializeJsonData( vv ) );
 			}
 			___root["limit"] = (DRAROTEC.SysJsonData)__data.limit;
 			return ___root;
