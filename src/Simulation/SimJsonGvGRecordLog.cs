@@ -87,8 +87,8 @@ namespace Simulation
             result["res"] = (SysJsonData) __data.res;
             result["msg"] = (SysJsonData) __data.msg;
             result["stat"] = (SysJsonData) __data.stat;
-            // Writes the nested record as a serialized string, not as a nested dictionary.
-            result["record"] = (SysJsonData)SimJsonGvGRecordLogDataSerializer.Serialize(__data.record);
+            // Writes the nested record as a nested dictionary.
+            result["record"] = SimJsonGvGRecordLogDataSerializer.SerializeJsonData(__data.record);
             return result;
         }
 
