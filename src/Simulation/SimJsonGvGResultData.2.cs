@@ -216,7 +216,7 @@ namespace Simulation
 			// Add call is made for that key.
 			foreach (var __item in __data.reward)
 			{
-				result["reward"].Add(SimJsonGvGResultRewardSerializer.Serialize(__item));
+				result["reward"].Add(SimJsonGvGResultRewardSerializer.SerializeJsonData(__item));
 			}
 			result["scenario"] = __data.scenario;
 			result["promote"] = __data.promote;
