@@ -78,7 +78,7 @@ namespace Simulation
 			result["res"] = __data.res;
 			result["msg"] = __data.msg;
 			result["stat"] = __data.stat;
-			result["questResult"] = SimJsonGvGQuestResultDataSerializer.Serialize(__data.questResult);
+			result["questResult"] = SimJsonGvGQuestResultDataSerializer.SerializeJsonData(__data.questResult);
 			return result;
 		}
  }
