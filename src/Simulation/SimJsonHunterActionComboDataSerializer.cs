@@ -94,7 +94,7 @@ _jd_SerializeData["comboId"] = (DRAROTEC.SysJsonData)((long)__data.comboId);
 // Serialization requires combos to be non-null. An empty array writes no "combos" key.
 foreach (var iter in __data.combos)
 {
-_jd_SerializeData["combos"].Add((DRAROTEC.SysJsonData)SimJsonHunterActionComboParamDataSerializer.Serialize(iter));
+_jd_SerializeData["combos"].Add(SimJsonHunterActionComboParamDataSerializer.SerializeJsonData(iter));
 }
 return _jd_SerializeData;
 }
