@@ -125,7 +125,7 @@ _jd_SerializeData["cancelFrame"] = (DRAROTEC.SysJsonData)((long)__data.cancelFra
 // If hitInfos is null this throws. An empty array omits "hitInfos" from the output.
 foreach (var iter in __data.hitInfos)
 {
-_jd_SerializeData["hitInfos"].Add((DRAROTEC.SysJsonData)SimJsonHunterAttackHitInfoSerializer.Serialize(iter));
+_jd_SerializeData["hitInfos"].Add(SimJsonHunterAttackHitInfoSerializer.SerializeJsonData(iter));
 }
 return _jd_SerializeData;
 }
