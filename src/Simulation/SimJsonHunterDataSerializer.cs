@@ -434,29 +434,29 @@ namespace Simulation
 			// Ints are widened to long, so no value is lost on write.
 			jsonData["gender"] = (long)__data.gender;
 			jsonData["face"] = (long)__data.face;
-			// The nested gear value is the string result of Serialize, not a SysJsonData node.
-			jsonData["weapon"] = SimJsonGearDataSerializer.Serialize(__data.weapon);
-			jsonData["helmet"] = SimJsonGearDataSerializer.Serialize(__data.helmet);
-			jsonData["armor"] = SimJsonGearDataSerializer.Serialize(__data.armor);
-			jsonData["gauntlet"] = SimJsonGearDataSerializer.Serialize(__data.gauntlet);
+			// The nested gear value is a SysJsonData node from SerializeJsonData.
+			jsonData["weapon"] = SimJsonGearDataSerializer.SerializeJsonData(__data.weapon);
+			jsonData["helmet"] = SimJsonGearDataSerializer.SerializeJsonData(__data.helmet);
+			jsonData["armor"] = SimJsonGearDataSerializer.SerializeJsonData(__data.armor);
+			jsonData["gauntlet"] = SimJsonGearDataSerializer.SerializeJsonData(__data.gauntlet);
 			// Array keys receive entries only through Add, one per element. Element order is kept,
 			// so a round trip gives the same order.
 			foreach (var element in __data.moncoreWeapon)
 			{
-				// Each element is added as the string produced by Serialize.
-				jsonData["moncoreWeapon"].Add(SimJsonGearDataSerializer.Serialize(element));
+				// Each element is added as the node produced by SerializeJsonData.
+				jsonData["moncoreWeapon"].Add(SimJsonGearDataSerializer.SerializeJsonData(element));
 			}
 			foreach (var element in __data.moncoreHelmet)
 			{
-				jsonData["moncoreHelmet"].Add(SimJsonGearDataSerializer.Serialize(element));
+				jsonData["moncoreHelmet"].Add(SimJsonGearDataSerializer.SerializeJsonData(element));
 			}
 			foreach (var element in __data.moncoreArmor)
 			{
-				jsonData["moncoreArmor"].Add(SimJsonGearDataSerializer.Serialize(element));
+				jsonData["moncoreArmor"].Add(SimJsonGearDataSerializer.SerializeJsonData(element));
 			}
 			foreach (var element in __data.moncoreGauntlet)
 			{
-				jsonData["moncoreGauntlet"].Add(SimJsonGearDataSerializer.Serialize(element));
+				jsonData["moncoreGauntlet"].Add(SimJsonGearDataSerializer.SerializeJsonData(element));
 			}
 			jsonData["totalPower"] = (long)__data.totalPower;
 			jsonData["hp"] = (long)__data.hp;
@@ -517,19 +517,19 @@ namespace Simulation
 			// same order.
 			foreach (var element in __data.actionParams)
 			{
-				jsonData["actionParams"].Add(SimJsonHunterActionParamDataSerializer.Serialize(element));
+				jsonData["actionParams"].Add(SimJsonHunterActionParamDataSerializer.SerializeJsonData(element));
 			}
 			foreach (var element in __data.actionCombos)
 			{
-				jsonData["actionCombos"].Add(SimJsonHunterActionComboDataSerializer.Serialize(element));
+				jsonData["actionCombos"].Add(SimJsonHunterActionComboDataSerializer.SerializeJsonData(element));
 			}
 			foreach (var element in __data.actionOptions)
 			{
-				jsonData["actionOptions"].Add(SimJsonHunterActionOptionDataSerializer.Serialize(element));
+				jsonData["actionOptions"].Add(SimJsonHunterActionOptionDataSerializer.SerializeJsonData(element));
 			}
-			// The option record is written through its own serializer, as a string in the same way
+			// The option record is written through its own serializer, as a node in the same way
 			// as the gear fields.
-			jsonData["option"] = SimJsonHunterOptionDataSerializer.Serialize(__data.option);
+			jsonData["option"] = SimJsonHunterOptionDataSerializer.SerializeJsonData(__data.option);
 			jsonData["npcAiType"] = (long)__data.npcAiType;
 
 			return jsonData;
