@@ -97,7 +97,7 @@ namespace Simulation
 			// that key.
 			foreach ( var _elem in __data.items )
 			{
-				_data["items"].Add( SimJsonItemDataSerializer.Serialize( _elem ) );
+				_data["items"].Add( SimJsonItemDataSerializer.SerializeJsonData( _elem ) );
 			}
 			return _data;
 		}
