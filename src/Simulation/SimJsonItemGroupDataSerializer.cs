@@ -82,7 +82,7 @@ namespace Simulation
 			// empty array.
 			foreach ( var _elem in __data.itemList )
 			{
-				_data["itemList"].Add( SimJsonRewardDataSerializer.Serialize( _elem ) );
+				_data["itemList"].Add( SimJsonRewardDataSerializer.SerializeJsonData( _elem ) );
 			}
 			return _data;
 		}
