@@ -1672,23 +1672,23 @@ public class SimJsonLevelBaseDataSerializer
     // survive a round trip. The empty and null rules of the integer tables apply here too.
     foreach(SimJsonLevelCalcData powerItem in __data.power)
     {
-      dataSysJsonLevelBaseData["power"].Add(SimJsonLevelCalcDataSerializer.Serialize(powerItem));
+      dataSysJsonLevelBaseData["power"].Add(SimJsonLevelCalcDataSerializer.SerializeJsonData(powerItem));
     }
     foreach(SimJsonLevelCalcData criticalItem in __data.critical)
     {
-      dataSysJsonLevelBaseData["critical"].Add(SimJsonLevelCalcDataSerializer.Serialize(criticalItem));
+      dataSysJsonLevelBaseData["critical"].Add(SimJsonLevelCalcDataSerializer.SerializeJsonData(criticalItem));
     }
     foreach(SimJsonLevelCalcData hpItem in __data.hp)
     {
-      dataSysJsonLevelBaseData["hp"].Add(SimJsonLevelCalcDataSerializer.Serialize(hpItem));
+      dataSysJsonLevelBaseData["hp"].Add(SimJsonLevelCalcDataSerializer.SerializeJsonData(hpItem));
     }
     foreach(SimJsonLevelCalcData attackItem in __data.attack)
     {
-      dataSysJsonLevelBaseData["attack"].Add(SimJsonLevelCalcDataSerializer.Serialize(attackItem));
+      dataSysJsonLevelBaseData["attack"].Add(SimJsonLevelCalcDataSerializer.SerializeJsonData(attackItem));
     }
     foreach(SimJsonLevelCalcData defenceItem in __data.defence)
     {
-      dataSysJsonLevelBaseData["defence"].Add(SimJsonLevelCalcDataSerializer.Serialize(defenceItem));
+      dataSysJsonLevelBaseData["defence"].Add(SimJsonLevelCalcDataSerializer.SerializeJsonData(defenceItem));
     }
     { // limitLevelMax1
       // The cap tables are written one key at a time, so an empty table is left out of the output
