@@ -540,11 +540,11 @@ namespace Simulation
             __node["extraParam3"] = (DRAROTEC.SysJsonData)(long)__data.extraParam3;
             __node["extraParam4"] = (DRAROTEC.SysJsonData)(long)__data.extraParam4;
             __node["extraParam5"] = (DRAROTEC.SysJsonData)(long)__data.extraParam5;
-            // Each hit info is serialized to text and then cast to SysJsonData, so the element's
-            // form depends on that string conversion rather than on a nested node.
+            // Each hit info is added as a nested node built by its own serializer, matching the
+            // object form the reader expects.
             foreach (SimJsonMonsterAttackHitInfo var in __data.hitInfos)
             {
-                __node["hitInfos"].Add((DRAROTEC.SysJsonData)SimJsonMonsterAttackHitInfoSerializer.Serialize(var));
+                __node["hitInfos"].Add(SimJsonMonsterAttackHitInfoSerializer.SerializeJsonData(var));
             }
             return __node;
         }
