@@ -76,7 +76,7 @@ namespace Simulation
         }
 
         /// <summary>
-        /// Each element is serialized to text first and then cast to SysJsonData before being
+        /// Each element is serialized to a SysJsonData node before being
         /// appended.
         /// </summary>
         public static DRAROTEC.SysJsonData SerializeJsonData(SimJsonMonsterAffectData __data)
@@ -84,7 +84,7 @@ namespace Simulation
             DRAROTEC.SysJsonData __node = DRAROTEC.SysJsonData.CreateDictionary();
             foreach (SimJsonMonsterAffectParamData var in __data.affects)
             {
-                __node["affects"].Add((DRAROTEC.SysJsonData)SimJsonMonsterAffectParamDataSerializer.Serialize(var));
+                __node["affects"].Add(SimJsonMonsterAffectParamDataSerializer.SerializeJsonData(var));
             }
             return __node;
         }
