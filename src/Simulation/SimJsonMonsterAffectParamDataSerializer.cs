@@ -66,15 +66,14 @@ namespace Simulation
         }
 
         /// <summary>
-        /// The nested parameter is stored as the text returned by its Serialize method, cast to
-        /// SysJsonData.
+        /// The nested parameter is stored as the object returned by its SerializeJsonData method.
         /// </summary>
         public static DRAROTEC.SysJsonData SerializeJsonData(SimJsonMonsterAffectParamData __data)
         {
             DRAROTEC.SysJsonData __node = DRAROTEC.SysJsonData.CreateDictionary();
             __node["guard"] = (DRAROTEC.SysJsonData)(long)__data.guard;
             __node["condFlag"] = (DRAROTEC.SysJsonData)(long)__data.condFlag;
-            __node["parameter"] = (DRAROTEC.SysJsonData)SimJsonAffectParamDataSerializer.Serialize(__data.parameter);
+            __node["parameter"] = SimJsonAffectParamDataSerializer.SerializeJsonData(__data.parameter);
             return __node;
         }
     }
