@@ -151,9 +151,9 @@ namespace Simulation {
 				if(token.type == DRAROTEC.SysJsonToken.Type.ObjectBegin) {
 					continue;
 				}
-				// Unlike the other readers there is no Undefined check here, so a truncated stream
-				// can keep this loop reading.
-				if(token.type == DRAROTEC.SysJsonToken.Type.ObjectEnd) {
+				// As in the other readers, an Undefined token from a truncated stream also ends
+				// this loop.
+				if(token.type == DRAROTEC.SysJsonToken.Type.ObjectEnd || token.type == DRAROTEC.SysJsonToken.Type.Undefined) {
 					break;
 				}
 				// The key token is read first and the value token inside each case, so every case
@@ -194,7 +194,7 @@ namespace Simulation {
 						if(elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin) {
 							continue;
 						}
-						if(elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd) {
+						if(elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd || elementToken.type == DRAROTEC.SysJsonToken.Type.Undefined) {
 							break;
 						}
 						v_list.Add((int)elementToken.GetLong());
