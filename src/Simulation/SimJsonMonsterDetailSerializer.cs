@@ -72,7 +72,7 @@ namespace Simulation
         }
 
         /// <summary>
-        /// monster is stored as the text from its Serialize method, cast to SysJsonData.
+        /// monster is stored as the nested node from its SerializeJsonData method.
         /// </summary>
         public static DRAROTEC.SysJsonData SerializeJsonData(SimJsonMonsterDetail __data)
         {
@@ -80,7 +80,7 @@ namespace Simulation
             __node["res"] = (DRAROTEC.SysJsonData)(long)__data.res;
             __node["msg"] = (DRAROTEC.SysJsonData)(__data.msg);
             __node["stat"] = (DRAROTEC.SysJsonData)(long)__data.stat;
-            __node["monster"] = (DRAROTEC.SysJsonData)SimJsonMonsterpediaDataSerializer.Serialize(__data.monster);
+            __node["monster"] = SimJsonMonsterpediaDataSerializer.SerializeJsonData(__data.monster);
             return __node;
         }
     }
