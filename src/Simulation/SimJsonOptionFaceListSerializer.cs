@@ -118,7 +118,7 @@ namespace Simulation
             __json_data["stat"] = (long)__data.stat;
             // Each face is added under the "faces" key in array order.
             foreach (var element in __data.faces) {
-                __json_data["faces"].Add(SimJsonFaceDataSerializer.Serialize(element));
+                __json_data["faces"].Add(SimJsonFaceDataSerializer.SerializeJsonData(element));
             }
             return __json_data;
         }
