@@ -108,7 +108,7 @@ namespace Simulation
             __json_data["stat"] = (long)__data.stat;
             // Each option is appended under "param_array", keeping its order.
             foreach (var element in __data.param_array) {
-                __json_data["param_array"].Add(SimJsonOptionDataSerializer.Serialize(element));
+                __json_data["param_array"].Add(SimJsonOptionDataSerializer.SerializeJsonData(element));
             }
             return __json_data;
         }
