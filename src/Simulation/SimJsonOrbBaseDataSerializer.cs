@@ -142,10 +142,10 @@ namespace Simulation
             __json_data["parts"] = (long)__data.parts;
             // Levels are appended under "level" in order.
             foreach (var element in __data.level) {
-                __json_data["level"].Add(SimJsonOrbLevelBaseDataSerializer.Serialize(element));
+                __json_data["level"].Add(SimJsonOrbLevelBaseDataSerializer.SerializeJsonData(element));
             }
             // Nested under "evolution" as a sub-object.
-            __json_data["evolution"] = SimJsonOrbEvolutionBaseDataSerializer.Serialize(__data.evolution);
+            __json_data["evolution"] = SimJsonOrbEvolutionBaseDataSerializer.SerializeJsonData(__data.evolution);
             __json_data["type"] = (long)__data.type;
             __json_data["isGacha"] = __data.isGacha;
             __json_data["isExtra"] = __data.isExtra;
