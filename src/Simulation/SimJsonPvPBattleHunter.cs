@@ -104,7 +104,7 @@ namespace Simulation {
 			__serializeedData__["stat"] = (SysJsonData)((long)__data.stat);
 			// A null battleHunterData throws here. An empty one adds no entries.
 			foreach(var __value5184 in __data.battleHunterData) {
-				__serializeedData__["battleHunterData"].Add((SysJsonData)SimJsonPvPBattleHunterDataSerializer.Serialize(__value5184));
+				__serializeedData__["battleHunterData"].Add(SimJsonPvPBattleHunterDataSerializer.SerializeJsonData(__value5184));
 			}
 			__serializeedData__["searchGold"] = (SysJsonData)((long)__data.searchGold);
 			__serializeedData__["questId"] = (SysJsonData)((long)__data.questId);
