@@ -78,7 +78,7 @@ namespace Simulation
 		public static SysJsonData SerializeJsonData( SimJsonPvPFormationData __data )
 		{
 			var __out = SysJsonData.CreateDictionary();
-					__out["breed"] = SimJsonBreedMonsterDataSerializer.Serialize( __data.breed );
+					__out["breed"] = SimJsonBreedMonsterDataSerializer.SerializeJsonData( __data.breed );
 								__out["position"] = (long)__data.position;
 								__out["positionOrder"] = (long)__data.positionOrder;
 								__out["monsterId"] = (long)__data.monsterId;
