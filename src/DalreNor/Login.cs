@@ -292,6 +292,7 @@ namespace DalreNor {
                 // The callbacks may run on a DNS thread and write phase and the address fields
                 // without locking, while Execute reads them on the main thread.
                 IPv6Context.ResolveServerAddr(Context.loginAddr, (servAddr) => {
+                    if (servAddr == null) { phase = Phase.Error; return; }
                     IPv6Context.GetServerAddr(ref loginAddr, servAddr, Context.loginPort);
                     IPv6Context.ResolveLocalAddr(servAddr, Context.loginPort, (localEnd) => {
                         IPv6Context.GetLocalAddr(ref IPv6Context.localAddr, localEnd);
