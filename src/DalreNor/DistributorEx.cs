@@ -173,6 +173,7 @@ namespace DalreNor
 				// The callback writes to the captured rc and sets phase to Start on success or
 				// Error on failure. The next Execute then issues the join.
 				IPv6Context.ResolveServerAddr(host, (IPAddress ipaddr) => {
+					if (ipaddr == null) { phase = Phase.Error; return; }
 					IPv6Context.GetServerAddr(ref dsAddr, ipaddr, 0);
 					dsAddr.aiPort = (this.param.protocol == NativeConstants.SPD_TRANSPORT_TCP) ? tcpPort : udpPort; 
 
