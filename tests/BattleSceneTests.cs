@@ -204,6 +204,14 @@ namespace Game.Tests
 			// The monster standing, my next hit fills the helmet's gauge, and its button fires the burst.
 			int[] bursts = BattleContext.Instance.InvokeGearBurstNum;
 			Run(master, 300, () => me.Status.IsMaxBurstGauge(GearType.Helmet), () => Press(RpgIfButtonType.Attack, 1, frame++ % 4 < 2));
+			// A long press on the button shows the burst's info: its release is no tap, and the burst is not fired.
+			GameObject burst = Listener(RpgIfButtonType.GearBurst, 1);
+			UICamera.Press(burst, true);
+			UICamera.Notify(burst, "OnLongTap", null);
+			UICamera.Press(burst, false);
+			UICamera.Notify(burst, "OnClick", null);
+			Run(master, 30, () => false);
+			Assert.Equal(0, bursts[(int)GearType.Helmet]);
 			Run(master, 90, () => bursts[(int)GearType.Helmet] > 0, () => { if (frame++ % 10 == 0) UICamera.Click(Listener(RpgIfButtonType.GearBurst, 1)); });
 			Assert.Equal(1, bursts[(int)GearType.Helmet]);
 			// The wolf's core gives my monster burst; the same hits filled its gauge, and its button fires it (the gauge spent).
