@@ -65,6 +65,31 @@ namespace Game.Tests
 			}
 		}
 
+		// A file kept under its checksum's name, downloaded again by force (as a bundle that does not open is), lands again.
+		[Fact]
+		public void AForcedDownloadOfAFileKeptUnderItsChecksumLandsAgain()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				byte[] data = Encoding.ASCII.GetBytes("a bundle, packed");
+				server.files["/dl/DownloadTests/bundle.bin"] = deflate(data);
+				server.files[SePath] = deflate(Encoding.ASCII.GetBytes("sound bank"));
+				Host.Scenes.Register();
+				Player.LoadSceneNow("TestSysDownloader");
+				string dir = Path.Combine(Application.persistentDataPath, "DownloadTests", "forced"), hash = SysCheckSum.GetHashString(data);
+				if (Directory.Exists(dir)) Directory.Delete(dir, true);
+				Directory.CreateDirectory(dir);
+				foreach (bool force in new[] { false, true })
+				{
+					SysDownloadRequest request = SysDownloadManager.StartDownload(SysBuildSetting.downloadServer + "/DownloadTests/bundle.bin", Path.Combine(dir, "bundle.bin"), true, hash, hash, force);
+					var clock = System.Diagnostics.Stopwatch.StartNew();
+					while (!request.isDone && clock.Elapsed.TotalSeconds < 10) Player.RunFrame();
+					Assert.True(request.isDone);
+				}
+				Assert.Equal(data, File.ReadAllBytes(SysDownloader.GetHashedFileName(Path.Combine(dir, "bundle.bin"), hash)));
+			}
+		}
+
 		// The options' download-all, from the home's mini menu. The build setting keeps the asset bundles off, so the title
 		// lists no file (SimSeqInitAssetBundle): none is missing, and the download is marked complete for this asset version.
 		[Fact]
