@@ -401,6 +401,25 @@ namespace Game.Tests
 			Player.RunFrame();
 		}
 
+		// A server name that no lookup resolves ends the connection in an error.
+		[Fact]
+		public void AServerNameThatDoesNotResolveEndsInAnError()
+		{
+			string match = Context.matchAddr, login = Context.loginAddr;
+			Context.matchAddr = Context.loginAddr = "multi.invalid";
+			try
+			{
+				using (Client client = new Client())
+				{
+					Assert.True(client.Initialize());
+					var clock = System.Diagnostics.Stopwatch.StartNew();
+					while (client.NowPhase != Client.Phase.Error && clock.Elapsed.TotalSeconds < 10) client.Dispatch();
+					Assert.Equal(Client.Phase.Error, client.NowPhase);
+				}
+			}
+			finally { Context.matchAddr = match; Context.loginAddr = login; }
+		}
+
 		[Fact]
 		public void SendingOnAClosedConnectionFails()
 		{
