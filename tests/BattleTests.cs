@@ -142,6 +142,49 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ComboConsumingBurstSpendsTheChain()
+		{
+			setUp_();
+			// The base data's bursts: the second spends the chain (damage expression 105, a cost of 50 hits).
+			SimParamManager.jsonGameBaseData = new SimJsonGameBaseData { gearBurstBase = new[] {
+				new SimJsonGearBurstBaseData { id = 1, capacity = 1000, damageExp = 11 }, new SimJsonGearBurstBaseData { id = 2, capacity = 1000, damageExp = 105, param1 = 100 } } };
+			// The wave's life, as the stage's start sets it.
+			master_.MonsterCommon.Initialize(4, 10000, 1, false);
+			BattleJudgment j = master_.Judgment;
+			// A chain of 50 is spent to nothing, and a shorter one stops at 0.
+			foreach (int chain in new[] { 50, 30 })
+			{
+				j.ChainComboCount = chain;
+				master_.JudgeGearBurst(hunter_, SimParamManager.jsonGameBaseData.gearBurstBase[1], 1, 100, 1, 0);
+				// The burst's quest task, as the battle's frame steps it.
+				var tasks = (System.Collections.Generic.List<IEnumerator>)typeof(BattleMaster).GetField("questTaskList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(master_);
+				run_(tasks[tasks.Count - 1]);
+				Assert.Equal(0, j.ChainComboCount);
+			}
+		}
+
+		[Fact]
+		public void CannonSequenceReachesAPeerAsSent()
+		{
+			setUp_();
+			// A companion's cannon sequence, written into the frame's chunk as DispatchCommandQueue writes it.
+			var sent = master_.Enqueue<Rpg.Battle.Command.HunterCannonSequence>();
+			sent.IsNpc = true;
+			sent.Atk1 = 1;
+			sent.Atk4 = 4;
+			sent.Atk5 = 3;
+			byte[] chunk = new byte[768];
+			sent.ExportPacketData(chunk, 0);
+			// The peer reads it past the chunk's header, as ReceiveChunkData hands it over.
+			var got = master_.Enqueue<Rpg.Battle.Command.HunterCannonSequence>();
+			var handle = System.Runtime.InteropServices.GCHandle.Alloc(chunk, System.Runtime.InteropServices.GCHandleType.Pinned);
+			System.IntPtr body = handle.AddrOfPinnedObject() + System.Runtime.InteropServices.Marshal.SizeOf(typeof(DalreNor.DistributorDef.PacketHeader));
+			got.OnReceive(master_, System.BitConverter.ToInt32(chunk, 4), ref body);
+			handle.Free();
+			Assert.Equal(new object[] { true, 1, 0, 0, 4, 3 }, new object[] { got.IsNpc, got.Atk1, got.Atk2, got.Atk3, got.Atk4, got.Atk5 });
+		}
+
+		[Fact]
 		public void DispatchHealsALivingHunter()
 		{
 			setUp_();
