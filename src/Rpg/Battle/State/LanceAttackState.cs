@@ -36,7 +36,7 @@ namespace Rpg.Battle.State
 			bool	bJustCounter	= 1 < biAttackIndex.Value1;
 
 			// ダメージ上限算出
-			long	damageCap		= comboInfo.DamageCap;
+			long	damageCap		= ( comboInfo != null ) ? comboInfo.DamageCap : 0L;
 			if ( bJustCounter )
 			{
 				// ジャストカウンター時のみ有効のダメージ上限補正
