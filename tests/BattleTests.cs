@@ -27,7 +27,7 @@ namespace Game.Tests
 			for (int i = 0; i < 100 && task.MoveNext(); i++) Player.RunFrame();
 		}
 
-		void setUp_()
+		void setUp_(int profileId = 111)
 		{
 			// Nothing of an earlier test's scenes runs beside the battle.
 			SimRootRun.clearScenes_();
@@ -62,7 +62,7 @@ namespace Game.Tests
 			var hp = new HunterProfile();
 			hp.hunterData = battleData.battlePlayer[0].hunter;
 			hp.userName = battleData.battlePlayer[0].name;
-			HunterData.Profile profile = HunterData.Instance.GetProfile(111);
+			HunterData.Profile profile = HunterData.Instance.GetProfile(profileId);
 			hp.biAttackData = profile.biAttack;
 			hp.option = profile.option;
 			hp.isResponsible = true;
@@ -182,6 +182,15 @@ namespace Game.Tests
 			got.OnReceive(master_, System.BitConverter.ToInt32(chunk, 4), ref body);
 			handle.Free();
 			Assert.Equal(new object[] { true, 1, 0, 0, 4, 3 }, new object[] { got.IsNpc, got.Atk1, got.Atk2, got.Atk3, got.Atk4, got.Atk5 });
+		}
+
+		[Fact]
+		public void AnAttackIndexWithNoComboSendsTheHunterToIdle()
+		{
+			// A lance hunter (profile 112), whose attack takes the common attack entry; its combo table ends well before 99.
+			setUp_(112);
+			hunter_.ExecAttackAction(master_, new Tuple<int, int>(0, 99));
+			Assert.Equal("OnIdle", hunter_.NowState);
 		}
 
 		[Fact]
