@@ -197,12 +197,11 @@ namespace Simulation
 			}
 			__json_array["defeat"] = (DRAROTEC.SysJsonData)((long)(__data.defeat));
 			__json_array["isNew"] = (DRAROTEC.SysJsonData)(__data.isNew);
-			// The nested object is passed as its serialized string, as the other nested fields
-			// are.
-			__json_array["monster"] = (DRAROTEC.SysJsonData)(SimJsonMonsterpediaDataSerializer.Serialize(__data.monster));
+			// The nested object is passed as its node, as the other nested fields are.
+			__json_array["monster"] = SimJsonMonsterpediaDataSerializer.SerializeJsonData(__data.monster);
 			__json_array["sortieNum"] = (DRAROTEC.SysJsonData)((long)(__data.sortieNum));
 			foreach(var __elm in __data.skill){
-				__json_array["skill"].Add((DRAROTEC.SysJsonData)(SimJsonMonsterSkillDataSerializer.Serialize(__elm)));
+				__json_array["skill"].Add(SimJsonMonsterSkillDataSerializer.SerializeJsonData(__elm));
 			}
 			__json_array["maxSkill"] = (DRAROTEC.SysJsonData)((long)(__data.maxSkill));
 			foreach(var __elm in __data.pvpSally){
