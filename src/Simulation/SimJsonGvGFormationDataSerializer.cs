@@ -54,9 +54,8 @@ namespace Simulation
 		{
 			SysJsonData __json = SysJsonData.CreateDictionary();
 	
-			// Breed is written as serialized text converted back to SysJsonData, not as a direct
-			// object.
-			__json["breed"] = (SysJsonData)SimJsonBreedMonsterDataSerializer.Serialize( __data.breed );
+			// Breed is written as a nested object.
+			__json["breed"] = SimJsonBreedMonsterDataSerializer.SerializeJsonData( __data.breed );
 			__json["userId"] = (SysJsonData)(long)__data.userId;
 			__json["hunter"] = (SysJsonData)__data.hunter;
 			__json["position"] = (SysJsonData)(long)__data.position;
