@@ -132,16 +132,16 @@ namespace Simulation {
 	
 			___root["questId"] = (DRAROTEC.SysJsonData)__data.questId;
 			___root["playerScore"] = (DRAROTEC.SysJsonData)__data.playerScore;
-			// Array elements are added as serialized strings.
+			// Array elements are added as nested objects.
 			foreach( Simulation.SimJsonGvGQuestResultScore vv in __data.normal ) {
-				___root["normal"].Add( (DRAROTEC.SysJsonData)Simulation.SimJsonGvGQuestResultScoreSerializer.Serialize( vv ) );
+				___root["normal"].Add( Simulation.SimJsonGvGQuestResultScoreSerializer.SerializeJsonData( vv ) );
 			}
 			foreach( Simulation.SimJsonGvGQuestResultScore vv in __data.bonus ) {
-				___root["bonus"].Add( (DRAROTEC.SysJsonData)Simulation.SimJsonGvGQuestResultScoreSerializer.Serialize( vv ) );
+				___root["bonus"].Add( Simulation.SimJsonGvGQuestResultScoreSerializer.SerializeJsonData( vv ) );
 			}
 			___root["subtotal"] = (DRAROTEC.SysJsonData)__data.subtotal;
 			foreach( Simulation.SimJsonGvGQuestResultBonus vv in __data.rate ) {
-				___root["rate"].Add( (DRAROTEC.SysJsonData)Simulation.SimJsonGvGQuestResultBonusSerializer.Serialize( vv ) );
+				___root["rate"].Add( Simulation.SimJsonGvGQuestResultBonusSerializer.SerializeJsonData( vv ) );
 			}
 			___root["wave"] = (DRAROTEC.SysJsonData)__data.wave;
 			___root["heat"] = (DRAROTEC.SysJsonData)__data.heat;
