@@ -62,7 +62,7 @@ namespace Simulation
 		{
 			var result = DRAROTEC.SysJsonData.CreateDictionary();
 			result["title"] = __data.title;
-			result["reward"] = SimJsonMultiRewardDataSerializer.Serialize(__data.reward);
+			result["reward"] = SimJsonMultiRewardDataSerializer.SerializeJsonData(__data.reward);
 			return result;
 		}
  }
