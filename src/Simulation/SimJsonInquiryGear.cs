@@ -703,10 +703,10 @@ namespace Simulation
             var json_data = SysJsonData.CreateDictionary();
             json_data["id"] = __data.id;
             json_data["uniqueId"] = __data.uniqueId;
-            // Each orb goes through the orb serializer's Serialize.
+            // Each orb goes through the orb serializer's SerializeJsonData.
             foreach(var val in __data.orb){
                 json_data["orb"].Add(
-                    SimJsonOrbDataSerializer.Serialize(val));
+                    SimJsonOrbDataSerializer.SerializeJsonData(val));
             }
             json_data["level"] = __data.level;
             json_data["exp"] = __data.exp;
