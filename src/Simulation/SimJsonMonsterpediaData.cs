@@ -135,10 +135,10 @@ public class SimJsonMonsterpediaDataSerializer
 		ret["weightText"] = (__data.weightText);
 		// An empty gear or questData array writes nothing under its key.
 		foreach(var v in __data.gear){
-			ret["gear"].Add(SimJsonMonsterpediaGearDataSerializer.Serialize(v));
+			ret["gear"].Add(SimJsonMonsterpediaGearDataSerializer.SerializeJsonData(v));
 		}
 		foreach(var v in __data.questData){
-			ret["questData"].Add(SimJsonQuestDataSerializer.Serialize(v));
+			ret["questData"].Add(SimJsonQuestDataSerializer.SerializeJsonData(v));
 		}
 		ret["flavorText"] = (__data.flavorText);
 		return ret;
