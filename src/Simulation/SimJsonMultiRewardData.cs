@@ -106,7 +106,7 @@ public class SimJsonMultiRewardDataSerializer
 		ret["text"] = (__data.text);
 		// With an empty reward array, nothing is added under "reward".
 		foreach(var v in __data.reward){
-			ret["reward"].Add(SimJsonRewardDataSerializer.Serialize(v));
+			ret["reward"].Add(SimJsonRewardDataSerializer.SerializeJsonData(v));
 		}
 		ret["itemParameter"] = (long)(__data.itemParameter);
 		return ret;
