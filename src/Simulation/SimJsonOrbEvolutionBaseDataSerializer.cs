@@ -85,12 +85,12 @@ namespace Simulation
 			// The recipe key is filled by appending each element to root["recipe"], one at a time.
 			foreach (var value in __data.recipe)
 			{
-				root["recipe"].Add((SysJsonData)SimJsonRecipeDataSerializer.Serialize(value));
+				root["recipe"].Add(SimJsonRecipeDataSerializer.SerializeJsonData(value));
 			}
 			root["orbId"] = __data.orbId;
 			root["gold"] = __data.gold;
 			root["needLevel"] = __data.needLevel;
-			root["shortRecipe"] = (SysJsonData)SimJsonShortRecipeDataSerializer.Serialize(__data.shortRecipe);
+			root["shortRecipe"] = SimJsonShortRecipeDataSerializer.SerializeJsonData(__data.shortRecipe);
 			root["startTime"] = __data.startTime;
 			return root;
 		}
