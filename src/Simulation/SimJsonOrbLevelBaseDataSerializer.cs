@@ -108,7 +108,7 @@ namespace Simulation
 			// One element is appended per recipe; an empty array writes nothing under the key.
 			foreach (var value in __data.recipe)
 			{
-				root["recipe"].Add((SysJsonData)SimJsonRecipeDataSerializer.Serialize(value));
+				root["recipe"].Add(SimJsonRecipeDataSerializer.SerializeJsonData(value));
 			}
 			root["gold"] = __data.gold;
 			root["price"] = __data.price;
@@ -120,7 +120,7 @@ namespace Simulation
 				root["abilityIds"].Add(value);
 			}
 			root["abilityName"] = __data.abilityName;
-			root["shortRecipe"] = (SysJsonData)SimJsonShortRecipeDataSerializer.Serialize(__data.shortRecipe);
+			root["shortRecipe"] = SimJsonShortRecipeDataSerializer.SerializeJsonData(__data.shortRecipe);
 			return root;
 		}
 	}
