@@ -160,16 +160,15 @@ namespace Simulation
             ____json["level"] = (long)__data.level;
             ____json["loginTime"] = __data.loginTime;
             ____json["message"] = __data.message;
-            // The nested record is stored as its formatted string, not as a child dictionary. The
-            // output therefore holds a string here where the reader expects an object.
-            ____json["degreeData"] = SimJsonDegreeDataSerializer.Serialize(__data.degreeData);
+            // The nested record is stored as a child dictionary, the object the reader expects.
+            ____json["degreeData"] = SimJsonDegreeDataSerializer.SerializeJsonData(__data.degreeData);
             ____json["degree"] = __data.degree;
             ____json["rank"] = (long)__data.rank;
             ____json["friend"] = (long)__data.friend;
             ____json["limitTime"] = __data.limitTime;
             ____json["fp"] = __data.fp;
             ____json["favorite"] = __data.favorite;
-            ____json["hunter"] = SimJsonHunterDataSerializer.Serialize(__data.hunter);
+            ____json["hunter"] = SimJsonHunterDataSerializer.SerializeJsonData(__data.hunter);
             ____json["costMax"] = (long)__data.costMax;
             ____json["friendcode"] = __data.friendcode;
             ____json["firstface"] = (long)__data.firstface;
