@@ -138,16 +138,16 @@ namespace Simulation
 						// array writes the key at all depends on SysJsonData's indexer.
 						int childcnt = __data.formation.Length;
 						for (int i = 0; i < childcnt; ++i) {
-							__out["formation"].Add(SimJsonPvPFormationDataSerializer.Serialize( __data.formation[i] ));
+							__out["formation"].Add(SimJsonPvPFormationDataSerializer.SerializeJsonData( __data.formation[i] ));
 						}
 					}
 										{
 						int childcnt = __data.monster.Length;
 						for (int i = 0; i < childcnt; ++i) {
-							__out["monster"].Add(SimJsonPvPQuestMonsterInfoSerializer.Serialize( __data.monster[i] ));
+							__out["monster"].Add(SimJsonPvPQuestMonsterInfoSerializer.SerializeJsonData( __data.monster[i] ));
 						}
 					}
-										__out["rivalQuestData"] = SimJsonPvPRivalQuestDataSerializer.Serialize( __data.rivalQuestData );
+										__out["rivalQuestData"] = SimJsonPvPRivalQuestDataSerializer.SerializeJsonData( __data.rivalQuestData );
 								__out["limit"] = (long)__data.limit;
 												return __out;
 		}
