@@ -185,9 +185,9 @@ public class SimJsonQuestDataSerializer
 		__json["scenario"] = __data.scenario;
 		__json["isLimitedContinue"] = __data.isLimitedContinue;
 		__json["continuableNum"] = (long)__data.continuableNum;
-		__json["QuestQualifyData"] = SimJsonQuestQualifyDataSerializer.Serialize(__data.QuestQualifyData);
+		__json["QuestQualifyData"] = SimJsonQuestQualifyDataSerializer.SerializeJsonData(__data.QuestQualifyData);
 		__json["rewardIcon"] = (long)__data.rewardIcon;
-		__json["rewardData"] = SimJsonMultiRewardDataSerializer.Serialize(__data.rewardData);
+		__json["rewardData"] = SimJsonMultiRewardDataSerializer.SerializeJsonData(__data.rewardData);
 		foreach (long item in __data.lockGear)
 		{
 			__json["lockGear"].Add(item);
