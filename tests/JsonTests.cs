@@ -60,5 +60,28 @@ namespace Game.Tests
 			Assert.Equal(0, data.unlockLevel);
 			SysJsonUtil.InitErrorLog();
 		}
+
+		[Fact]
+		public void GuildLodgeInfoRoundTripsItsMembersWithTheirHunters()
+		{
+			SimJsonGuildLodgeInfo data = SimJsonGuildLodgeInfoSerializer.DeserializeJsonReader(new SysJsonReader(@"{
+				""res"": 0, ""msg"": """", ""stat"": 0,
+				""lodge"": { ""level"": 4, ""memberNum"": 2, ""memberMax"": 20, ""member"": [
+					{ ""userId"": 11, ""name"": ""Aki"", ""degreeData"": { ""id"": 5, ""name"": ""Tamer"" },
+						""hunter"": { ""weapon"": { ""id"": 1110001, ""orb"": [ { ""id"": 301 }, { ""id"": 302 } ] } } },
+					{ ""userId"": 12, ""name"": ""Ben"", ""hunter"": { ""weapon"": { ""id"": 1120001 } } }
+				] }
+			}"));
+
+			string text = SimJsonGuildLodgeInfoSerializer.Serialize(data);
+			SimJsonGuildLodgeInfo again = SimJsonGuildLodgeInfoSerializer.DeserializeJsonReader(new SysJsonReader(text));
+
+			Assert.Equal(text, SimJsonGuildLodgeInfoSerializer.Serialize(again));
+			Assert.Equal("Ben", again.lodge.member[1].name);
+			Assert.Equal("Tamer", again.lodge.member[0].degreeData.name);
+			Assert.Equal(302, again.lodge.member[0].hunter.weapon.orb[1].id);
+			Assert.Equal(1120001, again.lodge.member[1].hunter.weapon.id);
+			SysJsonUtil.InitErrorLog();
+		}
 	}
 }
