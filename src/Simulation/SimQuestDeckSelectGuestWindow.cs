@@ -526,10 +526,10 @@ namespace Simulation
 						equip += hunter.armor.uniqueId.ToString() + ",";
 						equip += hunter.gauntlet.uniqueId.ToString() + ",";
 						equip += hunter.npcAiType.ToString() + ",";
-						// The count written is the largest of the four core arrays, but the loop
-						// runs over the weapon array's length.
+						// The count written is the largest of the four core arrays, and the loop
+						// runs over that count.
 						equip += SimParamManager.Max( hunter.moncoreWeapon.Length, hunter.moncoreHelmet.Length, hunter.moncoreArmor.Length, hunter.moncoreGauntlet.Length ).ToString() + ",";
-						for ( int j=0; j < hunter.moncoreWeapon.Length; ++j )
+						for ( int j=0; j < SimParamManager.Max( hunter.moncoreWeapon.Length, hunter.moncoreHelmet.Length, hunter.moncoreArmor.Length, hunter.moncoreGauntlet.Length ); ++j )
 						{
 							equip += hunter.moncoreWeapon.Length	> j ? hunter.moncoreWeapon[ j ].uniqueId.ToString() + "," : "0,";
 							equip += hunter.moncoreHelmet.Length	> j ? hunter.moncoreHelmet[ j ].uniqueId.ToString() + "," : "0,";
