@@ -674,12 +674,13 @@ namespace Simulation
 			SimJsonAbilityMoncoreBaseData[] moncoreData = SimBaseDataUtil.GetMoncoreBaseData(
 				SimBaseDataUtil.GetBaseData (gearData).monsterId, (int)MoncoreType.MoncorePotential );
 			foreach (SimJsonAbilityMoncoreBaseData moncore in moncoreData) {
-				SimJsonGearPotentialBaseData moncorePotential = SimBaseDataUtil.GetGearPotentialBaseData (moncore.effect_id);
+				SimJsonGearPotentialBaseData baseData = SimBaseDataUtil.GetGearPotentialBaseData (moncore.effect_id);
 				int val = ( int )SimMoncoreUtil.CalcEffectValue(moncore.level_max, moncore.effect1_min,
 					moncore.effect1_max, moncore.level_max, moncore.level_curve );
 
-				// 詳細の引数を計算値で置き換える
-				moncorePotential.detail = moncorePotential.detail.Replace("[arg "+moncore.effectNo+"]",val.ToString());
+				// 詳細の引数を計算値で置き換える (the shared base data keeps its placeholder)
+				SimJsonGearPotentialBaseData moncorePotential = new SimJsonGearPotentialBaseData { id = baseData.id, name = baseData.name, affectId = baseData.affectId, affectValue = baseData.affectValue, iconId = baseData.iconId };
+				moncorePotential.detail = baseData.detail.Replace("[arg "+moncore.effectNo+"]",val.ToString());
 				_moncorePotentialList.Add (moncorePotential);
 			}
 		}
