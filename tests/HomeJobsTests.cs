@@ -216,6 +216,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AFailedMissionListIsAskedForAgainAfterItsDialogAndTheRetryIsListed()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				int asked = 0;
+				string missions = "'normalMission':{'mission':[{'missionId':41,'title':'Hunt three','progress':1,'progressBase':3},{'missionId':42,'title':'Strengthen a gear','progress':0,'progressBase':1}]}";
+				Reply(server, "mission/Mission.do", _ => System.Threading.Interlocked.Increment(ref asked) == 1 ? "'res':1,'msg':'Busy'" : missions);
+				StartHome(server, 1000);
+				Tap(() => Object.FindObjectOfType<SimUILeadButtons>().buttonDailyMission, () => Object.FindObjectOfType<SimUIMessageDialog>() != null);
+				Tap(() => Object.FindObjectOfType<SimUIDialogButton>()?.button, () => Object.FindObjectsOfType<SimUICellDailyMission>().Length == 2);
+				Assert.Equal(2, asked);
+			}
+		}
+
+		[Fact]
 		public void AlchemyTradesTheCountChosenForTheMaterialsPickedAndShowsWhatItGave()
 		{
 			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
@@ -612,6 +627,32 @@ namespace Game.Tests
 				Tap(() => Object.FindObjectOfType<SimUIEquipGearChangeWindow>()?.buttonOk, () => Object.FindObjectOfType<SimUIIconGalleryGear>() == null && Host.Program.Screen().Contains("_labelName: Hood"));
 				Assert.Equal("equip=1,0,11,15,13,14,0,1,0,0,0,0,0,21,22,23,24,0,1,0,0,0,0,0,31,32,33,34,0,1,0,0,0,0, deckNo=1", sent);
 				Assert.DoesNotContain("_labelName: Cap", Host.Program.Screen());
+			}
+		}
+
+		[Fact]
+		public void LeavingAHunterForHomeSendsARowForEachMoncoreSlotOfItsLongestGear()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				// Each deck's three hunters as above; the first one's sword holds one moncore, its cap two.
+				string worn = "{'weapon':{'id':1010005001,'uniqueId':N1},'helmet':{'id':1020005001,'uniqueId':N2},'armor':{'id':1030005001,'uniqueId':N3},'gauntlet':{'id':1040005001,'uniqueId':N4}}";
+				Func<string, string> hunters = ns => "'hunterData':[" + string.Join(",", ns.Select(n => worn.Replace("N", n.ToString()))) + "]";
+				string cores = ",'moncoreWeapon':[{'id':1010005001,'uniqueId':51}],'moncoreHelmet':[{'id':1020005001,'uniqueId':52},{'id':1020005002,'uniqueId':53}]}";
+				string decks = "'deckData':[{'deckId':1," + hunters("123").Replace("'uniqueId':14}}", "'uniqueId':14}" + cores) + "},{'deckId':2," + hunters("456") + "}]";
+				Reply(server, "equip/GetEquipData.do", "'gear':[{'id':1010005001,'uniqueId':11},{'id':1020005001,'uniqueId':12},{'id':1030005001,'uniqueId':13},{'id':1040005001,'uniqueId':14}]");
+				var sent = new System.Collections.Generic.List<string>();
+				Reply(server, "equip/ChangeEquip.do", f => { lock (sent) sent.Add(f["equip"]); return decks; });
+				StartHome(server, 1000);
+				Reply(server, "GetDeckData.do", "'mainDeckNo':1," + decks);
+
+				// Equip, its deck screen, the first hunter, then Home: each deck sent holds that hunter's two moncore rows.
+				Tap(() => Object.FindObjectOfType<SimUIMenuButtons>().buttonEquip, () => Object.FindObjectsOfType<SimUICellText>().Length == 8);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().First(c => c.button.buttonNo == (int)SimEquipCellType.Gear_Equip).button, () => Object.FindObjectOfType<SimUIEquipGearEdit>() != null);
+				Tap(() => Object.FindObjectOfType<SimUIEquipGearEdit>().buttonEquipEdits[0], () => Object.FindObjectOfType<SimUIDetailEquipPlates>() != null);
+				int before = sent.Count;
+				Tap(() => Object.FindObjectOfType<SimUIMenuButtons>().buttonHome, () => Object.FindObjectOfType<SimUIMainHomeQuest>() != null && sent.Count > before);
+				Assert.All(sent, equip => Assert.StartsWith("1,0,11,12,13,14,0,2,51,52,0,0,0,53,0,0,0,21,", equip));
 			}
 		}
 	}
