@@ -239,6 +239,7 @@ namespace Simulation {
         //------------------
         // 破棄前処理
         protected override void OnDestroy() {
+            SimParamManager.onBadgeData -= OnBadgeData;
             release_();
             base.OnDestroy();
         }
