@@ -117,12 +117,12 @@ namespace Simulation
 
 			if( guildMake_ != null )
 			{
-				UnityEngine.Object.Destroy(guildMake_);
+				UnityEngine.Object.Destroy(guildMake_.gameObject);
 				guildMake_ = null;
 			}
 			if( setupDialog_ != null )
 			{
-				UnityEngine.Object.Destroy(setupDialog_);
+				UnityEngine.Object.Destroy(setupDialog_.gameObject);
 				setupDialog_ = null;
 			}
 
