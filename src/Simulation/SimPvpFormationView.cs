@@ -153,9 +153,7 @@ namespace Simulation
 			// goScrollView_ here, since they are instantiated on the panel.
 			cells_ = null;
 			if( roles_ != null ) {
-				// This destroys only the roles component, not its GameObject, unlike buttonBonus_
-				// below.
-				Destroy( roles_ );
+				Destroy( roles_.gameObject );
 				roles_ = null;
 			}
 
