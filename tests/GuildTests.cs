@@ -129,6 +129,23 @@ namespace Game.Tests
 			}
 		}
 	
+		[Fact]
+		public void GuildLodgeRefusedOnceAsksAgainForTheSameGuild()
+		{
+			var lodges = new List<string>();
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				server.replies["/socialsv/game/guild/GuildLodgeInfo.do"] = f => { lock (lodges) { lodges.Add(f.TryGetValue("id", out string id) ? id : "none"); return lodges.Count == 1 ? """{"res":1,"msg":"Busy","stat":0}""" : """{"res":0,"msg":"","stat":0,"lodge":{"level":1,"memberNum":2,"memberMax":20,"member":[{"userId":7,"name":"Rin","level":2,"guildPosition":1,"hunter":{"weapon":{"id":1110001}}},{"userId":41,"name":"Eve","level":6,"guildPosition":3,"hunter":{"weapon":{"id":1120001}}}]}}"""; } };
+				start_(server, 0, () => true);
+
+				// The refusal is shown; the lodge asked again is of the same guild.
+				tap_(shown_<SimUIGuildHomeRoot01>().buttonMenber);
+				dialogButton_(1);
+				until_(() => listed_().Length == 2);
+				Assert.Equal(new[] { "5", "5" }, lodges);
+			}
+		}
+
 		// The guild's hall (the player leads Wolves), its cell of that type.
 		static void hall_(SimGuildHallCellType type)
 		{
