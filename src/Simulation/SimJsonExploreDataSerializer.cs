@@ -156,7 +156,7 @@ namespace Simulation {
 			// monsters must not be null here, because foreach over a null array throws.
 			foreach(SimJsonExploreMonsterData __value in __data.monsters)
 			{
-				result["monsters"].Add(SimJsonExploreMonsterDataSerializer.Serialize(__value));
+				result["monsters"].Add(SimJsonExploreMonsterDataSerializer.SerializeJsonData(__value));
 			}
 			result["isExploring"] = __data.isExploring;
 			result["returnTime"] = __data.returnTime;
