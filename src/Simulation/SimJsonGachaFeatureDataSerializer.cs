@@ -129,11 +129,11 @@ namespace Simulation {
 			__ret["rarity"] = (long)__data.rarity;
 			__ret["name"] = __data.name;
 			foreach(var __cur in __data.gearSet) {
-				__ret["gearSet"].Add((SimJsonGachaFeatureSetDataSerializer.Serialize(__cur)));
+				__ret["gearSet"].Add((SimJsonGachaFeatureSetDataSerializer.SerializeJsonData(__cur)));
 			}
 			
 			foreach(var __cur in __data.gear) {
-				__ret["gear"].Add((SimJsonGearDataSerializer.Serialize(__cur)));
+				__ret["gear"].Add((SimJsonGearDataSerializer.SerializeJsonData(__cur)));
 			}
 			
 			__ret["id"] = (long)__data.id;
