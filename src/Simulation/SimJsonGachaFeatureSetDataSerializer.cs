@@ -111,16 +111,16 @@ namespace Simulation {
 		}
 		
 		/// <summary>
-		/// All four slots are written as serialized JSON text whether they are filled or still
+		/// All four slots are written as nested JSON objects whether they are filled or still
 		/// default.
 		/// </summary>
 		public static SysJsonData SerializeJsonData(SimJsonGachaFeatureSetData __data) {
 			var __ret = SysJsonData.CreateDictionary();
 			
-			__ret["weapon"] = (SimJsonGearDataSerializer.Serialize(__data.weapon));
-			__ret["head"] = (SimJsonGearDataSerializer.Serialize(__data.head));
-			__ret["armor"] = (SimJsonGearDataSerializer.Serialize(__data.armor));
-			__ret["gauntlet"] = (SimJsonGearDataSerializer.Serialize(__data.gauntlet));
+			__ret["weapon"] = (SimJsonGearDataSerializer.SerializeJsonData(__data.weapon));
+			__ret["head"] = (SimJsonGearDataSerializer.SerializeJsonData(__data.head));
+			__ret["armor"] = (SimJsonGearDataSerializer.SerializeJsonData(__data.armor));
+			__ret["gauntlet"] = (SimJsonGearDataSerializer.SerializeJsonData(__data.gauntlet));
 			// All stats are written even when zero, so every key is present in the output.
 			__ret["hp"] = (long)__data.hp;
 			__ret["power"] = (long)__data.power;
