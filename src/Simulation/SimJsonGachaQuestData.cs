@@ -135,7 +135,7 @@ namespace Simulation
 			}
 			foreach(var value in __data.questData)
 			{
-				jdata["questData"].Add(SimJsonQuestSimpleDataSerializer.Serialize(value));
+				jdata["questData"].Add(SimJsonQuestSimpleDataSerializer.SerializeJsonData(value));
 			}
 			jdata["tab"] = (long)__data.tab;
 			return jdata;
