@@ -149,8 +149,8 @@ public class SimJsonGuildDataSerializer
 
 		__data_json[ "memberMax" ] = (DRAROTEC.SysJsonData) __data.memberMax;
 
-		// The leader is rendered to a string by its serializer and then cast back to SysJsonData.
-		__data_json[ "leader" ] = (DRAROTEC.SysJsonData) SimJsonPlayerDataSerializer.Serialize(__data.leader);
+		// The leader is built as a SysJsonData node by its serializer.
+		__data_json[ "leader" ] = (DRAROTEC.SysJsonData) SimJsonPlayerDataSerializer.SerializeJsonData(__data.leader);
 
 		__data_json[ "activity" ] = (DRAROTEC.SysJsonData) __data.activity;
 
