@@ -135,7 +135,7 @@ namespace Simulation
 			__json["bodyGearId"] = __data.bodyGearId;
 			__json["armGearId"] = __data.armGearId;
 			__json["face"] = __data.face;
-			__json["degreeData"] = SimJsonDegreeDataSerializer.Serialize(__data.degreeData);
+			__json["degreeData"] = SimJsonDegreeDataSerializer.SerializeJsonData(__data.degreeData);
 			__json["friend"] = __data.friend;
 			__json["favorite"] = __data.favorite;
 			return __json;
