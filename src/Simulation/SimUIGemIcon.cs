@@ -111,6 +111,7 @@ namespace Simulation
 		public void Setup(int gemId)
 		{
 			gemBaseData_ = SimBaseDataUtil.GetGemBaseData(gemId);
+			if (gemBaseData_ == null) return;
 
 			// The frame sprite name takes the rarity appended after "0", so rarity 3 gives
 			// "spr_icon_gem_frame_03".
