@@ -189,6 +189,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AGemPresentWhoseGemTheBaseDataLacksStillOpensADialogThatCloses()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				Reply(server, "present/PresentList.do", "'list':[{'id':41,'text':'Gift','data':{'type':9,'id':2010000009,'val':1}},{'id':42,'text':'Gift','data':{'type':1,'id':10000001,'val':2}}],'itemNum':2,'page':1,'pageMax':1");
+				Reply(server, "present/PresentRecv.do", "'list':[{'id':42,'text':'Gift','data':{'type':1,'id':10000001,'val':2}}],'itemNum':1,'page':1,'pageMax':1");
+				StartHome(server, 1000);
+				Tap(() => Object.FindObjectOfType<SimUITopButtons>().buttonPresent, () => Object.FindObjectOfType<SimUIPresentGetAll>() != null);
+
+				// The gem is not in the base data: the dialog still finishes opening and its OK closes it.
+				Tap(() => Object.FindObjectsOfType<SimPresentCellBar>().FirstOrDefault(c => c.presentID == 41)?.button, () => Object.FindObjectOfType<SimUIItemGetWindow>() != null);
+				Tap(() => Object.FindObjectOfType<SimUIItemGetWindow>().OkButtonSingle, () => Object.FindObjectOfType<SimUIItemGetWindow>() == null);
+				Assert.Equal("1", Object.FindObjectOfType<SimUIPresentGetAll>().labelItemNum.text);
+			}
+		}
+
+		[Fact]
 		public void MissionsListTheirRepliesAndAClearedOneGivesItsReward()
 		{
 			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
