@@ -119,8 +119,8 @@ namespace Simulation {
 			DRAROTEC.SysJsonData jsonData = DRAROTEC.SysJsonData.CreateDictionary();
 
 			jsonData["title"] = __data.title;
-			// Stored as string text from Serialize, while reading expects a Dictionary.
-			jsonData["reward"] = SimJsonMultiRewardDataSerializer.Serialize(__data.reward);
+			// Stored as a Dictionary, matching what reading expects.
+			jsonData["reward"] = SimJsonMultiRewardDataSerializer.SerializeJsonData(__data.reward);
 
 			return jsonData;
 		}
