@@ -82,8 +82,8 @@ namespace Simulation {
 			jsonData["questId"] = __data.questId;
 			jsonData["eventMessage"] = __data.eventMessage;
 			jsonData["numClear"] = __data.numClear;
-			// Written as string text, while DeserializeJsonData expects a Dictionary for this key.
-			jsonData["QuestQualifyData"] = SimJsonQuestQualifyDataSerializer.Serialize(__data.QuestQualifyData);
+			// Written as a Dictionary, as DeserializeJsonData expects for this key.
+			jsonData["QuestQualifyData"] = SimJsonQuestQualifyDataSerializer.SerializeJsonData(__data.QuestQualifyData);
 
 			return jsonData;
 		}
