@@ -217,31 +217,31 @@ public static DRAROTEC.SysJsonData SerializeJsonData(SimJsonRankingList2 __data)
 	__json["status"] = (long)__data.status;
 // o rankingReward
 	foreach(var __obj in __data.rankingReward) {
-		__json["rankingReward"].Add((DRAROTEC.SysJsonData)SimJsonGvGRewardDataSerializer.Serialize(__obj));
+		__json["rankingReward"].Add((DRAROTEC.SysJsonData)SimJsonGvGRewardDataSerializer.SerializeJsonData(__obj));
 	}
 // o timeRankingReward
 	foreach(var __obj in __data.timeRankingReward) {
-		__json["timeRankingReward"].Add((DRAROTEC.SysJsonData)SimJsonGvGRewardDataSerializer.Serialize(__obj));
+		__json["timeRankingReward"].Add((DRAROTEC.SysJsonData)SimJsonGvGRewardDataSerializer.SerializeJsonData(__obj));
 	}
 // o guildRankingReward
 	foreach(var __obj in __data.guildRankingReward) {
-		__json["guildRankingReward"].Add((DRAROTEC.SysJsonData)SimJsonGvGRewardDataSerializer.Serialize(__obj));
+		__json["guildRankingReward"].Add((DRAROTEC.SysJsonData)SimJsonGvGRewardDataSerializer.SerializeJsonData(__obj));
 	}
 // o ranking
 	foreach(var __obj in __data.ranking) {
-		__json["ranking"].Add((DRAROTEC.SysJsonData)SimJsonContestRankingDataSerializer.Serialize(__obj));
+		__json["ranking"].Add((DRAROTEC.SysJsonData)SimJsonContestRankingDataSerializer.SerializeJsonData(__obj));
 	}
 // o first
-	__json["first"] = (DRAROTEC.SysJsonData)SimJsonPlayerDataSerializer.Serialize(__data.first);
+	__json["first"] = (DRAROTEC.SysJsonData)SimJsonPlayerDataSerializer.SerializeJsonData(__data.first);
 	__json["firstScore"] = (long)__data.firstScore;
 	__json["playerScore"] = (long)__data.playerScore;
 	__json["playerRanking"] = (long)__data.playerRanking;
 // o guildRanking
 	foreach(var __obj in __data.guildRanking) {
-		__json["guildRanking"].Add((DRAROTEC.SysJsonData)SimJsonContestGuildRankingDataSerializer.Serialize(__obj));
+		__json["guildRanking"].Add((DRAROTEC.SysJsonData)SimJsonContestGuildRankingDataSerializer.SerializeJsonData(__obj));
 	}
 // o firstGuildLeader
-	__json["firstGuildLeader"] = (DRAROTEC.SysJsonData)SimJsonPlayerDataSerializer.Serialize(__data.firstGuildLeader);
+	__json["firstGuildLeader"] = (DRAROTEC.SysJsonData)SimJsonPlayerDataSerializer.SerializeJsonData(__data.firstGuildLeader);
 	__json["firstGuildScore"] = (long)__data.firstGuildScore;
 	__json["playerGuildScore"] = (long)__data.playerGuildScore;
 	__json["playerGuildRanking"] = (long)__data.playerGuildRanking;
