@@ -92,8 +92,8 @@ namespace Simulation
 		}
 		
 		/// <summary>
-		/// Nested objects are written through their own Serialize, which returns a string, not a
-		/// nested dictionary.
+		/// Nested objects are written through their own SerializeJsonData, which returns a nested
+		/// dictionary.
 		/// </summary>
 		public static SysJsonData SerializeJsonData(SimJsonResultEventQuestRankingSolo __data)
 		{
@@ -101,8 +101,8 @@ namespace Simulation
 			__output["res"] = (long)(__data.res);
 			__output["msg"] = (__data.msg);
 			__output["stat"] = (long)(__data.stat);
-			__output["questResult"] = SimJsonQuestResultDataSerializer.Serialize(__data.questResult);
-			__output["questResultRanking"] = SimJsonEventQuestRankingResultDataSerializer.Serialize(__data.questResultRanking);
+			__output["questResult"] = SimJsonQuestResultDataSerializer.SerializeJsonData(__data.questResult);
+			__output["questResultRanking"] = SimJsonEventQuestRankingResultDataSerializer.SerializeJsonData(__data.questResultRanking);
 			__output["nextTutorialId"] = (long)(__data.nextTutorialId);
 			return __output;
 		}
