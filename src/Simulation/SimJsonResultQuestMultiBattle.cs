@@ -76,7 +76,7 @@ namespace Simulation
 		}
 		
 		/// <summary>
-		/// The nested result is written as a string from its own Serialize.
+		/// The nested result is written as a nested object from its own SerializeJsonData.
 		/// </summary>
 		public static SysJsonData SerializeJsonData(SimJsonResultQuestMultiBattle __data)
 		{
@@ -84,7 +84,7 @@ namespace Simulation
 			__output["res"] = (long)(__data.res);
 			__output["msg"] = (__data.msg);
 			__output["stat"] = (long)(__data.stat);
-			__output["questResult"] = SimJsonQuestResultDataSerializer.Serialize(__data.questResult);
+			__output["questResult"] = SimJsonQuestResultDataSerializer.SerializeJsonData(__data.questResult);
 			return __output;
 		}
 	}
