@@ -84,7 +84,7 @@ namespace Simulation
 		}
 		
 		/// <summary>
-		/// Same keys the reader accepts, with the nested result written as a string.
+		/// Same keys the reader accepts, with the nested result written as an object.
 		/// </summary>
 		public static SysJsonData SerializeJsonData(SimJsonResultQuestSoloBattle __data)
 		{
@@ -92,7 +92,7 @@ namespace Simulation
 			__output["res"] = (long)(__data.res);
 			__output["msg"] = (__data.msg);
 			__output["stat"] = (long)(__data.stat);
-			__output["questResult"] = SimJsonQuestResultDataSerializer.Serialize(__data.questResult);
+			__output["questResult"] = SimJsonQuestResultDataSerializer.SerializeJsonData(__data.questResult);
 			__output["nextTutorialId"] = (long)(__data.nextTutorialId);
 			return __output;
 		}
