@@ -226,8 +226,8 @@ namespace Simulation
 			// nothing, so that key may never be created.
 			foreach (var _value_ in __data.attackData)
 			{
-				// Each element is added as its serialized string, not as a nested data object.
-				__json_data["attackData"].Add(SimJsonRodAttackDataSerializer.Serialize(_value_));
+				// Each element is added as a nested data object.
+				__json_data["attackData"].Add(SimJsonRodAttackDataSerializer.SerializeJsonData(_value_));
 			}
 			
 			foreach (var _value_ in __data.stat)
