@@ -95,6 +95,7 @@ namespace Simulation
 					case "item_list":
 					{
 						var _array_ = new List<SimJsonShopItem>();
+						bool _arrayStarted_ = false;
 						
 						for (; ; )
 						{
@@ -102,6 +103,7 @@ namespace Simulation
 							
 							if (arrayToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 							{
+								_arrayStarted_ = true;
 								continue;
 							}
 							
@@ -111,6 +113,11 @@ namespace Simulation
 							}
 							
 							if (arrayToken.type == DRAROTEC.SysJsonToken.Type.None)
+							{
+								break;
+							}
+							
+							if (!_arrayStarted_)
 							{
 								break;
 							}
