@@ -117,15 +117,15 @@ namespace Simulation
             // the empty default.
             foreach (var e in __data.loginBonus)
             {
-                jsonData_["loginBonus"].Add(SimJsonRewardDataSerializer.Serialize(e));
+                jsonData_["loginBonus"].Add(SimJsonRewardDataSerializer.SerializeJsonData(e));
             }
             foreach (var e in __data.normalReward)
             {
-                jsonData_["normalReward"].Add(SimJsonRewardDataSerializer.Serialize(e));
+                jsonData_["normalReward"].Add(SimJsonRewardDataSerializer.SerializeJsonData(e));
             }
             foreach (var e in __data.sequenceReward)
             {
-                jsonData_["sequenceReward"].Add(SimJsonRewardDataSerializer.Serialize(e));
+                jsonData_["sequenceReward"].Add(SimJsonRewardDataSerializer.SerializeJsonData(e));
             }
             jsonData_["loginBonusMessage"] = __data.loginBonusMessage; //str
 
