@@ -75,9 +75,8 @@ namespace Simulation
 			__retval["numTry"] = (long)__data.numTry;
 			__retval["open"] = (long)__data.open;
 			foreach(var __e in __data.questData) {
-				// Each element is added as a serialized string, not as a nested dictionary like
-				// the other fields.
-				__retval["questData"].Add(SimJsonQuestSimpleDataSerializer.Serialize(__e));
+				// Each element is added as a nested dictionary.
+				__retval["questData"].Add(SimJsonQuestSimpleDataSerializer.SerializeJsonData(__e));
 			}
 			return __retval;
 		}
