@@ -60,16 +60,16 @@ public class SimJsonTradeDataSerializer {
 		dictionary["text"] = (__data.text);
 		dictionary["name"] = (__data.name);
 		dictionary["rarity"] = ((long)__data.rarity);
-		// Nested objects are stored as the string from the nested Serialize call, not as a nested
-		// dictionary, so the output holds them as quoted JSON text.
-		dictionary["weapon"] = SimJsonTradeDataGearSerializer.Serialize(__data.weapon);
-		dictionary["helmet"] = SimJsonTradeDataGearSerializer.Serialize(__data.helmet);
-		dictionary["armor"] = SimJsonTradeDataGearSerializer.Serialize(__data.armor);
-		dictionary["gauntlet"] = SimJsonTradeDataGearSerializer.Serialize(__data.gauntlet);
+		// Nested objects are stored as the data from the nested SerializeJsonData call, so the
+		// output holds them as nested JSON objects.
+		dictionary["weapon"] = SimJsonTradeDataGearSerializer.SerializeJsonData(__data.weapon);
+		dictionary["helmet"] = SimJsonTradeDataGearSerializer.SerializeJsonData(__data.helmet);
+		dictionary["armor"] = SimJsonTradeDataGearSerializer.SerializeJsonData(__data.armor);
+		dictionary["gauntlet"] = SimJsonTradeDataGearSerializer.SerializeJsonData(__data.gauntlet);
 		dictionary["hp"] = ((long)__data.hp);
 		dictionary["power"] = ((long)__data.power);
 		dictionary["totalPower"] = ((long)__data.totalPower);
-		dictionary["gear"] = SimJsonGearDataSerializer.Serialize(__data.gear);
+		dictionary["gear"] = SimJsonGearDataSerializer.SerializeJsonData(__data.gear);
 		dictionary["detail"] = (__data.detail);
 		dictionary["itemId"] = ((long)__data.itemId);
 		dictionary["num"] = ((long)__data.num);
