@@ -30,13 +30,13 @@ public class SimJsonTradeDataGearSerializer {
 	public static DRAROTEC.SysJsonData SerializeJsonData(SimJsonTradeDataGear __data)
 	{	
 		
-		// Same conventions as SimJsonTradeData: ints written as long, nested gear written as its
-		// serialized string.
+		// Same conventions as SimJsonTradeData: ints written as long, nested gear written as a
+		// JSON object.
 		var dictionary = DRAROTEC.SysJsonData.CreateDictionary();
 		dictionary["tradeId"] = ((long)__data.tradeId);
 		dictionary["medal"] = ((long)__data.medal);
 		dictionary["cell"] = ((long)__data.cell);
-		dictionary["gear"] = SimJsonGearDataSerializer.Serialize(__data.gear);
+		dictionary["gear"] = SimJsonGearDataSerializer.SerializeJsonData(__data.gear);
 
 		return dictionary;
 	}
