@@ -307,8 +307,8 @@ namespace Simulation {
 			// Elements are appended to the newDegrees entry one by one. An empty array writes
 			// nothing under that key.
 			foreach( var value in __data.newDegrees ) {
-				// Each element is added as the string from Serialize, not as a nested SysJsonData.
-				retJson["newDegrees"].Add(SimJsonDegreeDataSerializer.Serialize( value ));
+				// Each element is added as a nested SysJsonData.
+				retJson["newDegrees"].Add(SimJsonDegreeDataSerializer.SerializeJsonData( value ));
 			}
 			retJson["ticket"] = (long)__data.ticket;
 			retJson["competition"] = (long)__data.competition;
@@ -324,10 +324,10 @@ namespace Simulation {
 			retJson["potPower"] = (long)__data.potPower;
 			retJson["orbToreru"] = (long)__data.orbToreru;
 			foreach( var value in __data.monsterpediaReward ) {
-				retJson["monsterpediaReward"].Add(SimJsonMonsterpediaRewardDataSerializer.Serialize( value ));
+				retJson["monsterpediaReward"].Add(SimJsonMonsterpediaRewardDataSerializer.SerializeJsonData( value ));
 			}
-			// Serialize returns text, so activeSupportItem is stored as a string value.
-			retJson["activeSupportItem"] = SimJsonActiveSupportItemDataSerializer.Serialize( __data.activeSupportItem );
+			// activeSupportItem is stored as a nested SysJsonData object.
+			retJson["activeSupportItem"] = SimJsonActiveSupportItemDataSerializer.SerializeJsonData( __data.activeSupportItem );
 			return retJson;
 		}
 	}
