@@ -83,7 +83,7 @@ namespace Simulation
                     phase = P_NORMAL_START;
                     // An itemId of 0 means no prize today, so the flow only waits for a closing
                     // touch.
-                    if (eventReward_.itemId == 0)
+                    if (eventReward_ == null || eventReward_.itemId == 0)
                         goto case P_END;
                     goto case P_STAMP_START;
 
