@@ -71,9 +71,9 @@ namespace Simulation
                     continueReward_ = continuation_.reward;
                     if (view_.SpCell != null)
                         view_.SpCell.strDate = (totalDays_ + continuation_.days).ToString() + DRAROTEC.SysTextData.GetText("login_date");
-                    // everydayReward_ must have been set by the loop above, or this line has no
-                    // object to read.
-                    everydayRewardGet_ = everydayReward_.itemId != 0;
+                    // everydayReward_ stays null when the loop above finds no entry with receive
+                    // status; then there is no prize today.
+                    everydayRewardGet_ = everydayReward_ != null && everydayReward_.itemId != 0;
                     // The consecutive prize is given only when reached today and real.
                     continueRewardGet_ = (continuation_.days == 0 && continueReward_.itemId != 0);
 
