@@ -326,6 +326,11 @@ public class SimMoncoreSelectViewFast : SimPanelView
 			GameObject.Destroy(selectMaterial_.gameObject);
 			selectMaterial_ = null;
 		}
+		if(deliveryParam_ != null)
+		{
+			GameObject.Destroy(deliveryParam_.gameObject);
+			deliveryParam_ = null;
+		}
 		if(orbMaterial_ != null)
 		{
 			GameObject.Destroy(orbMaterial_.gameObject);
