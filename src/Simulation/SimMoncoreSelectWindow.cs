@@ -474,17 +474,18 @@ namespace Simulation
 
                         equipment += data.npcAiType.ToString() + ",";
 
-                        // The count written here is the largest of the four core arrays, but the
-                        // loop below runs over the weapon core count only.
-                        equipment += SimParamManager.Max(new int[]
+                        // The count written here is the largest of the four core arrays, and the
+                        // loop below runs over that same count.
+                        int coreMax = SimParamManager.Max(new int[]
                         {
                             data.moncoreWeapon.Length,
                             data.moncoreHelmet.Length,
                             data.moncoreArmor.Length,
                             data.moncoreGauntlet.Length
-                        }).ToString() + ",";
+                        });
+                        equipment += coreMax.ToString() + ",";
 
-                        for(int j=0;j<data.moncoreWeapon.Length;j++)
+                        for(int j=0;j<coreMax;j++)
                         {
                             // A part with fewer cores than the current slot writes "0", keeping
                             // four ids per slot.
