@@ -162,6 +162,8 @@ namespace Simulation
                 requests_ = null;
             }
 
+            cells_.Clear();
+
             isCreated_ = false;
         }
     }
