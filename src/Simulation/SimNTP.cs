@@ -16,9 +16,13 @@ namespace Simulation
             {
                 long preT = DateTime.Now.Timestamp();
                 HttpWebRequest wr = (HttpWebRequest)WebRequest.Create(NTP_URL);
-                HttpWebResponse response = (HttpWebResponse)wr.GetResponse();
-                Stream stream = response.GetResponseStream();
-                string jsonStr = new StreamReader(stream).ReadToEnd();
+                string jsonStr;
+                using(HttpWebResponse response = (HttpWebResponse)wr.GetResponse())
+                using(Stream stream = response.GetResponseStream())
+                using(StreamReader sr = new StreamReader(stream))
+                {
+                    jsonStr = sr.ReadToEnd();
+                }
 
                 SysJsonReader reader = new SysJsonReader(jsonStr);
                 while(true)
@@ -60,12 +64,12 @@ namespace Simulation
             catch(WebException ex)
             {
                 Exception e = ex;
-                // The callback is called once for each exception in the chain, so at least once.
+                // The callback is called once, after walking the exception chain.
                 while(e != null)
                 {
                     e = e.InnerException;
-                    callback(null);
                 }
+                callback(null);
             }
         }
     }
