@@ -243,6 +243,8 @@ namespace Simulation
 					view_.download.labelButton.text = SysTextData.GetText("option_download_finish");
 					view_.download.button.isEnable = false;
 
+					SimOptionDownloadUtil.Complete();
+
 					WaitSequence(SimSeqMessageDialog.CreateConfirm(SysTextData.GetText("option_download_msg_finish"), SysUIPanelId.Dialog));
 
 					Done();
