@@ -244,6 +244,10 @@ namespace Simulation
 		/// </summary>
 		private void sortUpdate()
 		{
+			foreach(var cell in cellItem_)
+			{
+				cell.releaseData_();
+			}
 			cellItem_.Clear();
 			scrollView_.ClearCells(true);
 			scrollView_.WrapCell(true, sortItemList_.Count);
