@@ -215,10 +215,10 @@ namespace Simulation
                 inputResult_.changeType = SimWindowChangeType.Close;
 
                 // The gold is the level price times the quantity, for example a price of 50 for 3
-                // orbs gives 150. The medal value is not multiplied by the quantity.
+                // orbs gives 150. The medal value is multiplied by the quantity in the same way.
                 SimParamManager.deliveryParameter.gainGold = SimBaseDataUtil.GetOrbLevelBaseData(orbData_.id, orbData_.level).price * sellOrbNum_;
                 SimParamManager.deliveryParameter.gainMedal =
-                    SimBaseDataUtil.GetOrbLevelBaseData(orbData_.id, orbData_.level).medal;
+                    SimBaseDataUtil.GetOrbLevelBaseData(orbData_.id, orbData_.level).medal * sellOrbNum_;
 
                 SimParamManager.deliveryParameter.isDialog = true;
                 return;
