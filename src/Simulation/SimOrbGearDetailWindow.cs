@@ -990,6 +990,7 @@ namespace Simulation
                 changeType = SimWindowChangeType.Open,
                 nextWindow = new SimAffectExInfoDialogWindow(data)
             };
+            isOpen_ = true;
         }
     }
 }
