@@ -323,7 +323,7 @@ public override void cmdCreate(){
       
       //MATERIAL
       case 5:
-      for(int i = 0; i < (int)ResourceType.SelectMaterial; i++){
+      for(int i = 0; i < (int)ResourceType.Num; i++){
         if(!requests_[i].isDone)
           return;
       }
