@@ -378,6 +378,7 @@ namespace Simulation
 					else if ((request.isDone) && (orbGrowRequest_.resCode != 0))
 					{
 						// 該当でないエラー
+						retry_ = GROW_CANCEL;
 						goto case 402;
 					}
 					break;
