@@ -140,6 +140,7 @@ namespace Simulation
 					goto case 102;
 				}else if( httpRequest.isDone == true && orbGrowRequest_.resCode != 0 ){
 					//強化失敗
+					SimParamManager.shortTimeType = 0;
 					goto case 0;
 				}else{
 					// If the request is still pending, the window finishes only when it has a
