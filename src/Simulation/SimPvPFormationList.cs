@@ -149,19 +149,19 @@ namespace Simulation
 			__result["stat"] = (DRAROTEC.SysJsonData)__data.stat;
 			foreach(var item in __data.formation)
 			{
-				__result["formation"].Add( (DRAROTEC.SysJsonData)SimJsonPvPFormationDataSerializer.Serialize(item) );
+				__result["formation"].Add( SimJsonPvPFormationDataSerializer.SerializeJsonData(item) );
 			}
 			foreach(var item in __data.monster)
 			{
-				__result["monster"].Add( (DRAROTEC.SysJsonData)SimJsonPvPQuestMonsterInfoSerializer.Serialize(item) );
+				__result["monster"].Add( SimJsonPvPQuestMonsterInfoSerializer.SerializeJsonData(item) );
 			}
 			foreach(var item in __data.equipBonus)
 			{
-				__result["equipBonus"].Add( (DRAROTEC.SysJsonData)SimJsonPvPBonusDataSerializer.Serialize(item) );
+				__result["equipBonus"].Add( SimJsonPvPBonusDataSerializer.SerializeJsonData(item) );
 			}
 			foreach(var item in __data.monsterBonus)
 			{
-				__result["monsterBonus"].Add( (DRAROTEC.SysJsonData)SimJsonPvPBonusDataSerializer.Serialize(item) );
+				__result["monsterBonus"].Add( SimJsonPvPBonusDataSerializer.SerializeJsonData(item) );
 			}
 			return __result;
 		}
