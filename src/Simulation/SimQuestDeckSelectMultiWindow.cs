@@ -159,7 +159,8 @@ namespace Simulation
 
 					this.requestChangeEquip( this.view_.questDeckSelect.deckId );
 
-					WaitSequence( this.changeRequest_ );
+					if(this.changeRequest_ != null)
+						WaitSequence( this.changeRequest_ );
 				}
 
 				goto case 100;
@@ -351,8 +352,12 @@ namespace Simulation
 
 				// deckNo 0 sends the dirty decks without changing the active deck number.
 				this.requestChangeEquip(0);
-				this.WaitSequence( this.changeRequest_ );
 				this.isInitTrade_ = false;
+				if(this.changeRequest_ == null) {
+					view_.questDeckSelect.changeDeckDisplay_( SimParamManager.jsonDeckDatas[ view_.questDeckSelect.deckId - 1 ] );
+					goto case 100;
+				}
+				this.WaitSequence( this.changeRequest_ );
 
 				++this.phase;
 				break;
