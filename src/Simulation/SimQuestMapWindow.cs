@@ -376,11 +376,11 @@ namespace Simulation
 				case 201:
 					{
 						// Waits until every fog animation has stopped before hiding the fogs. This
-						// loop reads anime without the null check used when the animations were
-						// started.
+						// loop skips fogs without anime, the same null check used when the
+						// animations were started.
 						foreach (SimUIQuestFog fog in SimUIManager.questMap.questMap.questClearFogs)
 						{
-							if (fog.anime.isPlaying) { return; }
+							if (fog.anime != null && fog.anime.isPlaying) { return; }
 						}
 
 						foreach (SimUIQuestFog fog in SimUIManager.questMap.questMap.questClearFogs)
@@ -505,7 +505,7 @@ namespace Simulation
 					{
 						foreach (SimUIQuestFog fog in SimUIManager.questMap.questMap.questClearFogs)
 						{
-							if (fog.anime.isPlaying) { return; }
+							if (fog.anime != null && fog.anime.isPlaying) { return; }
 						}
 
 						foreach (SimUIQuestFog fog in SimUIManager.questMap.questMap.questClearFogs)
