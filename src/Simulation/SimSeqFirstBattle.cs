@@ -66,6 +66,9 @@ namespace Simulation
 					break;
 
 				case 101:
+					if (SimHttpUtil.IsFail(lastRequest)) {
+						goto case(100);
+					}
 					SimParamManager.battleParameter = new SimBattleParameter {
 						battleData = ((SimJsonTutorialBattleParameter)lastRequest.result).battleParameter,
 						questName = SysTextData.GetText("option_battle_tutorial"),
