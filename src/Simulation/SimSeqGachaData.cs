@@ -223,7 +223,7 @@ namespace Simulation
         }
         static System.Collections.Generic.Dictionary<string, int> s__SimJsonGachaCapsuleData_hashmap = null;
         /// <summary>
-        /// Writes nested capsules by calling Serialize for each one. The set key is created only by
+        /// Writes nested capsules by calling SerializeJsonData for each one. The set key is created only by
         /// Add, so it may be left out when set is empty.
         /// </summary>
         public static DRAROTEC.SysJsonData SerializeJsonData(SimJsonGachaCapsuleData __data)
@@ -233,7 +233,7 @@ namespace Simulation
             result["isOpen"] = __data.isOpen;
             foreach (var __element in __data.@set)
             {
-                result["set"].Add(Serialize(__element));
+                result["set"].Add(SerializeJsonData(__element));
             }
             result["capsuleColor"] = __data.capsuleColor;
             result["effectRate"] = __data.effectRate;
