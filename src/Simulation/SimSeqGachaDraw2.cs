@@ -430,7 +430,7 @@ namespace Simulation
 
 				phase = 200;
 				if( SimTouch.isTouchBegin || skip_) {
-					if (!skip_) { 
+					if (!monsterShown_ && !skip_) { 
 						gachaMain_.anime.Play(STATE_ITEM);
 						monsterShown_ = true;
 					}
