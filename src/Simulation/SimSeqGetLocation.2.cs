@@ -108,10 +108,12 @@ namespace Simulation
 				{
 					SysDebug.Log("[SimSeqGetLocation] SysLocationManager.isRequestPermitted = " + (SysLocationManager.isRequestPermitted ? "true" : "false"));
 
-					// A refusal goes straight to the user-deny dialog without polling.
+					// A refusal goes straight to the user-deny or continue dialog without polling.
 					if (!SysLocationManager.isRequestPermitted)
 					{
 						//権限がないのにいつまでも待機するわけにいかないのでリトライせずに権限を促しへ
+						if (acceptUserDeny)
+							goto case 800;
 						goto case 500;
 					}
 
@@ -155,13 +157,13 @@ namespace Simulation
 				{
 				case SysLocationManager.Status.Initializing:
 					// After 5 s still initializing, a last position newer than expireLastResult_
-					// is reused. Otherwise the timeout dialog appears at 30 s.
+					// is reused. Otherwise the timeout (or continue) dialog appears at 30 s.
 					if(counter_ >= reuseLasyLocationTime_ && SysLocationManager.timeSinceLastLocation < expireLastResult_)
 					{
 						goto case SysLocationManager.Status.Running;
 					}
 					if (counter_ >= retrieveTime_)
-						phase = 200;
+						phase = acceptUserDeny ? 800 : 200;
 					break;
 
 				case SysLocationManager.Status.Running:
