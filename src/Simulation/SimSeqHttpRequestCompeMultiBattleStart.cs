@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 namespace Simulation
 {
@@ -75,12 +76,12 @@ namespace Simulation
 				httpRequest.AddField( "questId", __questId.ToString() );
 			}
 			if ( __pos_x__set ){
-				// float.ToString uses the current culture, so the decimal separator depends on the
-				// device locale.
-				httpRequest.AddField( "pos_x", __pos_x.ToString() );
+				// Formatted with the invariant culture, so the decimal separator does not depend on
+				// the device locale.
+				httpRequest.AddField( "pos_x", __pos_x.ToString( CultureInfo.InvariantCulture ) );
 			}
 			if ( __pos_y__set ){
-				httpRequest.AddField( "pos_y", __pos_y.ToString() );
+				httpRequest.AddField( "pos_y", __pos_y.ToString( CultureInfo.InvariantCulture ) );
 			}
 		}
 
