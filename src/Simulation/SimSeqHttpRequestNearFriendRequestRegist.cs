@@ -39,10 +39,10 @@ public class SimSeqHttpRequestNearFriendRequestRegist : SimSeqHttpRequestBase
 	// setup SysHttpRequest.fields
 	protected override void setupField_(DRAROTEC.SysHttpRequest httpRequest)
 	{
-		// float.ToString uses the current culture, so the decimal separator in the form depends on
-		// the device locale.
-		if(__pos_x__set){ httpRequest.AddField("pos_x", __pos_x.ToString()); }
-		if(__pos_y__set){ httpRequest.AddField("pos_y", __pos_y.ToString()); }
+		// Values are formatted with the invariant culture, so the decimal separator in the form does
+		// not depend on the device locale.
+		if(__pos_x__set){ httpRequest.AddField("pos_x", __pos_x.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
+		if(__pos_y__set){ httpRequest.AddField("pos_y", __pos_y.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
 	}
 	
 	// Convert json string to JsonResult data and return it.
