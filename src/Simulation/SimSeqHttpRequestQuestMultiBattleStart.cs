@@ -1,5 +1,6 @@
 using UnityEngine;
 using DRAROTEC;
+using System.Globalization;
 
 namespace Simulation
 {
@@ -66,10 +67,10 @@ namespace Simulation
 			// Fields are added only if they were assigned, so the server sees unassigned ones as
 			// missing rather than as zero.
 			if (__questId__set) {httpRequest.AddField("questId", __questId.ToString());}
-			if (__pos_x__set) {httpRequest.AddField("pos_x", __pos_x.ToString());}
-			// float.ToString uses the current culture, so the decimal separator may differ between
-			// devices.
-			if (__pos_y__set) {httpRequest.AddField("pos_y", __pos_y.ToString());}
+			if (__pos_x__set) {httpRequest.AddField("pos_x", __pos_x.ToString(CultureInfo.InvariantCulture));}
+			// Positions use the invariant culture, so the decimal separator is the same on every
+			// device.
+			if (__pos_y__set) {httpRequest.AddField("pos_y", __pos_y.ToString(CultureInfo.InvariantCulture));}
 			if (__rec__set) {httpRequest.AddField("rec", __rec.ToString());}
 			if (__requirement__set) {httpRequest.AddField("requirement", __requirement.ToString());}
 			// Assigning a null comment would throw here when the form is built.
