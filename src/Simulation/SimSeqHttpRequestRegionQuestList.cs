@@ -1,3 +1,4 @@
+using System.Globalization;
 using DRAROTEC;
 using Simulation;
 
@@ -61,13 +62,13 @@ public class SimSeqHttpRequestRegionQuestList : SimSeqHttpRequestBase {
 
     protected override void setupField_(SysHttpRequest httpRequest) {
         if(this.__pos_x__set) {
-            // The float is formatted with the current culture, so with a comma-decimal locale 1.5
-            // is sent as "1,5".
-            httpRequest.AddField("pos_x", this.__pos_x.ToString());
+            // The float is formatted with the invariant culture, so 1.5
+            // is always sent as "1.5".
+            httpRequest.AddField("pos_x", this.__pos_x.ToString(CultureInfo.InvariantCulture));
         }
         if(this.__pos_y__set) {
-            // The y coordinate is formatted with the current culture in the same way as x.
-            httpRequest.AddField("pos_y", this.__pos_y.ToString());
+            // The y coordinate is formatted with the invariant culture in the same way as x.
+            httpRequest.AddField("pos_y", this.__pos_y.ToString(CultureInfo.InvariantCulture));
         }
     }
 
