@@ -56,8 +56,9 @@ namespace Simulation
 				break;
 				
 			case 1:
-				// The load is not polled for isDone here, so the prefab is expected to be ready
-				// one frame after the load call.
+				// The load is polled for isDone here, so the prefab is instantiated only once it
+				// has finished loading.
+				if ( !requests_[ (int)ResourceType.Dialog ].isDone )	return;	//	まだロード中
 				goDialog_	= SysUIPanelManager.Instantiate2d( SysUIPanelId.Main, SysUIAnchorType.CenterScale, requests_[ (int)ResourceType.Dialog ].prefab );
 				dialog_		= goDialog_.GetComponent<SimUILoginDialog>();
 				
