@@ -321,6 +321,12 @@ namespace Simulation
                     break;
                 case 501:
                     {
+                        if (SimHttpUtil.IsFail(lastRequest))
+                        {
+                            loading_.Unlock();
+                            goto case 100;
+                        }
+
                         SimParamManager.jsonAfterClose = afterClose_.jsonResult;
                         phase = 1200;
                         loading_.Unlock();
@@ -462,6 +468,11 @@ namespace Simulation
                     break;
                 case 1103:
                     {
+                        if (SimHttpUtil.IsFail(lastRequest))
+                        {
+                            loading_.Unlock();
+                            goto case 100;
+                        }
 
                         switch (refundApplication_.jsonResult.status_code)
                         {
@@ -478,6 +489,9 @@ namespace Simulation
                             // 複数エラー
                             case 2:
                                 WaitSequence(SimSeqMessageDialog.CreateError(string.Join("\n", refundApplication_.jsonResult.description)));
+                                phase = 100;
+                                break;
+                            default:
                                 phase = 100;
                                 break;
 
