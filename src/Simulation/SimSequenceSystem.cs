@@ -454,10 +454,8 @@ public class SimJsonMonsterActionOrderDataSerializer
 		// and reading it back keeps the default empty array.
 		foreach (SimJsonMonsterActionOrderParamData __value in __data.orders)
 		{
-			// Each element is added as the pretty-printed string returned by Serialize, not as a
-			// nested SysJsonData, so the element type written differs from the object form the
-			// reader expects.
-			root["orders"].Add(SimJsonMonsterActionOrderParamDataSerializer.Serialize(__value));
+			// Each element is added as a nested SysJsonData, the object form the reader expects.
+			root["orders"].Add(SimJsonMonsterActionOrderParamDataSerializer.SerializeJsonData(__value));
 		}
 		return root;
 	}
