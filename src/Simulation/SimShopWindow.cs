@@ -869,7 +869,6 @@ namespace Simulation
                     bulkBuyCount_ = dialogRet.useCount;
                     this.cmdDialogRequest_ = SimSeqMessageDialog.CreateYesNo(DRAROTEC.SysTextData.GetText("shop_box_text01", 
                                                                                            dialogRet.useCount.ToString(),
-                                                                                           dialogRet.useCount.ToString(),
                                                                                            SimParamManager.jsonHome.userParam.cp.ToString(),
                                                                                            SimParamManager.jsonHome.userParam.rainbowGearPaid.ToString(),
                                                                                            SimParamManager.jsonHome.userParam.rainbowGearFree.ToString(), 
