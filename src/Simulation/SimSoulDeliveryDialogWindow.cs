@@ -169,10 +169,10 @@ namespace Simulation
 				break;
 			case 101:
 				{
-					// A non-null result means the sale went through: equipment data is fetched
-					// again before closing.
+					// A success code means the sale went through: equipment data is fetched
+					// again before closing. A failed sale goes back to input.
 					inputResult_ = cmdRequest_.result as SimWindowInputResult;
-					if (cmdRequest_.result != null){
+					if (SimHttpUtil.IsSuccess(cmdRequest_)){
 						equipData_ = new SimSeqHttpRequestGetEquipData();
 					}
 					else if (inputResult_ != null){
@@ -181,7 +181,7 @@ namespace Simulation
 						return;
 					}
 					else{
-						break;
+						goto case 0;
 					}
 					
 					goto case 102;
