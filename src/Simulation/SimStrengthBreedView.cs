@@ -151,9 +151,12 @@ namespace Simulation
 				equipStrengthButton_ = null;
 			}
 
-			// The random button is only dereferenced here, and its object is not destroyed with
-			// the others.
-			randomButton_ = null;
+			// The random button is destroyed with the others.
+			if (randomButton_ != null)
+			{
+				GameObject.Destroy(randomButton_.gameObject);
+				randomButton_ = null;
+			}
 
 		}
 
