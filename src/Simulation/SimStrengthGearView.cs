@@ -179,6 +179,10 @@ public class SimStrengthGearView : SimPanelView
             GameObject.Destroy(equipStrengthButton_.gameObject);
             equipStrengthButton_ = null;
         }
+        if (randomButton_ != null)
+        {
+            GameObject.Destroy(randomButton_.gameObject);
+        }
         randomButton_ = null;
     }
 
