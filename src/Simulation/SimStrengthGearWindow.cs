@@ -265,7 +265,7 @@ namespace Simulation
 					Done (inputResult_);
 					break;
 				}
-				break;
+				goto case 0;
 			case PHASE_GET_EQUIP_DATA:
 				phase = PHASE_GET_EQUIP_DATA;
 				if (equipData_ != null) {
