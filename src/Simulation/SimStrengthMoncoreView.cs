@@ -166,8 +166,11 @@ namespace Simulation
                 Destroy(equipStrengthButton_.gameObject);
                 equipStrengthButton_ = null;
             }
-            // The random button object is only dropped here, not destroyed like the other widgets.
-            randomButton_ = null;
+            if (randomButton_ != null)
+            {
+                Destroy(randomButton_.gameObject);
+                randomButton_ = null;
+            }
         }
         /// <summary>
         /// Brings the material slot icons in line with the staged material gems: an existing icon
