@@ -169,6 +169,9 @@ namespace Simulation
 			case 1:
 				if ( view_.dialog.result == 1 )
 				{
+					removeCallback_();
+					SimUIManager.EndAcceptButtonPress();
+
 					inputResult_ = new SimWindowInputResult()
 						{
 							changeType	= SimWindowChangeType.Close
@@ -182,6 +185,9 @@ namespace Simulation
 				}
 				else if ( view_.dialog.result == 2 )
 				{
+					removeCallback_();
+					SimUIManager.EndAcceptButtonPress();
+
 					// Result 2 is the currency button in the Rainbow and RainbowItem layouts but
 					// the item button in the Item layout, so the shortage check is skipped for
 					// Item.
@@ -214,6 +220,9 @@ namespace Simulation
 				}
 				else if ( view_.dialog.result == 3 )
 				{
+					removeCallback_();
+					SimUIManager.EndAcceptButtonPress();
+
 					confirmText_ = SysTextData.GetText( "equip_short_time_confirm_2",
 														SimItemUtil.GetItemName( recipeData_.itemId ),
 														recipeData_.num,
