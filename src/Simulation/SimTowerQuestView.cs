@@ -184,6 +184,11 @@ public class SimTowerQuestView : SimPanelView
 			Object.Destroy(this.reset_.gameObject);
 			this.reset_ = null;
 		}
+
+		if (this.preconditionDialog_ != null) {
+			Object.Destroy(this.preconditionDialog_.gameObject);
+			this.preconditionDialog_ = null;
+		}
 		
 		if ( requests_ != null )
 		{
