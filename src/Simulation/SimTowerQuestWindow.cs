@@ -708,8 +708,7 @@ namespace Simulation
 			case 303:
 				if( !SimHttpUtil.IsSuccess( lastRequest ) )
 				{
-					Done();
-					return;
+					goto case 305;
 				}
 
 				// タワーの情報を再取得
@@ -739,6 +738,7 @@ namespace Simulation
 				break;
 
 			case 305:
+				phase = 305;
 				WaitCommand( view_, view_.cmdHideResetAnimation );
 				phase++;
 				break;
