@@ -227,6 +227,9 @@ namespace Simulation
                     else
                     {
                         // 通信に失敗したため選択からやり直す
+                        view_.tutorialDeck.gameObject.SetActive(false);
+                        view_.questDeckSelect.gameObject.SetActive(true);
+                        view_.buttonSelect.gameObject.SetActive(true);
                         phase = 0;
                         inputResult_ = null;
                         cmdRequest_ = null;
