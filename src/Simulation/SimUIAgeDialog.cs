@@ -210,9 +210,13 @@ namespace Simulation
 				_monthInput.value = "1";
 			}
 
-			// int.Parse throws on text that is not a plain integer, such as a minus sign alone.
-			int year = int.Parse(_yearInput.value);
-			int month = int.Parse(_monthInput.value);
+			// Text that is not a plain integer, such as a minus sign alone, counts as a rejected date.
+			int year, month;
+			if(!int.TryParse(_yearInput.value, out year) || !int.TryParse(_monthInput.value, out month))
+			{
+				result_ = 1;
+				return;
+			}
 
 			var dateTime = SysTime.GetDateTime();
 
