@@ -167,6 +167,7 @@ namespace Simulation
       }
       else
       {
+        setupDepth_(-depth);
         gearIcon_.Initialize();
         gearIcon_.gameObject.SetActive(true);
       }
@@ -187,7 +188,6 @@ namespace Simulation
       // monsterBaseData instead of gearBaseData.
       SimUIGearIcon icon = CreateGearIcon();
       itemType_ = SimItemType.Monster;
-      setupDepth_(depth);
       return icon;
     }
     /** @brief 交配用仲間アイコン作成
@@ -196,7 +196,6 @@ namespace Simulation
     {
       SimUIGearIcon icon = CreateGearIcon();
       itemType_ = SimItemType.BreedMonster;
-      setupDepth_(depth);
       return icon;
     }
     /** @brief アイテムアイコン作成
