@@ -62,7 +62,7 @@ public class SimUIDetailEquipPlate : MonoBehaviour
 				orbData = SimBaseDataUtil.GetBaseData(gearData.orb[i]);
 			}
 			// A negative slotLevel hides the slot.
-			if(gearData.orb[i].slotLevel < 0){
+			if(i >= gearData.orb.Length || gearData.orb[i].slotLevel < 0){
 				_orbIcons[i].enabled = false;
 			}else if (orbData == null || orbData.id == 0) {
 				{//ギルドカードのオーブスロット開放見た目切り替え-----				
