@@ -288,7 +288,7 @@ namespace Simulation
             // calls do not stack icons under _rootIcon.
             if (gearIcon_ != null)
             {
-                GameObject.Destroy(gearIcon_);
+                GameObject.Destroy(gearIcon_.gameObject);
                 gearIcon_ = null;
             }
 
