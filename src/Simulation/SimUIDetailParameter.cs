@@ -368,7 +368,7 @@ namespace Simulation{
 				if(plusType_ == PlusType.Normal){
 					ColorReset ();
 
-					// Base values are restored only in Normal and in the hunter Orb and Moncore
+					// Base values are restored only in Normal and in the Orb and Moncore
 					// stages. A label whose bonus is 0 keeps showing its base value.
 					totalPower = hunterData_.totalPower;
 
@@ -472,9 +472,13 @@ namespace Simulation{
 
 				}else if(plusType_ == PlusType.Orb){
 
-					// Unlike the hunter Orb stage, there is no ColorReset or base restore here. A
-					// label with no orb bonus keeps its Ability colour and "+" text from the
-					// previous stage.
+					// Like the hunter Orb stage, labels are reset to base values first, so a
+					// label with no orb bonus shows its base value.
+					ColorReset ();
+
+					power = gearData_.power;
+					critical = gearData_.critical;
+					hp = gearData_.hp;
 					if(gearData_.powerPlusOrb > 0 && _labelPower != null){
 						_labelPower.text = "+" + gearData_.powerPlusOrb;
 						_labelPower.color = ColorOrb;
