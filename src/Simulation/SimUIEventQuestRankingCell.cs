@@ -334,9 +334,8 @@ namespace Simulation
             {
                 case PvpRankingCellType.Pvp:
                 default:
-                    // Pvp rows are always redrawn in the Rival range, even if they were first set
-                    // up with another range.
-                    Setup(jsonDatas_, listIndex, itemId_, SimPvpRankingRange.Rival);
+                    // Pvp rows are redrawn in the range they were first set up with.
+                    Setup(jsonDatas_, listIndex, itemId_, range_);
                     break;
                 case PvpRankingCellType.Contest:
                     if (range_ == SimPvpRankingRange.Guild)
