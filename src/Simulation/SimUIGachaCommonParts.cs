@@ -80,9 +80,9 @@ namespace Simulation
             this._labelName.text = DRAROTEC.SysTextData.GetText("gacha_lineup_set", name);
 
             // レアリティ
-            rarity = Mathf.Clamp(rarity, 1, 7);
-            // The rarity marker allows up to 7 here, but frame and plate sprites only exist for
-            // colours 1..5, so rarity 6 or 7 reuses the colour-5 sprites.
+            rarity = Mathf.Clamp(rarity, 1, 6);
+            // The rarity marker allows up to 6 here, but frame and plate sprites only exist for
+            // colours 1..5, so rarity 6 reuses the colour-5 sprites.
             int colorRarity = Mathf.Clamp(rarity, 1, 5);
 
             for (int i = 0; i < this._goRarity.Length; i++) 
