@@ -145,6 +145,8 @@ namespace Simulation
         public void Setup(int lineupId, bool isOpen, SimJsonGachaData gachaData)
         {
             this.gachaData_ = gachaData;
+            this.buttonInfoSingle_ = null;
+            this.buttonInfoMulti_ = null;
             
             // PayGacha
             if (gachaData_.paidOnly)
@@ -153,8 +155,8 @@ namespace Simulation
                 hideButton_(this._buttonInfos[BUTTON_LEFT]);
                 hideButton_(this._buttonInfos[BUTTON_CENTER]);
 
-                // Setup does not clear buttonInfoSingle_ or buttonInfoMulti_, so a second call
-                // with a different layout keeps the slot chosen earlier.
+                // Setup clears buttonInfoSingle_ and buttonInfoMulti_ first, so only the slot
+                // chosen here is kept.
                 this.buttonInfoMulti_ = this._buttonInfos[BUTTON_PAYGACHA_CENTER];
 
             } else if (gachaData.isMulti && gachaData.isSingle)
