@@ -44,6 +44,7 @@ namespace Simulation
             this._labelNum.text = featureData.num.ToString();
             this._labelTitle.text = textItem.Value1;
             
+            this._goText.SetActive(true);
             if (!featureData.text.IsNullOrEmpty())
             {
                 this._labelText.text = featureData.text;
@@ -52,8 +53,8 @@ namespace Simulation
                 this._labelText.text = textItem.Value2; 
             } else
             {
-                // With no text at all the text object is switched off; nothing here turns it back
-                // on, so a reused cell stays hidden.
+                // With no text at all the text object is switched off; it is switched back on
+                // above when a reused cell gets a feature with text.
                 this._goText.SetActive(false);
             }
             
