@@ -131,7 +131,7 @@ public class SimUIGachaLineup :MonoBehaviour {
 		_gearModel.SetupGearDetail(gearData.id, 1110000000, 1, -1, SimHunterUtil.GetCullingLayerName(index), false);
 		// Same gear with variant 2 instead of 1; it starts hidden and Update toggles the pair.
 		_gearModel2.SetupGearDetail(gearData.id, 1110000000, 2, -1, SimHunterUtil.GetCullingLayerName(index), false);
-		_gearModel2.gameObject.SetActive(false);
+		_gearModel2.isDisplay = false;
 		
 		
 		// The preview camera renders only the model's layer, which comes from the row index, so
