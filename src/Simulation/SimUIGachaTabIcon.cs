@@ -55,12 +55,12 @@ namespace Simulation
         }
 
         /// <summary>
-        /// The active button defaults to the open one. Setting isLock before Start can be
-        /// overwritten here.
+        /// The active button defaults to the open one. A lock set before Start is kept
+        /// here.
         /// </summary>
         private void Start()
         {
-            currentButton_ = _button;
+            currentButton_ = (isLock_ && _lineupId >= 100) ? _buttonClose : _button;
         }
     }
 }
