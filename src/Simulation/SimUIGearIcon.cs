@@ -560,6 +560,7 @@ public class SimUIGearIcon : MonoBehaviour
 	public void	Setup( SimJsonGearData gearData, bool isNew = false, bool moncore = false ){
 		// Monster icons show either the normal level or the core level depending on moncore.
 		gearData_ = gearData;
+		temporaryGearData_ = false;
 		breedData_ = null;
 		moncore_ = moncore;
         if (!moncore)
@@ -1015,11 +1016,11 @@ public class SimUIGearIcon : MonoBehaviour
 				activateLabel_( LabelDisplayType.Word );
 				_labelWord.enabled = true;
 				_labelWord.color = new Color32( 0xff, 0xff, 0xff, 0xff );
-				// The awake total is the base awake array length minus one.
-				_labelWord.text = DRAROTEC.SysTextData.GetText( "equip_button_arousal" ) + " " + gearData_.awakeCount + "/" + (SimBaseDataUtil.GetBaseData(gearData_).awake.Length - 1 );
 				if( gearData_ == null ) {
 					break;
 				}
+				// The awake total is the base awake array length minus one.
+				_labelWord.text = DRAROTEC.SysTextData.GetText( "equip_button_arousal" ) + " " + gearData_.awakeCount + "/" + (SimBaseDataUtil.GetBaseData(gearData_).awake.Length - 1 );
 				if( (SimBaseDataUtil.GetBaseData(gearData_).awake.Length - 1 ) < 0 ) {
 					_labelWord.text =  gearData_.awakeCount + "/0";
 				}
