@@ -48,10 +48,13 @@ namespace Simulation
 			for (int i = 0; i < regulationData.bonus.Length; i++)
 			{
 				_objScore[i].SetupObject(regulationData.bonus[i]);
-				dispAll++;
+				if (regulationData.bonus[i])
+				{
+					dispAll++;
+				}
 			}
-			// Every entry in bonus is always counted, so the "all" marker is always hidden once
-			// the loop ends.
+			// Only set entries in bonus are counted, so the "all" marker is hidden only when
+			// every entry is set.
 			if (dispAll == regulationData.bonus.Length)
 			{
 				_goScoreAll.SetActive(false);
