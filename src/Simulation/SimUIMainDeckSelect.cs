@@ -70,7 +70,7 @@ namespace Simulation
 		//==========================================================================
 		public void UpDate( int mainNum, bool isUpdate = false )
 		{
-			if ( mainDeckNum_ == mainNum )
+			if ( isUpdate || mainDeckNum_ == mainNum )
 			{
 				_goMain.SetActive( true );
 	        	_buttonMain.gameObject.SetActive( false );        	
@@ -83,8 +83,8 @@ namespace Simulation
 
 			if ( isUpdate )
 			{
-				// The saved main deck moves only when asked, and this happens after the display
-				// was decided from the old value.
+				// The saved main deck moves only when asked, and the display above already
+				// treats the new value as the main deck.
 				mainDeckNum_ = mainNum;
 			}
 		}
