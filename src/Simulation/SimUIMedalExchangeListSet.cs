@@ -49,8 +49,16 @@ namespace Simulation
             _labelHp.text = tradeData.hp.ToString();
             _labelTotalPower.text = tradeData.totalPower.ToString();
             _labelPrice.text = "x" + tradeData.medal.ToString();
-            // New cells are created on every call and earlier ones are never destroyed, so
-            // repeated Setup calls stack instances under each anchor.
+            // New cells are created on every call; earlier ones are destroyed first so
+            // repeated Setup calls do not stack instances under each anchor.
+            for (int i = 0; i < _cells.Length; i++)
+            {
+                if (_cells[i] != null)
+                {
+                    Destroy(_cells[i].gameObject);
+                    _cells[i] = null;
+                }
+            }
             GameObject prefab = SimResourceManager.GetPrefab("Assets/Sim Assets/Interfaces/Prefabs/Gacha/SimGachaMedalExchangeCell.prefab");
             _cells[0] = prefab.InstantiateAsChild(_trsCells[0]).GetComponent<SimUIMedalExchangeCell>();
             _cells[0].Setup(tradeData.helmet);
