@@ -569,8 +569,8 @@ namespace Simulation
       }
       // These sprites join the rotation, where updateLabel_() cycles through whichever of them are
       // active.
-      _dispRotationSprites.Add(_spriteEvolve);
-      _dispRotationSprites.Add(_spriteSpecial);
+      if (!_dispRotationSprites.Contains(_spriteEvolve)) _dispRotationSprites.Add(_spriteEvolve);
+      if (!_dispRotationSprites.Contains(_spriteSpecial)) _dispRotationSprites.Add(_spriteSpecial);
       _spriteSpecial.gameObject.SetActive(false);
 
       if (orbBaseData.isUniqOnGear)
@@ -748,11 +748,15 @@ namespace Simulation
       {
         _texLoaderMonster.filename = string.Format("Assets/DLC/2DTextures/Monster_Icon/mo_{0:D7}.png", SimHunterUtil.GetGearBaseId(soulBaseData.monsterId));
       }
-      // This method only ever turns the special badge on. It never disables it here.
+      // The special badge is shown only for souls with a special trait.
       if (soulBaseData_.special != (int)SimDefine.Critical.NONE)
       {
         _spriteSpecial.gameObject.SetActive(true);
         _spriteSpecial.spriteName = string.Format("spr_goku{0}", soulBaseData_.special.ToString());
+      }
+      else
+      {
+        _spriteSpecial.gameObject.SetActive(false);
       }
 
       _texLoaderBase.filename = string.Format("Assets/DLC/2DTextures/Monster_Icon_Default/spr_icon_monster_base_{0:D2}.png", soulBaseData_.rarity);
