@@ -90,6 +90,7 @@ namespace Simulation
 					_possessionNumLabel[j].color = Color.white;
 					_gearCommentLabel[j].color = Color.white;
 					_gearCommentLabel[j].text = SysTextData.GetText("equip_select_material_orb");
+					_materialButton[j].isEnable = true;
 				}
 				else
 				{
@@ -97,8 +98,7 @@ namespace Simulation
 					_possessionNumLabel[j].color = Color.red;
 					_gearCommentLabel[j].color = Color.red;
 					_gearCommentLabel[j].text = SysTextData.GetText("equip_select_material_orb_none");
-					// The button is disabled when the player owns too few, and it is never
-					// re-enabled here.
+					// The button is disabled when the player owns too few.
 					_materialButton[j].isEnable = false;
 				}
 				_possessionNumLabel[j].text = possessionNum.ToString();
