@@ -261,6 +261,8 @@ namespace Simulation
 			//ギアの再取得
 			var jsonEquipDatas = SimParamManager.jsonEquipDatas;
 
+			if (jsonEquipDatas == null) return 0;
+
 			int cnt = 0;
 
 			var list = jsonEquipDatas.gear;
