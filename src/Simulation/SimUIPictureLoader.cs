@@ -161,6 +161,7 @@ namespace Simulation
 				SimResourceLoadManager.UnRegistPictureLoader ( updator_ );
 				updator_ = null;
 			}
+			releaseTexture_();
 		}
 	}
 }
