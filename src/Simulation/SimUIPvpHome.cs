@@ -137,8 +137,9 @@ namespace Simulation
 
 			//季節最高順位
 			_hunterRankBest.Setup(data.maxRank);
-			// This lookup is not null-checked the way the current rank lookup is.
-			_labelMaxRankName.text = SimBaseDataUtil.GetHunterRankBaseData(data.maxRank).name; ;
+			// A best rank without base data (none recorded yet) clears its name.
+			SimJsonHunterRankBaseData jsonMaxRankBaseData = SimBaseDataUtil.GetHunterRankBaseData(data.maxRank);
+			_labelMaxRankName.text = (jsonMaxRankBaseData != null) ? jsonMaxRankBaseData.name : string.Empty;
 			// A max ranking of 0 shows "-" instead of a number.
 			if (data.maxRanking != 0)
 			{
