@@ -55,7 +55,7 @@ namespace Simulation
 
 				// モンスタープレイヤー
 				SimJsonPvPFormationData formationData = hunter.battleHunterData[i].formation.Find(p=>p.position == 2);
-				// A monsterId of 0 means no monster, so the icon is not created or updated.
+				// A monsterId of 0 means no monster, so any icon from a previous search is released.
 				if ( formationData.monsterId != 0 ) {
 					// Icons are pooled and reused across calls, so a re-search does not create
 					// duplicates.
@@ -65,6 +65,10 @@ namespace Simulation
 					}
 					
 					commonIcon_[i].Setup( formationData.breed.id,formationData.breed.level,false,-1,0);
+				}
+				else if ( commonIcon_[i] != null ) {
+					SimObjectPool.ReleaseCommonIcon( commonIcon_[i] );
+					commonIcon_[i] = null;
 				}
 				
 				// モンスターの編成を出す
