@@ -88,11 +88,11 @@ namespace Simulation {
         }
 
         void release_() {
-            // Destroy is called on the cell component, not on its GameObject.
+            // Destroy is called on each instantiated cell's GameObject; the fixed scene cell is kept.
             if (cells_ != null) {
                 for (int i = 0; i < cells_.Length; ++i) {
-                    if (cells_[i] != null) {
-                        GameObject.Destroy(cells_[i]);
+                    if (cells_[i] != null && cells_[i] != fixCell_) {
+                        GameObject.Destroy(cells_[i].gameObject);
                     }
                 }
                 cells_ = null;
