@@ -170,13 +170,14 @@ namespace Simulation
             }
 
             string animationName;
+			SimTalkBalloonType prevType = balloonType_;
 			balloonType_ = balloonType;
 			switch(balloonType)
 			{
                 case SimTalkBalloonType.None:
-                    // Here balloonType_ is already None, so this always picks
-                    // "speaker_balloon_frame_in" and never the accent version.
-                    animationName = (balloonType_ == SimTalkBalloonType.Accent) ? "speaker_balloon_frame_in_accent" : "speaker_balloon_frame_in";
+                    // Here balloonType_ is already None, so the previous type picks
+                    // the matching reverse animation.
+                    animationName = (prevType == SimTalkBalloonType.Accent) ? "speaker_balloon_frame_in_accent" : "speaker_balloon_frame_in";
                     activeAnimation_ = ActiveAnimation.Play(_anime, animationName, AnimationOrTween.Direction.Reverse);
                     break;
                 default:
