@@ -61,8 +61,10 @@ namespace Simulation {
 				case 0:
 					// A null or empty filename leaves phase at 0 and request_ null, so isBusy
 					// stays false and nothing is loaded.
-					if(string.IsNullOrEmpty(_filename))
+					if(string.IsNullOrEmpty(_filename)) {
+						request_ = null;
 						break;
+					}
 
 					request_ = SysResourceLoader.LoadAsync( _filename, false);
 					// Falls through so a request that finishes at once is applied in the same call
