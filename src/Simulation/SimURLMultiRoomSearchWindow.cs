@@ -115,6 +115,7 @@ namespace Simulation
                     {
                         // 遷移イベント
                         Done(inputResult_);
+                        break;
                     }
 
                     // These clear every pending input source before listening again, so a request
