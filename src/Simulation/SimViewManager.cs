@@ -293,6 +293,7 @@ namespace Simulation
 				{
 					// FadeBlack does not slide; the view is centred before the screen fades clear.
 					panel_.transform.SetLocalPosition(0, 0, 0);
+					panel_.enabled = true;
 					WaitSequence(new SysSeqFadeClear(0.2f));
 				}
 				else
@@ -301,8 +302,8 @@ namespace Simulation
 				}
 				phase++;
 				break;
-			// The panel is toggled only after the black fade completes, so the swap happens under
-			// full black.
+			// On Hide the panel is disabled only after the black fade completes; on Show it was
+			// enabled under full black before the fade clear.
 			case 1:
 				if (type_ == SimWindowAnimationType.Hide)
 				{
