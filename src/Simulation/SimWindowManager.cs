@@ -530,7 +530,8 @@ namespace Simulation
 				phase = 100;
 				if (next_ == null)
 				{
-					break;
+					Done();
+					return;
 				}
 				current_ = next_;
 				next_ = null;
