@@ -569,6 +569,7 @@ namespace SphingoForUnity
 			}
 			m_leaveRoom = false;
 			m_createdRoom = true;
+			m_reachedReply = false;
 			if (m_distSetting.useGameServer)
 			{
 				// When a game server is configured, the game server flag is forced onto the room
@@ -1300,13 +1301,13 @@ namespace SphingoForUnity
 			{
 				dataSize = Marshal.SizeOf(data);
 			}
-			if (m_eventHandler.eventSendPacket != null)
-			{
-				m_eventHandler.eventSendPacket(seqNo, id, data, dataSize);
-			}
 			if (!_makeSendPacketGs(data, dataSize, out seqNo))
 			{
 				return false;
+			}
+			if (m_eventHandler.eventSendPacket != null)
+			{
+				m_eventHandler.eventSendPacket(seqNo, id, data, dataSize);
 			}
 			// The statistics count the data once the packet is built, even when the checks below
 			// skip the actual send because there is no session, no game server, or the session is
