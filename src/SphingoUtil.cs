@@ -59,9 +59,11 @@ public unsafe class SphingoUtil
                 if (IPAddress.IsLoopback(address))
                     continue;
 
+                if (address.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork)
+                    continue;
+
                 SphingoDebug.Log("IP Address: " + address.ToString());
-                // The first non-loopback address in DNS order is returned. This may be an IPv6
-                // address, whose first 4 bytes only would be packed.
+                // The first non-loopback IPv4 address in DNS order is returned.
                 return ConvertIPAddressToUInt32(address);
             }
         }
