@@ -466,7 +466,11 @@ public class TestMonsterView : MonoBehaviour
                 break;
             case 1:
                 if (!IsAnimating) {
-                    if (actionParam.loopCount > 0)
+                    if (actionParam == null)
+                    {
+                        phase = 6;
+                    }
+                    else if (actionParam.loopCount > 0)
                     {
                         // loop
                         if (actionParam != null)
@@ -621,6 +625,8 @@ public class TestMonsterView : MonoBehaviour
                 // frame.
                 this.CurrentState.time = 0;
                 this.CurrentState.wrapMode = wrapMode;
+                // The viewer's motion speed (MSpeed) scales the action's own speed.
+                this.CurrentState.speed = speed * speedNum;
                 anim.Play(state);
             }
         }
@@ -851,6 +857,7 @@ public class TestMonsterView : MonoBehaviour
         if (go == null) { return; }
         Animation anim = go.GetComponent<Animation>();
         anim.Play(animationName);
+        CurrentState = anim[animationName];
 		// Any new base animation starts unpaused.
 		animPauseFlg = false;
     }
@@ -904,6 +911,7 @@ public class TestMonsterView : MonoBehaviour
         }
         anim_list = tmp_list;
         animCnt = 0;
+        animationName = null;
     }
 
     void ShadowGrid()
