@@ -44,10 +44,10 @@ public class TestSysDownloader: SysCommandExecuter {
       this.phase++;
       break;
     case 1:
-      if( request_.isDone ){
+      if( !string.IsNullOrEmpty(request_.error) ){
         Done();
-      }else if( !string.IsNullOrEmpty(request_.error) ){
-        Done(request_.error);
+      }else if( request_.isDone ){
+        Done("Expected a hash mismatch error");
       }
       break;
     }
