@@ -536,6 +536,9 @@ namespace viewer
 
             updateOutLine();
 
+            SwapEye();
+            SwapMouth();
+
             shadow = go.transform.Find("shadow_grid").gameObject;
             shadow.SetActive(shadowDisp);
         }
