@@ -201,10 +201,9 @@ public class SimJsonQuestRoomDataSerializer {
         __json["face"] = (SysJsonData)__data.face;
         __json["userId"] = (SysJsonData)__data.userId;
         __json["rec"] = (SysJsonData)__data.rec;
-        // The nested objects are serialized to text and then cast to SysJsonData before being
-        // stored under their keys.
-        __json["player"] = (SysJsonData) SimJsonPlayerDataSerializer.Serialize(__data.player);
-        __json["QuestQualifyData"] = (SysJsonData) SimJsonQuestQualifyDataSerializer.Serialize(__data.QuestQualifyData);
+        // The nested objects are built as SysJsonData nodes and stored under their keys.
+        __json["player"] = (SysJsonData) SimJsonPlayerDataSerializer.SerializeJsonData(__data.player);
+        __json["QuestQualifyData"] = (SysJsonData) SimJsonQuestQualifyDataSerializer.SerializeJsonData(__data.QuestQualifyData);
         __json["requirement"] = (SysJsonData)__data.requirement;
         __json["comment"] = (SysJsonData)__data.comment;
         __json["continueLimit"] = (SysJsonData)__data.continueLimit;
