@@ -101,7 +101,7 @@ namespace Simulation
 			// When the reward array is empty, no Add is made to result["reward"].
 			foreach (var __item in __data.reward)
 			{
-				result["reward"].Add(SimJsonRewardDataSerializer.Serialize(__item));
+				result["reward"].Add(SimJsonRewardDataSerializer.SerializeJsonData(__item));
 			}
 			return result;
 		}
