@@ -76,8 +76,8 @@ public class SimJsonMonsterpediaRewardDataSerializer
 	public static SysJsonData SerializeJsonData(SimJsonMonsterpediaRewardData __data)
 	{
 		var ret = SysJsonData.CreateDictionary();
-		// The nested reward is written through SimJsonRewardDataSerializer.Serialize.
-		ret["reward"] = SimJsonRewardDataSerializer.Serialize(__data.reward);
+		// The nested reward is written through SimJsonRewardDataSerializer.SerializeJsonData.
+		ret["reward"] = SimJsonRewardDataSerializer.SerializeJsonData(__data.reward);
 		ret["msg"] = (__data.msg);
 		return ret;
 	}
