@@ -83,5 +83,28 @@ namespace Game.Tests
 			Assert.Equal(1120001, again.lodge.member[1].hunter.weapon.id);
 			SysJsonUtil.InitErrorLog();
 		}
+
+		[Fact]
+		public void SoloBattleResultRoundTripsItsQuestResultWithTheRewards()
+		{
+			SimJsonResultQuestSoloBattle data = SimJsonResultQuestSoloBattleSerializer.DeserializeJsonReader(new SysJsonReader(@"{
+				""res"": 0, ""msg"": """", ""stat"": 0, ""nextTutorialId"": 3,
+				""questResult"": { ""questId"": 1010101, ""gold"": 120,
+					""bossReward"": { ""iconId"": 2, ""text"": ""Boss"", ""reward"": [ { ""itemId"": 10000004, ""num"": 2 }, { ""itemId"": 10000005, ""num"": 1 } ] },
+					""dropItems"": [ { ""itemId"": 10000006, ""num"": 3 }, { ""itemId"": 10000007, ""num"": 4 } ],
+					""supportItem"": { ""itemId"": 10000008, ""message"": ""Gold up"", ""isGoldUp"": true } }
+			}"));
+
+			string text = SimJsonResultQuestSoloBattleSerializer.Serialize(data);
+			SimJsonResultQuestSoloBattle again = SimJsonResultQuestSoloBattleSerializer.DeserializeJsonReader(new SysJsonReader(text));
+
+			Assert.Equal(text, SimJsonResultQuestSoloBattleSerializer.Serialize(again));
+			Assert.Equal(1010101, again.questResult.questId);
+			Assert.Equal(10000005, again.questResult.bossReward.reward[1].itemId);
+			Assert.Equal(4, again.questResult.dropItems[1].num);
+			Assert.Equal("Gold up", again.questResult.supportItem.message);
+			Assert.Equal(3, again.nextTutorialId);
+			SysJsonUtil.InitErrorLog();
+		}
 	}
 }
