@@ -672,5 +672,22 @@ namespace Game.Tests
 				Assert.All(sent, equip => Assert.StartsWith("1,0,11,12,13,14,0,2,51,52,0,0,0,53,0,0,0,21,", equip));
 			}
 		}
+
+		// An event bonus and a newcomer bonus whose prize of today was taken already (no day in the receive state): each
+		// closes with a touch, and the home shows.
+		[Fact]
+		public void LoginBonusesWithTodaysPrizeTakenCloseWithATouch()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				string days = "'days':2,'rewards':[{'day':1,'status':1,'rewards':[{'itemId':10000001,'num':100}]},{'day':2,'status':1,'rewards':[{'itemId':10000001,'num':200}]}]";
+				server.replies["/socialsv/game/Home.do"] = _ => SimRootRun.home.Replace("\"rookie\":{}", J("'rookie':{" + days + ",'remain':5},'events':[{" + days + "}]"));
+				server.replies["/socialsv/game/GetDeckData.do"] = _ => SimRootRun.decks;
+				SimRootRun.startSimRoot_(0, SimCallFrom.Title);
+				SimRootRun.until_(() => SimRootRun.shown_<SimUILoginBonusEvent>() != null);
+				SimRootRun.touchUntil_(() => SimRootRun.shown_<SimUILoginBonusRookie>() != null);
+				SimRootRun.touchUntil_(() => SimRootRun.shown_<SimUILoginBonusRookie>() == null && SimUIManager.menuButtons.isDisplay);
+			}
+		}
 	}
 }
