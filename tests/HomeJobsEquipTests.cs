@@ -235,5 +235,29 @@ namespace Game.Tests
 				Assert.Equal("OrbSlotGrow.do uniqueId=11 slotNum=2 target=15,", sent);
 			}
 		}
+
+		// Two orbs of rarity 4, sold through the confirmation: it shows the medals of both, and both are given.
+		[Fact]
+		public void ARareOrbSaleGivesTheMedalsOfEachOrbSold()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				Reply(server, "equip/GetEquipData.do", "'orb':[{'id':30000004,'uniqueId':71,'level':1},{'id':30000004,'uniqueId':72,'level':1}]");
+				Reply(server, "equip/OrbSell.do", "'gold':100");
+				StartOrbHome(server);
+				SimJsonOrbBaseData star = Orb(30000004, "Star orb", 4, 0);
+				foreach (SimJsonOrbLevelBaseData level in star.level) level.medal = 10;
+				SimParamManager.jsonGameBaseData.orbBase = SimParamManager.jsonGameBaseData.orbBase.Concat(new[] { star }).ToArray();
+				EquipMenu(SimEquipCellType.Orb_Menu, 7);
+				Tap(() => Cell((int)SimOrbCelltype.Orb_Delivery), () => OrbIcon(0) != null);
+				Tap(() => OrbIcon(0).button, () => Object.FindObjectOfType<SimUISoulDeliveryWindow>() != null);
+				SimUISoulDeliveryWindow delivery = Object.FindObjectOfType<SimUISoulDeliveryWindow>();
+				Tap(() => delivery.plusButton, () => delivery.selectNum == 2);
+				Tap(() => delivery.deliveryButton, () => Object.FindObjectOfType<SimUIDeliveryWindow>()?.OkButton.onPressOn != null);
+				Assert.Equal("20", Object.FindObjectOfType<SimUIDeliveryWindow>().gainHunterMedalLabel.text);
+				Tap(() => Object.FindObjectOfType<SimUIDeliveryWindow>()?.OkButton, () => Object.FindObjectOfType<SimUIItemGetWindow>() != null);
+				Assert.Equal(20, SimParamManager.jsonHome.userParam.coin);
+			}
+		}
 	}
 }
