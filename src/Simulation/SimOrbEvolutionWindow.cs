@@ -188,6 +188,7 @@ namespace Simulation
 				}
 				else if (request.isDone && orbEvolutionRequest_.resCode != 0)
 				{
+					SimParamManager.shortTimeType = 0;
 					goto case 0;
 				}
 				else
