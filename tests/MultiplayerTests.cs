@@ -328,6 +328,21 @@ namespace Game.Tests
 			SimSNSHandler.my_mid = SimSNSHandler.tap_mid = string.Empty;
 		}
 
+		/// <summary>A user who refuses the location (the desktop refuses it when asked) still starts the co-op quest: the
+		/// multi deck select's OK goes on without a location to the start request and the room window.</summary>
+		[Fact]
+		public void HostWhoRefusesTheLocationStillOpensTheRoom()
+		{
+			using GameServer.Server server = coopServer_();
+			server.replies["/socialsv/game/quest/QuestMultiBattleStart.do"] = _ => """{"res":0,"msg":"","stat":0,"msHost":"127.0.0.1","msPort":5000}""";
+			startCoop_();
+			toMultiDeckSelect_();
+			until_(() => ok_()?.onPressOn != null);
+			tap_(ok_());
+			withoutLocation_(() => RpgNegotiator.instance.RoomSPID != 0 && shown_<SimUIQuestRoom>() != null);
+			Assert.Contains("/socialsv/game/quest/QuestMultiBattleStart.do", server.asked);
+		}
+
 		static string RunUntil(Func<string, bool> shown, params Client[] clients)
 		{
 			RunUntil(() => Host.Program.Screen().Any(shown), clients);
