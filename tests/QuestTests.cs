@@ -515,6 +515,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TutorialBattleParameterRefusedOnceIsAskedAgain()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				// The first ask is refused (its message shown); the second's parameter starts the battle.
+				server.replies["/socialsv/game/tutorial/TutorialBattleParameter.do"] = f => { lock (sent) { sent.Add(f); return sent.Count == 1 ? """{"res":1,"msg":"Busy","stat":0}""" : """{"res":0,"msg":"","stat":0,"battleParameter":{"questId":1,"bgTexture":"bg_tutorial"}}"""; } };
+				startSimRoot_(1, SimCallFrom.Title);
+				dialogButton_(1);
+				until_(() => Application.loadedLevelName == "BattleScene");
+				Assert.Equal((2, "bg_tutorial"), (sent.Count, SimParamManager.battleParameter.battleData.bgTexture));
+			}
+		}
+
+		[Fact]
 		public void TutorialMissionLeadsToItsBattleAndBackToItsRewardThenToTheEquipment()
 		{
 			var sent = new List<Dictionary<string, string>>();
