@@ -116,6 +116,27 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void ASingleDrawnItemIsShownThenTouchedAway()
+		{
+			using (GameServer.Server server = server_(new List<(string, Dictionary<string, string>)>()))
+			{
+				server.replies["/socialsv/game/gacha/GachaPurchase.do"] = _ => "{\"res\":0,\"msg\":\"\",\"stat\":0,\"capsule\":[{\"id\":10000004,\"num\":2,\"rarity\":3,\"capsuleColor\":1}]}";
+				Func<SimUIButton> gacha = () => SimRootRun.shown_<SimUIMenuButtons>()?.buttonGacha;
+				SimRootRun.until_(() => gacha()?.onPressOn != null);
+				SimRootRun.tap_(gacha());
+				Func<SimUIButton> single = () => UnityEngine.Object.FindObjectsOfType<SimUIGachaFrame>().FirstOrDefault(f => f.gachaData?.gachaId == 101)?.buttonSingleGacha;
+				SimRootRun.until_(() => single()?.onClick != null);
+				SimRootRun.tap_(single());
+				SimRootRun.until_(() => dialogButtons_().Length == 2 && dialogButtons_()[1].button.onPressOn != null);
+				SimRootRun.tap_(dialogButtons_()[1].button);
+
+				// The draw shows the drawn item; touches take it to its end and back to the gachas.
+				SimRootRun.touchUntil_(() => SimRootRun.shown_<SimUIGachaMain2>() != null);
+				SimRootRun.touchUntil_(() => SimRootRun.shown_<SimUIGachaMain2>() == null && single()?.onClick != null);
+			}
+		}
+
 		// The home's shop button, then the goods tab.
 		static void goodsTab_()
 		{
