@@ -85,6 +85,23 @@ namespace Game.Tests
 			}
 		}
 
+		// A player with no best rank yet (maxRank 0, no such rank in the base data) still gets the PvP home.
+		[Fact]
+		public void PvPHomeOpensForAPlayerWithNoBestRankYet()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "pvp/PvPHome.do", pvpHome.Replace("\"maxRank\":3", "\"maxRank\":0") } }))
+			{
+				startSimRoot_(0, SimCallFrom.Title);
+				SimParamManager.jsonGameBaseData.hunterRank = new[] { new SimJsonHunterRankBaseData { hunterRankId = 2, name = "Bronze" }, new SimJsonHunterRankBaseData { hunterRankId = 3, name = "Silver" } };
+				// The home opens, its buttons armed; the best rank's name stays blank.
+				pvpHome_();
+				List<string> screen = Host.Program.Screen();
+				Assert.Contains("_labelRate: 55%", screen);
+				Assert.DoesNotContain(screen, l => l.StartsWith("_labelMaxRankName:"));
+			}
+		}
+
 		// Two monsters bred by the player, known to the base data.
 		static void breedMonsters_()
 		{
