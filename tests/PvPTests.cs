@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Simulation;
 using UnityEngine;
 using Xunit;
@@ -99,6 +100,31 @@ namespace Game.Tests
 				List<string> screen = Host.Program.Screen();
 				Assert.Contains("_labelRate: 55%", screen);
 				Assert.DoesNotContain(screen, l => l.StartsWith("_labelMaxRankName:"));
+			}
+		}
+
+		// A re-search whose first opponent now leads with no monster takes the previous opponent's monster icon away.
+		[Fact]
+		public void ReSearchDropsTheMonsterIconOfAnOpponentWithNone()
+		{
+			var sent = new List<(string, Dictionary<string, string>)>();
+			int searches = 0;
+			string withMonster = opponents.Replace("\"monsterId\":0}", "\"monsterId\":1310000001,\"breed\":{\"id\":1310000001,\"level\":5}}");
+			using (GameServer.Server server = server_(sent, new Dictionary<string, string> { { "pvp/PvPHome.do", pvpHome } }))
+			{
+				server.replies["/socialsv/game/pvp/PvPBattleHunter.do"] = _ => Interlocked.Increment(ref searches) == 1 ? withMonster : opponents.Replace("Gai", "Ken");
+				startSimRoot_(0, SimCallFrom.Title);
+				SimParamManager.jsonGameBaseData.hunterRank = new[] { new SimJsonHunterRankBaseData { hunterRankId = 2, name = "Bronze" }, new SimJsonHunterRankBaseData { hunterRankId = 3, name = "Silver" } };
+				tap_(pvpHome_().buttonMatching);
+				until_(() => shown_<SimUIPvpSearch>()?.buttonReSearch.onPressOn != null);
+				SimUIPvpSearch.ButtleHunter first = shown_<SimUIPvpSearch>().batteHunter[0];
+				Func<int> icons = () => first._trsMonster.GetComponentsInChildren<SimUICommonIcon>().Count(c => c.transform != first._trsMonster);
+				Assert.Equal(1, icons());
+
+				tap_(shown_<SimUIPvpSearch>().buttonReSearch);
+				dialogButton_(2);
+				until_(() => first._labelName.text == "Ken");
+				Assert.Equal(0, icons());
 			}
 		}
 
