@@ -144,18 +144,18 @@ namespace Simulation
 
 
         /// <summary>
-        /// Each position is sent only if it was assigned. The float ToString uses the current
-        /// culture, so a locale with comma decimals would write 1.5 as "1,5".
+        /// Each position is sent only if it was assigned. The float is formatted with the invariant
+        /// culture, so 1.5 is sent as "1.5" under every locale.
         /// </summary>
         protected override void setupField_(DRAROTEC.SysHttpRequest httpRequest)
         {
             if(__pos_x__set)
             {
-                httpRequest.AddField("pos_x", __pos_x.ToString());
+                httpRequest.AddField("pos_x", __pos_x.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             if(__pos_y__set)
             {
-                httpRequest.AddField("pos_y", __pos_y.ToString());
+                httpRequest.AddField("pos_y", __pos_y.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
         }
 
