@@ -59,12 +59,11 @@ public class SimSeqHttpRequestQuestRoomList : SimSeqHttpRequestBase {
     /// </summary>
     protected override void setupField_(SysHttpRequest httpRequest) {
         if (__pos_x__set) {
-            // float.ToString uses the current culture, so the decimal separator depends on the
-            // device locale.
-            httpRequest.AddField("pos_x", __pos_x.ToString());
+            // The invariant culture keeps the decimal separator a dot under every device locale.
+            httpRequest.AddField("pos_x", __pos_x.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
         if (__pos_y__set) {
-            httpRequest.AddField("pos_y", __pos_y.ToString());
+            httpRequest.AddField("pos_y", __pos_y.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
         if (__requirement__set) {
             httpRequest.AddField("requirement", __requirement.ToString());
