@@ -97,13 +97,13 @@ namespace Simulation
                 ++phase;
                 break;
             case 101:
-                // A null result keeps the dialog in phase 101, and the equipment list is only
-                // refetched once a result exists.
+                // The equipment list is refetched only after a sale the server accepted; a failed
+                // sale goes back to input.
                 inputResult_ = cmdRequest_.result as SimWindowInputResult;
-                if (cmdRequest_.result != null) {
+                if (SimHttpUtil.IsSuccess(cmdRequest_)) {
                     equipData_ = new SimSeqHttpRequestGetEquipData();
                 } else {
-                    break;
+                    goto case 0;
                 }
                 goto case 102;
 
