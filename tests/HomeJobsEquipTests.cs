@@ -56,6 +56,31 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ARefusedSoulSaleShowsItsMessageAndKeepsTheGoldAndTheDeliveryOpen()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				Reply(server, "equip/GetEquipData.do", "'soul':[{'id':40000001,'num':3},{'id':40000002,'num':5}]");
+				Reply(server, "equip/SoulSell.do", "'res':1301,'msg':'The soul cannot be sold now'");
+				StartHome(server, 1000);
+				SimParamManager.jsonGameBaseData.soulBase = new[] { new SimJsonSoulBaseData { id = 40000001, name = "Fire soul", rarity = 3, price = 100 },
+					new SimJsonSoulBaseData { id = 40000002, name = "Ice soul", rarity = 2, price = 50 } };
+				EquipMenu(SimEquipCellType.Soul_Menu, (int)SimSoulCelltype.Num);
+				Tap(() => Cell((int)SimSoulCelltype.Soul_Delivery), () => Object.FindObjectOfType<SimUIIconGallerySoul>()?.FindIcon(1) != null);
+				Tap(() => Object.FindObjectOfType<SimUIIconGallerySoul>().FindIcon(0).button, () => Object.FindObjectOfType<SimUISoulDeliveryWindow>() != null);
+				SimUISoulDeliveryWindow delivery = Object.FindObjectOfType<SimUISoulDeliveryWindow>();
+
+				// The refusal's message shows; after it the delivery takes input again, and Cancel leaves with the gold unchanged.
+				Tap(() => delivery.deliveryButton, () => Object.FindObjectOfType<SimUIMessageDialog>() != null);
+				Assert.Contains("The soul cannot be sold now", string.Join("\n", Host.Program.Screen()));
+				Tap(() => Object.FindObjectOfType<SimUIDialogButton>()?.button, () => Object.FindObjectOfType<SimUIMessageDialog>() == null);
+				Tap(() => delivery.cancelButton, () => Object.FindObjectOfType<SimUISoulDeliveryWindow>() == null);
+				Assert.Equal(1000, SimParamManager.jsonHome.userParam.gold);
+				Assert.Contains("_labelResourceGold: 1000", Host.Program.Screen());
+			}
+		}
+
+		[Fact]
 		public void GemBoxShowsAGemAndMoncoreStrengthenSendsTheGemsPickedAndShowsTheNewLevel()
 		{
 			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
