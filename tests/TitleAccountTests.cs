@@ -163,6 +163,37 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void AfterTheServiceEndedARefusedAccountQueryShowsItsMessageAndTheTitleAgain()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				var queries = new List<Dictionary<string, string>>();
+				server.keys.Add("acct-5005");
+				server.replies["/socialsv/game/VersionCheck.do"] = fields => versionCheck;
+				server.replies["/socialsv/game/account/AfterClose.do"] = fields =>
+				{
+					lock (queries) queries.Add(fields);
+					return @"{""res"":1,""msg"":""The account could not be found"",""stat"":0}";
+				};
+				SysAccount.accountId = "acct-5005";
+				SysAccount.uuid = "uuid-5005";
+				SysGlobalSaveData.SetInt("AcceptPolicy", 2);
+				startTitle_(2);
+
+				// The refusal's message shows; after it the title takes the start again, and no account screen is shown.
+				SimUIButton start = null;
+				Func<bool> startListened = () => (start = UnityEngine.Object.FindObjectOfType<SimUITitle>()?.buttonGameStart) != null && start.isDisplay && start.onPressOn != null;
+				Assert.True(runUntil_(startListened));
+				click_(start);
+				Assert.True(runUntil_(() => onScreen_("The account could not be found")));
+				pressDialog_(1);
+				Assert.True(runUntil_(startListened));
+				Assert.Equal("acct-5005", queries.Single()["account"]);
+				Assert.Null(UnityEngine.Object.FindObjectOfType<SimUITitleEndingUserInfo>());
+			}
+		}
+
 		// Home of a player at level 3 (350 exp) with a normal login bonus: gold on day 1 (taken), potions on day 2.
 		const string home = @"{""res"":0,""msg"":"""",""stat"":0,
 			""userParam"":{""userId"":3003,""name"":""Kiri"",""exp"":350,""gold"":12345,
