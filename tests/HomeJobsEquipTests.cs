@@ -153,6 +153,23 @@ namespace Game.Tests
 			Tap(() => Cell(cell), arrived);
 		}
 
+		[Fact]
+		public void AHuntersGearWithFewerOrbsThanSlotsShowsTheSlotsClosed()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				// The deck's sword has two orb slots but comes without orbs.
+				Reply(server, "equip/GetEquipData.do", "'gear':[{'id':1010005001,'uniqueId':11,'level':5}]");
+				StartOrbHome(server);
+				Tap(() => Object.FindObjectOfType<SimUIMenuButtons>().buttonEquip, () => Object.FindObjectsOfType<SimUICellText>().Length == 8);
+				Tap(() => Cell((int)SimEquipCellType.Gear_Equip), () => Object.FindObjectOfType<SimUIEquipGearEdit>() != null);
+				Tap(() => Object.FindObjectOfType<SimUIEquipGearEdit>().buttonEquipEdits[0], () => Object.FindObjectOfType<SimUIDetailEquipPlates>() != null);
+				SimUIDetailEquipPlate sword = Object.FindObjectOfType<SimUIDetailEquipPlates>().equipPlates[0];
+				Assert.Equal(11, sword.gearIcon.gearData?.uniqueId);
+				Assert.All(sword.orbIcons.Take(2), slot => Assert.False(slot.enabled));
+			}
+		}
+
 		static SimUICommonIcon OrbIcon(int index) { return Object.FindObjectsOfType<SimUIIconGalleryOrb>().LastOrDefault()?.FindIcon(index); }
 
 		[Fact]
