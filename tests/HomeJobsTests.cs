@@ -556,6 +556,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AGearsDetailShowsTheBaseValueOfAStatWithoutAnOrbBonusInTheOrbStage()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				// The sword's power has an ability bonus only, its critical an orb bonus only.
+				Reply(server, "equip/GetEquipData.do", "'gear':[{'id':1010005001,'uniqueId':11,'level':5,'power':50,'critical':7,'powerPlus':5,'criticalPlusOrb':3},"
+					+ "{'id':1010005003,'uniqueId':13,'level':1}]");
+				StartHome(server, 1000);
+				SimSortMemorize.Save(new SimSortInfo { occasion = SimSortOccasion.GearSelect });
+				ToGearMenu(SimEquipGearCellType.Gear_Box, 1);
+				SimUIIconGalleryGear box = Object.FindObjectOfType<SimUIIconGalleryGear>();
+				Tap(() => Enumerable.Range(0, 2).Select(box.FindIcon).First(i => i.gearIcon.gearData.uniqueId == 11).button, () => Object.FindObjectOfType<SimUIDetailGearProfile>() != null);
+
+				// The stages cycle every two seconds: in the orb stage the power shows its base value again.
+				RunUntil(() => Host.Program.Screen().Contains("_labelPower: +5"), 200);
+				RunUntil(() => Host.Program.Screen().Contains("_labelCritical: +3"), 200);
+				Assert.Contains("_labelPower: 50", Host.Program.Screen());
+			}
+		}
+
+		[Fact]
 		public void AwakeningRefusesTooLittleGoldOrSoulsSendsTheAwakeningAndShowsTheNewAbility()
 		{
 			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
