@@ -265,7 +265,7 @@ namespace Simulation
                             return;
                         }
                     }
-                    break;
+                    goto case 0;
                 case 202:
                     phase = 202;
                     if (equipData_ != null)
