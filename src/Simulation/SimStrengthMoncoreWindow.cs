@@ -298,7 +298,7 @@ namespace Simulation
 						Done( inputResult_ );
 						return;
 					}
-					break;
+					goto case 0;
 
 					
 				case 202:
