@@ -189,6 +189,34 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TowerResetTheServerRefusesTakesItsPanelAway()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/game/quest/TowerQuestList.do"] = _ => """
+					{"res":0,"msg":"","stat":0,"questData":[
+						{"towerQuestId":61,"title":"Sky Tower","isSatisfied":true,"enableReset":true,"bestFloor":3,"questData":{"questId":102}},
+						{"towerQuestId":62,"title":"Deep Tower","isSatisfied":true,"questData":{"questId":103}}]}
+					""";
+				server.replies["/socialsv/game/quest/TowerQuestReset.do"] = _ => """{"res":1,"msg":"Not now","stat":0}""";
+				startSimRoot_(0, SimCallFrom.Title);
+				homeQuestButton_(SimQuestType.Tower);
+				Func<int, SimUITowerQuestCell> tower = id => cells_<SimUITowerQuestCell>(c => c.button).FirstOrDefault(c => c.jsonData.towerQuestId == id);
+				until_(() => tower(61) != null);
+
+				// Reset, Yes, the refusal's message closed: the reset panel is gone and the list takes presses again.
+				tap_(tower(61).buttonReset);
+				until_(() => shown_<SimUITowerReset>()?.buttonReset.onPressOn != null);
+				tap_(shown_<SimUITowerReset>().buttonReset);
+				yes_();
+				until_(() => Host.Program.Screen().Contains("_labelMessage: Not now"));
+				dialogButton_(1);
+				until_(() => shown_<SimUITowerReset>() == null && tower(61) != null);
+			}
+		}
+
+		[Fact]
 		public void RuinsOpenTheChosenPageAndRefuseAQuestWithNoTriesLeft()
 		{
 			var sent = new List<Dictionary<string, string>>();
