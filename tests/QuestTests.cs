@@ -558,6 +558,37 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TutorialDeckTheServerRefusesShowsTheSetsAgainToChooseOnceMore()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/game/tutorial/EquipList.do"] = _ => """
+					{"res":0,"msg":"","stat":0,"equipSet":[{"feature":"Swift","deckData":{"deckId":1,"hunterData":[{"gender":1,"weapon":{"id":1110000001}},{"gender":1,"weapon":{"id":1120000001}},{"gender":1,"weapon":{"id":1120000001}}]}},
+						{"feature":"Far","deckData":{"deckId":2,"hunterData":[{"gender":1,"weapon":{"id":1120000001}},{"gender":1,"weapon":{"id":1110000001}},{"gender":1,"weapon":{"id":1110000001}}]}}]}
+					""";
+				int tries = 0;
+				server.replies["/socialsv/game/tutorial/EquipSet.do"] = f => { lock (sent) sent.Add(f); return Interlocked.Increment(ref tries) == 1 ? """{"res":1,"msg":"Busy","stat":0}""" : replies_["tutorial/EquipSet.do"]; };
+				startSimRoot_(5, SimCallFrom.Title);
+				SimParamManager.jsonGameBaseData.gearBase = new[] { new SimJsonGearBaseData { id = 1110000001, type = 111 }, new SimJsonGearBaseData { id = 1120000001, type = 112 } };
+				Func<SimUITutorialWeaponSelect> sets = () => shown_<SimUITutorialWeaponSelect>();
+				Func<SimUIButton> select = () => UnityEngine.Object.FindObjectsOfType<SimUIButton>().First(b => b.name.StartsWith("SimGearSetSelect"));
+
+				// The first set (its lances' models too) confirmed, refused, its message closed: the sets show again, and the set chosen again is set.
+				until_(() => sets()?.buttonRight.onPressOn != null);
+				tap_(select());
+				yes_();
+				until_(() => Host.Program.Screen().Contains("_labelMessage: Busy"));
+				dialogButton_(1);
+				until_(() => sets()?.buttonRight.onPressOn != null);
+				tap_(select());
+				yes_();
+				until_(() => SimParamManager.jsonLoginData.nextTutorialId == 6);
+				Assert.Equal(new[] { "0", "0" }, sent.Where(f => f.ContainsKey("idx")).Select(f => f["idx"]));
+			}
+		}
+
+		[Fact]
 		public void TutorialMissionLeadsToItsBattleAndBackToItsRewardThenToTheEquipment()
 		{
 			var sent = new List<Dictionary<string, string>>();
