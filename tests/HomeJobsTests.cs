@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using DRAROTEC;
 using Simulation;
 using UnityEngine;
@@ -153,6 +154,35 @@ namespace Game.Tests
 				Assert.Equal("target=11 sacrifice=13,", sent);
 				Assert.Contains("_labelResourceGold: 400", Host.Program.Screen());
 				Assert.Contains("_labelWord: Lv 7/10", Host.Program.Screen());
+			}
+		}
+
+		[Fact]
+		public void AStrengthenTheServerRefusesShowsItsMessageAndStartTakesPressesAgain()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				int sent = 0;
+				ReplyGears(server, 5);
+				Reply(server, "equip/GearMerge.do", f => { Interlocked.Increment(ref sent); return "'res':1201,'msg':'Not now'"; });
+				StartHome(server, 1000);
+
+				// Equip, strengthen, the sword, the stone as its material.
+				Tap(() => Object.FindObjectOfType<SimUIMenuButtons>().buttonEquip, () => Object.FindObjectOfType<SimUICellText>() != null);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().First(c => c.button.buttonNo == (int)SimEquipCellType.Gear_Strengs).button,
+					() => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(0) != null);
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryGear>().FindIcon(0).button, () => Object.FindObjectOfType<SimUIEquipMaterialGear>() != null);
+				SimUIEquipMaterialGear strength = Object.FindObjectOfType<SimUIEquipMaterialGear>();
+				Tap(() => strength.materialGearButton[0], () => Object.FindObjectOfType<SimUIEquipStrengthMaterial>() != null && Newest<SimUIIconGalleryGear>().FindIcon(2) != null);
+				SimUIEquipStrengthMaterial picked = Object.FindObjectOfType<SimUIEquipStrengthMaterial>();
+				Tap(() => Newest<SimUIIconGalleryGear>().FindIcon(1).button, () => picked.needGoldLabel.text == "600");
+				Tap(() => picked.OkButton, () => strength.needGoldLabel.text == "600");
+
+				// Start: the refusal's message, closed with its button; Start sends the merge again.
+				SimUIButton start = Object.FindObjectOfType<SimUIEquipStrengthBtn>().startButton;
+				Tap(() => start, () => Host.Program.Screen().Contains("_labelMessage: Not now"));
+				Tap(() => Object.FindObjectOfType<SimUIDialogButton>()?.button, () => Object.FindObjectOfType<SimUIMessageDialog>() == null);
+				Tap(() => start, () => sent == 2);
 			}
 		}
 
