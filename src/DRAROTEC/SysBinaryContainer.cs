@@ -26,10 +26,10 @@ namespace DRAROTEC
         public uint WriteInt(int        data) { return put32_(size_, unchecked((uint)data)); }
         public uint WriteLong(long      data) { return put64_(size_, unchecked((ulong)data)); }
 
-        public uint WriteByte  (byte    data) { return put8_(size_, unchecked((byte)data)); }
-        public uint WriteUShort(ushort  data) { return put16_(size_, unchecked((ushort)data)); }
-        public uint WriteUInt  (uint    data) { return put32_(size_, unchecked((uint)data)); }
-        public uint WriteULong (ulong   data) { return put64_(size_, unchecked((ulong)data)); }
+        public uint WriteByte  (byte    data) { return put8_(size_, unchecked(data)); }
+        public uint WriteUShort(ushort  data) { return put16_(size_, unchecked(data)); }
+        public uint WriteUInt  (uint    data) { return put32_(size_, unchecked(data)); }
+        public uint WriteULong (ulong   data) { return put64_(size_, unchecked(data)); }
 
         public uint WriteFloat (float   data) { return putFloat_(size_, data); }
         public uint WriteDouble(double  data) { return putDouble_(size_, data); }
@@ -42,10 +42,10 @@ namespace DRAROTEC
         public int ReadInt()        { return unchecked((int)get32_(seek_)); }
         public long ReadLong()      { return unchecked((long)get64_(seek_)); }
 
-        public byte ReadByte()      { return unchecked((byte)get8_(seek_)); }
-        public ushort ReadUShort()  { return unchecked((ushort)get16_(seek_)); }
-        public uint ReadUInt()      { return unchecked((uint)get32_(seek_)); }
-        public ulong ReadULong()    { return unchecked((ulong)get64_(seek_)); }
+        public byte ReadByte()      { return unchecked(get8_(seek_)); }
+        public ushort ReadUShort()  { return unchecked(get16_(seek_)); }
+        public uint ReadUInt()      { return unchecked(get32_(seek_)); }
+        public ulong ReadULong()    { return unchecked(get64_(seek_)); }
 
         public float ReadFloat()    { return getFloat_(seek_); }
         public double ReadDouble()  { return getDouble_(seek_); }
@@ -61,10 +61,10 @@ namespace DRAROTEC
         public uint PutInt     (uint addr, int      data) { return put32_(addr, unchecked((uint)data)); }
         public uint PutLong    (uint addr, long     data) { return put64_(addr, unchecked((ulong)data)); }
 
-        public uint PutByte    (uint addr, byte     data) { return put8_(addr, unchecked((byte)data)); }
-        public uint PutUShort  (uint addr, ushort   data) { return put16_(addr, unchecked((ushort)data)); }
-        public uint PutUInt    (uint addr, uint     data) { return put32_(addr, unchecked((uint)data)); }
-        public uint PutULong   (uint addr, ulong    data) { return put64_(addr, unchecked((ulong)data)); }
+        public uint PutByte    (uint addr, byte     data) { return put8_(addr, unchecked(data)); }
+        public uint PutUShort  (uint addr, ushort   data) { return put16_(addr, unchecked(data)); }
+        public uint PutUInt    (uint addr, uint     data) { return put32_(addr, unchecked(data)); }
+        public uint PutULong   (uint addr, ulong    data) { return put64_(addr, unchecked(data)); }
 
         public uint PutFloat   (uint addr, float    data) { return putFloat_(addr, data); }
         public uint PutDouble  (uint addr, double   data) { return putDouble_(addr, data); }
@@ -77,10 +77,10 @@ namespace DRAROTEC
         public int GetInt(uint addr)        { return unchecked((int)get32_(addr)); }
         public long GetLong(uint addr)      { return unchecked((long)get64_(addr)); }
 
-        public byte GetByte(uint addr)      { return unchecked((byte)get8_(addr)); }
-        public ushort GetUShort(uint addr)  { return unchecked((ushort)get16_(addr)); }
-        public uint GetUInt(uint addr)      { return unchecked((uint)get32_(addr)); }
-        public ulong GetULong(uint addr)    { return unchecked((ulong)get64_(addr)); }
+        public byte GetByte(uint addr)      { return unchecked(get8_(addr)); }
+        public ushort GetUShort(uint addr)  { return unchecked(get16_(addr)); }
+        public uint GetUInt(uint addr)      { return unchecked(get32_(addr)); }
+        public ulong GetULong(uint addr)    { return unchecked(get64_(addr)); }
 
         public float GetFloat(uint addr)    { return getFloat_(addr); }
         public double GetDouble(uint addr)  { return getDouble_(addr); }

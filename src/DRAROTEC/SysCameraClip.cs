@@ -301,7 +301,7 @@ namespace DRAROTEC
 			}
 			foreach (var info in uiRootInfos_)
 			{
-				info.uiRoot.manualHeight = (int)((float)info.manualHeight * verticalScale + 0.5f);
+				info.uiRoot.manualHeight = (int)(info.manualHeight * verticalScale + 0.5f);
 			}
 
 			// Margin on each side as a fraction of the viewport, for example a factor of 1.2 gives
