@@ -107,7 +107,7 @@ namespace Rpg
 			}
 
 			// 蓄積レベル 0 は particle_grade_0、1 は particle_grade_1、、、
-			RpgResourceParticle newParticleId = (RpgResourceParticle)( RpgResourceParticle.Grade0 + grade );
+			RpgResourceParticle newParticleId = ( RpgResourceParticle.Grade0 + grade );
 
 			if ( particleId_ == newParticleId )
 			{

@@ -578,7 +578,7 @@ public class AffectDispatcher {
 			affecter,
 			target,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			isForce
 		);
@@ -623,7 +623,7 @@ public class AffectDispatcher {
 			affecter,
 			target,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			isForce
 		);
@@ -676,7 +676,7 @@ public class AffectDispatcher {
 			affecter,
 			target,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectTime,
 			affect.affectValue,
 			isForce
@@ -728,7 +728,7 @@ public class AffectDispatcher {
 			target, 
 			(Hunter.ConditionFactor)optionParam, 
 			roulette, 
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectOption,
 			affect.affectTime,
@@ -757,7 +757,7 @@ public class AffectDispatcher {
 			target, 
 			(Hunter.ConditionFactor)optionParam, 
 			roulette, 
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectOption,
 			affect.affectTime,
@@ -785,7 +785,7 @@ public class AffectDispatcher {
 			target, 
 			(Hunter.ConditionFactor)optionParam, 
 			roulette, 
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectOption,
 			affect.affectTime,
@@ -920,7 +920,7 @@ public class AffectDispatcher {
 			target,
 			(Hunter.ConditionFactor)optionParam,
 			roulette, 
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectTime,
 			isForce
 		);	
@@ -983,7 +983,7 @@ public class AffectDispatcher {
 			target,
 			(Hunter.ConditionFactor)optionParam, 
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			isForce
 		);	
 	}
@@ -1027,7 +1027,7 @@ public class AffectDispatcher {
 			affecter, 
 			target,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			isForce
 		);
 	}
@@ -1073,7 +1073,7 @@ public class AffectDispatcher {
 			target,
 			(Hunter.ConditionFactor)optionParam,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectOption,
 			affect.affectTime,
@@ -1130,7 +1130,7 @@ public class AffectDispatcher {
 			target,
 			(Hunter.ConditionFlagFactor)optionParam,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectOption,
 			isForce
@@ -1181,7 +1181,7 @@ public class AffectDispatcher {
 			target,
 			(Hunter.ConditionFlagFactor)optionParam, 
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			isForce
 		);	
 	}
@@ -1237,7 +1237,7 @@ public class AffectDispatcher {
 			target,
 			(Hunter.BuffStatusFactor)optionParam,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectTime,
 			true,
@@ -1275,7 +1275,7 @@ public class AffectDispatcher {
 			target,
 			(Hunter.BuffStatusFactor)optionParam,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			-affect.affectValue,
 			affect.affectTime,
 			false,
@@ -1327,7 +1327,7 @@ public class AffectDispatcher {
 			affecter,
 			target,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectTime,
 			true,
@@ -1351,7 +1351,7 @@ public class AffectDispatcher {
 			affecter,
 			target,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			-affect.affectValue,
 			affect.affectTime,
 			false,
@@ -1401,7 +1401,7 @@ public class AffectDispatcher {
 			affecter,
 			target,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectTime,
 			true,
@@ -1425,7 +1425,7 @@ public class AffectDispatcher {
 			affecter,
 			target,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			-affect.affectValue,
 			affect.affectTime,
 			false,
@@ -1475,7 +1475,7 @@ public class AffectDispatcher {
 			target,
 			(Hunter.BuffStatusFactor)optionParam,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			isForce
 		);	
 	}
@@ -1519,7 +1519,7 @@ public class AffectDispatcher {
 			affecter,
 			target,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			true,
 			isForce
 		);	
@@ -1542,7 +1542,7 @@ public class AffectDispatcher {
 			affecter,
 			target,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			false,
 			isForce
 		);	
@@ -1605,7 +1605,7 @@ public class AffectDispatcher {
 			target,
 			(Hunter.MultiBuffFactor)optionParam,
 			roulette, 
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectTime,
 			isForce
@@ -1654,7 +1654,7 @@ public class AffectDispatcher {
 			target,
 			(Hunter.MultiBuffFactor)optionParam,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectTime,
 			isForce
@@ -1702,7 +1702,7 @@ public class AffectDispatcher {
 			target,
 			(Hunter.MultiBuffFactor)optionParam,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectTime,
 			isForce
@@ -1750,7 +1750,7 @@ public class AffectDispatcher {
 			target,
 			(Hunter.EnchantFactor)optionParam,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectOption,
 			affect.affectTime,
@@ -1803,7 +1803,7 @@ public class AffectDispatcher {
 			target,
 			(Hunter.EnchantFactor)optionParam,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectOption,
 			affect.affectTime,
@@ -1854,7 +1854,7 @@ public class AffectDispatcher {
 			target,
 			(Hunter.EnchantFactor)optionParam,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectOption,
 			affect.affectTime,
@@ -1904,7 +1904,7 @@ public class AffectDispatcher {
 			battleMaster,
 			affecter,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			isForce
 		);	
@@ -1953,7 +1953,7 @@ public class AffectDispatcher {
 			battleMaster,
 			affecter,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			isForce
 		);	
@@ -2011,7 +2011,7 @@ public class AffectDispatcher {
 			affecter,
 			target,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			isForce
 		);
@@ -2070,7 +2070,7 @@ public class AffectDispatcher {
 			affecter,
 			target,
 			roulette, 
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectOption,
 			affect.affectId == 124,
@@ -2126,7 +2126,7 @@ public class AffectDispatcher {
 			affecter,
 			target,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectOption,
 			affect.affectTime,
@@ -2165,7 +2165,7 @@ public class AffectDispatcher {
 			affecter,
 			target,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			isForce
 		);
@@ -2225,7 +2225,7 @@ public class AffectDispatcher {
 			target, 
 			(Monster.ConditionFactor)optionParam, 
 			roulette, 
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectOption,
 			affect.affectTime,
@@ -2578,7 +2578,7 @@ public class AffectDispatcher {
 			target, 
 			(Monster.ConditionFactor)optionParam, 
 			roulette, 
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectOption,
 			affect.affectTime,
@@ -2614,7 +2614,7 @@ public class AffectDispatcher {
 			target, 
 			(Monster.ConditionFactor)optionParam, 
 			roulette, 
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			option,
 			affect.affectTime,
@@ -2736,7 +2736,7 @@ public class AffectDispatcher {
 			target, 
 			(Monster.ConditionFactor)optionParam,
 			roulette, 
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectTime,
 			isForce
 		);	
@@ -2809,7 +2809,7 @@ public class AffectDispatcher {
 			target,
 			(Monster.ConditionFactor)optionParam,
 			roulette,
-			(int)affect.affectRate, 
+			affect.affectRate, 
 			affect.affectValue,
 			affect.affectOption,
 			affect.affectTime,
@@ -2860,7 +2860,7 @@ public class AffectDispatcher {
 			affecter, 
 			target,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			isForce
 		);	
 	}
@@ -2906,7 +2906,7 @@ public class AffectDispatcher {
 			target,
 			(Monster.ConditionFactor)optionParam,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectOption,
 			affect.affectTime,
@@ -2967,7 +2967,7 @@ public class AffectDispatcher {
 			target, 
 			(Monster.BuffStatusFactor)optionParam,
 			roulette, 
-			(int)affect.affectRate,
+			affect.affectRate,
 			affect.affectValue,
 			affect.affectTime,
 			true,
@@ -2996,7 +2996,7 @@ public class AffectDispatcher {
 			target, 
 			(Monster.BuffStatusFactor)optionParam,
 			roulette, 
-			(int)affect.affectRate,
+			affect.affectRate,
 			-affect.affectValue,
 			affect.affectTime,
 			false,
@@ -3048,7 +3048,7 @@ public class AffectDispatcher {
 			target,
 			(Monster.BuffStatusFactor)optionParam,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			isForce
 		);	
 	}
@@ -3092,7 +3092,7 @@ public class AffectDispatcher {
 			affecter, 
 			target,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			true,
 			isForce
 		);	
@@ -3115,7 +3115,7 @@ public class AffectDispatcher {
 			affecter, 
 			target,
 			roulette,
-			(int)affect.affectRate,
+			affect.affectRate,
 			false,
 			isForce
 		);	

@@ -1358,14 +1358,14 @@ namespace Rpg.Battle {
             // Blind, the dark aura and glare add up into one miss chance. The total is limited to
             // int range before the roll.
             if (hunter.Condition.Check(Hunter.ConditionFactor.Blind)){
-                missRate += (long)hunter.Condition.GetEffectValue(Hunter.ConditionFactor.Blind);
+                missRate += hunter.Condition.GetEffectValue(Hunter.ConditionFactor.Blind);
             }
 
             if(LeaderMonster != null && LeaderMonster.Condition.Check(Monster.ConditionFactor.AuraDark)) {
-                missRate += (long)LeaderMonster.Condition.GetEffectValue(Monster.ConditionFactor.AuraDark);
+                missRate += LeaderMonster.Condition.GetEffectValue(Monster.ConditionFactor.AuraDark);
             }
             if (hunter.Condition.Check(Hunter.ConditionFactor.Glare)){
-                missRate += (long)hunter.Condition.GetEffectValue(Hunter.ConditionFactor.Glare);
+                missRate += hunter.Condition.GetEffectValue(Hunter.ConditionFactor.Glare);
             }
 
             int missRateInt = missRate > Int32.MaxValue ? Int32.MaxValue : (int)missRate;
@@ -1378,8 +1378,8 @@ namespace Rpg.Battle {
                 int critical = hunter.Critical(this, target) + addCritical;
                 // The critical rate gets the hunter's ability bonus and then the monster's
                 // passive. Special attacks never crit.
-                critical += (int)hunter.Ability.Affect(this, hunter, target, 19, 1, critical);
-                critical = (int)target.PassiveAbility.Affect(this, hunter, target, 11, critical);
+                critical += hunter.Ability.Affect(this, hunter, target, 19, 1, critical);
+                critical = target.PassiveAbility.Affect(this, hunter, target, 11, critical);
 
                 isCritical = !isSpAttack && Judgment.DecideWithRoulette(Judgment.PlayRoulette(), critical);
                 //dmg計算式
@@ -1414,7 +1414,7 @@ namespace Rpg.Battle {
                     long damageMax = Judgment.NowMonsterDamageCapByHunterAttack(this, hunter, target, isSpAttack, isCritical, baseDamageCap);
                     // Other attacks scale the cap with the hit count. The monster limit auras are
                     // applied after the clamp to at least 1.
-                    damageMax = (long)Judgment.MultiDamageCap(damageMax, hitNum);
+                    damageMax = Judgment.MultiDamageCap(damageMax, hitNum);
                     damageNum = DispatchMonsterLimitAura(target, hunter, lval1 < 1 ? 1 : lval1 > damageMax ? damageMax : lval1, hitNum);
                     DRAROTEC.SysDebug.Log(string.Format("Now Damage {0} ({1})", damageNum, damageMax));
                 }
@@ -1434,15 +1434,15 @@ namespace Rpg.Battle {
                 // Misses add nothing to the chain combo. Hits add their hit count plus any ability
                 // bonus.
                 if (damageNum >= 0) {
-                    extraComboCount += (int)hitNum;
+                    extraComboCount += hitNum;
                     if (isSpAttack) {
                         extraComboCount +=
-                            (int)hunter.Ability.Affect(this, hunter,
+                            hunter.Ability.Affect(this, hunter,
                             target, 48, 64, extraComboCount);
                     }
                     else {
                         extraComboCount +=
-                            (int)hunter.Ability.Affect(this, hunter,
+                            hunter.Ability.Affect(this, hunter,
                             target, 48, 103, extraComboCount);
                     }
 
@@ -1872,7 +1872,7 @@ namespace Rpg.Battle {
 				var nowCombo = hunter.Status.BiAttackData.GetCombo(hunter.Status.BiAttackIndex);
 
 				// 抜刀回避
-				var tmpDodge = (int)hunter.Ability.Affect(this, hunter, monster, 155, 202);
+				var tmpDodge = hunter.Ability.Affect(this, hunter, monster, 155, 202);
 
 				// ダメージの算出
                 long damage;
@@ -1903,7 +1903,7 @@ namespace Rpg.Battle {
                     damage = Judgment.CalcHunterDamage(this, monster, hunter, 
                         hitInfo.attribute, hitInfo.rate, monsterCritical);
                     //ガード軽減
-                    int dmgReduRate = command2.IsGuard ? (int)hunter.DmgRedu(this, monster) : 0;
+                    int dmgReduRate = command2.IsGuard ? hunter.DmgRedu(this, monster) : 0;
                     dmgReduRate = FilterHunterDmgReduAbility(hunter, monster, dmgReduRate);
                     // Guard reduction is capped at 100%. A just guard takes 0, and any other hit
                     // takes at least 1 before the cap.
@@ -2259,11 +2259,11 @@ namespace Rpg.Battle {
 							baseData.param1, baseData.param2, baseData.param3, baseData.param4, multiple > 1);
 						if (isSuccess) {
 							// Bit 1 of propertyFlag lowers every non-monster burst to 1 damage.
-							if ((int)(monster.Status.Profile.monsterData.option.propertyFlag & 1) != 0 &&
+							if ((monster.Status.Profile.monsterData.option.propertyFlag & 1) != 0 &&
 								kind != GearBurstDamageKind.MonsterBurst) {
 								damage = 1;
 							} else {
-								var damageNum = (long)(val * multiple);
+								var damageNum = (val * multiple);
 								var localVal = damageNum;
 								if (!isLimitless) {
 									if (kind == GearBurstDamageKind.MonsterBurst) {
@@ -2433,7 +2433,7 @@ namespace Rpg.Battle {
 			if (damageNum > 1) {
 				// The remaining hits are spread over damageTime. Example: 5 hits over 2.0 s gives
 				// an interval of 0.5 s.
-				var interval = (float)baseData.damageTime / (damageNum - 1);
+				var interval = baseData.damageTime / (damageNum - 1);
 				var damageId = 1;
 				// Repeated hits stop once a hit does no damage, or after damageNum hits in total.
 				while (damage > 0 &&  damageId < damageNum) {
@@ -2469,7 +2469,7 @@ namespace Rpg.Battle {
 
 			// 2回目以降のダメージ
 			if (damageNum > 1) {
-				var interval = (float)baseData.damageTime / (damageNum - 1);
+				var interval = baseData.damageTime / (damageNum - 1);
 				var damageId = 1;
 				while (damageId < damageNum) {
 					float waitTime = Time.time + interval;
@@ -2812,7 +2812,7 @@ namespace Rpg.Battle {
 		private void DispatchMonsterPassiveAbility(Monster monster, Hunter hunter, ref long ldamage) {
 			var hunterStatus = hunter.Status;
 
-			var hunterWeaponId = (int)hunterStatus.Profile.option.weaponId;
+			var hunterWeaponId = hunterStatus.Profile.option.weaponId;
 			// Weapon ids 111 to 117 each map to one monster passive. Other weapons skip this step.
 			switch (hunterWeaponId) {
 				case 111:
@@ -3676,7 +3676,7 @@ namespace Rpg.Battle {
 
 				if(HunterList.Length > 0) {
 					var hunterStatus = HunterList[0].Status;
-					request.type1 = (int)hunterStatus.Profile.option.weaponId;
+					request.type1 = hunterStatus.Profile.option.weaponId;
 					request.attackSum1 = hunterStatus.NormalDamageNum;
 					request.attackSpSum1 = hunterStatus.SpecialDamageNum;
 					request.dmgMax1 = hunterStatus.MaxApplyDamage;
@@ -3718,7 +3718,7 @@ namespace Rpg.Battle {
 				}
 				if (HunterList.Length > 1) {
 					var hunterStatus = HunterList[1].Status;
-					request.type2 = (int)hunterStatus.Profile.option.weaponId;
+					request.type2 = hunterStatus.Profile.option.weaponId;
 					request.attackSum2 = hunterStatus.NormalDamageNum;
 					request.attackSpSum2 = hunterStatus.SpecialDamageNum;
 					request.dmgMax2 = hunterStatus.MaxApplyDamage;
@@ -3758,7 +3758,7 @@ namespace Rpg.Battle {
 				}
 				if (HunterList.Length > 2) {
 					var hunterStatus = HunterList[2].Status;
-					request.type3 = (int)hunterStatus.Profile.option.weaponId;
+					request.type3 = hunterStatus.Profile.option.weaponId;
 					request.attackSum3 = hunterStatus.NormalDamageNum;
 					request.attackSpSum3 = hunterStatus.SpecialDamageNum;
 					request.dmgMax3 = hunterStatus.MaxApplyDamage;
@@ -3798,7 +3798,7 @@ namespace Rpg.Battle {
 				}
 				if (HunterList.Length > 3) {
 					var hunterStatus = HunterList[3].Status;
-					request.type4 = (int)hunterStatus.Profile.option.weaponId;
+					request.type4 = hunterStatus.Profile.option.weaponId;
 					request.attackSum4 = hunterStatus.NormalDamageNum;
 					request.attackSpSum4 = hunterStatus.SpecialDamageNum;
 					request.dmgMax4 = hunterStatus.MaxApplyDamage;
@@ -4096,7 +4096,7 @@ namespace Rpg.Battle {
                     	// Hunters that are down come back with the larger of a flat minimum and a
                     	// percentage of their maximum life.
                     	hunter.Status.Life =
-							    (long)new long[] { rules.hunterRecoverHPMin,
+							    new long[] { rules.hunterRecoverHPMin,
 								    hunter.Status.GetMaxLifeWithRate(rules.hunterRecoverHPRate, 100) }.Max();
                         hunter.onPrepareBattle += (_hunter) => {
 						var msg = string.Format("{0}!", SysTextData.GetText("battle_rebirth"));

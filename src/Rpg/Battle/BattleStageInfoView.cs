@@ -224,7 +224,7 @@ namespace Rpg.Battle
 					{
 						// The damage trail only jumps up, on healing or when it is below the new
 						// fill; it shrinks only through Update.
-						if ( (float)(beforeTotalGaugeValue) < num ||
+						if ( (beforeTotalGaugeValue) < num ||
 						     lifeDiffGauge.amount < gaugeValue )
 						{
 							lifeDiffGauge.amount = gaugeValue;

@@ -575,7 +575,7 @@ namespace Rpg.Battle
 				var potential = System.Array.Find( SimParamManager.jsonGameBaseData.gearPotentialBase, (p)=>{ return p.id == id; } );
 				if ( potential != null )
 				{
-					var affectId = (int)potential.affectId;
+					var affectId = potential.affectId;
 
 					if ( affectId >= 0 && affectId < affects.Length )
 					{
@@ -596,7 +596,7 @@ namespace Rpg.Battle
 				var gearPotential = System.Array.Find( SimParamManager.jsonGameBaseData.gearPotentialBase, (p)=>{ return p.id == potential.effect_id; } );
 				if ( gearPotential != null )
 				{
-					var affectId = (int)gearPotential.affectId;
+					var affectId = gearPotential.affectId;
 
 					if ( affectId >= 0 && affectId < affects.Length )
 					{

@@ -121,7 +121,7 @@ namespace Rpg.Battle
 
 			// 103/104 give the same values as 101/102 in CalcExp for slot 1. Slot 2 handles them
 			// differently (see CalcExpNew2).
-			switch ((int)BaseData.affectExp) {
+			switch (BaseData.affectExp) {
 			case 103: return val * param;
 			case 104: return val * param / 100;
 			default: return CalcExp(context, battleMaster, hunter, param, val, BaseData.option1);
@@ -132,7 +132,7 @@ namespace Rpg.Battle
 		{
 			long param = BaseData.param2;
 
-			switch ((int)BaseData.affectExp) {
+			switch (BaseData.affectExp) {
 			case 103:
 			// With 103/104, slot 2 adds only param when slot 1 already matched, so the base value
 			// is not counted twice. Example: val=50, param1=3 (103), param2=10. Slot 1 gives 150
@@ -185,7 +185,7 @@ namespace Rpg.Battle
 
 		private long CalcExp(HunterAbilityContext context, BattleMaster battleMaster, Hunter hunter, long param, long val, int option)
 		{
-			switch ((int)BaseData.affectExp) {
+			switch (BaseData.affectExp) {
 			// 計算なし
 			case 0: case 4: case 5: case 6: return 0;
 			// 固定値

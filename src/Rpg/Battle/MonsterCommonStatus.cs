@@ -143,7 +143,7 @@ namespace Rpg.Battle {
 
 			// A zero denominator returns 0 instead of throwing. Life 500 at rate 30 over 100 gives
 			// 150.
-			long val = ((long)Life * (long)rate) / (long)denom;
+			long val = (Life * rate) / denom;
 
 			return val;
 		}
@@ -155,7 +155,7 @@ namespace Rpg.Battle {
 				return 0;	//0割防止
 			}
 
-			long val = ((long)MaxLife * (long)rate) / (long)denom;
+			long val = (MaxLife * rate) / denom;
 
 			return val;
 		}

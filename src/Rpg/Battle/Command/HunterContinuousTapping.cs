@@ -34,7 +34,7 @@ namespace Rpg.Battle.Command
 
 			// SendMessage hands the hit count to the current state without a transition. The
 			// explicit int cast passes the argument as int.
-			battler.SendMessage("OnContinuousTapping", battleMaster, battler, (int)this.HitNum);
+			battler.SendMessage("OnContinuousTapping", battleMaster, battler, this.HitNum);
 		}
 
 		public void Execute(BattleMaster battleMaster)

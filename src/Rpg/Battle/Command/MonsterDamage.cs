@@ -684,7 +684,7 @@ namespace Rpg.Battle.Command
                     int defenceKnockout = monster.Status.Profile.monsterData.defenceKnockout;
 
                     // スタン回数
-                    int stunCount = monster.Condition.ConditionCounterList.ContainsKey(Monster.ConditionFactor.Stun.ToString())? (int)monster.Condition.ConditionCounterList[Monster.ConditionFactor.Stun.ToString()]:0;
+                    int stunCount = monster.Condition.ConditionCounterList.ContainsKey(Monster.ConditionFactor.Stun.ToString())? monster.Condition.ConditionCounterList[Monster.ConditionFactor.Stun.ToString()]:0;
 
                     // 発動時間.
                     float timeA = BattleRules.Instance.defaultStunTime * (100 - monster.StunTolerance(battleMaster, attacker)) * 0.01f;
@@ -702,7 +702,7 @@ namespace Rpg.Battle.Command
                     if (defenceKnockout > 0)
                     {
                         // 防止型はカウントを増やす.
-                        int count = monster.Condition.ConditionCounterList.ContainsKey(Monster.ConditionFactor.Stun.ToString()) ? (int)monster.Condition.ConditionCounterList[Monster.ConditionFactor.Stun.ToString()] : 0;
+                        int count = monster.Condition.ConditionCounterList.ContainsKey(Monster.ConditionFactor.Stun.ToString()) ? monster.Condition.ConditionCounterList[Monster.ConditionFactor.Stun.ToString()] : 0;
                         count++;
                         monster.Condition.ConditionCounterList[Monster.ConditionFactor.Stun.ToString()] = count;
                     }

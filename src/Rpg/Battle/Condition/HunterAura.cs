@@ -90,7 +90,7 @@ namespace Rpg.Battle.Condition
         protected override bool OnActiveSelf(BattleMaster battleMaster, Hunter hunter, ConditionSet<Hunter.ConditionFactor>.FactorInfo info)
         {
             // A limit of zero ends the aura immediately, because damage is never less than zero.
-            if (info.effectTime > 0f && this.damage < (long)this.limitDamage)
+            if (info.effectTime > 0f && this.damage < this.limitDamage)
             {
                 hunter.View.TimeGauge = info.effectTime * this.timeRecp;
                 hunter.View.AuraGauge = (float)(this.limitDamage - this.damage) * this.limitRecp;

@@ -90,7 +90,7 @@ namespace Rpg.Battle.Condition
 				if( intervalTime >= delta )
 				{
                     //	回復量を計算する
-                    long heal = (long)( monster.Status.GetMaxLifeWithRate(info.effectValue, 100) );
+                    long heal = ( monster.Status.GetMaxLifeWithRate(info.effectValue, 100) );
 					
 					battleMaster.JudgeMonsterHeal(
 									monster,

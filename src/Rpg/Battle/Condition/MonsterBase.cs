@@ -1439,7 +1439,7 @@ namespace Rpg.Battle.Condition
 			// value is a ten-thousandths rate of max life, as with poison.
 			if (info.effectValue < 0)
 			{
-				this.life = (long)(-info.effectValue);
+				this.life = (-info.effectValue);
 			}
 			else
 			{
