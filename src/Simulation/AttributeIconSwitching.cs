@@ -54,24 +54,24 @@ namespace Simulation {
 			string name = string.Empty;
 
 			switch (moncoreData.effect_id) {
-				case	(int)GameDef.MONCORE_EFFECT_STATUS_UP_FIRE_ATTACK:
-				case	(int)GameDef.MONCORE_EFFECT_STATUS_UP_FIRE_DEFENSE:
+				case	GameDef.MONCORE_EFFECT_STATUS_UP_FIRE_ATTACK:
+				case	GameDef.MONCORE_EFFECT_STATUS_UP_FIRE_DEFENSE:
 					name = "spr_attribute_fire";
 					break;
-				case	(int)GameDef.MONCORE_EFFECT_STATUS_UP_WATER_ATTACK:
-				case	(int)GameDef.MONCORE_EFFECT_STATUS_UP_WATER_DEFENSE:
+				case	GameDef.MONCORE_EFFECT_STATUS_UP_WATER_ATTACK:
+				case	GameDef.MONCORE_EFFECT_STATUS_UP_WATER_DEFENSE:
 					name = "spr_attribute_water";
 					break;
-				case	(int)GameDef.MONCORE_EFFECT_STATUS_UP_WOOD_ATTACK:
-				case	(int)GameDef.MONCORE_EFFECT_STATUS_UP_WOOD_DEFENSE:
+				case	GameDef.MONCORE_EFFECT_STATUS_UP_WOOD_ATTACK:
+				case	GameDef.MONCORE_EFFECT_STATUS_UP_WOOD_DEFENSE:
 					name = "spr_attribute_wood";
 					break;
-				case	(int)GameDef.MONCORE_EFFECT_STATUS_UP_DARK_ATTACK:
-				case	(int)GameDef.MONCORE_EFFECT_STATUS_UP_DARK_DEFENSE:
+				case	GameDef.MONCORE_EFFECT_STATUS_UP_DARK_ATTACK:
+				case	GameDef.MONCORE_EFFECT_STATUS_UP_DARK_DEFENSE:
 					name = "spr_attribute_dark";
 					break;
-				case	(int)GameDef.MONCORE_EFFECT_STATUS_UP_LIGHT_ATTACK:
-				case	(int)GameDef.MONCORE_EFFECT_STATUS_UP_LIGHT_DEFENSE:
+				case	GameDef.MONCORE_EFFECT_STATUS_UP_LIGHT_ATTACK:
+				case	GameDef.MONCORE_EFFECT_STATUS_UP_LIGHT_DEFENSE:
 					name = "spr_attribute_light";
 					break;
 			}

@@ -199,7 +199,7 @@ public class SimAlchemyTopView : SimPanelView
 			foreach(var item in SimParamManager.jsonHome.menuLimit) {
 				if(item.menuId == 14) {
 					lock_mission = true;
-					unlock_mission_no = (int)item.releaseMissionNo;
+					unlock_mission_no = item.releaseMissionNo;
 				}
 			}
 			

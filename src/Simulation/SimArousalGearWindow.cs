@@ -291,7 +291,7 @@ namespace Simulation {
 			}
 			awakeRequest_ = new SimSeqHttpRequestGearAwake ();
 			awakeRequest_.target = originGearData_.uniqueId;
-			awakeRequest_.type = (int)type;
+			awakeRequest_.type = type;
 			cmdRequest_ = awakeRequest_.request;
 		}
 

@@ -147,7 +147,7 @@ namespace Simulation
 				fScrollView_.WrapCell (true, compeTotalRankList_.friendRankList.Length);
 				aScrollView_.WrapCell (true, compeTotalRankList_.totalRankList.Length);
 
-				count = System.Math.Min(this.NUM_CELLS, (int)compeTotalRankList_.friendRankList.Length);
+				count = System.Math.Min(this.NUM_CELLS, compeTotalRankList_.friendRankList.Length);
 				for (int index = 0; index < count; ++index) {
 					SimUICellCompeRank cell = DRAROTEC.SysUIPanelManager.Instantiate2d (this.panelId, DRAROTEC.SysUIAnchorType.CenterScale, this.requests_ [(int)ResourceType.Cell].prefab ).GetComponent<SimUICellCompeRank> ();
 					fScrollView_.AddCell (cell);
@@ -155,7 +155,7 @@ namespace Simulation
 					fCells_ [index].Setup (compeTotalRankList_.friendRankList, index, index);
 				}
 
-				count = System.Math.Min(this.NUM_CELLS, (int)compeTotalRankList_.totalRankList.Length);
+				count = System.Math.Min(this.NUM_CELLS, compeTotalRankList_.totalRankList.Length);
 				for (int index = 0; index < count; ++index) {
 					SimUICellCompeRank cell = DRAROTEC.SysUIPanelManager.Instantiate2d (this.panelId, DRAROTEC.SysUIAnchorType.CenterScale, this.requests_ [(int)ResourceType.TournamentCell].prefab ).GetComponent<SimUICellCompeRank> ();
 					aScrollView_.AddCell (cell);
@@ -169,7 +169,7 @@ namespace Simulation
 				fScrollView_.WrapCell (true, compeDailyRankList_.friendRankList.Length);
 				aScrollView_.WrapCell (true, compeDailyRankList_.totalRankList.Length);
 
-				count = System.Math.Min(this.NUM_CELLS, (int)compeDailyRankList_.friendRankList.Length);
+				count = System.Math.Min(this.NUM_CELLS, compeDailyRankList_.friendRankList.Length);
 				for (int index = 0; index < count; ++index) {
 					SimUICellCompeRank cell = DRAROTEC.SysUIPanelManager.Instantiate2d (this.panelId, DRAROTEC.SysUIAnchorType.CenterScale, this.requests_ [(int)ResourceType.Cell].prefab ).GetComponent<SimUICellCompeRank> ();
 					fScrollView_.AddCell (cell);
@@ -177,7 +177,7 @@ namespace Simulation
 					fCells_ [index].Setup (compeDailyRankList_.friendRankList, index, index);
 				}
 
-				count = System.Math.Min(this.NUM_CELLS, (int)compeDailyRankList_.totalRankList.Length);
+				count = System.Math.Min(this.NUM_CELLS, compeDailyRankList_.totalRankList.Length);
 				for (int index = 0; index < count; ++index) {
 					SimUICellCompeRank cell = DRAROTEC.SysUIPanelManager.Instantiate2d (this.panelId, DRAROTEC.SysUIAnchorType.CenterScale, this.requests_ [(int)ResourceType.TournamentCell].prefab ).GetComponent<SimUICellCompeRank> ();
 					aScrollView_.AddCell (cell);

@@ -694,7 +694,7 @@ namespace Simulation {
         // four moncore ids per index. A missing entry is written as 0. Each value is followed by a
         // comma, including the last.
         for(int i = 0; i < SimParamManager.jsonDeckDatas.Length; i++ ) {
-          equip += (int)(i+1) + ",";
+          equip += (i+1) + ",";
           foreach(var hunterD in SimParamManager.jsonDeckDatas[i].hunterData) {
             equip += hunterD.gender + ",";
             equip += hunterD.weapon.uniqueId + ",";
@@ -702,7 +702,7 @@ namespace Simulation {
             equip += hunterD.armor.uniqueId + ",";
             equip += hunterD.gauntlet.uniqueId + ",";
             equip += hunterD.npcAiType + ",";
-            equip += (int)SimParamManager.Max(new int[4]{hunterD.moncoreWeapon.Length,
+            equip += SimParamManager.Max(new int[4]{hunterD.moncoreWeapon.Length,
                             hunterD.moncoreHelmet.Length,
                             hunterD.moncoreArmor.Length,
                             hunterD.moncoreGauntlet.Length}
@@ -732,7 +732,7 @@ namespace Simulation {
       changePlayerHunter();
       string equip = System.String.Empty;
       for(int i = 0; i < SimParamManager.jsonDeckDatas.Length; i++ ) {
-        equip += (int)(i+1) + ",";
+        equip += (i+1) + ",";
         foreach(var hunterD in SimParamManager.jsonDeckDatas[i].hunterData) {
           equip += hunterD.gender + ",";
           equip += hunterD.weapon.uniqueId + ",";
@@ -740,7 +740,7 @@ namespace Simulation {
           equip += hunterD.armor.uniqueId + ",";
           equip += hunterD.gauntlet.uniqueId + ",";
           equip += hunterD.npcAiType + ",";
-          equip += (int)SimParamManager.Max(new int[4]{hunterD.moncoreWeapon.Length,
+          equip += SimParamManager.Max(new int[4]{hunterD.moncoreWeapon.Length,
                           hunterD.moncoreHelmet.Length,
                           hunterD.moncoreArmor.Length,
                           hunterD.moncoreGauntlet.Length}

@@ -83,7 +83,7 @@ namespace Simulation
 				// Tab 110 collects every gear type of 110 or above; any other tab matches its
 				// exact type, and tab 0 shows everything.
 				return (icon.gearIcon.gearBaseData.type >= 110 && selectedTab == 110) ||
-					(selectedTab == (int)icon.gearIcon.gearBaseData.type) ||
+					(selectedTab == icon.gearIcon.gearBaseData.type) ||
 					(selectedTab == 0);
 			});
 
@@ -137,7 +137,7 @@ namespace Simulation
 				foreach (var icon in iconGallery_.icons) {
 					{
 						var gear = icon.gearIcon.gearData;
-						if ((gear.uniqueId != (long)(SimParamManager.jsonEquipDatas.tutorialGearUniqueId))) {
+						if ((gear.uniqueId != (SimParamManager.jsonEquipDatas.tutorialGearUniqueId))) {
 							icon.gearIcon.button.isEnable = false;
 						}
 					}

@@ -106,17 +106,17 @@ namespace Simulation
                 default:
                     return true;
                 case SimSortRule.Beast:
-                    return itemData.baseData.classis == (int)GameDef.MONSTER_GENUS_BIRD_BEAST;
+                    return itemData.baseData.classis == GameDef.MONSTER_GENUS_BIRD_BEAST;
                 case SimSortRule.Aquatic:
-                    return itemData.baseData.classis == (int)GameDef.MONSTER_GENUS_AQUATIC;
+                    return itemData.baseData.classis == GameDef.MONSTER_GENUS_AQUATIC;
                 case SimSortRule.Dragon:
-                    return itemData.baseData.classis == (int)GameDef.MONSTER_GENUS_DRAGON;
+                    return itemData.baseData.classis == GameDef.MONSTER_GENUS_DRAGON;
                 case SimSortRule.GodBeast:
-                    return itemData.baseData.classis == (int)GameDef.MONSTER_GENUS_DIVINE_BEAST;
+                    return itemData.baseData.classis == GameDef.MONSTER_GENUS_DIVINE_BEAST;
                 case SimSortRule.Insect:
-                    return itemData.baseData.classis == (int)GameDef.MONSTER_GENUS_INSECT;                
+                    return itemData.baseData.classis == GameDef.MONSTER_GENUS_INSECT;                
                 case SimSortRule.Genesis:
-                    return itemData.baseData.classis == (int)GameDef.MONSTER_GENUS_GENESIS;
+                    return itemData.baseData.classis == GameDef.MONSTER_GENUS_GENESIS;
                 case SimSortRule.NewArrival:
                     // Items built in cmdCreate always carry breedData, but the null check keeps
                     // this rule false for entries without it.

@@ -121,7 +121,7 @@ namespace Simulation
 
         public override void cmdShow()
         {
-            SimUIManager.ticker.Setup((int)TickerDef.TUTORIAL_FACE);
+            SimUIManager.ticker.Setup(TickerDef.TUTORIAL_FACE);
 
             SelfCommand(base.cmdShow, args[0]);
             Done();

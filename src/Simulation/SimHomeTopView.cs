@@ -332,7 +332,7 @@ namespace Simulation
             switch (phase)
             {
             case 0:
-                SetDepth((int)DEPTH_LOW);
+                SetDepth(DEPTH_LOW);
 
                 // All prefabs load asynchronously in one pass; phase 1 then polls until every
                 // request is done.
@@ -376,7 +376,7 @@ namespace Simulation
                 SimParamManager.onBadgeData += OnBadgeData;
                 // Badge numbers are filled at once from the current data instead of waiting for
                 // the next update.
-                OnBadgeData((SimJsonBadgeData)SimParamManager.jsonBadgeData);
+                OnBadgeData(SimParamManager.jsonBadgeData);
 
                 UpdateExploreButtons();
 
@@ -393,13 +393,13 @@ namespace Simulation
             case 0:
                 // Badges are refreshed each time the view is shown, since they may have changed
                 // while it was hidden.
-                OnBadgeData((SimJsonBadgeData)SimParamManager.jsonBadgeData);
+                OnBadgeData(SimParamManager.jsonBadgeData);
                 SelfCommand(base.cmdShow, args);
                 phase++;
                 break;
 
             case 1:
-                SetDepth((int)DEPTH_HIGH);
+                SetDepth(DEPTH_HIGH);
                 Done();
                 break;
 
@@ -411,7 +411,7 @@ namespace Simulation
             switch (phase)
             {
             case 0:
-                SetDepth((int)DEPTH_LOW);
+                SetDepth(DEPTH_LOW);
                 SelfCommand(base.cmdHide, args);
                 phase++;
                 break;

@@ -160,7 +160,7 @@ namespace Simulation
 					int contentSize = rankingLength + 1; //木のために間隔を一つ開ける
 
 					// The loop is never shorter than three slots, even with zero or one player.
-					contentSize = Math.Max((int)MinCellNum, contentSize);
+					contentSize = Math.Max(MinCellNum, contentSize);
 					// Only five cell objects exist; the wrap content recycles them as the view
 					// loops.
 					cellNum = MaxCellNum;

@@ -48,7 +48,7 @@ namespace Simulation
 
         public override void cmdShow()
         {
-            SimUIManager.ticker.Setup((int)TickerDef.TUTORIAL_NAME);
+            SimUIManager.ticker.Setup(TickerDef.TUTORIAL_NAME);
 
             SelfCommand(base.cmdShow, args[0]);
             Done();

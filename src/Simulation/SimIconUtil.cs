@@ -83,7 +83,7 @@ namespace Simulation
 			// Only weapons report an attack attribute. Other gear reports Various with 0.
 			if (!SimHunterUtil.IsWeapon(gearData.id))
 			{
-				attributeId = (int)GameDef.ATTRIBUTE_INVALID;
+				attributeId = GameDef.ATTRIBUTE_INVALID;
 				number = 0;
 			}
 			else
@@ -97,7 +97,7 @@ namespace Simulation
 			// Only guards report a defence attribute. Other gear reports Various with 0.
 			if (!SimHunterUtil.IsGuard(gearData.id))
 			{
-				attributeId = (int)GameDef.ATTRIBUTE_INVALID;
+				attributeId = GameDef.ATTRIBUTE_INVALID;
 				number = 0;
 			}
 			else
@@ -109,33 +109,33 @@ namespace Simulation
 		public static void GetHighestAttribute(SimJsonGearData gearData, out int attributeId, out int number)
 		{
 			// Starts at Various with 0, so gear with no positive attribute stays Various.
-			attributeId = (int)GameDef.ATTRIBUTE_INVALID;
+			attributeId = GameDef.ATTRIBUTE_INVALID;
 			number = 0;
 			// Strict greater-than means a tie keeps the earlier attribute in the order fire,
 			// water, wood, light, dark. For example, fire 5 and dark 5 gives fire.
 			if (gearData.fire > number)
 			{
-				attributeId = (int)GameDef.ATTRIBUTE_FIRE;
+				attributeId = GameDef.ATTRIBUTE_FIRE;
 				number = gearData.fire;
 			}
 			if (gearData.water > number)
 			{
-				attributeId = (int)GameDef.ATTRIBUTE_WATER;
+				attributeId = GameDef.ATTRIBUTE_WATER;
 				number = gearData.water;
 			}
 			if (gearData.wood > number)
 			{
-				attributeId = (int)GameDef.ATTRIBUTE_WOOD;
+				attributeId = GameDef.ATTRIBUTE_WOOD;
 				number = gearData.wood;
 			}
 			if (gearData.light > number)
 			{
-				attributeId = (int)GameDef.ATTRIBUTE_LIGHT;
+				attributeId = GameDef.ATTRIBUTE_LIGHT;
 				number = gearData.light;
 			}
 			if (gearData.dark > number)
 			{
-				attributeId = (int)GameDef.ATTRIBUTE_DARK;
+				attributeId = GameDef.ATTRIBUTE_DARK;
 				number = gearData.dark;
 			}
 		}
@@ -145,7 +145,7 @@ namespace Simulation
 		{
 			// Stamps live in their own folder and are named by the base id padded to 8 digits. All
 			// other items use the full id.
-			if(SimItemUtil.GetItemKind(itemId) == (int)GameDef.ID_TYPE_STAMP)
+			if(SimItemUtil.GetItemKind(itemId) == GameDef.ID_TYPE_STAMP)
 			{
 				return "Assets/DLC/2DTextures/Stamp_Guild/stamp_{0:d8}.png".FormatString(SimItemUtil.GetItemBaseId(itemId));
 			}

@@ -516,7 +516,7 @@ namespace Simulation
 		{
 			int id = GetItemBaseId(monsterId);
 			// The egg id keeps the monster's base id under the egg kind.
-			return id + (int)GameDef.ID_TYPE_EGG  * 10000000;
+			return id + GameDef.ID_TYPE_EGG  * 10000000;
 		}
 	}
 }

@@ -53,7 +53,7 @@ namespace Simulation
 		{
 			DRAROTEC.SysJsonData json = DRAROTEC.SysJsonData.CreateDictionary();
 			json["itemId"] = (long)__data.itemId;
-			json["limitTime"] = (long)__data.limitTime;
+			json["limitTime"] = __data.limitTime;
 			json["limitNum"] = (long)__data.limitNum;
 			json["message"] = __data.message;
 			return json;

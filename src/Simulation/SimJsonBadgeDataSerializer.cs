@@ -45,7 +45,7 @@ namespace Simulation
 				case "missionNo": data.missionNo = (int)__reader.GetToken().GetLong(); break;
 				case "gift": data.gift = (int)__reader.GetToken().GetLong(); break;
 				// The extra bool cast has no effect because GetBool already returns bool.
-				case "isFrog": data.isFrog = (bool)__reader.GetToken().GetBool(); break;
+				case "isFrog": data.isFrog = __reader.GetToken().GetBool(); break;
 				case "guildScout": data.guildScout = __reader.GetToken().GetBool(); break;
 				case "guildJoinRequest": data.guildJoinRequest = __reader.GetToken().GetBool(); break;
 				case "guildLodge": data.guildLodge = __reader.GetToken().GetBool(); break;

@@ -59,9 +59,9 @@ namespace Simulation
 #region Attributes
 #endregion
 			__json_array["effectId"] = (DRAROTEC.SysJsonData)((long)(__data.effectId));
-			__json_array["attack"] = (DRAROTEC.SysJsonData)(SimJsonBreedMonsterLvupEffectDataSerializer.SerializeJsonData(__data.attack));
-			__json_array["critical"] = (DRAROTEC.SysJsonData)(SimJsonBreedMonsterLvupEffectDataSerializer.SerializeJsonData(__data.critical));
-			__json_array["hp"] = (DRAROTEC.SysJsonData)(SimJsonBreedMonsterLvupEffectDataSerializer.SerializeJsonData(__data.hp));
+			__json_array["attack"] = (SimJsonBreedMonsterLvupEffectDataSerializer.SerializeJsonData(__data.attack));
+			__json_array["critical"] = (SimJsonBreedMonsterLvupEffectDataSerializer.SerializeJsonData(__data.critical));
+			__json_array["hp"] = (SimJsonBreedMonsterLvupEffectDataSerializer.SerializeJsonData(__data.hp));
 #region Out
 #endregion
 			return __json_array;

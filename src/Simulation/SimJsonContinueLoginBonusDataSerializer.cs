@@ -66,7 +66,7 @@ namespace Simulation
 			__dict["days"] = (DRAROTEC.SysJsonData)__data.days;
 			
 			// StructProperty
-			__dict["reward"] = (DRAROTEC.SysJsonData)(SimJsonRewardDataSerializer.SerializeJsonData(__data.reward));
+			__dict["reward"] = (SimJsonRewardDataSerializer.SerializeJsonData(__data.reward));
 			
 			return __dict;
 		}

@@ -58,7 +58,7 @@ namespace Simulation
 			SysJsonData __node = SysJsonData.CreateDictionary();
 			__node["tutorialMissionId"] = (SysJsonData)(long)__data.tutorialMissionId;
 			// An empty mission list writes no mission key.
-			foreach(var node in __data.mission) __node["mission"].Add((SysJsonData)SimJsonEventMissionItemDataSerializer.SerializeJsonData(node));
+			foreach(var node in __data.mission) __node["mission"].Add(SimJsonEventMissionItemDataSerializer.SerializeJsonData(node));
 			return __node;
 		}
 

@@ -145,7 +145,7 @@ namespace Simulation
 			jd["questId"] = (SysJsonData)(long)__data.questId;
 			// When normal is empty, no "normal" key is written.
 			foreach( var item in __data.normal ) {
-				jd["normal"].Add( (SysJsonData)SimJsonContestQuestResultScoreSerializer.SerializeJsonData(item) );
+				jd["normal"].Add( SimJsonContestQuestResultScoreSerializer.SerializeJsonData(item) );
 			}
 			jd["score"] = (SysJsonData)(long)__data.score;
 			jd["scoreSum"] = (SysJsonData)(long)__data.scoreSum;

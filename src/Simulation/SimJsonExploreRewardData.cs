@@ -75,7 +75,7 @@ namespace Simulation {
 			ret["detail"] = (SysJsonData)(__data.detail);
 			// An empty reward array writes no "reward" key.
 			foreach( SimJsonRewardData _elm_ in __data.reward ) {
-				ret["reward"].Add( (SysJsonData)( SimJsonRewardDataSerializer.SerializeJsonData( _elm_ ) ) );
+				ret["reward"].Add( ( SimJsonRewardDataSerializer.SerializeJsonData( _elm_ ) ) );
 			}
 			return ret;
 		}

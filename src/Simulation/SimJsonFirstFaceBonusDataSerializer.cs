@@ -73,7 +73,7 @@ namespace Simulation
 			DRAROTEC.SysJsonData json = DRAROTEC.SysJsonData.CreateDictionary();
 			
 			//	フィールド
-			json["reward"] = (DRAROTEC.SysJsonData)SimJsonRewardDataSerializer.SerializeJsonData(__data.reward);
+			json["reward"] = SimJsonRewardDataSerializer.SerializeJsonData(__data.reward);
 			json["firstFaceNum"] = (DRAROTEC.SysJsonData)(long)__data.firstFaceNum;
 			
 			return json;

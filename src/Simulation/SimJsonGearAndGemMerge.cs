@@ -68,7 +68,7 @@ namespace Simulation
         { var __result = DRAROTEC.SysJsonData.CreateDictionary();
             __result["id"] = (DRAROTEC.SysJsonData)(long)__data.id;
             __result["parameter"] = (DRAROTEC.SysJsonData)SimJsonAffectParamDataSerializer.Serialize(__data.parameter);
-            __result["effect"] = (DRAROTEC.SysJsonData)(string)__data.effect;
+            __result["effect"] = (DRAROTEC.SysJsonData)__data.effect;
             __result["level"] = (DRAROTEC.SysJsonData)(long)__data.level;
             return __result;
         }
@@ -220,8 +220,8 @@ namespace Simulation
             __result["int_4"] = (DRAROTEC.SysJsonData)(long)__data.int_4;
             __result["float_1"] = (DRAROTEC.SysJsonData)(double)__data.float_1;
             __result["float_2"] = (DRAROTEC.SysJsonData)(double)__data.float_2;
-            __result["string_1"] = (DRAROTEC.SysJsonData)(string)__data.string_1;
-            __result["string_2"] = (DRAROTEC.SysJsonData)(string)__data.string_2;
+            __result["string_1"] = (DRAROTEC.SysJsonData)__data.string_1;
+            __result["string_2"] = (DRAROTEC.SysJsonData)__data.string_2;
             return __result;
         }
     }
@@ -341,8 +341,8 @@ namespace Simulation
         public static DRAROTEC.SysJsonData SerializeJsonData(SimJsonGearAffectExInfoData __data)
         { var __result = DRAROTEC.SysJsonData.CreateDictionary();
             __result["type"] = (DRAROTEC.SysJsonData)(long)__data.type;
-            __result["title"] = (DRAROTEC.SysJsonData)(string)__data.title;
-            __result["message"] = (DRAROTEC.SysJsonData)(string)__data.message;
+            __result["title"] = (DRAROTEC.SysJsonData)__data.title;
+            __result["message"] = (DRAROTEC.SysJsonData)__data.message;
             __result["param1"] = (DRAROTEC.SysJsonData)(long)__data.param1;
             __result["param2"] = (DRAROTEC.SysJsonData)(long)__data.param2;
             return __result;
@@ -409,7 +409,7 @@ namespace Simulation
         public static DRAROTEC.SysJsonData SerializeJsonData(SimJsonGearAndGemMerge __data)
         { var __result = DRAROTEC.SysJsonData.CreateDictionary();
             __result["res"] = (DRAROTEC.SysJsonData)(long)__data.res;
-            __result["msg"] = (DRAROTEC.SysJsonData)(string)__data.msg;
+            __result["msg"] = (DRAROTEC.SysJsonData)__data.msg;
             __result["stat"] = (DRAROTEC.SysJsonData)(long)__data.stat;
             __result["gear"] = (DRAROTEC.SysJsonData)SimJsonGearDataSerializer.Serialize(__data.gear);
             return __result;

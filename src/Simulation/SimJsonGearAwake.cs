@@ -55,7 +55,7 @@ namespace Simulation
         public static DRAROTEC.SysJsonData SerializeJsonData(SimJsonGearAwake __data)
         { var __result = DRAROTEC.SysJsonData.CreateDictionary();
             __result["res"] = (DRAROTEC.SysJsonData)(long)__data.res;
-            __result["msg"] = (DRAROTEC.SysJsonData)(string)__data.msg;
+            __result["msg"] = (DRAROTEC.SysJsonData)__data.msg;
             __result["stat"] = (DRAROTEC.SysJsonData)(long)__data.stat;
             return __result;
         }

@@ -125,13 +125,13 @@ namespace Simulation
             foreach(var element2 in __data.abilityIds) {
                 __result["abilityIds"].Add((DRAROTEC.SysJsonData)(long)element2);
             }
-            __result["abilityName"] = (DRAROTEC.SysJsonData)(string)__data.abilityName;
-            __result["abilityDetail"] = (DRAROTEC.SysJsonData)(string)__data.abilityDetail;
+            __result["abilityName"] = (DRAROTEC.SysJsonData)__data.abilityName;
+            __result["abilityDetail"] = (DRAROTEC.SysJsonData)__data.abilityDetail;
             __result["gold"] = (DRAROTEC.SysJsonData)(long)__data.gold;
             __result["isUltra"] = (DRAROTEC.SysJsonData)__data.isUltra;
             __result["shortRecipe"] = SimJsonShortRecipeDataSerializer.SerializeJsonData(__data.shortRecipe);
             __result["needExceedLimit"] = (DRAROTEC.SysJsonData)(long)__data.needExceedLimit;
-            __result["startTime"] = (DRAROTEC.SysJsonData)(long)__data.startTime;
+            __result["startTime"] = (DRAROTEC.SysJsonData)__data.startTime;
             foreach(var element9 in __data.orbSlotOpen) {
                 __result["orbSlotOpen"].Add((DRAROTEC.SysJsonData)(long)element9);
             }

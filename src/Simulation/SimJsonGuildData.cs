@@ -150,7 +150,7 @@ public class SimJsonGuildDataSerializer
 		__data_json[ "memberMax" ] = (DRAROTEC.SysJsonData) __data.memberMax;
 
 		// The leader is built as a SysJsonData node by its serializer.
-		__data_json[ "leader" ] = (DRAROTEC.SysJsonData) SimJsonPlayerDataSerializer.SerializeJsonData(__data.leader);
+		__data_json[ "leader" ] =  SimJsonPlayerDataSerializer.SerializeJsonData(__data.leader);
 
 		__data_json[ "activity" ] = (DRAROTEC.SysJsonData) __data.activity;
 

@@ -41,7 +41,7 @@ public class SimJsonNearFriendRequestRegistSerializer
 					__data.res = (int)__reader.GetToken().GetLong();
 					break;
 				case "msg":
-					__data.msg = (string)__reader.GetToken().GetString();
+					__data.msg = __reader.GetToken().GetString();
 					break;
 				case "stat":
 					__data.stat = (int)__reader.GetToken().GetLong();

@@ -41,13 +41,13 @@ public class SimJsonNormalMissionItemDataSerializer
 				case "isClear":
 					// Booleans are read with GetBool; a numeric 0 or 1 from the server depends on
 					// how the token converts.
-					__data.isClear = (bool)__reader.GetToken().GetBool();
+					__data.isClear = __reader.GetToken().GetBool();
 					break;
 				case "isGet":
-					__data.isGet = (bool)__reader.GetToken().GetBool();
+					__data.isGet = __reader.GetToken().GetBool();
 					break;
 				case "title":
-					__data.title = (string)__reader.GetToken().GetString();
+					__data.title = __reader.GetToken().GetString();
 					break;
 				case "category":
 					__data.category = (int)__reader.GetToken().GetLong();
@@ -64,7 +64,7 @@ public class SimJsonNormalMissionItemDataSerializer
 					__data.progressBase = (int)__reader.GetToken().GetLong();
 					break;
 				case "content":
-					__data.content = (string)__reader.GetToken().GetString();
+					__data.content = __reader.GetToken().GetString();
 					break;
 				case "transition":
 					__data.transition = (int)__reader.GetToken().GetLong();

@@ -39,7 +39,7 @@ public class SimJsonNormalMissionRewardGetSerializer
 					__data.res = (int)__reader.GetToken().GetLong();
 					break;
 				case "msg":
-					__data.msg = (string)__reader.GetToken().GetString();
+					__data.msg = __reader.GetToken().GetString();
 					break;
 				case "stat":
 					__data.stat = (int)__reader.GetToken().GetLong();
@@ -70,7 +70,7 @@ public class SimJsonNormalMissionRewardGetSerializer
 					}
 					break;
 				case "scenario":
-					__data.scenario = (string)__reader.GetToken().GetString();
+					__data.scenario = __reader.GetToken().GetString();
 					break;
 				case "nextTutorialId":
 					__data.nextTutorialId = (int)__reader.GetToken().GetLong();

@@ -37,7 +37,7 @@ public class SimJsonOptionDataSerializer
 			switch(__t.GetString()){
 				case "key":
 					// The key stays empty when the reply omits it.
-					__data.key = (string)__reader.GetToken().GetString();
+					__data.key = __reader.GetToken().GetString();
 					break;
 				case "val":
 					__data.val = (int)__reader.GetToken().GetLong();

@@ -43,7 +43,7 @@ namespace Simulation
 					{
 								 						// Reading id as a long keeps values beyond the int
 								 						// range.
-								 						__data.id = (long)__reader.GetToken().GetLong();
+								 						__data.id = __reader.GetToken().GetLong();
 		
 									break;
 					}
@@ -98,7 +98,7 @@ namespace Simulation
 		public static SysJsonData SerializeJsonData( SimJsonPvPDefenseRecordData __data )
 		{
 			var __out = SysJsonData.CreateDictionary();
-					__out["id"] = (long)__data.id;
+					__out["id"] = __data.id;
 								__out["title"] = __data.title;
 								__out["rivalName"] = __data.rivalName;
 								__out["rate"] = __data.rate;

@@ -340,27 +340,27 @@ public class SimJsonQuestResultDataSerializer {
         __json["staminaMaxUp"] = (SysJsonData)__data.staminaMaxUp;
         __json["costMaxUp"] = (SysJsonData)__data.costMaxUp;
         __json["friendMaxUp"] = (SysJsonData)__data.friendMaxUp;
-        __json["bossReward"] = (SysJsonData) SimJsonMultiRewardDataSerializer.SerializeJsonData(__data.bossReward);
-        __json["compReward"] = (SysJsonData) SimJsonRewardDataSerializer.SerializeJsonData(__data.compReward);
-        __json["dayReward"] = (SysJsonData) SimJsonRewardDataSerializer.SerializeJsonData(__data.dayReward);
+        __json["bossReward"] =  SimJsonMultiRewardDataSerializer.SerializeJsonData(__data.bossReward);
+        __json["compReward"] =  SimJsonRewardDataSerializer.SerializeJsonData(__data.compReward);
+        __json["dayReward"] =  SimJsonRewardDataSerializer.SerializeJsonData(__data.dayReward);
         // A null array would throw here. The default values and the deserializer always supply
         // arrays, so only arrays assigned elsewhere could be null.
         foreach(SimJsonRewardData tmp in __data.advReward) {
             // Entries are appended to __json["advReward"] as they are produced. An empty array
             // writes no entries at all.
-            __json["advReward"].Add((SysJsonData) SimJsonRewardDataSerializer.SerializeJsonData(tmp));
+            __json["advReward"].Add( SimJsonRewardDataSerializer.SerializeJsonData(tmp));
         }
         foreach(SimJsonRewardData tmp in __data.dropItems) {
-            __json["dropItems"].Add((SysJsonData) SimJsonRewardDataSerializer.SerializeJsonData(tmp));
+            __json["dropItems"].Add( SimJsonRewardDataSerializer.SerializeJsonData(tmp));
         }
         __json["gearPresentNum"] = (SysJsonData)__data.gearPresentNum;
         // scenario is written as a string node, in the same form the deserializer reads.
         __json["scenario"] = (SysJsonData)__data.scenario;
         foreach(SimJsonPlayerData tmp in __data.stranger) {
-            __json["stranger"].Add((SysJsonData) SimJsonPlayerDataSerializer.SerializeJsonData(tmp));
+            __json["stranger"].Add( SimJsonPlayerDataSerializer.SerializeJsonData(tmp));
         }
         foreach(SimJsonFirstFaceBonusData tmp in __data.firstFaceBonus) {
-            __json["firstFaceBonus"].Add((SysJsonData) SimJsonFirstFaceBonusDataSerializer.SerializeJsonData(tmp));
+            __json["firstFaceBonus"].Add( SimJsonFirstFaceBonusDataSerializer.SerializeJsonData(tmp));
         }
         __json["clearTime"] = (SysJsonData)__data.clearTime;
         __json["bestTime"] = (SysJsonData)__data.bestTime;
@@ -370,7 +370,7 @@ public class SimJsonQuestResultDataSerializer {
         __json["isNoContinueBonus"] = (SysJsonData)__data.isNoContinueBonus;
         __json["noContinueGold"] = (SysJsonData)__data.noContinueGold;
         foreach(SimJsonRewardData tmp in __data.noContinueReward) {
-            __json["noContinueReward"].Add((SysJsonData) SimJsonRewardDataSerializer.SerializeJsonData(tmp));
+            __json["noContinueReward"].Add( SimJsonRewardDataSerializer.SerializeJsonData(tmp));
         }
         __json["isTimeBonus"] = (SysJsonData)__data.isTimeBonus;
         __json["isClearTimeBonus"] = (SysJsonData)__data.isClearTimeBonus;
@@ -378,10 +378,10 @@ public class SimJsonQuestResultDataSerializer {
         __json["timeGrade"] = (SysJsonData)__data.timeGrade;
         __json["timeBonusGold"] = (SysJsonData)__data.timeBonusGold;
         foreach(SimJsonRewardData tmp in __data.timeBonusReward) {
-            __json["timeBonusReward"].Add((SysJsonData) SimJsonRewardDataSerializer.SerializeJsonData(tmp));
+            __json["timeBonusReward"].Add( SimJsonRewardDataSerializer.SerializeJsonData(tmp));
         }
         // supportItem is serialized as a single nested object, not a list.
-        __json["supportItem"] = (SysJsonData) SimJsonResultSupportItemDataSerializer.SerializeJsonData(__data.supportItem);
+        __json["supportItem"] =  SimJsonResultSupportItemDataSerializer.SerializeJsonData(__data.supportItem);
         __json["isPremiumMultiGold"] = (SysJsonData)__data.isPremiumMultiGold;
         __json["isPremiumMultiReward"] = (SysJsonData)__data.isPremiumMultiReward;
         __json["isGearCategoryBonus"] = (SysJsonData)__data.isGearCategoryBonus;

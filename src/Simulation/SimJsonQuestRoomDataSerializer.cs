@@ -202,8 +202,8 @@ public class SimJsonQuestRoomDataSerializer {
         __json["userId"] = (SysJsonData)__data.userId;
         __json["rec"] = (SysJsonData)__data.rec;
         // The nested objects are built as SysJsonData nodes and stored under their keys.
-        __json["player"] = (SysJsonData) SimJsonPlayerDataSerializer.SerializeJsonData(__data.player);
-        __json["QuestQualifyData"] = (SysJsonData) SimJsonQuestQualifyDataSerializer.SerializeJsonData(__data.QuestQualifyData);
+        __json["player"] =  SimJsonPlayerDataSerializer.SerializeJsonData(__data.player);
+        __json["QuestQualifyData"] =  SimJsonQuestQualifyDataSerializer.SerializeJsonData(__data.QuestQualifyData);
         __json["requirement"] = (SysJsonData)__data.requirement;
         __json["comment"] = (SysJsonData)__data.comment;
         __json["continueLimit"] = (SysJsonData)__data.continueLimit;

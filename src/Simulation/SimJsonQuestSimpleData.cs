@@ -47,10 +47,10 @@ public static SimJsonQuestSimpleData DeserializeJsonReader(DRAROTEC.SysJsonReade
 				__data.questId = (int)__reader.GetToken().GetLong();
 				break;
 			case "isEvent" :
-				__data.isEvent = (bool)__reader.GetToken().GetBool();
+				__data.isEvent = __reader.GetToken().GetBool();
 				break;
 			case "clear" :
-				__data.clear = (bool)__reader.GetToken().GetBool();
+				__data.clear = __reader.GetToken().GetBool();
 				break;
 			case "qualify" :
 				__data.qualify = __reader.GetToken().GetString();
@@ -71,9 +71,9 @@ public static DRAROTEC.SysJsonData SerializeJsonData(SimJsonQuestSimpleData __da
 	var __json = DRAROTEC.SysJsonData.CreateDictionary();
 	// Ints are widened to long because the JSON tree stores integers as long.
 	__json["questId"] = (long)__data.questId;
-	__json["isEvent"] = (bool)__data.isEvent;
-	__json["clear"] = (bool)__data.clear;
-	__json["qualify"] = (string)__data.qualify;
+	__json["isEvent"] = __data.isEvent;
+	__json["clear"] = __data.clear;
+	__json["qualify"] = __data.qualify;
 	__json["rewardIcon"] = (long)__data.rewardIcon;
 	return __json;
 }

@@ -74,7 +74,7 @@ public static SimJsonQuestSoloBattleParameter DeserializeJsonReader(DRAROTEC.Sys
 public static DRAROTEC.SysJsonData SerializeJsonData(SimJsonQuestSoloBattleParameter __data) {
 	var __json = DRAROTEC.SysJsonData.CreateDictionary();
 	__json["res"] = (long)__data.res;
-	__json["msg"] = (string)__data.msg;
+	__json["msg"] = __data.msg;
 	__json["stat"] = (long)__data.stat;
 // o battleParameter
 	__json["battleParameter"] = (DRAROTEC.SysJsonData)SimJsonBattleParameterDataSerializer.Serialize(__data.battleParameter);

@@ -58,10 +58,10 @@ public static SimJsonRankingEventInfo DeserializeJsonReader(DRAROTEC.SysJsonRead
 				break;
 			case "rankingStartTs" :
 				// Kept as long without narrowing, so millisecond values survive intact.
-				__data.rankingStartTs = (long)__reader.GetToken().GetLong();
+				__data.rankingStartTs = __reader.GetToken().GetLong();
 				break;
 			case "rankingEndTs" :
-				__data.rankingEndTs = (long)__reader.GetToken().GetLong();
+				__data.rankingEndTs = __reader.GetToken().GetLong();
 				break;
 			case "banner" :
 				// The nested reader consumes the whole banner object.
@@ -92,15 +92,15 @@ public static SimJsonRankingEventInfo DeserializeJsonReader(DRAROTEC.SysJsonRead
 public static DRAROTEC.SysJsonData SerializeJsonData(SimJsonRankingEventInfo __data) {
 	var __json = DRAROTEC.SysJsonData.CreateDictionary();
 	__json["rankingId"] = (long)__data.rankingId;
-	__json["rankingName"] = (string)__data.rankingName;
-	__json["rankingStartTs"] = (long)__data.rankingStartTs;
-	__json["rankingEndTs"] = (long)__data.rankingEndTs;
+	__json["rankingName"] = __data.rankingName;
+	__json["rankingStartTs"] = __data.rankingStartTs;
+	__json["rankingEndTs"] = __data.rankingEndTs;
 // o banner
 	__json["banner"] = (DRAROTEC.SysJsonData)SimJsonBannerDataSerializer.Serialize(__data.banner);
 	__json["status"] = (long)__data.status;
-	__json["ruleUri"] = (string)__data.ruleUri;
+	__json["ruleUri"] = __data.ruleUri;
 	__json["rankingType"] = (long)__data.rankingType;
-	__json["rankingUri"] = (string)__data.rankingUri;
+	__json["rankingUri"] = __data.rankingUri;
 	return __json;
 }
 } // class SimJsonRankingEventInfoSerializer

@@ -103,7 +103,7 @@ public static SimJsonRankingEventLineup DeserializeJsonReader(DRAROTEC.SysJsonRe
 public static DRAROTEC.SysJsonData SerializeJsonData(SimJsonRankingEventLineup __data) {
 	var __json = DRAROTEC.SysJsonData.CreateDictionary();
 	__json["res"] = (long)__data.res;
-	__json["msg"] = (string)__data.msg;
+	__json["msg"] = __data.msg;
 	__json["stat"] = (long)__data.stat;
 // o currentEvents
 	foreach(var __obj in __data.currentEvents) {
@@ -113,7 +113,7 @@ public static DRAROTEC.SysJsonData SerializeJsonData(SimJsonRankingEventLineup _
 	foreach(var __obj in __data.pastEvents) {
 		__json["pastEvents"].Add((DRAROTEC.SysJsonData)SimJsonRankingEventInfoSerializer.Serialize(__obj));
 	}
-	__json["pastEventUri"] = (string)__data.pastEventUri;
+	__json["pastEventUri"] = __data.pastEventUri;
 	return __json;
 }
 } // class SimJsonRankingEventLineupSerializer

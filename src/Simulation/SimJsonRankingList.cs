@@ -79,10 +79,10 @@ public static SimJsonRankingList DeserializeJsonReader(DRAROTEC.SysJsonReader __
 public static DRAROTEC.SysJsonData SerializeJsonData(SimJsonRankingList __data) {
 	var __json = DRAROTEC.SysJsonData.CreateDictionary();
 	__json["res"] = (long)__data.res;
-	__json["msg"] = (string)__data.msg;
+	__json["msg"] = __data.msg;
 	__json["stat"] = (long)__data.stat;
-	__json["rankingList"] = (string)__data.rankingList;
-	__json["myInfo"] = (string)__data.myInfo;
+	__json["rankingList"] = __data.rankingList;
+	__json["myInfo"] = __data.myInfo;
 	__json["currentPage"] = (long)__data.currentPage;
 	__json["maxPage"] = (long)__data.maxPage;
 	return __json;

@@ -193,10 +193,10 @@ public static SimJsonRankingList2 DeserializeJsonReader(DRAROTEC.SysJsonReader _
 				break;
 			case "firstGuildScore" :
 				// Stays long throughout, so large guild totals do not wrap.
-				__data.firstGuildScore = (long)__reader.GetToken().GetLong();
+				__data.firstGuildScore = __reader.GetToken().GetLong();
 				break;
 			case "playerGuildScore" :
-				__data.playerGuildScore = (long)__reader.GetToken().GetLong();
+				__data.playerGuildScore = __reader.GetToken().GetLong();
 				break;
 			case "playerGuildRanking" :
 				__data.playerGuildRanking = (int)__reader.GetToken().GetLong();
@@ -212,38 +212,38 @@ public static SimJsonRankingList2 DeserializeJsonReader(DRAROTEC.SysJsonReader _
 public static DRAROTEC.SysJsonData SerializeJsonData(SimJsonRankingList2 __data) {
 	var __json = DRAROTEC.SysJsonData.CreateDictionary();
 	__json["res"] = (long)__data.res;
-	__json["msg"] = (string)__data.msg;
+	__json["msg"] = __data.msg;
 	__json["stat"] = (long)__data.stat;
 	__json["status"] = (long)__data.status;
 // o rankingReward
 	foreach(var __obj in __data.rankingReward) {
-		__json["rankingReward"].Add((DRAROTEC.SysJsonData)SimJsonGvGRewardDataSerializer.SerializeJsonData(__obj));
+		__json["rankingReward"].Add(SimJsonGvGRewardDataSerializer.SerializeJsonData(__obj));
 	}
 // o timeRankingReward
 	foreach(var __obj in __data.timeRankingReward) {
-		__json["timeRankingReward"].Add((DRAROTEC.SysJsonData)SimJsonGvGRewardDataSerializer.SerializeJsonData(__obj));
+		__json["timeRankingReward"].Add(SimJsonGvGRewardDataSerializer.SerializeJsonData(__obj));
 	}
 // o guildRankingReward
 	foreach(var __obj in __data.guildRankingReward) {
-		__json["guildRankingReward"].Add((DRAROTEC.SysJsonData)SimJsonGvGRewardDataSerializer.SerializeJsonData(__obj));
+		__json["guildRankingReward"].Add(SimJsonGvGRewardDataSerializer.SerializeJsonData(__obj));
 	}
 // o ranking
 	foreach(var __obj in __data.ranking) {
-		__json["ranking"].Add((DRAROTEC.SysJsonData)SimJsonContestRankingDataSerializer.SerializeJsonData(__obj));
+		__json["ranking"].Add(SimJsonContestRankingDataSerializer.SerializeJsonData(__obj));
 	}
 // o first
-	__json["first"] = (DRAROTEC.SysJsonData)SimJsonPlayerDataSerializer.SerializeJsonData(__data.first);
+	__json["first"] = SimJsonPlayerDataSerializer.SerializeJsonData(__data.first);
 	__json["firstScore"] = (long)__data.firstScore;
 	__json["playerScore"] = (long)__data.playerScore;
 	__json["playerRanking"] = (long)__data.playerRanking;
 // o guildRanking
 	foreach(var __obj in __data.guildRanking) {
-		__json["guildRanking"].Add((DRAROTEC.SysJsonData)SimJsonContestGuildRankingDataSerializer.SerializeJsonData(__obj));
+		__json["guildRanking"].Add(SimJsonContestGuildRankingDataSerializer.SerializeJsonData(__obj));
 	}
 // o firstGuildLeader
-	__json["firstGuildLeader"] = (DRAROTEC.SysJsonData)SimJsonPlayerDataSerializer.SerializeJsonData(__data.firstGuildLeader);
-	__json["firstGuildScore"] = (long)__data.firstGuildScore;
-	__json["playerGuildScore"] = (long)__data.playerGuildScore;
+	__json["firstGuildLeader"] = SimJsonPlayerDataSerializer.SerializeJsonData(__data.firstGuildLeader);
+	__json["firstGuildScore"] = __data.firstGuildScore;
+	__json["playerGuildScore"] = __data.playerGuildScore;
 	__json["playerGuildRanking"] = (long)__data.playerGuildRanking;
 	return __json;
 }

@@ -79,7 +79,7 @@ namespace Simulation
 			// With an empty room array no "room" key is written at all, so a serialized reply may
 			// lack it.
 			foreach (SimJsonQuestRoomData __value in __data.room) {
-				__node["room"].Add((SysJsonData)SimJsonQuestRoomDataSerializer.SerializeJsonData(__value));
+				__node["room"].Add(SimJsonQuestRoomDataSerializer.SerializeJsonData(__value));
 			}
 			return __node;
 		}

@@ -259,7 +259,7 @@ namespace Simulation
             {
                 view_.Sort(SimParamManager.jsonEquipDatas.gear, sortInfo_);
             }
-            SimUIManager.ticker.Setup((int)TickerDef.EQUIP_GEAR_CHANGE_SELECT);
+            SimUIManager.ticker.Setup(TickerDef.EQUIP_GEAR_CHANGE_SELECT);
 
             SelfCommand(base.cmdShow, args[0]);
             Done(null);

@@ -139,7 +139,7 @@ namespace Simulation
 
         public override void cmdShow()
         {
-            SimUIManager.ticker.Setup( (int)TickerDef.EQUIP_STRENGTH );
+            SimUIManager.ticker.Setup( TickerDef.EQUIP_STRENGTH );
 
             SelfCommand(base.cmdShow, args[0]);
             Done(null);

@@ -196,7 +196,7 @@ namespace Simulation
                     // チュートリアル用
                     if (SimParamManager.isSelectMultiMission != null
                         && eventQuestData_ != null
-                        && (bool)SimParamManager.isSelectMultiMission[0]
+                        && SimParamManager.isSelectMultiMission[0]
                         && eventQuestData_.questData[0].questId == SimMissionUtil.GetTransitionParam(9))
                     {
                         Vector2 arrowScale = new Vector2(0, 0);

@@ -209,7 +209,7 @@ namespace Simulation
                         {
                             // Returning, not breaking, leaves phase at 1, so the whole check runs
                             // again on the next tick until every request is done.
-                            if (!requests_[(int)i].isDone)
+                            if (!requests_[i].isDone)
                             {
                                 return;
                             }

@@ -89,7 +89,7 @@ namespace Simulation
                     {
                         for (var i = 0; i < (int)ResourceType.Num; ++i)
                         {
-                            if (!requests_[(int)i].isDone)
+                            if (!requests_[i].isDone)
                             {
                                 return;
                             }

@@ -525,7 +525,7 @@ namespace Simulation {
 				
 			// コンテスト結果表示モード
 			case 400:	// 描画
-				((SimResultView)view_).resultRoot.gameObject.SetActive(false);
+				(view_).resultRoot.gameObject.SetActive(false);
 				// Uses the prefab that was loaded asynchronously in case 0/1. The normal result
 				// root is hidden first so the two screens do not overlap.
 				contestResult_ =  DRAROTEC.SysUIPanelManager.Instantiate2d(DRAROTEC.SysUIPanelId.Main, DRAROTEC.SysUIAnchorType.CenterScale, requests_ [(Int32)ResourceType.contestResult].prefab).GetComponent<SimUIEventQuestRankingResult>();
@@ -539,7 +539,7 @@ namespace Simulation {
 				isClickNext_ = false;
 				// Any child with a SimUIButton moves the flow on. Only direct children are
 				// searched.
-				foreach( Transform child in (Transform)contestResult_.transform) {
+				foreach( Transform child in contestResult_.transform) {
 					if ( null != child.GetComponent<SimUIButton>()) {
 						child.GetComponent<SimUIButton>().onPressOn = delegate(Int32 _) {
 							isClickNext_ = true;
@@ -555,7 +555,7 @@ namespace Simulation {
 				// again.
 				if (!isClickNext_) return;
 				
-				foreach( Transform child in (Transform)contestResult_.transform) {
+				foreach( Transform child in contestResult_.transform) {
 					if ( null != child.GetComponent<SimUIButton>()) {
 						child.GetComponent<SimUIButton>().onPressOn = null;
 					}
@@ -572,7 +572,7 @@ namespace Simulation {
 		private void cmdGainNum () {
 			switch (phase) {
 			case 0:
-				((SimResultView)view_).resultRoot.animNum.Play();
+				(view_).resultRoot.animNum.Play();
 				gainFrame_ = 0;
 				clearCount_ = bestCountG_ = bestCountF_ = goldCount_ = expCount_ = guildExpCount_ = 0;
 				view_.resultRoot.top.goldEf.gameObject.SetActive(questResult_.supportItem.isGoldUp);
@@ -582,7 +582,7 @@ namespace Simulation {
 				++phase;
 				break;
 			case 1:
-				if (((SimResultView)view_).resultRoot.animNum.isPlaying) {
+				if ((view_).resultRoot.animNum.isPlaying) {
 					// アニメーション時のステップ数を取得
 					foreach (AnimationState animState in view_.resultRoot.animNum) {
 						gainFrame_ = animState.time;
@@ -590,41 +590,41 @@ namespace Simulation {
 					// Clear time counts up in 1000 steps until 0.22s into the animation, then
 					// shows the real value. A negative time is shown as is, without counting.
 					if (gainFrame_ >= 0.22f || questResult_.clearTime < 0) {
-						((SimResultView)view_).resultRoot.clearTime = questResult_.clearTime;
+						(view_).resultRoot.clearTime = questResult_.clearTime;
 					} else {
 						if (questResult_.clearTime > clearCount_) {
 							clearCount_ += 1000;
 						}
-						((SimResultView)view_).resultRoot.clearTime = clearCount_;
+						(view_).resultRoot.clearTime = clearCount_;
 					}
 					// Best times start counting at 0.10s and snap at 0.32s. The negative "no
 					// record" values skip the count.
 					if (gainFrame_ >= 0.32f || questResult_.bestTimeGuildMember < 0) {
-						((SimResultView)view_).resultRoot.bestTimeGuild = questResult_.bestTimeGuildMember;
+						(view_).resultRoot.bestTimeGuild = questResult_.bestTimeGuildMember;
 					} else if (gainFrame_ >= 0.10f) {
 						if (questResult_.bestTimeGuildMember > bestCountG_) {
 							bestCountG_ += 1000;
 						}
-						((SimResultView)view_).resultRoot.bestTimeGuild = bestCountG_;
+						(view_).resultRoot.bestTimeGuild = bestCountG_;
 					}
 					if (gainFrame_ >= 0.32f || questResult_.bestTime < 0) {
-						((SimResultView)view_).resultRoot.bestTimeFriend = questResult_.bestTime;
+						(view_).resultRoot.bestTimeFriend = questResult_.bestTime;
 					} else if (gainFrame_ >= 0.10f) {
 						if (questResult_.bestTime > bestCountF_) {
 							bestCountF_ += 1000;
 						}
-						((SimResultView)view_).resultRoot.bestTimeFriend = bestCountF_;
+						(view_).resultRoot.bestTimeFriend = bestCountF_;
 					}
 					// Gold, exp and guild exp count up one per frame in staggered windows
 					// (0.20–0.42, 0.30–0.52, 0.40–0.62s). Values that are not reached in time snap
 					// to the total.
 					if (gainFrame_ >= 0.42f) {
-						((SimResultView)view_).resultRoot.top.gold = questResult_.gold;
+						(view_).resultRoot.top.gold = questResult_.gold;
 					} else if (gainFrame_ >= 0.20f) {
 						if (questResult_.gold > goldCount_) {
 							++goldCount_;
 						}
-						((SimResultView)view_).resultRoot.top.gold = goldCount_;
+						(view_).resultRoot.top.gold = goldCount_;
 						if (questResult_.isPremiumMultiGold) {
 							view_.resultRoot.mulchBonusGoldPremium.SetActive (true);
 						} else {
@@ -633,20 +633,20 @@ namespace Simulation {
 						}
 					}
 					if (gainFrame_ >= 0.52f) {
-						((SimResultView)view_).resultRoot.top.exp = questResult_.exp;
+						(view_).resultRoot.top.exp = questResult_.exp;
 					} else if (gainFrame_ >= 0.30f) {
 						if (questResult_.exp > expCount_) {
 							++expCount_;
 						}
-						((SimResultView)view_).resultRoot.top.exp = expCount_;
+						(view_).resultRoot.top.exp = expCount_;
 					}
 					if (gainFrame_ >= 0.62f || questResult_.guildExp < 0) {
-						((SimResultView)view_).resultRoot.top.guildExp = questResult_.guildExp;
+						(view_).resultRoot.top.guildExp = questResult_.guildExp;
 					} else if (gainFrame_ >= 0.40f) {
 						if (questResult_.guildExp > guildExpCount_) {
 							++guildExpCount_;
 						}
-						((SimResultView)view_).resultRoot.top.guildExp = guildExpCount_;
+						(view_).resultRoot.top.guildExp = guildExpCount_;
 					}
 				} else {
 					++phase;
@@ -655,13 +655,13 @@ namespace Simulation {
 			// Sets every final value once the animation stops, because the per-frame counts above
 			// may still be below their totals.
 			case 2:
-				((SimResultView)view_).resultRoot.newRecord.enabled = questResult_.isNewRecord;
-				((SimResultView)view_).resultRoot.clearTime = questResult_.clearTime;
-				((SimResultView)view_).resultRoot.bestTimeGuild = questResult_.bestTimeGuildMember;
-				((SimResultView)view_).resultRoot.bestTimeFriend = questResult_.bestTime;
-				((SimResultView)view_).resultRoot.top.gold = questResult_.gold;
-				((SimResultView)view_).resultRoot.top.exp = questResult_.exp;
-				((SimResultView)view_).resultRoot.top.guildExp = questResult_.guildExp;
+				(view_).resultRoot.newRecord.enabled = questResult_.isNewRecord;
+				(view_).resultRoot.clearTime = questResult_.clearTime;
+				(view_).resultRoot.bestTimeGuild = questResult_.bestTimeGuildMember;
+				(view_).resultRoot.bestTimeFriend = questResult_.bestTime;
+				(view_).resultRoot.top.gold = questResult_.gold;
+				(view_).resultRoot.top.exp = questResult_.exp;
+				(view_).resultRoot.top.guildExp = questResult_.guildExp;
 				++phase;
 				break;
 			case 3:

@@ -12,8 +12,8 @@ namespace Simulation {
 		public const int Button1 = 1;
 		public const int Button2 = 2;
 		public const int Button3 = 3;
-		public const int No = (int)SimChargeDialogResult.Button1;
-		public const int Yes = (int)SimChargeDialogResult.Button2;
+		public const int No = SimChargeDialogResult.Button1;
+		public const int Yes = SimChargeDialogResult.Button2;
 		
 	};
 

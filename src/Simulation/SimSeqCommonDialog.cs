@@ -157,7 +157,7 @@ namespace Simulation
 			case 3:
 				// This branch breaks instead of returning. Either way it re-polls next frame until
 				// a button sets a result.
-				if ( dialog_.result == (int)SimDialogResult.None )	break;
+				if ( dialog_.result == SimDialogResult.None )	break;
 
 				result_	= dialog_.result;
 

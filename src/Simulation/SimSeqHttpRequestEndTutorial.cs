@@ -57,7 +57,7 @@ namespace Simulation
 		}
 		protected override int GetResCode() {
 			// Minus one marks "no parsed reply yet", apart from any code the server sends.
-			if (__jsonResult == null) return (int)-1;
+			if (__jsonResult == null) return -1;
 			return __jsonResult.res;
 		}
 		protected override string GetErrorMessage() {
@@ -65,7 +65,7 @@ namespace Simulation
 			return __jsonResult.msg;
 		}
 		protected override int GetResStatus() {
-			if (__jsonResult == null) return (int)-1;
+			if (__jsonResult == null) return -1;
 			return __jsonResult.stat;
 		}
 	}

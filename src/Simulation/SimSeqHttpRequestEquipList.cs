@@ -48,7 +48,7 @@ namespace Simulation
 			}
 		}
 		protected override int GetResCode() {
-			if (__jsonResult == null) return (int)-1;
+			if (__jsonResult == null) return -1;
 			return __jsonResult.res;
 		}
 		protected override string GetErrorMessage() {
@@ -56,7 +56,7 @@ namespace Simulation
 			return __jsonResult.msg;
 		}
 		protected override int GetResStatus() {
-			if (__jsonResult == null) return (int)-1;
+			if (__jsonResult == null) return -1;
 			return __jsonResult.stat;
 		}
 	}

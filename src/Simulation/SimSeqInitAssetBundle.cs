@@ -17,7 +17,7 @@ namespace Simulation
 		{
 			loading_ = new SimLoadingAccess(false);
 			// The screen is kept awake while bundles load. OnDestroy restores the system setting.
-			Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+			Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		}
 
 		/**
@@ -32,7 +32,7 @@ namespace Simulation
 
 			base.OnDestroy();
 
-			Screen.sleepTimeout = (int)SleepTimeout.SystemSetting;
+			Screen.sleepTimeout = SleepTimeout.SystemSetting;
 		}
 
 		//------------------------------------------------------

@@ -89,14 +89,14 @@ namespace Simulation
 				// and the data null, and the null data makes the update methods return early.
 				if (loadingType_ == SimLoadingTipsType.Tips)
 				{
-					goTips_ = SysUIPanelManager.Instantiate2d(SysUIPanelId.Dialog,SysUIAnchorType.CenterScale, (GameObject)requests_[(int)ResourceType.Tips].prefab);
+					goTips_ = SysUIPanelManager.Instantiate2d(SysUIPanelId.Dialog,SysUIAnchorType.CenterScale, requests_[(int)ResourceType.Tips].prefab);
 					tips_ = goTips_.GetComponent<SimUILoadingTips>();
 					// Tips use timing 1, License tips use timing 3.
 					tipsBaseDatas_ = SimParamManager.jsonGameBaseData.tipsBaseData.Where(p => p.timing == 1).ToArray();
 				}
 				else if (loadingType_ == SimLoadingTipsType.License)
 				{
-					goTips_ = SysUIPanelManager.Instantiate2d(SysUIPanelId.Dialog,SysUIAnchorType.CenterScale, (GameObject)requests_[(int)ResourceType.License].prefab);
+					goTips_ = SysUIPanelManager.Instantiate2d(SysUIPanelId.Dialog,SysUIAnchorType.CenterScale, requests_[(int)ResourceType.License].prefab);
 					tips_ = goTips_.GetComponent<SimUILoadingTips>();
 					tipsBaseDatas_ = SimParamManager.jsonGameBaseData.tipsBaseData.Where(p => p.timing == 3).ToArray();
 				}

@@ -217,7 +217,7 @@ namespace Simulation
                     }
                 case 104:
                     {
-                        if ((int)lastRequest.result == (int)SimDialogResult.No)
+                        if ((int)lastRequest.result == SimDialogResult.No)
                         {
                             WaitSequence(SimSeqMessageDialog.CreateConfirm(SysTextData.GetText("webview_policy_confirm")));
                             phase = 100;
@@ -383,7 +383,7 @@ namespace Simulation
                     break;
                 case 901:
                     {
-                        if ((int)lastRequest.result == (int)SimDialogResult.Yes)
+                        if ((int)lastRequest.result == SimDialogResult.Yes)
                         {
                             Application.Quit();
                             Done();
@@ -402,7 +402,7 @@ namespace Simulation
                     break;
                 case 1001:
                     {
-                        if ((int)lastRequest.result != (int)SimDialogResult.Yes)
+                        if ((int)lastRequest.result != SimDialogResult.Yes)
                         {
                             goto case 100;
                         }

@@ -522,7 +522,7 @@ public class SimJsonMonsterActionOrderParamDataSerializer
 		DRAROTEC.SysJsonData root = DRAROTEC.SysJsonData.CreateDictionary();
 		root["actionType"] = (long)__data.actionType;
 		root["interval"] = (double)__data.interval;
-		root["restartPoint"] = (bool)__data.restartPoint;
+		root["restartPoint"] = __data.restartPoint;
 		return root;
 	}
 }

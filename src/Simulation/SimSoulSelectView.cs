@@ -61,7 +61,7 @@ namespace Simulation
 
 			iconGallery.Sort (sortRule, sortAttributes, selector: (icon) => {
 				// Tab 0 shows every soul; any other tab matches the soul type exactly.
-				return (selectedTab == (int)icon.soulIcon.soulBaseData.type) ||
+				return (selectedTab == icon.soulIcon.soulBaseData.type) ||
 						(selectedTab == 0);
 			});
 

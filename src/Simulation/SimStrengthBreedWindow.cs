@@ -250,7 +250,7 @@ namespace Simulation
                     {
                         inputResult_ = cmdMageRequest_.result as SimWindowInputResult;
                         SimJsonBreedMonster phase1Data = (SimJsonBreedMonster)cmdMageRequest_.result;
-                        if ((int)SimHttpUtil.GetResCode(cmdMageRequest_) == 0)
+                        if (SimHttpUtil.GetResCode(cmdMageRequest_) == 0)
                         {
                             inputResult_ = new SimWindowInputResult { changeType = SimWindowChangeType.Next, nextWindow = new SimBreedStrengthAnimWindow(phase1Data) };
                             isAnim = true;

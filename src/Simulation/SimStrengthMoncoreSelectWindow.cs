@@ -149,7 +149,7 @@ namespace Simulation
                 view_.Sort(SimParamManager.jsonEquipDatas.gear, sortInfo_ , true );
             }
 
-            SimUIManager.ticker.Setup( (int)TickerDef.EQUIP_MONCORE_STRENGTH_SELECT );
+            SimUIManager.ticker.Setup( TickerDef.EQUIP_MONCORE_STRENGTH_SELECT );
 
             SelfCommand(base.cmdShow, args[0]);
             Done( null );

@@ -46,7 +46,7 @@ namespace Simulation
 
 			if (scrollView_ == null)
 			{
-				scrollView_ = SysGameObjectExtension.InstantiateAsChild((GameObject)SimResourceManager.GetPrefab("Assets/Sim Assets/Interfaces/Prefabs/Common/SimUIScrollView.prefab"), transform).GetComponent<SimUIScrollView>();
+				scrollView_ = SysGameObjectExtension.InstantiateAsChild(SimResourceManager.GetPrefab("Assets/Sim Assets/Interfaces/Prefabs/Common/SimUIScrollView.prefab"), transform).GetComponent<SimUIScrollView>();
 				scrollView_.SetAnchor(panel.transform, SimUIScrollView.AnchorType.WithTab);
 			}
 

@@ -119,9 +119,9 @@ namespace Simulation
 
 			// Type 7 takes its art from the gem's monster id; every other type uses type × 100
 			// padded to seven digits, e.g. type 2 gives mo_0000200.
-			if ((int)gemBaseData.type != 7)
+			if (gemBaseData.type != 7)
 			{
-				_texLoaderMonster.filename = string.Format("Assets/DLC/2DTextures/Monster_Icon/mo_{0:D7}.png", (int)gemBaseData.type * 100);
+				_texLoaderMonster.filename = string.Format("Assets/DLC/2DTextures/Monster_Icon/mo_{0:D7}.png", gemBaseData.type * 100);
 			}
 			else
 			{

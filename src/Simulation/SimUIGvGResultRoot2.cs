@@ -131,7 +131,7 @@ namespace Simulation
 		/// </summary>
 		public ResultScore instantiateBonusCell(int no)
 		{
-			GameObject go = (GameObject)GameObject.Instantiate(_bonusCellPrefab);
+			GameObject go = GameObject.Instantiate(_bonusCellPrefab);
 			go.name = "(" + no + ")";
 			go.transform.SetParent(_bonusCellParent);
 			go.transform.localPosition = new Vector3(0f, -160f - 48f * no, 0f);

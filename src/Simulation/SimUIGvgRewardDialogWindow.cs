@@ -163,7 +163,7 @@ namespace Simulation
 			for (int i = 0; i < _tabButton.Length; i++)
 			{
 				_tabButton[i].Setup(SimEquipTabType.Active);
-				_tabButton[i].button.buttonNo = (int)i;
+				_tabButton[i].button.buttonNo = i;
 			}
 			switch (type)
 			{

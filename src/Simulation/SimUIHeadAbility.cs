@@ -114,7 +114,7 @@ namespace Simulation {
 			}
 			
 			// Only weapon1 is compared here, so a match on weapon2 alone gives no fit frame.
-			if( (int)(SimBaseDataUtil.GetAbilityBaseData(hunterData.helmet).weapon1) == SimBaseDataUtil.GetBaseData(hunterData.weapon ).type ) 
+			if( (SimBaseDataUtil.GetAbilityBaseData(hunterData.helmet).weapon1) == SimBaseDataUtil.GetBaseData(hunterData.weapon ).type ) 
 			{
 				_fitObject.SetActive( true );		//装備適合フレーム用
 				_noneFitObject.SetActive( false );	//装備適合フレーム用

@@ -40,7 +40,7 @@ namespace Simulation
 			_rankLabel.text = rankData.shortName;
 			_rankNameLabel.text = rankData.name;
 			_rankSprite.spriteName = "spr_icon_hr_0" + rankData.layer.ToString ();
-			prefabIcon_ = (GameObject)SimResourceManager.GetPrefab("Assets/Sim Assets/Interfaces/Prefabs/Icon/SimUICommonIcon.prefab");
+			prefabIcon_ = SimResourceManager.GetPrefab("Assets/Sim Assets/Interfaces/Prefabs/Icon/SimUICommonIcon.prefab");
 
 			//初回特殊表示を済んでいるか
 			if (rankData.reward != null && !iSinit) {
@@ -60,7 +60,7 @@ namespace Simulation
 		public void Setup(SimJsonCompePointReward rewardData)
 		{
 			_goRankIcon.SetActive (false);
-			prefabIcon_ = (GameObject)SimResourceManager.GetPrefab("Assets/Sim Assets/Interfaces/Prefabs/Icon/SimUICommonIcon.prefab");
+			prefabIcon_ = SimResourceManager.GetPrefab("Assets/Sim Assets/Interfaces/Prefabs/Icon/SimUICommonIcon.prefab");
 
 			//報酬アイテムが設定されているか
 			if (rewardData.reward != null) {

@@ -468,7 +468,7 @@ namespace Simulation
 
 			var	 panel		= scrollView_.panel ;
 			var	 region		= panel.baseClipRegion ;
-			var	 regionRow	= (float)_verticalSize ;
+			var	 regionRow	= _verticalSize ;
 			var	 posY		= panel.transform.localPosition.y ;
 
 			// One extra row is subtracted at the top so a row that is partly in view is not hidden

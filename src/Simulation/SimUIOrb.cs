@@ -553,7 +553,7 @@ namespace Simulation
 
       //進化オーブ
       _spriteEvolve.gameObject.SetActive(false);
-      if (orbBaseData.type == (int)GameDef.ORB_TYPE_EVOLUTION)
+      if (orbBaseData.type == GameDef.ORB_TYPE_EVOLUTION)
       {
         _spriteEvolve.gameObject.SetActive(true);
       }
@@ -634,7 +634,7 @@ namespace Simulation
     public void Setup(int recipeId)
     {
       // Converts the recipe id into an orb item id before looking up the orb base data.
-      var orbId = SimItemUtil.GetItemId((int)GameDef.ID_TYPE_ORB, recipeId);
+      var orbId = SimItemUtil.GetItemId(GameDef.ID_TYPE_ORB, recipeId);
       SetupOrbId(orbId);
     }
 
@@ -739,7 +739,7 @@ namespace Simulation
       {
         _texLoaderMonster.filename = string.Format("Assets/DLC/2DTextures/Monster_Icon/mo_{0:D7}.png", SimHunterUtil.GetGearBaseId(soulBaseData.texid));
       }
-      else if (soulBaseData.type == (int)GameDef.SOUL_TYPE_CLASSIS)
+      else if (soulBaseData.type == GameDef.SOUL_TYPE_CLASSIS)
       {
         // Soul types without their own texture use a genus icon chosen by classis.
         _texLoaderMonster.filename = string.Format("Assets/DLC/2DTextures/Monster_Icon_Default/mo_genus_{0:D2}.png", soulBaseData.classis);
