@@ -336,7 +336,7 @@ public partial class Sphingo : MonoBehaviour
         {
             // A fixed-size buffer allocated once for the whole lifetime and freed only in
             // OnDestroy. If allocation fails, the connector and distributor are never created.
-            m_commonWork.makePacketWork = System.Runtime.InteropServices.Marshal.AllocHGlobal( (int)m_distSetting.makePacketWorkSize );
+            m_commonWork.makePacketWork = System.Runtime.InteropServices.Marshal.AllocHGlobal( m_distSetting.makePacketWorkSize );
             SphingoForUnity.SphingoDebug.Log( "Marshal.AllocHGlobal( m_makePacketWorkSize ): " + m_distSetting.makePacketWorkSize );
         }
         catch( SystemException e )

@@ -219,17 +219,17 @@ public unsafe class SphingoUtil
 
     public static Int64 ConvertHostToNetworkOrderInt64(Int64 value)
     {
-        return IPAddress.HostToNetworkOrder((Int64)value);
+        return IPAddress.HostToNetworkOrder(value);
     }
 
     public static Int32 ConvertHostToNetworkOrderInt32(Int32 value)
     {
-        return IPAddress.HostToNetworkOrder((Int32)value);
+        return IPAddress.HostToNetworkOrder(value);
     }
 
     public static Int16 ConvertHostToNetworkOrderInt16(Int16 value)
     {
-        return IPAddress.HostToNetworkOrder((Int16)value);
+        return IPAddress.HostToNetworkOrder(value);
     }
 
     public static UInt64 ConvertNetworkToHostOrderUInt64(UInt64 value)
@@ -249,17 +249,17 @@ public unsafe class SphingoUtil
 
     public static Int64 ConvertNetworkToHostOrderInt64(Int64 value)
     {
-        return IPAddress.NetworkToHostOrder((Int64)value);
+        return IPAddress.NetworkToHostOrder(value);
     }
 
     public static Int32 ConvertNetworkToHostOrderInt32(Int32 value)
     {
-        return IPAddress.NetworkToHostOrder((Int32)value);
+        return IPAddress.NetworkToHostOrder(value);
     }
 
     public static Int16 ConvertNetworkToHostOrderInt16(Int16 value)
     {
-        return IPAddress.NetworkToHostOrder((Int16)value);
+        return IPAddress.NetworkToHostOrder(value);
     }
 
 

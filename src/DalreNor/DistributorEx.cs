@@ -681,7 +681,7 @@ namespace DalreNor
 				if(IntPtr.Size == 8){
 					dataPtr = new IntPtr (dataPtr.ToInt64() + (Int64)sendHeaderSize);
 				}else{
-					dataPtr = new IntPtr (dataPtr.ToInt32() + (Int32)sendHeaderSize);
+					dataPtr = new IntPtr (dataPtr.ToInt32() + sendHeaderSize);
 				}
 				// This copies exactly buffSize bytes, so buff must hold at least that many.
 				Marshal.Copy(buff, 0, dataPtr, buffSize);
@@ -719,7 +719,7 @@ namespace DalreNor
 				if(IntPtr.Size == 8){
 					dataPtr = new IntPtr (dataPtr.ToInt64() + (Int64)sendHeaderSize);
 				}else{
-					dataPtr = new IntPtr (dataPtr.ToInt32() + (Int32)sendHeaderSize);
+					dataPtr = new IntPtr (dataPtr.ToInt32() + sendHeaderSize);
 				}
 				
 				// data must be a type that can be marshalled (a formatted struct or class), or
@@ -759,7 +759,7 @@ namespace DalreNor
 				if(IntPtr.Size == 8){
 					dataPtr = new IntPtr (dataPtr.ToInt64() + (Int64)sendHeaderSize);
 				}else{
-					dataPtr = new IntPtr (dataPtr.ToInt32() + (Int32)sendHeaderSize);
+					dataPtr = new IntPtr (dataPtr.ToInt32() + sendHeaderSize);
 				}
 				
 				Marshal.StructureToPtr(data, dataPtr, false);

@@ -29,7 +29,7 @@ namespace Test
                 case 0:
                 {
                     this.request_ = SysResourceLoader.LoadAsync("Assets/Resources/AssetBundleSetting.txt", false);
-                    this.phase_ = (int) (this.phase_ + 1);
+                    this.phase_ =  (this.phase_ + 1);
                     break;
                 }
                 case 1:
@@ -41,7 +41,7 @@ namespace Test
                     {
                         break;
                     }
-                    this.phase_ = (int) (this.phase_ + 1);
+                    this.phase_ =  (this.phase_ + 1);
                     break;
                 }
                 case 2:
@@ -51,7 +51,7 @@ namespace Test
                     TextAsset asset = this.request_.asset as TextAsset;
                     SysDebug.Log("{0}", asset.text);
                     // Advancing to 3 makes the log happen only once.
-                    this.phase_ = (int) (this.phase_ + 1);
+                    this.phase_ =  (this.phase_ + 1);
                     break;
                 }
                 case 3:
