@@ -204,22 +204,22 @@ namespace Rpg.Battle.Activity
 		{
 			BattleRules rules = BattleRules.Instance;
 			HunterStatus status = hunter.Status;
-			int value1 = status.BiAttackIndex.Value1;
-			int value2 = status.BiAttackIndex.Value2;
+			int comboColumn = status.BiAttackIndex.Value1;
+			int comboStep = status.BiAttackIndex.Value2;
 
 			// A combo starts only from the first step (Value1 is 0). If one is already running,
 			// the action is dropped.
 			if (nowAction == ActionType.OnBiAttack)
 			{
 				// 最初の攻撃のみ ---------------------
-				if (value1 == 0)
+				if (comboColumn == 0)
 				{
 					// Unity's int Range excludes the max, so with npcBiAttackMin 2 and a max combo
 					// of 7 the hit count is 2 to 6.
 					biAttackCount = UnityEngine.Random.Range(
 						rules.npcBiAttackMin,
 						// ↓ 現在のコンボのMax値 0 ~ 7(rules.npcBiAttackMax=6)コンボあたりとってくる想定
-						status.BiAttackData.GetMaxCombo(value1));
+						status.BiAttackData.GetMaxCombo(comboColumn));
 					nowAction = ActionType.BiAttack;
 				}
 				else
@@ -230,7 +230,7 @@ namespace Rpg.Battle.Activity
 
 				return;
 			}
-			else if (value2 < biAttackCount)
+			else if (comboStep < biAttackCount)
 			{
 				// Presses attack once per frame until the step index Value2 reaches biAttackCount.
 				DoAction(battleMaster, hunter, 1, RpgOperationType.Attack);
