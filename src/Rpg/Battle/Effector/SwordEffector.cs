@@ -132,9 +132,9 @@ public class SwordEffector : HunterEffector {
 		var status = hunter.Status;
 		// Counts beyond the table are clamped, so a combo count of 9 uses row 5 and a grade of 7
 		// uses column 3.
-		int i0 = Mathf.Clamp(status.FirstComboCount, 0, spCharges.GetLength(0) - 1);
-		int i1 = Mathf.Clamp(status.AttackGrade, 0, spCharges.GetLength(1) - 1);
-		hunter.CreateBindEffect(battleMaster, spCharges[i0, i1, 0]);
+		int comboIndex = Mathf.Clamp(status.FirstComboCount, 0, spCharges.GetLength(0) - 1);
+		int gradeIndex = Mathf.Clamp(status.AttackGrade, 0, spCharges.GetLength(1) - 1);
+		hunter.CreateBindEffect(battleMaster, spCharges[comboIndex, gradeIndex, 0]);
 		// Any earlier charge sound is stopped first so that repeated charge calls never stack
 		// loops.
 		if (seId >= 0) {
@@ -162,9 +162,9 @@ public class SwordEffector : HunterEffector {
 	public override void EffBeginAttack(BattleMaster battleMaster, Hunter hunter, Rpg.Battle.Data.BiAttackData.ActionType actionType, bool isSpAttack) {
 		var status = hunter.Status;
 		if (isSpAttack) {
-			int i0 = Mathf.Clamp(status.FirstComboCount, 0, spCharges.GetLength(0) - 1);
-			int i1 = Mathf.Clamp(status.AttackGrade, 0, spCharges.GetLength(1) - 1);
-			hunter.CreateEffect(battleMaster, spCharges[i0, i1, 1]);
+			int comboIndex = Mathf.Clamp(status.FirstComboCount, 0, spCharges.GetLength(0) - 1);
+			int gradeIndex = Mathf.Clamp(status.AttackGrade, 0, spCharges.GetLength(1) - 1);
+			hunter.CreateEffect(battleMaster, spCharges[comboIndex, gradeIndex, 1]);
 			// Min only caps the upper end; combo counts 0 or 1 pass a null pack, and a negative
 			// count would throw.
 			hunter.CreateEffect(battleMaster, spCombos[Mathf.Min(status.FirstComboCount, spCombos.Length - 1)]);
