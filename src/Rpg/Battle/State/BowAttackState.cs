@@ -137,19 +137,19 @@ namespace Rpg.Battle.State
                         BiAttackData.HitInfo hitInfo = nowParam.GetHitInfo(0);
 						if (hitInfo != null)
 						{
-							int num = nowCombo.damageRate;
-							int num2 = nowCombo.addStun * hunter.AddStunRate / 100;
-							int num3 = nowCombo.addAngry;
-							int num4 = nowCombo.addGb * hunter.AddGbRate / 100;
-							int num5 = nowCombo.addMb * hunter.AddMbRate / 100;
+							int damageRate = nowCombo.damageRate;
+							int addStun = nowCombo.addStun * hunter.AddStunRate / 100;
+							int addAngry = nowCombo.addAngry;
+							int addGb = nowCombo.addGb * hunter.AddGbRate / 100;
+							int addMb = nowCombo.addMb * hunter.AddMbRate / 100;
 							// Percent scaling in integer arithmetic truncates. For example,
 							// damageRate 150 with spDamageRate 120 gives 180.
-							num = num * this.spDamageRate / 100;
-							num2 = num2 * this.spStunRate / 100;
-							num3 = num3 * this.spAngryRate / 100;
+							damageRate = damageRate * this.spDamageRate / 100;
+							addStun = addStun * this.spStunRate / 100;
+							addAngry = addAngry * this.spAngryRate / 100;
 							Monster leaderMonster = battleMaster.LeaderMonster;
 							long attackCap = battleMaster.Judgment.AddDamageCap(nowCombo.DamageCap, hunter.Ability.Affect(battleMaster, hunter, leaderMonster, 96, 129, this.hitCount));
-							battleMaster.JudgeHunterAttack(hunter, hitInfo, this.hitCount, attackCap, num, num2, num3, num4, num5, this.spCriticalRate, 0, true, true, false, false, 0);
+							battleMaster.JudgeHunterAttack(hunter, hitInfo, this.hitCount, attackCap, damageRate, addStun, addAngry, addGb, addMb, this.spCriticalRate, 0, true, true, false, false, 0);
 							((BowEffector)hunter.Effector).EffBulkHitEffect(battleMaster, hunter);
 							status.BulkAttackTapNum += this.hitCount;
 							status.BulkAttackTapMax = Mathf.Max(status.BulkAttackTapMax, this.hitCount);
