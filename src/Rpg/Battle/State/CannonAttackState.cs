@@ -108,34 +108,34 @@ namespace Rpg.Battle.State
 						// The gauge position is v·t + ½·a·t², multiplied by scale. Time is sampled
 						// before it is advanced, so the first frame reads 0. For example, v=0.5,
 						// a=1, scale=1 and t=1 give 1.0.
-						float num = (timingInfo.velocity * this.passTime + 0.5f * timingInfo.acceleration * (this.passTime * this.passTime)) * timingInfo.scale;
+						float timing = (timingInfo.velocity * this.passTime + 0.5f * timingInfo.acceleration * (this.passTime * this.passTime)) * timingInfo.scale;
 						this.passTime += Time.deltaTime;
 						// Once the gauge passes 1 it is clamped and the result is forced, so a
 						// shot can never wait forever for input.
-						if (num <= 1f)
+						if (timing <= 1f)
 						{
-							this.CheckNextAction(battleMaster, hunter, num, timingInfo, false);
+							this.CheckNextAction(battleMaster, hunter, timing, timingInfo, false);
 						}
 						else
 						{
-							num = 1f;
-							this.CheckNextAction(battleMaster, hunter, num, timingInfo, true);
+							timing = 1f;
+							this.CheckNextAction(battleMaster, hunter, timing, timingInfo, true);
 						}
 						if (this.cannonView != null)
 						{
-							this.cannonView.Timing = num;
+							this.cannonView.Timing = timing;
 						}
 						return;
 					}
 					// The current animation frame, computed as time × frameRate, is what the hit
 					// frames are compared against.
-					int num2 = (int)(view.CurrentState.time * view.CurrentState.clip.frameRate);
+					int frame = (int)(view.CurrentState.time * view.CurrentState.clip.frameRate);
                     BiAttackData.ComboInfo combo = status.BiAttackData.GetCombo(status.BiAttackIndex);
 					BiAttackData.ParamInfo param = status.BiAttackData.GetParam(actionType);
-					if (this.ProcessSequence(battleMaster, hunter, num2, combo, param, timingInfo))
+					if (this.ProcessSequence(battleMaster, hunter, frame, combo, param, timingInfo))
 					{
 						// Defence input opens only after the cancel frame of the result motion.
-						if (num2 >= param.cancelFrame)
+						if (frame >= param.cancelFrame)
 						{
 							status.NowCapability |= HunterStatus.Capability.Defence;
 						}
