@@ -138,13 +138,13 @@ namespace Rpg.Battle.State
 			if (hitInfo != null && this.attackCount < this.maxAttackCount)
 			{
 				float length = view.CurrentState.clip.length;
-				float num = hitInfo.frame / view.CurrentState.clip.frameRate;
-				float num2 = view.CurrentState.time + length * this.loopCount;
+				float hitOffset = hitInfo.frame / view.CurrentState.clip.frameRate;
+				float playedTime = view.CurrentState.time + length * this.loopCount;
 				// The hits are spaced evenly over the total loop time. For example, a clip of
 				// length 1, 2 loops, 4 hits and an offset of 0.1 gives hit times 0.1, 0.6, 1.1 and
 				// 1.6. A maxAttackCount of 0 never reaches this line.
-				float num3 = length * this.maxLoopCount / this.maxAttackCount * this.attackCount + num;
-				if (num2 >= num3)
+				float nextHitTime = length * this.maxLoopCount / this.maxAttackCount * this.attackCount + hitOffset;
+				if (playedTime >= nextHitTime)
 				{
 					this.JudgeAttack(battleMaster, hunter, combo, param, hitInfo);
 					this.attackCount++;
@@ -261,21 +261,21 @@ namespace Rpg.Battle.State
 		private void JudgeAttack(BattleMaster battleMaster, Hunter hunter, BiAttackData.ComboInfo nowCombo, 
 		                         BiAttackData.ParamInfo nowParam, BiAttackData.HitInfo hitInfo)
 		{
-			int num = nowCombo.damageRate;
-			int num2 = nowCombo.addStun * hunter.AddStunRate / 100;
-			int num3 = nowCombo.addAngry;
+			int damageRate = nowCombo.damageRate;
+			int addStun = nowCombo.addStun * hunter.AddStunRate / 100;
+			int addAngry = nowCombo.addAngry;
 			int addGb = nowCombo.addGb * hunter.AddGbRate / 100;
 			int addMb = nowCombo.addMb * hunter.AddMbRate / 100;
 			if (this.isSpAttack)
 			{
-				num = num * this.spDamageRate / 100;
-				num2 = num2 * this.spStunRate / 100;
-				num3 = num3 * this.spAngryRate / 100;
+				damageRate = damageRate * this.spDamageRate / 100;
+				addStun = addStun * this.spStunRate / 100;
+				addAngry = addAngry * this.spAngryRate / 100;
 			}
 			// The crush flag comes from the dagger data for the current hit count, so it must be
 			// read before hitCount is incremented.
 			bool crushed = HunterData.Instance.daggerData.IsDropHeart(this.hitCount);
-			battleMaster.JudgeHunterAttack(hunter, hitInfo, nowCombo.DamageCap, num, num2, num3, addGb, addMb, 0, 0, crushed, this.isSpAttack, false, false, 0);
+			battleMaster.JudgeHunterAttack(hunter, hitInfo, nowCombo.DamageCap, damageRate, addStun, addAngry, addGb, addMb, 0, 0, crushed, this.isSpAttack, false, false, 0);
 			if (hitInfo.rate != 0)
 			{
 				hunter.Effector.EffHitAttack(battleMaster, hunter, nowParam.actionType, this.isSpAttack);
