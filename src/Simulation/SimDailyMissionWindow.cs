@@ -1619,23 +1619,23 @@ namespace Simulation
 		{
 			SimParamManager.jsonNormalMissionData = SimParamManager.jsonMission.normalMission.mission;
 			SimParamManager.jsonDailyMissionData = SimParamManager.jsonMission.dailyMission.mission;
-			List<SimJsonEventMissionItemData> list = new List<SimJsonEventMissionItemData>();
-			List<SimJsonEventMissionItemData> list2 = new List<SimJsonEventMissionItemData>();
+			List<SimJsonEventMissionItemData> extraMissions = new List<SimJsonEventMissionItemData>();
+			List<SimJsonEventMissionItemData> limitedMissions = new List<SimJsonEventMissionItemData>();
 			SimJsonEventMissionItemData[] array = SimParamManager.jsonMission.eventMission.mission;
 			for (int i = 0; i < array.Length; i++)
 			{
 				SimJsonEventMissionItemData item = array[i];
 				if (item.limitMsg.IsNullOrEmpty())
 				{
-					list.Add(item);
+					extraMissions.Add(item);
 				}
 				else
 				{
-					list2.Add(item);
+					limitedMissions.Add(item);
 				}
 			}
-			SimParamManager.jsonExtraMissionData = list.ToArray();
-			SimParamManager.jsonLimitedMissionData = list2.ToArray();
+			SimParamManager.jsonExtraMissionData = extraMissions.ToArray();
+			SimParamManager.jsonLimitedMissionData = limitedMissions.ToArray();
 		}
 	}
 }
