@@ -99,12 +99,12 @@ namespace Simulation
                 }
                 this.friendTab_ = SysUIPanelManager.Instantiate2d(this.panelId, SysUIAnchorType.Top, this.requests_[0].prefab).GetComponent<SimUICompeTab2>();
                 this.friendTab_.Setup(0, true);
-                int num3 = 0;
+                int tabNo = 0;
                 // Each tab button's number is its position, and the window casts that number
                 // directly to SimFriendOfferedListType.
                 foreach (SimUIEquipTabIcon icon in this.friendTab_.tabButton)
                 {
-                    icon.button.buttonNo = num3++;
+                    icon.button.buttonNo = tabNo++;
                 }
                 this.goScrollView_ = SysUIPanelManager.Instantiate2d(this.panelId, SysUIAnchorType.Center, this.requests_[1].prefab); 
 			    this.scrollView_   = this.goScrollView_.GetComponent<SimUIScrollView>();  
