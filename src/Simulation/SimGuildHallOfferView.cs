@@ -140,12 +140,12 @@ public class SimGuildHallOfferView : SimPanelView
 			guildTab_.Setup(0, true);
 
 			// set butotn no.
-			int i0 = 0;
+			int tabNo = 0;
 			foreach(var button in guildTab_.tabButton) {
 				// Button numbers follow tab order and are later cast straight to
 				// SimGuildHallOfferListType, so tab order must match that enum.
-				button.button.buttonNo = i0;
-				++i0;
+				button.button.buttonNo = tabNo;
+				++tabNo;
 			}
 
 			// The all-cancel and all-reject buttons exist only for the Request cell type, so both
