@@ -54,7 +54,7 @@ namespace Simulation
 				{
 					// Array parse pattern used for every array field here: skip ArrayBegin, stop
 					// at ArrayEnd or EOF, and treat every other token as the start of one element.
-					List<SimJsonBattlePlayerData> list = new List<SimJsonBattlePlayerData>();
+					List<SimJsonBattlePlayerData> battlePlayers = new List<SimJsonBattlePlayerData>();
 					bool flag2 = false;
 					while (!flag2)
 					{
@@ -73,14 +73,14 @@ namespace Simulation
 						}
 						// The token just read was the element's ObjectBegin, and the element
 						// reader tolerates it being already consumed.
-						list.Add(SimJsonBattlePlayerDataSerializer.DeserializeJsonReader(__reader));
+						battlePlayers.Add(SimJsonBattlePlayerDataSerializer.DeserializeJsonReader(__reader));
 					}
-					simJsonBattleParameterData.battlePlayer = list.ToArray();
+					simJsonBattleParameterData.battlePlayer = battlePlayers.ToArray();
 					break;
 				}
 				case "battleMonsterSet":
 				{
-					List<SimJsonBattleMonsterSet> list2 = new List<SimJsonBattleMonsterSet>();
+					List<SimJsonBattleMonsterSet> battleMonsterSets = new List<SimJsonBattleMonsterSet>();
 					bool flag3 = false;
 					while (!flag3)
 					{
@@ -97,9 +97,9 @@ namespace Simulation
 						{
 							break;
 						}
-						list2.Add(SimJsonBattleMonsterSetSerializer.DeserializeJsonReader(__reader));
+						battleMonsterSets.Add(SimJsonBattleMonsterSetSerializer.DeserializeJsonReader(__reader));
 					}
-					simJsonBattleParameterData.battleMonsterSet = list2.ToArray();
+					simJsonBattleParameterData.battleMonsterSet = battleMonsterSets.ToArray();
 					break;
 				}
 				case "bgTexture":
@@ -115,7 +115,7 @@ namespace Simulation
 					break;
 				case "continueAdjust":
 				{
-					List<SimJsonContinueAdjustData> list3 = new List<SimJsonContinueAdjustData>();
+					List<SimJsonContinueAdjustData> continueAdjusts = new List<SimJsonContinueAdjustData>();
 					bool flag4 = false;
 					while (!flag4)
 					{
@@ -132,9 +132,9 @@ namespace Simulation
 						{
 							break;
 						}
-						list3.Add(SimJsonContinueAdjustDataSerializer.DeserializeJsonReader(__reader));
+						continueAdjusts.Add(SimJsonContinueAdjustDataSerializer.DeserializeJsonReader(__reader));
 					}
-					simJsonBattleParameterData.continueAdjust = list3.ToArray();
+					simJsonBattleParameterData.continueAdjust = continueAdjusts.ToArray();
 					break;
 				}
 				case "isLimitedContinue":
@@ -151,7 +151,7 @@ namespace Simulation
 					break;
 				case "timeBonus":
 				{
-					List<SimJsonTimeBonusData> list4 = new List<SimJsonTimeBonusData>();
+					List<SimJsonTimeBonusData> timeBonuses = new List<SimJsonTimeBonusData>();
 					bool flag5 = false;
 					while (!flag5)
 					{
@@ -168,9 +168,9 @@ namespace Simulation
 						{
 							break;
 						}
-						list4.Add(SimJsonTimeBonusDataSerializer.DeserializeJsonReader(__reader));
+						timeBonuses.Add(SimJsonTimeBonusDataSerializer.DeserializeJsonReader(__reader));
 					}
-					simJsonBattleParameterData.timeBonus = list4.ToArray();
+					simJsonBattleParameterData.timeBonus = timeBonuses.ToArray();
 					break;
 				}
 				case "battleAchievement":
@@ -190,7 +190,7 @@ namespace Simulation
 					break;
 				case "gvgRegulation":
 				{
-					List<SimJsonGvGRegulationData> list5 = new List<SimJsonGvGRegulationData>();
+					List<SimJsonGvGRegulationData> gvgRegulations = new List<SimJsonGvGRegulationData>();
 					bool flag6 = false;
 					while (!flag6)
 					{
@@ -207,9 +207,9 @@ namespace Simulation
 						{
 							break;
 						}
-						list5.Add(SimJsonGvGRegulationDataSerializer.DeserializeJsonReader(__reader));
+						gvgRegulations.Add(SimJsonGvGRegulationDataSerializer.DeserializeJsonReader(__reader));
 					}
-					simJsonBattleParameterData.gvgRegulation = list5.ToArray();
+					simJsonBattleParameterData.gvgRegulation = gvgRegulations.ToArray();
 					break;
 				}
 				case "pvpRivalQuestData":
@@ -220,7 +220,7 @@ namespace Simulation
 					break;
 				case "questGearBonus":
 				{
-					List<SimJsonQuestGearBonusData> list6 = new List<SimJsonQuestGearBonusData>();
+					List<SimJsonQuestGearBonusData> questGearBonuses = new List<SimJsonQuestGearBonusData>();
 					bool flag7 = false;
 					while (!flag7)
 					{
@@ -237,9 +237,9 @@ namespace Simulation
 						{
 							break;
 						}
-						list6.Add(SimJsonQuestGearBonusDataSerializer.DeserializeJsonReader(__reader));
+						questGearBonuses.Add(SimJsonQuestGearBonusDataSerializer.DeserializeJsonReader(__reader));
 					}
-					simJsonBattleParameterData.questGearBonus = list6.ToArray();
+					simJsonBattleParameterData.questGearBonus = questGearBonuses.ToArray();
 					break;
 				}
 				default:
