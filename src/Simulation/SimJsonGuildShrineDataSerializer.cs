@@ -50,7 +50,7 @@ namespace Simulation
                     // reader, which stops at that element's closing brace.
                     case "building":
                     {
-                        List<SimJsonGuildShrineBuilding> obj2 = new List<SimJsonGuildShrineBuilding>();
+                        List<SimJsonGuildShrineBuilding> buildings = new List<SimJsonGuildShrineBuilding>();
                         for(;;)
                         {
                             SysJsonToken token2 = __reader.GetToken();
@@ -63,11 +63,11 @@ namespace Simulation
                             if( token2.type == SysJsonToken.Type.EOF ) break;
                             // The token just read is the element's opening brace. The building
                             // reader is called after that brace has already been taken.
-                            obj2.Add(SimJsonGuildShrineBuildingSerializer.DeserializeJsonReader(__reader));
+                            buildings.Add(SimJsonGuildShrineBuildingSerializer.DeserializeJsonReader(__reader));
                         }
                         
                         // A present but empty array gives a zero-length array, never null.
-                        obj.building = obj2.ToArray();
+                        obj.building = buildings.ToArray();
                         break;
                     }
                     
