@@ -546,11 +546,11 @@ namespace Simulation {
 				//指輪とアクセサリーの同じもの取得した場合に、煌めきを表示する
 				this.view_.resultRoot.gearCategoryBonus.SetActive(this.questResult_.isGearCategoryBonus);
 
-				int num2 = this.questResult_.dropItems.Length;
+				int dropCount = this.questResult_.dropItems.Length;
 				Transform[] loca2 = this.view_.resultRoot.reward.trsReward;
 				this.view_.resultRoot.reward.labelEmpty.enabled = false;
 
-				for (int i = 0; i < num2; i++) {
+				for (int i = 0; i < dropCount; i++) {
 					SimUICommonIcon icon = DRAROTEC.SysGameObjectExtension.InstantiateAsChild(
 						SimResourceManager.GetPrefab("Assets/Sim Assets/Interfaces/Prefabs/Icon/SimUICommonIcon.prefab"),
 						loca2[0],
