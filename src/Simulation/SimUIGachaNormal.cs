@@ -238,23 +238,23 @@ public class SimUIGachaNormal : MonoBehaviour {
 		
 		// Multi count is capped by how many single draws the player can afford, e.g. multiNum 10,
 		// fp 700, singleItemNum 200 gives 3.
-		int num2 = gachaData_.multiNum;
+		int multiCount = gachaData_.multiNum;
 		// A zero cost would divide by zero, so the cap is applied only when a draw costs
 		// something.
 		if (gachaData_.singleItemNum > 0) {
-			num2 = System.Math.Min(num2, fp / gachaData_.singleItemNum);
+			multiCount = System.Math.Min(multiCount, fp / gachaData_.singleItemNum);
 		}
 		// Multi draw needs at least two affordable draws and is never offered while a free draw is
 		// up.
-		isMulti_ = num2 >= 2 && gachaData_.isMulti && !isFree_;
+		isMulti_ = multiCount >= 2 && gachaData_.isMulti && !isFree_;
 
-		int num3 = gachaData.multiNum2;
+		int multi2Count = gachaData.multiNum2;
 		if (gachaData_.singleItemNum > 0) {
-			num3 = System.Math.Min(num3, fp / gachaData_.singleItemNum);
+			multi2Count = System.Math.Min(multi2Count, fp / gachaData_.singleItemNum);
 		}
 		// The three-button layout appears only when the second multi count, after the same cap, is
 		// larger than the first.
-		isMulti2_ = num3 > num2;
+		isMulti2_ = multi2Count > multiCount;
 		
 		_buttonMultiGacha.isDisplay = !isFree_ && !isMulti2_ && isMulti_;
 		_buttonSingleGacha.isDisplay = !isFree_ && !isMulti2_ && isMulti_;
@@ -272,9 +272,9 @@ public class SimUIGachaNormal : MonoBehaviour {
 			freeGachaNum = gachaData_.freeNum;
 		}
 		else if (isMulti_) {
-			multiGachaNum = num2;
+			multiGachaNum = multiCount;
 			if (isMulti2_) {
-				multiGacha2Num = num3;
+				multiGacha2Num = multi2Count;
 			}
 		}
 		
