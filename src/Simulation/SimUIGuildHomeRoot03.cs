@@ -169,11 +169,11 @@ namespace Simulation
             }
 
             //stamina
-            int value = jsonGvGOpenData_.gp;
-            int value2 = jsonGvGOpenData_.maxGp;
+            int gp = jsonGvGOpenData_.gp;
+            int maxGp = jsonGvGOpenData_.maxGp;
             // The fill is gp / maxGp, e.g. 3 of 5 gives 0.6. The label shows "3/5".
-            _spriteStamina.fillAmount = (float)value / (float)value2;
-            _labelStamina.text = DRAROTEC.SysStringExtension.FormatString("{0}/{1}", value, value2);
+            _spriteStamina.fillAmount = (float)gp / (float)maxGp;
+            _labelStamina.text = DRAROTEC.SysStringExtension.FormatString("{0}/{1}", gp, maxGp);
 
             //core time
             int rtime = jsonGvGOpenData_.constHeatTime;
