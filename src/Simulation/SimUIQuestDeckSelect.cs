@@ -239,15 +239,15 @@ namespace Simulation
 			}
 			// deckNo is 1-based; starting from it rotates the list so the deck in use lands in the
 			// first cell. For example with 5 decks and deckNo 3, cells get decks 3, 4, 5, 1, 2.
-			int i2 = SimParamManager.jsonHome.userParam.deckNo;
+			int deckNo = SimParamManager.jsonHome.userParam.deckNo;
 			for (var i = 0; i < SimParamManager.jsonDeckDatas.Length; i++)
 			{
 				//各セルにデータを反映
-				cellDecks_[i].Setup(SimParamManager.jsonDeckDatas[i2 - 1], _modelCamera);
+				cellDecks_[i].Setup(SimParamManager.jsonDeckDatas[deckNo - 1], _modelCamera);
 				//現在使用しているデッキを先頭に
-				++i2;
+				++deckNo;
 				// Wraps back to deck 1 after the last one.
-				if (SimParamManager.jsonDeckDatas.Length < i2) i2 = 1;
+				if (SimParamManager.jsonDeckDatas.Length < deckNo) deckNo = 1;
 			}
 			// Resets the scroll so the first cell, the current deck, is in view.
 			_scrollView.transform.SetLocalPositionX(0f);
