@@ -23,10 +23,9 @@ namespace Simulation
 		/// </summary>
 		public static SimJsonBattleMonsterSet DeserializeJsonReader(SysJsonReader __reader)
 		{
-			bool flag = false;
 			SimJsonBattleMonsterSet simJsonBattleMonsterSet = new SimJsonBattleMonsterSet();
 			SysJsonToken sysJsonToken;
-			while (!flag)
+			while (true)
 			{
 				sysJsonToken = __reader.GetToken();
 				// A leading ObjectBegin is skipped, so this works whether or not the caller has
@@ -52,8 +51,7 @@ namespace Simulation
 					// An empty JSON array yields an empty array, not null. If the key is absent,
 					// the field keeps its initial value.
 					List<SimJsonBattleMonsterData> list = new List<SimJsonBattleMonsterData>();
-					bool flag2 = false;
-					while (!flag2)
+					while (true)
 					{
 						// This token is consumed before the element reader runs, so each element's
 						// ObjectBegin is gone by the time

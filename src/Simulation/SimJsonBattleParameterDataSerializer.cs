@@ -23,10 +23,9 @@ namespace Simulation
 		/// </summary>
 		public static SimJsonBattleParameterData DeserializeJsonReader(SysJsonReader __reader)
 		{
-			bool flag = false;
 			SimJsonBattleParameterData simJsonBattleParameterData = new SimJsonBattleParameterData();
 			SysJsonToken sysJsonToken;
-			while (!flag)
+			while (true)
 			{
 				sysJsonToken = __reader.GetToken();
 				// The opening brace may or may not have been consumed already, for example when
@@ -55,8 +54,7 @@ namespace Simulation
 					// Array parse pattern used for every array field here: skip ArrayBegin, stop
 					// at ArrayEnd or EOF, and treat every other token as the start of one element.
 					List<SimJsonBattlePlayerData> battlePlayers = new List<SimJsonBattlePlayerData>();
-					bool flag2 = false;
-					while (!flag2)
+					while (true)
 					{
 						SysJsonToken itemToken = __reader.GetToken();
 						if (itemToken.type == SysJsonToken.Type.ArrayBegin)
@@ -81,8 +79,7 @@ namespace Simulation
 				case "battleMonsterSet":
 				{
 					List<SimJsonBattleMonsterSet> battleMonsterSets = new List<SimJsonBattleMonsterSet>();
-					bool flag3 = false;
-					while (!flag3)
+					while (true)
 					{
 						SysJsonToken itemToken = __reader.GetToken();
 						if (itemToken.type == SysJsonToken.Type.ArrayBegin)
@@ -116,8 +113,7 @@ namespace Simulation
 				case "continueAdjust":
 				{
 					List<SimJsonContinueAdjustData> continueAdjusts = new List<SimJsonContinueAdjustData>();
-					bool flag4 = false;
-					while (!flag4)
+					while (true)
 					{
 						SysJsonToken itemToken = __reader.GetToken();
 						if (itemToken.type == SysJsonToken.Type.ArrayBegin)
@@ -152,8 +148,7 @@ namespace Simulation
 				case "timeBonus":
 				{
 					List<SimJsonTimeBonusData> timeBonuses = new List<SimJsonTimeBonusData>();
-					bool flag5 = false;
-					while (!flag5)
+					while (true)
 					{
 						SysJsonToken itemToken = __reader.GetToken();
 						if (itemToken.type == SysJsonToken.Type.ArrayBegin)
@@ -191,8 +186,7 @@ namespace Simulation
 				case "gvgRegulation":
 				{
 					List<SimJsonGvGRegulationData> gvgRegulations = new List<SimJsonGvGRegulationData>();
-					bool flag6 = false;
-					while (!flag6)
+					while (true)
 					{
 						SysJsonToken itemToken = __reader.GetToken();
 						if (itemToken.type == SysJsonToken.Type.ArrayBegin)
@@ -221,8 +215,7 @@ namespace Simulation
 				case "questGearBonus":
 				{
 					List<SimJsonQuestGearBonusData> questGearBonuses = new List<SimJsonQuestGearBonusData>();
-					bool flag7 = false;
-					while (!flag7)
+					while (true)
 					{
 						SysJsonToken itemToken = __reader.GetToken();
 						if (itemToken.type == SysJsonToken.Type.ArrayBegin)

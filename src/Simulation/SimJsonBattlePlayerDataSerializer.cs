@@ -22,10 +22,9 @@ namespace Simulation
 		/// </summary>
 		public static SimJsonBattlePlayerData DeserializeJsonReader(SysJsonReader __reader)
 		{
-			bool flag = false;
 			SimJsonBattlePlayerData simJsonBattlePlayerData = new SimJsonBattlePlayerData();
 			SysJsonToken sysJsonToken;
-			while (!flag)
+			while (true)
 			{
 				sysJsonToken = __reader.GetToken();
 				if (sysJsonToken.type == SysJsonToken.Type.ObjectBegin)

@@ -22,10 +22,9 @@ namespace Simulation
 		/// </summary>
 		public static SimJsonBlacklistInfo DeserializeJsonReader(SysJsonReader __reader)
 		{
-			bool flag = false;
 			SimJsonBlacklistInfo simJsonBlacklistInfo = new SimJsonBlacklistInfo();
 			SysJsonToken sysJsonToken;
-			while (!flag)
+			while (true)
 			{
 				sysJsonToken = __reader.GetToken();
 				if (sysJsonToken.type == SysJsonToken.Type.ObjectBegin)
@@ -55,8 +54,7 @@ namespace Simulation
 				case "black_list":
 				{
 					List<SimJsonPlayerData> list = new List<SimJsonPlayerData>();
-					bool flag2 = false;
-					while (!flag2)
+					while (true)
 					{
 						// This consumes each entry's ObjectBegin before the player reader takes
 						// over.

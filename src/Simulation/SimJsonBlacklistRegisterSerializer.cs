@@ -21,10 +21,9 @@ namespace Simulation
 		/// </summary>
 		public static SimJsonBlacklistRegister DeserializeJsonReader(SysJsonReader __reader)
 		{
-			bool flag = false;
 			SimJsonBlacklistRegister simJsonBlacklistRegister = new SimJsonBlacklistRegister();
 			SysJsonToken sysJsonToken;
-			while (!flag)
+			while (true)
 			{
 				sysJsonToken = __reader.GetToken();
 				if (sysJsonToken.type == SysJsonToken.Type.ObjectBegin)

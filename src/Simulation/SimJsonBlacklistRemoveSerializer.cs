@@ -21,10 +21,9 @@ namespace Simulation
 		/// </summary>
 		public static SimJsonBlacklistRemove DeserializeJsonReader(SysJsonReader __reader)
 		{
-			bool flag = false;
 			SimJsonBlacklistRemove simJsonBlacklistRemove = new SimJsonBlacklistRemove();
 			SysJsonToken sysJsonToken;
-			while (!flag)
+			while (true)
 			{
 				sysJsonToken = __reader.GetToken();
 				if (sysJsonToken.type == SysJsonToken.Type.ObjectBegin)
