@@ -84,8 +84,7 @@ namespace Rpg.Battle.State
 			int frame = (int)(view.CurrentState.time * view.CurrentState.clip.frameRate);
             BiAttackData.HitInfo hitInfo;
 			// phase makes sure the hit of the opening motion is judged at most once.
-			int num = this.phase;
-			switch (num)
+			switch (this.phase)
 			{
 			case 0:
 				hitInfo = param.GetHitInfo(0);
@@ -218,8 +217,7 @@ namespace Rpg.Battle.State
             BiAttackData.ParamInfo param = (combo != null) ? status.BiAttackData.GetParam(combo.actionType) : null;
 			int frame = (int)(view.CurrentState.time * view.CurrentState.clip.frameRate);
             BiAttackData.HitInfo hitInfo;
-			int num = this.phase;
-			switch (num)
+			switch (this.phase)
 			{
 			case 0:
 				hitInfo = param.GetHitInfo(2);
