@@ -807,10 +807,9 @@ namespace Simulation
 			string text = itemGroup.groupName + "\n\n";
 			foreach (SimJsonRewardData current in itemGroup.itemList)
 			{
-				string text2 = text;
 				text = string.Concat(new string[]
 				{
-					text2,
+					text,
 					SimItemUtil.GetItemName(current.itemId),
 					" "
 				});
