@@ -28,7 +28,7 @@ namespace DRAROTEC
 				return null;
 			}
 			using( Stream file = File.OpenRead( path ) )
-			using( Stream input = ( type & SysFileStorageType.Compress ) != 0 ? (Stream)new DeflateStream( file, CompressionMode.Decompress ) : file )
+			using( Stream input = ( type & SysFileStorageType.Compress ) != 0 ? new DeflateStream( file, CompressionMode.Decompress ) : file )
 			using( var reader = new StreamReader( input, Encoding.UTF8 ) ){
 				return reader.ReadToEnd();
 			}
@@ -42,7 +42,7 @@ namespace DRAROTEC
 			string path = GetPath( fileName, type );
 			string temporary = path + ".tmp";
 			using( Stream file = File.Create( temporary ) )
-			using( Stream output = ( type & SysFileStorageType.Compress ) != 0 ? (Stream)new DeflateStream( file, CompressionMode.Compress ) : file ){
+			using( Stream output = ( type & SysFileStorageType.Compress ) != 0 ? new DeflateStream( file, CompressionMode.Compress ) : file ){
 				byte[] bytes = Encoding.UTF8.GetBytes( text ?? string.Empty );
 				output.Write( bytes, 0, bytes.Length );
 			}

@@ -64,7 +64,7 @@ namespace Simulation
 			{
 				int id = (hunterId + i) % HUNTER_NUM;
 				huntersModel_[i].hunterId = id;
-				huntersModel_[i].hunterModel.Setup(hunterData[id], (string)null, false, (Camera)null, SimUIHunterModel.RelicsEffectType.Only, true);
+				huntersModel_[i].hunterModel.Setup(hunterData[id], null, false, null, SimUIHunterModel.RelicsEffectType.Only, true);
 			}
 			centerHunterId_ = hunterId;
 			_centerOnChild.CenterOn(huntersModel_[0].transform);

@@ -124,7 +124,7 @@ namespace SphingoForUnity
 				return false;
 			}
 
-			int numDist = Math.Min( (int)m_loginResp.numDistributor, m_distInfos.Length );
+			int numDist = Math.Min( m_loginResp.numDistributor, m_distInfos.Length );
 			for( int i = 0; i < numDist; i++ )
 			{
 				retCode = SphingoApi.spGetLoginDistInfo( m_loginHdl, i, out m_distInfos[i] );

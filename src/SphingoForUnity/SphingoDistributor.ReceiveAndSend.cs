@@ -207,7 +207,7 @@ namespace SphingoForUnity
 				{
 					// The answer holds objnum pairs of SPID and attribute after its 8-byte head;
 					// the slots past them are cleared, so a list ends at the first null SPID.
-					int count = success ? Math.Min((int)result.QueryCmdRes.objnum, m_querySpidArray.Length) : 0;
+					int count = success ? Math.Min(result.QueryCmdRes.objnum, m_querySpidArray.Length) : 0;
 					SPS_RES_QUERY_DATA* data = (SPS_RES_QUERY_DATA*)((byte*)m_recvBuf + 2 * sizeof(uint));
 					for (int i = 0; i < m_querySpidArray.Length; i++)
 					{
