@@ -114,7 +114,7 @@ namespace Host
 		/// object is blank, its serialized references filled with blank objects, as a prefab without art is.</summary>
 		public static Component Create(Type t, Transform parent = null)
 		{
-			var go = (GameObject)UnityEngine.Object.Instantiate(Player.Placeholder(t.Name));
+			var go = UnityEngine.Object.Instantiate(Player.Placeholder(t.Name));
 			go.name = t.Name;
 			go.transform.parent = parent;
 			Component c = go.AddComponent(t);

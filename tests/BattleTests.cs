@@ -39,7 +39,7 @@ namespace Game.Tests
 				System.Type t = typeof(RpgNegotiator).Assembly.GetType(singleton);
 				if (UnityEngine.Object.FindObjectOfType(t) == null)
 				{
-					var go = (GameObject)UnityEngine.Object.Instantiate(Player.Placeholder(t.Name));
+					var go = UnityEngine.Object.Instantiate(Player.Placeholder(t.Name));
 					go.AddComponent(t);
 				}
 			}

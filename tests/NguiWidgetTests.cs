@@ -42,7 +42,7 @@ namespace Game.Tests
 		[Fact]
 		public void TalkBalloonIsAnimatingWhileItsClipPlaysForwardThenBackward()
 		{
-			var go = (GameObject)Object.Instantiate(Player.Placeholder("talk_balloon"));
+			var go = Object.Instantiate(Player.Placeholder("talk_balloon"));
 			try
 			{
 				SimUITalkBalloon balloon = go.GetComponent<SimUITalkBalloon>();

@@ -488,7 +488,7 @@ namespace UnityEngine
 				var child = new GameObject(name);
 				child.placeholder_ = true;
 				child.transform.SetParent(owner.transform, false);
-				return ft == typeof(GameObject) ? (object)child : child.transform;
+				return ft == typeof(GameObject) ? child : child.transform;
 			}
 			if (typeof(Component).IsAssignableFrom(ft))
 			{

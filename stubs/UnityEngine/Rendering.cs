@@ -136,7 +136,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (mesh_ == null) { mesh_ = sharedMesh == null ? new Mesh() : (Mesh)Instantiate(sharedMesh); sharedMesh = mesh_; }
+				if (mesh_ == null) { mesh_ = sharedMesh == null ? new Mesh() : Instantiate(sharedMesh); sharedMesh = mesh_; }
 				return mesh_;
 			}
 			set { mesh_ = value; sharedMesh = value; }
