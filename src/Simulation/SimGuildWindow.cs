@@ -219,7 +219,7 @@ namespace Simulation
 				phase++;
 				break;
 			case 301:
-				if ((int)cmdDialogRequest_.result != 2)
+				if ((int)cmdDialogRequest_.result != (int)SimSeqMessageDialog.Result.Yes)
 				{
 					goto case 0;
 				}
