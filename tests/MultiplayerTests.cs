@@ -219,7 +219,7 @@ namespace Game.Tests
 			Assert.True(host.Initialize());
 			RunUntil(() => host.IsJoinedDistributor, host);
 			var props = new SPS_PROP_DATA64[2];
-			props[0].type = 32;
+			props[0].type = NativeConstants.SPD_PROP_MAX_USERS;
 			props[0].length = sizeof(ushort);
 			props[0].data.LobbyMaxUsers = 4;
 			step(() => host.CreateLobby(next));
@@ -230,7 +230,7 @@ namespace Game.Tests
 			host.SetSystemDataResponse((uint)RpgNegotiator.CmdType.EVT_GS_EXEC, (uint v, ref IntPtr p) => gs = true);
 			step(() => host.CreateRoom(0x20000000u, RpgNegotiator.gameServerType, next));
 			RunUntil(() => gs, host);
-			props[1].type = 66;
+			props[1].type = NativeConstants.SPD_PROP_ROOM_LOCK_PASSWORD;
 			props[1].length = 4;
 			props[1].data.RoomPassword = Marshal.StringToHGlobalAnsi("4321");
 			step(() => host.SetProperty64(host.RoomSPID, ref props, 2, next));
