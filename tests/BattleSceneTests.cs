@@ -243,8 +243,7 @@ namespace Game.Tests
 					+ "{\"product_id\":\"cp5\",\"item_name\":\"5 stones\",\"price\":120,\"add_cp_buy\":5},"
 					+ "{\"product_id\":\"cp50\",\"item_name\":\"50 stones\",\"price\":1000,\"add_cp_buy\":50}]}";
 				// A monster too strong for the party: it strikes hard, and its second action poisons.
-				string text = BattleText.Replace("\"hp\":300,\"power\":50", "\"hp\":300000,\"power\":3000");
-				BattleMaster master = StartBattle(text);
+				BattleMaster master = StartBattle(BattleText.Replace("\"hp\":300,\"power\":50", "\"hp\":300000,\"power\":3000"));
 				var me = (Hunter)master.GetBattler(0);
 				bool poisoned = false;
 				Run(master, 1800, () => UnityEngine.Object.FindObjectOfType<ContinueDialog>() != null, () => poisoned |= me.Condition.Check(Rpg.Battle.Hunter.ConditionFactor.Poison));

@@ -283,8 +283,7 @@ namespace Game.Tests
 			host.SetDataResponse((int)RpgNegotiator.NegotiateCmdId.WaitForSync, (int size, ref IntPtr p) => waits.Add(Read<RpgNegotiator.PacketSyncWait>(p)), false);
 			Assert.True(host.SendSystemData((uint)RpgNegotiator.CmdType.CMD_ACT_DISPATCH, null, 0, SPE_MULTICAST_MODE.SPE_MULTICAST_OTHERS_GS));
 			RunUntil(() => Application.loadedLevelName == "BattleScene", host);
-			uint me = host.UserSPID;
-			Assert.True(host.SendDataInRoom(RpgNegotiator.instance.DataChannel, (int)RpgNegotiator.NegotiateCmdId.ChangeHost, me, sizeof(uint), SPE_MULTICAST_MODE.SPE_MULTICAST_ALL));
+			Assert.True(host.SendDataInRoom(RpgNegotiator.instance.DataChannel, (int)RpgNegotiator.NegotiateCmdId.ChangeHost, host.UserSPID, sizeof(uint), SPE_MULTICAST_MODE.SPE_MULTICAST_ALL));
 			RunUntil(() => waits.Count > 0, host);
 			Assert.True(SimParamManager.battleParameter.isMulti);
 			Assert.Equal((1234, RpgNegotiator.instance.UserSPID), (waits[0].keyCode, waits[0].userSpid));
