@@ -118,8 +118,8 @@ namespace Host
 			go.name = t.Name;
 			go.transform.parent = parent;
 			Component c = go.AddComponent(t);
-			foreach (string[] a in assets)
-				if (a[0] == t.FullName) t.GetField(a[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, Resources.Load(a[2]));
+			foreach (string[] asset in assets)
+				if (asset[0] == t.FullName) t.GetField(asset[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, Resources.Load(asset[2]));
 			return c;
 		}
 	}
