@@ -255,14 +255,14 @@ namespace Simulation
 			// under its key.
 			for (int i = 0; i < battlePlayer.Length; i++)
 			{
-				SimJsonBattlePlayerData token = battlePlayer[i];
-				sysJsonData["battlePlayer"].Add(SimJsonBattlePlayerDataSerializer.Serialize(token));
+				SimJsonBattlePlayerData player = battlePlayer[i];
+				sysJsonData["battlePlayer"].Add(SimJsonBattlePlayerDataSerializer.Serialize(player));
 			}
 			SimJsonBattleMonsterSet[] battleMonsterSet = __data.battleMonsterSet;
 			for (int i = 0; i < battleMonsterSet.Length; i++)
 			{
-				SimJsonBattleMonsterSet token2 = battleMonsterSet[i];
-				sysJsonData["battleMonsterSet"].Add(SimJsonBattleMonsterSetSerializer.Serialize(token2));
+				SimJsonBattleMonsterSet monsterSet = battleMonsterSet[i];
+				sysJsonData["battleMonsterSet"].Add(SimJsonBattleMonsterSetSerializer.Serialize(monsterSet));
 			}
 			sysJsonData["bgTexture"] = __data.bgTexture;
 			sysJsonData["bgmNormal"] = __data.bgmNormal;
@@ -270,8 +270,8 @@ namespace Simulation
 			SimJsonContinueAdjustData[] continueAdjust = __data.continueAdjust;
 			for (int i = 0; i < continueAdjust.Length; i++)
 			{
-				SimJsonContinueAdjustData token3 = continueAdjust[i];
-				sysJsonData["continueAdjust"].Add(SimJsonContinueAdjustDataSerializer.Serialize(token3));
+				SimJsonContinueAdjustData continueAdjustData = continueAdjust[i];
+				sysJsonData["continueAdjust"].Add(SimJsonContinueAdjustDataSerializer.Serialize(continueAdjustData));
 			}
 			sysJsonData["isLimitedContinue"] = __data.isLimitedContinue;
 			sysJsonData["limitedContinueType"] = (long)__data.limitedContinueType;
@@ -280,8 +280,8 @@ namespace Simulation
 			SimJsonTimeBonusData[] timeBonus = __data.timeBonus;
 			for (int i = 0; i < timeBonus.Length; i++)
 			{
-				SimJsonTimeBonusData token4 = timeBonus[i];
-				sysJsonData["timeBonus"].Add(SimJsonTimeBonusDataSerializer.Serialize(token4));
+				SimJsonTimeBonusData timeBonusData = timeBonus[i];
+				sysJsonData["timeBonus"].Add(SimJsonTimeBonusDataSerializer.Serialize(timeBonusData));
 			}
 			// A null battleAchievement or pvpRivalQuestData is passed on to the nested serializer
 			// unchecked.
@@ -292,8 +292,8 @@ namespace Simulation
 			SimJsonGvGRegulationData[] gvgRegulation = __data.gvgRegulation;
 			for (int i = 0; i < gvgRegulation.Length; i++)
 			{
-				SimJsonGvGRegulationData token5 = gvgRegulation[i];
-				sysJsonData["gvgRegulation"].Add(SimJsonGvGRegulationDataSerializer.Serialize(token5));
+				SimJsonGvGRegulationData regulation = gvgRegulation[i];
+				sysJsonData["gvgRegulation"].Add(SimJsonGvGRegulationDataSerializer.Serialize(regulation));
 			}
 			sysJsonData["pvpRivalQuestData"] = SimJsonPvPRivalQuestDataSerializer.Serialize(__data.pvpRivalQuestData);
 			// Scalar fields are always written, even at their default values, unlike the array
@@ -302,8 +302,8 @@ namespace Simulation
 			SimJsonQuestGearBonusData[] questGearBonus = __data.questGearBonus;
 			for (int i = 0; i < questGearBonus.Length; i++)
 			{
-				SimJsonQuestGearBonusData token6 = questGearBonus[i];
-				sysJsonData["questGearBonus"].Add(SimJsonQuestGearBonusDataSerializer.Serialize(token6));
+				SimJsonQuestGearBonusData gearBonus = questGearBonus[i];
+				sysJsonData["questGearBonus"].Add(SimJsonQuestGearBonusDataSerializer.Serialize(gearBonus));
 			}
 			return sysJsonData;
 		}
