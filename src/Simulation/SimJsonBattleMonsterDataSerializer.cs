@@ -55,12 +55,12 @@ namespace Simulation {
 						var __newList = new List<SimJsonBattleMonsterPartsData>();
 						while (true)
 						{
-							var t2 = __reader.GetToken();
-							if (t2.type == SysJsonToken.Type.ArrayBegin)
+							var elementToken = __reader.GetToken();
+							if (elementToken.type == SysJsonToken.Type.ArrayBegin)
 								continue;
-							if (t2.type == SysJsonToken.Type.ArrayEnd)
+							if (elementToken.type == SysJsonToken.Type.ArrayEnd)
 								break;
-							if (t2.type == SysJsonToken.Type.EOF)
+							if (elementToken.type == SysJsonToken.Type.EOF)
 								break;
 							// The element reader is handed the stream after the token that opened
 							// the element, so it relies on skipping nothing more than that token.
@@ -102,12 +102,12 @@ namespace Simulation {
 						var __newList = new List<SimJsonDropItemData>();
 						while (true)
 						{
-							var t2 = __reader.GetToken();
-							if (t2.type == SysJsonToken.Type.ArrayBegin)
+							var elementToken = __reader.GetToken();
+							if (elementToken.type == SysJsonToken.Type.ArrayBegin)
 								continue;
-							if (t2.type == SysJsonToken.Type.ArrayEnd)
+							if (elementToken.type == SysJsonToken.Type.ArrayEnd)
 								break;
-							if (t2.type == SysJsonToken.Type.EOF)
+							if (elementToken.type == SysJsonToken.Type.EOF)
 								break;
 							__newList.Add(SimJsonDropItemDataSerializer.DeserializeJsonReader(__reader));
 						}
@@ -119,12 +119,12 @@ namespace Simulation {
 						var __newList = new List<SimJsonMonsterActionParamData>();
 						while (true)
 						{
-							var t2 = __reader.GetToken();
-							if (t2.type == SysJsonToken.Type.ArrayBegin)
+							var elementToken = __reader.GetToken();
+							if (elementToken.type == SysJsonToken.Type.ArrayBegin)
 								continue;
-							if (t2.type == SysJsonToken.Type.ArrayEnd)
+							if (elementToken.type == SysJsonToken.Type.ArrayEnd)
 								break;
-							if (t2.type == SysJsonToken.Type.EOF)
+							if (elementToken.type == SysJsonToken.Type.EOF)
 								break;
 							__newList.Add(SimJsonMonsterActionParamDataSerializer.DeserializeJsonReader(__reader));
 						}
@@ -136,12 +136,12 @@ namespace Simulation {
 						var __newList = new List<SimJsonMonsterActionOrderData>();
 						while (true)
 						{
-							var t2 = __reader.GetToken();
-							if (t2.type == SysJsonToken.Type.ArrayBegin)
+							var elementToken = __reader.GetToken();
+							if (elementToken.type == SysJsonToken.Type.ArrayBegin)
 								continue;
-							if (t2.type == SysJsonToken.Type.ArrayEnd)
+							if (elementToken.type == SysJsonToken.Type.ArrayEnd)
 								break;
-							if (t2.type == SysJsonToken.Type.EOF)
+							if (elementToken.type == SysJsonToken.Type.EOF)
 								break;
 							__newList.Add(SimJsonMonsterActionOrderDataSerializer.DeserializeJsonReader(__reader));
 						}
@@ -153,12 +153,12 @@ namespace Simulation {
 						var __newList = new List<SimJsonMonsterActionJudgeData>();
 						while (true)
 						{
-							var t2 = __reader.GetToken();
-							if (t2.type == SysJsonToken.Type.ArrayBegin)
+							var elementToken = __reader.GetToken();
+							if (elementToken.type == SysJsonToken.Type.ArrayBegin)
 								continue;
-							if (t2.type == SysJsonToken.Type.ArrayEnd)
+							if (elementToken.type == SysJsonToken.Type.ArrayEnd)
 								break;
-							if (t2.type == SysJsonToken.Type.EOF)
+							if (elementToken.type == SysJsonToken.Type.EOF)
 								break;
 							__newList.Add(SimJsonMonsterActionJudgeDataSerializer.DeserializeJsonReader(__reader));
 						}
@@ -170,12 +170,12 @@ namespace Simulation {
 						var __newList = new List<SimJsonMonsterStartActionData>();
 						while (true)
 						{
-							var t2 = __reader.GetToken();
-							if (t2.type == SysJsonToken.Type.ArrayBegin)
+							var elementToken = __reader.GetToken();
+							if (elementToken.type == SysJsonToken.Type.ArrayBegin)
 								continue;
-							if (t2.type == SysJsonToken.Type.ArrayEnd)
+							if (elementToken.type == SysJsonToken.Type.ArrayEnd)
 								break;
-							if (t2.type == SysJsonToken.Type.EOF)
+							if (elementToken.type == SysJsonToken.Type.EOF)
 								break;
 							__newList.Add(SimJsonMonsterStartActionDataSerializer.DeserializeJsonReader(__reader));
 						}
@@ -193,16 +193,16 @@ namespace Simulation {
 						var __newList = new List<int>();
 						while (true)
 						{
-							var t2 = __reader.GetToken();
-							if (t2.type == SysJsonToken.Type.ArrayBegin)
+							var elementToken = __reader.GetToken();
+							if (elementToken.type == SysJsonToken.Type.ArrayBegin)
 								continue;
-							if (t2.type == SysJsonToken.Type.ArrayEnd)
+							if (elementToken.type == SysJsonToken.Type.ArrayEnd)
 								break;
-							if (t2.type == SysJsonToken.Type.EOF)
+							if (elementToken.type == SysJsonToken.Type.EOF)
 								break;
 							// Unlike the object arrays, each scalar element is taken from the
 							// token already read in this loop.
-							__newList.Add((int)t2.GetLong());
+							__newList.Add((int)elementToken.GetLong());
 						}
 						__newObject.monsterPassiveIds = __newList.ToArray();
 					}
