@@ -48,16 +48,16 @@ namespace Simulation
 					List<SimJsonMissionData> list = new List<SimJsonMissionData>();
 					while (true)
 					{
-						DRAROTEC.SysJsonToken token2 = __reader.GetToken();
-						if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+						DRAROTEC.SysJsonToken elementToken = __reader.GetToken();
+						if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 						{
 							continue;
 						}
-						if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+						if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 						{
 							break;
 						}
-						if (token2.type == DRAROTEC.SysJsonToken.Type.End)
+						if (elementToken.type == DRAROTEC.SysJsonToken.Type.End)
 						{
 							break;
 						}
