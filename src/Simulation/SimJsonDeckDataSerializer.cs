@@ -43,16 +43,16 @@ namespace Simulation
 					List<SimJsonHunterData> list = new List<SimJsonHunterData>();
 					while (true)
 					{
-						DRAROTEC.SysJsonToken token2 = __reader.GetToken();
-						if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+						DRAROTEC.SysJsonToken elementToken = __reader.GetToken();
+						if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 						{
 							continue;
 						}
-						if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+						if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 						{
 							break;
 						}
-						if (token2.type == DRAROTEC.SysJsonToken.Type.End)
+						if (elementToken.type == DRAROTEC.SysJsonToken.Type.End)
 						{
 							// At end of input, the hunters read so far are kept.
 							break;
