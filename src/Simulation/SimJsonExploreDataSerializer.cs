@@ -62,22 +62,22 @@ namespace Simulation {
 					System.Collections.Generic.List<float> __successRateList = new System.Collections.Generic.List<float>();
 					while(true)
 					{
-						DRAROTEC.SysJsonToken token2 = __reader.GetToken();
-						if(token2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+						DRAROTEC.SysJsonToken elementToken = __reader.GetToken();
+						if(elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 						{
 							continue;
 						}
-						else if(token2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+						else if(elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 						{
 							break;
 						}
-						else if(token2.type == DRAROTEC.SysJsonToken.Type.Null)
+						else if(elementToken.type == DRAROTEC.SysJsonToken.Type.Null)
 						{
 							break;
 						}
 						// Each rate is read as double and narrowed to float, so some precision may
 						// be lost.
-						__successRateList.Add((float)token2.GetDouble());
+						__successRateList.Add((float)elementToken.GetDouble());
 					}
 					result.successRate = __successRateList.ToArray();
 					break;
@@ -85,16 +85,16 @@ namespace Simulation {
 					System.Collections.Generic.List<SimJsonExploreMonsterData> __monsterList = new System.Collections.Generic.List<SimJsonExploreMonsterData>();
 					while(true)
 					{
-						DRAROTEC.SysJsonToken token2 = __reader.GetToken();
-						if(token2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+						DRAROTEC.SysJsonToken elementToken = __reader.GetToken();
+						if(elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 						{
 							continue;
 						}
-						else if(token2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+						else if(elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 						{
 							break;
 						}
-						else if(token2.type == DRAROTEC.SysJsonToken.Type.Null)
+						else if(elementToken.type == DRAROTEC.SysJsonToken.Type.Null)
 						{
 							break;
 						}
