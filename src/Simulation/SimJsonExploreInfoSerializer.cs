@@ -53,16 +53,16 @@ namespace Simulation {
 					System.Collections.Generic.List<SimJsonExploreRewardData> __rewardList = new System.Collections.Generic.List<SimJsonExploreRewardData>();
 					while(true)
 					{
-						DRAROTEC.SysJsonToken token2 = __reader.GetToken();
-						if(token2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+						DRAROTEC.SysJsonToken elementToken = __reader.GetToken();
+						if(elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 						{
 							continue;
 						}
-						else if(token2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+						else if(elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 						{
 							break;
 						}
-						else if(token2.type == DRAROTEC.SysJsonToken.Type.Null)
+						else if(elementToken.type == DRAROTEC.SysJsonToken.Type.Null)
 						{
 							break;
 						}
@@ -76,16 +76,16 @@ namespace Simulation {
 					System.Collections.Generic.List<SimJsonExploreBonusData> __bonusList = new System.Collections.Generic.List<SimJsonExploreBonusData>();
 					while(true)
 					{
-						DRAROTEC.SysJsonToken token2 = __reader.GetToken();
-						if(token2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+						DRAROTEC.SysJsonToken elementToken = __reader.GetToken();
+						if(elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 						{
 							continue;
 						}
-						else if(token2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+						else if(elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 						{
 							break;
 						}
-						else if(token2.type == DRAROTEC.SysJsonToken.Type.Null)
+						else if(elementToken.type == DRAROTEC.SysJsonToken.Type.Null)
 						{
 							break;
 						}
