@@ -49,16 +49,16 @@ namespace Simulation {
 					System.Collections.Generic.List<SimJsonExploreListData> __listList = new System.Collections.Generic.List<SimJsonExploreListData>();
 					while(true)
 					{
-						DRAROTEC.SysJsonToken token2 = __reader.GetToken();
-						if(token2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+						DRAROTEC.SysJsonToken elementToken = __reader.GetToken();
+						if(elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 						{
 							continue;
 						}
-						else if(token2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+						else if(elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 						{
 							break;
 						}
-						else if(token2.type == DRAROTEC.SysJsonToken.Type.Null)
+						else if(elementToken.type == DRAROTEC.SysJsonToken.Type.Null)
 						{
 							break;
 						}
@@ -71,16 +71,16 @@ namespace Simulation {
 					System.Collections.Generic.List<SimJsonExploreResultData> __resultList = new System.Collections.Generic.List<SimJsonExploreResultData>();
 					while(true)
 					{
-						DRAROTEC.SysJsonToken token2 = __reader.GetToken();
-						if(token2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+						DRAROTEC.SysJsonToken elementToken = __reader.GetToken();
+						if(elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 						{
 							continue;
 						}
-						else if(token2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+						else if(elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 						{
 							break;
 						}
-						else if(token2.type == DRAROTEC.SysJsonToken.Type.Null)
+						else if(elementToken.type == DRAROTEC.SysJsonToken.Type.Null)
 						{
 							break;
 						}
