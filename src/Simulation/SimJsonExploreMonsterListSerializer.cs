@@ -48,16 +48,16 @@ namespace Simulation {
 					System.Collections.Generic.List<SimJsonBreedMonsterData> __monstersList = new System.Collections.Generic.List<SimJsonBreedMonsterData>();
 					while(true)
 					{
-						DRAROTEC.SysJsonToken token2 = __reader.GetToken();
-						if(token2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+						DRAROTEC.SysJsonToken elementToken = __reader.GetToken();
+						if(elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 						{
 							continue;
 						}
-						else if(token2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+						else if(elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 						{
 							break;
 						}
-						else if(token2.type == DRAROTEC.SysJsonToken.Type.Null)
+						else if(elementToken.type == DRAROTEC.SysJsonToken.Type.Null)
 						{
 							break;
 						}
