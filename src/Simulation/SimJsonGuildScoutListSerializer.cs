@@ -54,13 +54,13 @@ namespace Simulation
                             List<SimJsonGuildData> __list = new List<SimJsonGuildData>();
                             while (true)
                             {
-                                SysJsonToken t2 = __reader.GetToken();
+                                SysJsonToken elementToken = __reader.GetToken();
                                 // The first token of the array is its opening bracket, which holds
                                 // no element and is skipped.
-                                if (t2.type == SysJsonToken.Type.ArrayBegin) continue;
-                                if (t2.type == SysJsonToken.Type.ArrayEnd) break;
+                                if (elementToken.type == SysJsonToken.Type.ArrayBegin) continue;
+                                if (elementToken.type == SysJsonToken.Type.ArrayEnd) break;
                                 // A truncated reply ends the list early instead of looping.
-                                if (t2.type == SysJsonToken.Type.End) break;
+                                if (elementToken.type == SysJsonToken.Type.End) break;
                                 __list.Add(SimJsonGuildDataSerializer.DeserializeJsonReader(__reader));
                             }
                             __result.scoutGuildData = __list.ToArray();
@@ -72,10 +72,10 @@ namespace Simulation
                             List<SimJsonGuildData> __list = new List<SimJsonGuildData>();
                             while (true)
                             {
-                                SysJsonToken t2 = __reader.GetToken();
-                                if (t2.type == SysJsonToken.Type.ArrayBegin) continue;
-                                if (t2.type == SysJsonToken.Type.ArrayEnd) break;
-                                if (t2.type == SysJsonToken.Type.End) break;
+                                SysJsonToken elementToken = __reader.GetToken();
+                                if (elementToken.type == SysJsonToken.Type.ArrayBegin) continue;
+                                if (elementToken.type == SysJsonToken.Type.ArrayEnd) break;
+                                if (elementToken.type == SysJsonToken.Type.End) break;
                                 __list.Add(SimJsonGuildDataSerializer.DeserializeJsonReader(__reader));
                             }
                             __result.joinRequestGuildData = __list.ToArray();
