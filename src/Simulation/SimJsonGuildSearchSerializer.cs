@@ -51,10 +51,10 @@ namespace Simulation
                             {
                                 // Array tokens are read until the closing bracket. The opening
                                 // bracket is skipped, and End stops a truncated reply.
-                                SysJsonToken t2 = __reader.GetToken();
-                                if (t2.type == SysJsonToken.Type.ArrayBegin) continue;
-                                if (t2.type == SysJsonToken.Type.ArrayEnd) break;
-                                if (t2.type == SysJsonToken.Type.End) break;
+                                SysJsonToken elementToken = __reader.GetToken();
+                                if (elementToken.type == SysJsonToken.Type.ArrayBegin) continue;
+                                if (elementToken.type == SysJsonToken.Type.ArrayEnd) break;
+                                if (elementToken.type == SysJsonToken.Type.End) break;
                                 __list.Add(SimJsonGuildDataSerializer.DeserializeJsonReader(__reader));
                             }
                             __result.guildData = __list.ToArray();
