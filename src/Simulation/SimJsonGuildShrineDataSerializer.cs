@@ -53,14 +53,14 @@ namespace Simulation
                         List<SimJsonGuildShrineBuilding> buildings = new List<SimJsonGuildShrineBuilding>();
                         for(;;)
                         {
-                            SysJsonToken token2 = __reader.GetToken();
+                            SysJsonToken elementToken = __reader.GetToken();
                             // The array's opening bracket is skipped the same way as an object's
                             // opening brace.
-                            if( token2.type == SysJsonToken.Type.ArrayBegin ) continue;
-                            if( token2.type == SysJsonToken.Type.ArrayEnd ) break;
+                            if( elementToken.type == SysJsonToken.Type.ArrayBegin ) continue;
+                            if( elementToken.type == SysJsonToken.Type.ArrayEnd ) break;
                             // Truncated input stops the loop, and whatever buildings were read by
                             // then are kept.
-                            if( token2.type == SysJsonToken.Type.EOF ) break;
+                            if( elementToken.type == SysJsonToken.Type.EOF ) break;
                             // The token just read is the element's opening brace. The building
                             // reader is called after that brace has already been taken.
                             buildings.Add(SimJsonGuildShrineBuildingSerializer.DeserializeJsonReader(__reader));
