@@ -65,16 +65,16 @@ namespace Simulation
 							// keeping the items parsed so far.
 							for (;;)
 							{
-								var tk2 = __reader.GetToken();
-								if (tk2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+								var elementToken = __reader.GetToken();
+								if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 								{
 									continue;
 								}
-								else if (tk2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+								else if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 								{
 									break;
 								}
-								else if (tk2.type == DRAROTEC.SysJsonToken.Type.Error)
+								else if (elementToken.type == DRAROTEC.SysJsonToken.Type.Error)
 								{
 									break;
 								}
