@@ -70,16 +70,16 @@ namespace Simulation
 							// are read has to be made in each of them.
 							for (;;)
 							{
-								var tk2 = __reader.GetToken();
-								if (tk2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+								var elementToken = __reader.GetToken();
+								if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 								{
 									continue;
 								}
-								else if (tk2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+								else if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 								{
 									break;
 								}
-								else if (tk2.type == DRAROTEC.SysJsonToken.Type.Error)
+								else if (elementToken.type == DRAROTEC.SysJsonToken.Type.Error)
 								{
 									break;
 								}
@@ -98,16 +98,16 @@ namespace Simulation
 							var __list = new List<SimJsonGvGRewardData>();
 							for (;;)
 							{
-								var tk2 = __reader.GetToken();
-								if (tk2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+								var elementToken = __reader.GetToken();
+								if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 								{
 									continue;
 								}
-								else if (tk2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+								else if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 								{
 									break;
 								}
-								else if (tk2.type == DRAROTEC.SysJsonToken.Type.Error)
+								else if (elementToken.type == DRAROTEC.SysJsonToken.Type.Error)
 								{
 									break;
 								}
@@ -122,16 +122,16 @@ namespace Simulation
 							var __list = new List<SimJsonGvGRewardData>();
 							for (;;)
 							{
-								var tk2 = __reader.GetToken();
-								if (tk2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+								var elementToken = __reader.GetToken();
+								if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 								{
 									continue;
 								}
-								else if (tk2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+								else if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 								{
 									break;
 								}
-								else if (tk2.type == DRAROTEC.SysJsonToken.Type.Error)
+								else if (elementToken.type == DRAROTEC.SysJsonToken.Type.Error)
 								{
 									break;
 								}
@@ -146,16 +146,16 @@ namespace Simulation
 							var __list = new List<SimJsonGvGBonusData>();
 							for (;;)
 							{
-								var tk2 = __reader.GetToken();
-								if (tk2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+								var elementToken = __reader.GetToken();
+								if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 								{
 									continue;
 								}
-								else if (tk2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+								else if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 								{
 									break;
 								}
-								else if (tk2.type == DRAROTEC.SysJsonToken.Type.Error)
+								else if (elementToken.type == DRAROTEC.SysJsonToken.Type.Error)
 								{
 									break;
 								}
@@ -170,16 +170,16 @@ namespace Simulation
 							var __list = new List<SimJsonGvGBonusData>();
 							for (;;)
 							{
-								var tk2 = __reader.GetToken();
-								if (tk2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+								var elementToken = __reader.GetToken();
+								if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 								{
 									continue;
 								}
-								else if (tk2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+								else if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 								{
 									break;
 								}
-								else if (tk2.type == DRAROTEC.SysJsonToken.Type.Error)
+								else if (elementToken.type == DRAROTEC.SysJsonToken.Type.Error)
 								{
 									break;
 								}
@@ -194,16 +194,16 @@ namespace Simulation
 							var __list = new List<SimJsonGvGRegulationData>();
 							for (;;)
 							{
-								var tk2 = __reader.GetToken();
-								if (tk2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+								var elementToken = __reader.GetToken();
+								if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 								{
 									continue;
 								}
-								else if (tk2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+								else if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 								{
 									break;
 								}
-								else if (tk2.type == DRAROTEC.SysJsonToken.Type.Error)
+								else if (elementToken.type == DRAROTEC.SysJsonToken.Type.Error)
 								{
 									break;
 								}
