@@ -70,16 +70,16 @@ case "friendList":
 var list = new List<SimJsonPlayerData>();
 while (true)
 {
-var token2 = __reader.GetToken();
-if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+var elementToken = __reader.GetToken();
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 {
 continue;
 }
-if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 {
 break;
 }
-if (token2.type == DRAROTEC.SysJsonToken.Type.Invalid)
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.Invalid)
 {
 break;
 }
@@ -94,16 +94,16 @@ case "banners":
 var list = new List<SimJsonBannerData>();
 while (true)
 {
-var token2 = __reader.GetToken();
-if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+var elementToken = __reader.GetToken();
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 {
 continue;
 }
-if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 {
 break;
 }
-if (token2.type == DRAROTEC.SysJsonToken.Type.Invalid)
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.Invalid)
 {
 break;
 }
@@ -117,22 +117,22 @@ case "tickers":
 var list = new List<string>();
 while (true)
 {
-var token2 = __reader.GetToken();
-if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+var elementToken = __reader.GetToken();
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 {
 continue;
 }
-if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 {
 break;
 }
-if (token2.type == DRAROTEC.SysJsonToken.Type.Invalid)
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.Invalid)
 {
 break;
 }
 // Elements here are plain strings, so the loop's own token is the value and no nested reader call
 // is made.
-list.Add(token2.GetString());
+list.Add(elementToken.GetString());
 }
 _data.tickers = list.ToArray();
 }
@@ -145,16 +145,16 @@ case "premiumBonus":
 var list = new List<SimJsonMultiRewardData>();
 while (true)
 {
-var token2 = __reader.GetToken();
-if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+var elementToken = __reader.GetToken();
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 {
 continue;
 }
-if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 {
 break;
 }
-if (token2.type == DRAROTEC.SysJsonToken.Type.Invalid)
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.Invalid)
 {
 break;
 }
@@ -171,16 +171,16 @@ case "menuLimit":
 var list = new List<SimJsonMenuLimitData>();
 while (true)
 {
-var token2 = __reader.GetToken();
-if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+var elementToken = __reader.GetToken();
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 {
 continue;
 }
-if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 {
 break;
 }
-if (token2.type == DRAROTEC.SysJsonToken.Type.Invalid)
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.Invalid)
 {
 break;
 }
@@ -215,16 +215,16 @@ case "gmMessageList":
 var list = new List<SimJsonGmMessageData>();
 while (true)
 {
-var token2 = __reader.GetToken();
-if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+var elementToken = __reader.GetToken();
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 {
 continue;
 }
-if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 {
 break;
 }
-if (token2.type == DRAROTEC.SysJsonToken.Type.Invalid)
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.Invalid)
 {
 break;
 }
@@ -247,16 +247,16 @@ case "questIcon":
 var list = new List<SimJsonHomeQuestIcon>();
 while (true)
 {
-var token2 = __reader.GetToken();
-if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+var elementToken = __reader.GetToken();
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 {
 continue;
 }
-if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 {
 break;
 }
-if (token2.type == DRAROTEC.SysJsonToken.Type.Invalid)
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.Invalid)
 {
 break;
 }
