@@ -86,16 +86,16 @@ case "hitInfos":
 var list = new List<SimJsonHunterAttackHitInfo>();
 while (true)
 {
-var token2 = __reader.GetToken();
-if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
+var elementToken = __reader.GetToken();
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayBegin)
 {
 continue;
 }
-if (token2.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.ArrayEnd)
 {
 break;
 }
-if (token2.type == DRAROTEC.SysJsonToken.Type.Invalid)
+if (elementToken.type == DRAROTEC.SysJsonToken.Type.Invalid)
 {
 break;
 }
