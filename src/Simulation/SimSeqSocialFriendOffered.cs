@@ -66,8 +66,8 @@ namespace Simulation
                         var __array = new System.Collections.Generic.List<SimJsonPlayerData>();
                         while (true)
                         {
-                            var token2 = __reader.GetToken();
-                            switch (token2.type)
+                            var elementToken = __reader.GetToken();
+                            switch (elementToken.type)
                             {
                                 case DRAROTEC.SysJsonToken.Type.ArrayBegin:
                                     continue;
@@ -91,8 +91,8 @@ namespace Simulation
                         var __array = new System.Collections.Generic.List<SimJsonPlayerData>();
                         while (true)
                         {
-                            var token2 = __reader.GetToken();
-                            switch (token2.type)
+                            var elementToken = __reader.GetToken();
+                            switch (elementToken.type)
                             {
                                 case DRAROTEC.SysJsonToken.Type.ArrayBegin:
                                     continue;
