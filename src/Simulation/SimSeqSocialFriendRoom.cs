@@ -58,8 +58,8 @@ namespace Simulation
                         var __array = new System.Collections.Generic.List<SimJsonQuestRoomData>();
                         while (true)
                         {
-                            var token2 = __reader.GetToken();
-                            switch (token2.type)
+                            var elementToken = __reader.GetToken();
+                            switch (elementToken.type)
                             {
                                 case DRAROTEC.SysJsonToken.Type.ArrayBegin:
                                     continue;
