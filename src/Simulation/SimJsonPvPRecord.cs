@@ -82,31 +82,31 @@ namespace Simulation {
                     // Each element is appended by growing the array by one, so n records take n
                     // resizes; ArrayBegin is skipped and the loop stops on ArrayEnd or an invalid
                     // token.
-                    case "attackRecord":		SimJsonPvPAttackRecordData[] t1 = new SimJsonPvPAttackRecordData[0];
+                    case "attackRecord":		SimJsonPvPAttackRecordData[] attackRecords = new SimJsonPvPAttackRecordData[0];
                         for(;;) {
-                            var t2 = __reader.GetToken();
-                            if(t2.type == SysJsonToken.Type.ArrayBegin) continue;
-                            if(t2.type == SysJsonToken.Type.ArrayEnd) break;
-                            if(t2.type == SysJsonToken.Type.INVALID) break;
-                            Array.Resize(ref t1, t1.Length + 1);
+                            var elementToken = __reader.GetToken();
+                            if(elementToken.type == SysJsonToken.Type.ArrayBegin) continue;
+                            if(elementToken.type == SysJsonToken.Type.ArrayEnd) break;
+                            if(elementToken.type == SysJsonToken.Type.INVALID) break;
+                            Array.Resize(ref attackRecords, attackRecords.Length + 1);
                             // The element token has already been taken, so the element
                             // deserializer starts just past its opening brace.
-                            t1[t1.Length - 1] = SimJsonPvPAttackRecordDataSerializer.DeserializeJsonReader(__reader);
+                            attackRecords[attackRecords.Length - 1] = SimJsonPvPAttackRecordDataSerializer.DeserializeJsonReader(__reader);
                         }
-                        d__.attackRecord = t1;
+                        d__.attackRecord = attackRecords;
                         break;
                     case "attackNum":		d__.attackNum = (int) __reader.GetToken().GetLong(); break;
                     case "attackWin":		d__.attackWin = (int) __reader.GetToken().GetLong(); break;
-                    case "defenseRecord":		SimJsonPvPDefenseRecordData[] t3 = new SimJsonPvPDefenseRecordData[0];
+                    case "defenseRecord":		SimJsonPvPDefenseRecordData[] defenseRecords = new SimJsonPvPDefenseRecordData[0];
                         for(;;) {
-                            var t4 = __reader.GetToken();
-                            if(t4.type == SysJsonToken.Type.ArrayBegin) continue;
-                            if(t4.type == SysJsonToken.Type.ArrayEnd) break;
-                            if(t4.type == SysJsonToken.Type.INVALID) break;
-                            Array.Resize(ref t3, t3.Length + 1);
-                            t3[t3.Length - 1] = SimJsonPvPDefenseRecordDataSerializer.DeserializeJsonReader(__reader);
+                            var elementToken = __reader.GetToken();
+                            if(elementToken.type == SysJsonToken.Type.ArrayBegin) continue;
+                            if(elementToken.type == SysJsonToken.Type.ArrayEnd) break;
+                            if(elementToken.type == SysJsonToken.Type.INVALID) break;
+                            Array.Resize(ref defenseRecords, defenseRecords.Length + 1);
+                            defenseRecords[defenseRecords.Length - 1] = SimJsonPvPDefenseRecordDataSerializer.DeserializeJsonReader(__reader);
                         }
-                        d__.defenseRecord = t3;
+                        d__.defenseRecord = defenseRecords;
                         break;
                     case "defenseNum":		d__.defenseNum = (int) __reader.GetToken().GetLong(); break;
                     case "defenseWin":		d__.defenseWin = (int) __reader.GetToken().GetLong(); break;
@@ -133,15 +133,15 @@ namespace Simulation {
             jd__["msg"] = (SysJsonData) __data.msg;
             jd__["stat"] = (SysJsonData) (long) __data.stat;
             // With an empty array the loop never runs and nothing is added under "attackRecord".
-            foreach (SimJsonPvPAttackRecordData t5 in __data.attackRecord) {
+            foreach (SimJsonPvPAttackRecordData recordData in __data.attackRecord) {
                 // Each element is serialized to its string form first and then converted to
                 // SysJsonData before it is added.
-                jd__["attackRecord"].Add((SysJsonData) SimJsonPvPAttackRecordDataSerializer.Serialize(t5));
+                jd__["attackRecord"].Add((SysJsonData) SimJsonPvPAttackRecordDataSerializer.Serialize(recordData));
             }
             jd__["attackNum"] = (SysJsonData) (long) __data.attackNum;
             jd__["attackWin"] = (SysJsonData) (long) __data.attackWin;
-            foreach (SimJsonPvPDefenseRecordData t6 in __data.defenseRecord) {
-                jd__["defenseRecord"].Add((SysJsonData) SimJsonPvPDefenseRecordDataSerializer.Serialize(t6));
+            foreach (SimJsonPvPDefenseRecordData recordData in __data.defenseRecord) {
+                jd__["defenseRecord"].Add((SysJsonData) SimJsonPvPDefenseRecordDataSerializer.Serialize(recordData));
             }
             jd__["defenseNum"] = (SysJsonData) (long) __data.defenseNum;
             jd__["defenseWin"] = (SysJsonData) (long) __data.defenseWin;
