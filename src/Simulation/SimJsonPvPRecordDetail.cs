@@ -54,16 +54,16 @@ namespace Simulation {
                     case "stat":		d__.stat = (int) __reader.GetToken().GetLong(); break;
                     // Every wave element is added by growing the array by one slot; an empty JSON
                     // array leaves zero waves.
-                    case "wave":		SimJsonPvPRecordWaveData[] t1 = new SimJsonPvPRecordWaveData[0];
+                    case "wave":		SimJsonPvPRecordWaveData[] waves = new SimJsonPvPRecordWaveData[0];
                         for(;;) {
-                            var t2 = __reader.GetToken();
-                            if(t2.type == SysJsonToken.Type.ArrayBegin) continue;
-                            if(t2.type == SysJsonToken.Type.ArrayEnd) break;
-                            if(t2.type == SysJsonToken.Type.INVALID) break;
-                            Array.Resize(ref t1, t1.Length + 1);
-                            t1[t1.Length - 1] = SimJsonPvPRecordWaveDataSerializer.DeserializeJsonReader(__reader);
+                            var elementToken = __reader.GetToken();
+                            if(elementToken.type == SysJsonToken.Type.ArrayBegin) continue;
+                            if(elementToken.type == SysJsonToken.Type.ArrayEnd) break;
+                            if(elementToken.type == SysJsonToken.Type.INVALID) break;
+                            Array.Resize(ref waves, waves.Length + 1);
+                            waves[waves.Length - 1] = SimJsonPvPRecordWaveDataSerializer.DeserializeJsonReader(__reader);
                         }
-                        d__.wave = t1;
+                        d__.wave = waves;
                         break;
                     // The nested object is handed straight to its own deserializer, which reads up
                     // to its closing brace.
@@ -80,8 +80,8 @@ namespace Simulation {
             jd__["msg"] = (SysJsonData) __data.msg;
             jd__["stat"] = (SysJsonData) (long) __data.stat;
             // An empty wave array adds nothing under "wave".
-            foreach (SimJsonPvPRecordWaveData t3 in __data.wave) {
-                jd__["wave"].Add((SysJsonData) SimJsonPvPRecordWaveDataSerializer.Serialize(t3));
+            foreach (SimJsonPvPRecordWaveData waveData in __data.wave) {
+                jd__["wave"].Add((SysJsonData) SimJsonPvPRecordWaveDataSerializer.Serialize(waveData));
             }
             // detail is serialized to a string and then wrapped; it is never null by default
             // because the field initializer creates it.
