@@ -104,29 +104,29 @@ namespace Simulation {
                     case "isNewMaxCutBadge":		d__.isNewMaxCutBadge = __reader.GetToken().GetBool(); break;
                     // reward and allReward use the same element deserializer but fill separate
                     // arrays, each grown one slot at a time.
-                    case "reward":		SimJsonMultiRewardData[] t1 = new SimJsonMultiRewardData[0];
+                    case "reward":		SimJsonMultiRewardData[] rewards = new SimJsonMultiRewardData[0];
                         for(;;) {
-                            var t2 = __reader.GetToken();
-                            if(t2.type == SysJsonToken.Type.ArrayBegin) continue;
-                            if(t2.type == SysJsonToken.Type.ArrayEnd) break;
-                            if(t2.type == SysJsonToken.Type.INVALID) break;
-                            Array.Resize(ref t1, t1.Length + 1);
+                            var elementToken = __reader.GetToken();
+                            if(elementToken.type == SysJsonToken.Type.ArrayBegin) continue;
+                            if(elementToken.type == SysJsonToken.Type.ArrayEnd) break;
+                            if(elementToken.type == SysJsonToken.Type.INVALID) break;
+                            Array.Resize(ref rewards, rewards.Length + 1);
                             // The element deserializer takes over right after the array loop has
                             // consumed the element's opening token.
-                            t1[t1.Length - 1] = SimJsonMultiRewardDataSerializer.DeserializeJsonReader(__reader);
+                            rewards[rewards.Length - 1] = SimJsonMultiRewardDataSerializer.DeserializeJsonReader(__reader);
                         }
-                        d__.reward = t1;
+                        d__.reward = rewards;
                         break;
-                    case "allReward":		SimJsonMultiRewardData[] t3 = new SimJsonMultiRewardData[0];
+                    case "allReward":		SimJsonMultiRewardData[] allRewards = new SimJsonMultiRewardData[0];
                         for(;;) {
-                            var t4 = __reader.GetToken();
-                            if(t4.type == SysJsonToken.Type.ArrayBegin) continue;
-                            if(t4.type == SysJsonToken.Type.ArrayEnd) break;
-                            if(t4.type == SysJsonToken.Type.INVALID) break;
-                            Array.Resize(ref t3, t3.Length + 1);
-                            t3[t3.Length - 1] = SimJsonMultiRewardDataSerializer.DeserializeJsonReader(__reader);
+                            var elementToken = __reader.GetToken();
+                            if(elementToken.type == SysJsonToken.Type.ArrayBegin) continue;
+                            if(elementToken.type == SysJsonToken.Type.ArrayEnd) break;
+                            if(elementToken.type == SysJsonToken.Type.INVALID) break;
+                            Array.Resize(ref allRewards, allRewards.Length + 1);
+                            allRewards[allRewards.Length - 1] = SimJsonMultiRewardDataSerializer.DeserializeJsonReader(__reader);
                         }
-                        d__.allReward = t3;
+                        d__.allReward = allRewards;
                         break;
                     case "cutBadge":		d__.cutBadge = (int) __reader.GetToken().GetLong(); break;
                     // The nested rival object replaces the default instance and is parsed to its
@@ -162,11 +162,11 @@ namespace Simulation {
             jd__["isNewMaxCutBadge"] = (SysJsonData) __data.isNewMaxCutBadge;
             // Each reward is serialized to a string and then wrapped as SysJsonData before it is
             // added.
-            foreach (SimJsonMultiRewardData t5 in __data.reward) {
-                jd__["reward"].Add((SysJsonData) SimJsonMultiRewardDataSerializer.Serialize(t5));
+            foreach (SimJsonMultiRewardData rewardData in __data.reward) {
+                jd__["reward"].Add((SysJsonData) SimJsonMultiRewardDataSerializer.Serialize(rewardData));
             }
-            foreach (SimJsonMultiRewardData t6 in __data.allReward) {
-                jd__["allReward"].Add((SysJsonData) SimJsonMultiRewardDataSerializer.Serialize(t6));
+            foreach (SimJsonMultiRewardData rewardData in __data.allReward) {
+                jd__["allReward"].Add((SysJsonData) SimJsonMultiRewardDataSerializer.Serialize(rewardData));
             }
             jd__["cutBadge"] = (SysJsonData) (long) __data.cutBadge;
             jd__["rivalResult"] = (SysJsonData) SimJsonPvPRivalResultDataSerializer.Serialize(__data.rivalResult);
