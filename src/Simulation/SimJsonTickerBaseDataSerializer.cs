@@ -20,13 +20,13 @@ namespace Simulation
 			var data = new SimJsonTickerBaseData();
 			for(;;)
 			{
-				var tok03 = __reader.GetToken();
+				var token = __reader.GetToken();
 				// The opening brace is skipped, so the reader may be positioned just before or
 				// just after it.
-				if(tok03.type == SysJsonToken.Type.ObjectBegin){continue;}
-				if(tok03.type == SysJsonToken.Type.ObjectEnd){break;}
-				if(tok03.type == SysJsonToken.Type.EndOfText){break;}
-				switch(tok03.GetString())
+				if(token.type == SysJsonToken.Type.ObjectBegin){continue;}
+				if(token.type == SysJsonToken.Type.ObjectEnd){break;}
+				if(token.type == SysJsonToken.Type.EndOfText){break;}
+				switch(token.GetString())
 				{
 				case "id":
 					// Numbers arrive as long and are cast to int, so values beyond int range wrap.
@@ -41,11 +41,11 @@ namespace Simulation
 					var tmp_list_tickers = new System.Collections.Generic.List<string>();
 					for(;;)
 					{
-						var tok04 = __reader.GetToken();
-						if(tok04.type == SysJsonToken.Type.ArrayBegin){continue;}
-						if(tok04.type == SysJsonToken.Type.ArrayEnd){break;}
-						if(tok04.type == SysJsonToken.Type.EndOfText){break;}
-						tmp_list_tickers.Add(	tok04.GetString());
+						var elementToken = __reader.GetToken();
+						if(elementToken.type == SysJsonToken.Type.ArrayBegin){continue;}
+						if(elementToken.type == SysJsonToken.Type.ArrayEnd){break;}
+						if(elementToken.type == SysJsonToken.Type.EndOfText){break;}
+						tmp_list_tickers.Add(	elementToken.GetString());
 					}
 					
 					data.tickers = tmp_list_tickers.ToArray();
@@ -53,7 +53,7 @@ namespace Simulation
 				default:
 					// Unknown keys go to the shared option check with this class name, so extra
 					// server fields are handed off rather than misread.
-					SysJsonUtil.CheckOptionParams("SimJsonTickerBaseData",tok03.GetString(),__reader);
+					SysJsonUtil.CheckOptionParams("SimJsonTickerBaseData",token.GetString(),__reader);
 					break;
 				}
 			}
