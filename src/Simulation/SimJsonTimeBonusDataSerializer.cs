@@ -18,11 +18,11 @@ namespace Simulation
 			var data = new SimJsonTimeBonusData();
 			for(;;)
 			{
-				var tok05 = __reader.GetToken();
-				if(tok05.type == SysJsonToken.Type.ObjectBegin){continue;}
-				if(tok05.type == SysJsonToken.Type.ObjectEnd){break;}
-				if(tok05.type == SysJsonToken.Type.EndOfText){break;}
-				switch(tok05.GetString())
+				var token = __reader.GetToken();
+				if(token.type == SysJsonToken.Type.ObjectBegin){continue;}
+				if(token.type == SysJsonToken.Type.ObjectEnd){break;}
+				if(token.type == SysJsonToken.Type.EndOfText){break;}
+				switch(token.GetString())
 				{
 				case "time":
 					// A long read from the token is narrowed to int here.
@@ -32,7 +32,7 @@ namespace Simulation
 					data.color = (int)__reader.GetToken().GetLong();
 					break;
 				default:
-					SysJsonUtil.CheckOptionParams("SimJsonTimeBonusData",tok05.GetString(),__reader);
+					SysJsonUtil.CheckOptionParams("SimJsonTimeBonusData",token.GetString(),__reader);
 					break;
 				}
 			}
