@@ -17,11 +17,11 @@ namespace Simulation
 			var data = new SimJsonTipsBaseData();
 			for(;;)
 			{
-				var tok06 = __reader.GetToken();
-				if(tok06.type == SysJsonToken.Type.ObjectBegin){continue;}
-				if(tok06.type == SysJsonToken.Type.ObjectEnd){break;}
-				if(tok06.type == SysJsonToken.Type.EndOfText){break;}
-				switch(tok06.GetString())
+				var token = __reader.GetToken();
+				if(token.type == SysJsonToken.Type.ObjectBegin){continue;}
+				if(token.type == SysJsonToken.Type.ObjectEnd){break;}
+				if(token.type == SysJsonToken.Type.EndOfText){break;}
+				switch(token.GetString())
 				{
 				case "title":
 					data.title = __reader.GetToken().GetString();
@@ -36,7 +36,7 @@ namespace Simulation
 					data.pictureId = (int)__reader.GetToken().GetLong();
 					break;
 				default:
-					SysJsonUtil.CheckOptionParams("SimJsonTipsBaseData",tok06.GetString(),__reader);
+					SysJsonUtil.CheckOptionParams("SimJsonTipsBaseData",token.GetString(),__reader);
 					break;
 				}
 			}
