@@ -18,13 +18,13 @@ namespace Simulation
 			var data = new SimJsonTowerQuestData();
 			for(;;)
 			{
-				var tok07 = __reader.GetToken();
+				var token = __reader.GetToken();
 				// Skipped so the same routine works when called from the list reader, which has
 				// already consumed the brace.
-				if(tok07.type == SysJsonToken.Type.ObjectBegin){continue;}
-				if(tok07.type == SysJsonToken.Type.ObjectEnd){break;}
-				if(tok07.type == SysJsonToken.Type.EndOfText){break;}
-				switch(tok07.GetString())
+				if(token.type == SysJsonToken.Type.ObjectBegin){continue;}
+				if(token.type == SysJsonToken.Type.ObjectEnd){break;}
+				if(token.type == SysJsonToken.Type.EndOfText){break;}
+				switch(token.GetString())
 				{
 				case "towerQuestId":
 					data.towerQuestId = (int)__reader.GetToken().GetLong();
@@ -108,7 +108,7 @@ namespace Simulation
 					break;
 				default:
 					// Unrecognised keys are passed on with this type's name rather than stored.
-					SysJsonUtil.CheckOptionParams("SimJsonTowerQuestData",tok07.GetString(),__reader);
+					SysJsonUtil.CheckOptionParams("SimJsonTowerQuestData",token.GetString(),__reader);
 					break;
 				}
 			}
