@@ -17,11 +17,11 @@ namespace Simulation
 			var data = new SimJsonTowerQuestList();
 			for(;;)
 			{
-				var tok08 = __reader.GetToken();
-				if(tok08.type == SysJsonToken.Type.ObjectBegin){continue;}
-				if(tok08.type == SysJsonToken.Type.ObjectEnd){break;}
-				if(tok08.type == SysJsonToken.Type.EndOfText){break;}
-				switch(tok08.GetString())
+				var token = __reader.GetToken();
+				if(token.type == SysJsonToken.Type.ObjectBegin){continue;}
+				if(token.type == SysJsonToken.Type.ObjectEnd){break;}
+				if(token.type == SysJsonToken.Type.EndOfText){break;}
+				switch(token.GetString())
 				{
 				case "res":
 					data.res = (int)__reader.GetToken().GetLong();
@@ -36,12 +36,12 @@ namespace Simulation
 					var tmp_list_questData = new System.Collections.Generic.List<SimJsonTowerQuestData>();
 					for(;;)
 					{
-						var tok09 = __reader.GetToken();
+						var elementToken = __reader.GetToken();
 						// The array bracket is skipped; after it, each loop pass reads one
 						// element.
-						if(tok09.type == SysJsonToken.Type.ArrayBegin){continue;}
-						if(tok09.type == SysJsonToken.Type.ArrayEnd){break;}
-						if(tok09.type == SysJsonToken.Type.EndOfText){break;}
+						if(elementToken.type == SysJsonToken.Type.ArrayBegin){continue;}
+						if(elementToken.type == SysJsonToken.Type.ArrayEnd){break;}
+						if(elementToken.type == SysJsonToken.Type.EndOfText){break;}
 						// The token just read, the element's opening brace, has already been
 						// consumed; the element reader copes because it also skips an opening
 						// brace when one appears.
@@ -51,7 +51,7 @@ namespace Simulation
 					data.questData = tmp_list_questData.ToArray();
 					break;
 				default:
-					SysJsonUtil.CheckOptionParams("SimJsonTowerQuestList",tok08.GetString(),__reader);
+					SysJsonUtil.CheckOptionParams("SimJsonTowerQuestList",token.GetString(),__reader);
 					break;
 				}
 			}
