@@ -17,11 +17,11 @@ namespace Simulation
 			var data = new SimJsonTowerQuestReset();
 			for(;;)
 			{
-				var tok11 = __reader.GetToken();
-				if(tok11.type == SysJsonToken.Type.ObjectBegin){continue;}
-				if(tok11.type == SysJsonToken.Type.ObjectEnd){break;}
-				if(tok11.type == SysJsonToken.Type.EndOfText){break;}
-				switch(tok11.GetString())
+				var token = __reader.GetToken();
+				if(token.type == SysJsonToken.Type.ObjectBegin){continue;}
+				if(token.type == SysJsonToken.Type.ObjectEnd){break;}
+				if(token.type == SysJsonToken.Type.EndOfText){break;}
+				switch(token.GetString())
 				{
 				case "res":
 					// The long value is narrowed to int.
@@ -34,7 +34,7 @@ namespace Simulation
 					data.stat = (int)__reader.GetToken().GetLong();
 					break;
 				default:
-					SysJsonUtil.CheckOptionParams("SimJsonTowerQuestReset",tok11.GetString(),__reader);
+					SysJsonUtil.CheckOptionParams("SimJsonTowerQuestReset",token.GetString(),__reader);
 					break;
 				}
 			}
