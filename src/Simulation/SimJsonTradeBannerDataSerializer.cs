@@ -17,11 +17,11 @@ namespace Simulation
 			var data = new SimJsonTradeBannerData();
 			for(;;)
 			{
-				var tok12 = __reader.GetToken();
-				if(tok12.type == SysJsonToken.Type.ObjectBegin){continue;}
-				if(tok12.type == SysJsonToken.Type.ObjectEnd){break;}
-				if(tok12.type == SysJsonToken.Type.EndOfText){break;}
-				switch(tok12.GetString())
+				var token = __reader.GetToken();
+				if(token.type == SysJsonToken.Type.ObjectBegin){continue;}
+				if(token.type == SysJsonToken.Type.ObjectEnd){break;}
+				if(token.type == SysJsonToken.Type.EndOfText){break;}
+				switch(token.GetString())
 				{
 				case "tradeBannerId":
 					// The long value is narrowed to int.
@@ -34,7 +34,7 @@ namespace Simulation
 					data.tradeMonsterId = (int)__reader.GetToken().GetLong();
 					break;
 				default:
-					SysJsonUtil.CheckOptionParams("SimJsonTradeBannerData",tok12.GetString(),__reader);
+					SysJsonUtil.CheckOptionParams("SimJsonTradeBannerData",token.GetString(),__reader);
 					break;
 				}
 			}
