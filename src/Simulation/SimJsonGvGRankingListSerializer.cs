@@ -103,10 +103,10 @@ namespace Simulation
             result["msg"] = (SysJsonData) __data.msg;
             result["stat"] = (SysJsonData) __data.stat;
             // Throws if player is null. With an empty array no "player" key is written at all.
-            foreach(var v0 in __data.player)
+            foreach(var playerData in __data.player)
             {
                 // Each element is added as a serialized string, not as a nested object.
-                result["player"].Add((SysJsonData)SimJsonPlayerDataSerializer.Serialize(v0));
+                result["player"].Add((SysJsonData)SimJsonPlayerDataSerializer.Serialize(playerData));
             }
 
             return result;
