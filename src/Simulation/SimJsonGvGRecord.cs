@@ -121,10 +121,10 @@ namespace Simulation
             result["stat"] = (SysJsonData) __data.stat;
             // If record is empty the "record" key is never written, so a round trip cannot
             // distinguish it from a missing key.
-            foreach(var v0 in __data.record)
+            foreach(var recordData in __data.record)
             {
                 // Elements are added as serialized strings, not as nested dictionaries.
-                result["record"].Add((SysJsonData)SimJsonGvGRecordDataSerializer.Serialize(v0));
+                result["record"].Add((SysJsonData)SimJsonGvGRecordDataSerializer.Serialize(recordData));
             }
 
             result["num"] = (SysJsonData) __data.num;
