@@ -104,9 +104,9 @@ namespace Simulation
             result["title"] = (SysJsonData) __data.title;
             result["text"] = (SysJsonData) __data.text;
             // An empty bonus array writes no "bonus" key.
-            foreach(var v0 in __data.bonus)
+            foreach(var bonusFlag in __data.bonus)
             {
-                result["bonus"].Add((SysJsonData) v0);
+                result["bonus"].Add((SysJsonData) bonusFlag);
             }
 
             return result;
