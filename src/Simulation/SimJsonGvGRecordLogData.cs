@@ -205,20 +205,20 @@ namespace Simulation
             result["guildPoint"] = (SysJsonData) __data.guildPoint;
             // An empty array writes no "battleScore" key at all, and the two arrays below behave
             // the same way.
-            foreach(var v0 in __data.battleScore)
+            foreach(var value in __data.battleScore)
             {
                 // Each int is widened to long to match the way integers are read back.
-                result["battleScore"].Add((SysJsonData)(long) v0);
+                result["battleScore"].Add((SysJsonData)(long) value);
             }
 
-            foreach(var v0 in __data.guardBattle)
+            foreach(var value in __data.guardBattle)
             {
-                result["guardBattle"].Add((SysJsonData)(long) v0);
+                result["guardBattle"].Add((SysJsonData)(long) value);
             }
 
-            foreach(var v0 in __data.guardDefeat)
+            foreach(var value in __data.guardDefeat)
             {
-                result["guardDefeat"].Add((SysJsonData)(long) v0);
+                result["guardDefeat"].Add((SysJsonData)(long) value);
             }
 
             result["mvpGuild"] = (SysJsonData) __data.mvpGuild;
