@@ -494,19 +494,19 @@ namespace Simulation
 			{
 				while (enumerator.MoveNext())
 				{
-					SimUIEquipTabIcon current = enumerator.Current;
-					current.button.onPressOn += OnPressTab;
+					SimUIEquipTabIcon tabIcon = enumerator.Current;
+					tabIcon.button.onPressOn += OnPressTab;
 				}
 			}
 			int num = 0;
-			foreach (SimUICellDailyMission current2 in view_.cells)
+			foreach (SimUICellDailyMission cell in view_.cells)
 			{
-				current2.buttonMission.buttonNo = num;
-				current2.buttonMission.onClick += OnClickMission;
-				current2.buttonReceive.buttonNo = num;
-				current2.buttonReceive.onClick += OnClickMission;
-				current2.buttonItem.buttonNo = num;
-				current2.buttonItem.onClick += OnClickItem;
+				cell.buttonMission.buttonNo = num;
+				cell.buttonMission.onClick += OnClickMission;
+				cell.buttonReceive.buttonNo = num;
+				cell.buttonReceive.onClick += OnClickMission;
+				cell.buttonItem.buttonNo = num;
+				cell.buttonItem.onClick += OnClickItem;
 				num++;
 			}
 			if (view_.buttonGoogleAward != null)
@@ -521,15 +521,15 @@ namespace Simulation
 			{
 				while (enumerator.MoveNext())
 				{
-					SimUIEquipTabIcon current = enumerator.Current;
-					current.button.onPressOn -= OnPressTab;
+					SimUIEquipTabIcon tabIcon = enumerator.Current;
+					tabIcon.button.onPressOn -= OnPressTab;
 				}
 			}
-			foreach (SimUICellDailyMission current2 in view_.cells)
+			foreach (SimUICellDailyMission cell in view_.cells)
 			{
-				current2.buttonMission.onClick -= OnClickMission;
-				current2.buttonReceive.onClick -= OnClickMission;
-				current2.buttonItem.onClick -= OnClickItem;
+				cell.buttonMission.onClick -= OnClickMission;
+				cell.buttonReceive.onClick -= OnClickMission;
+				cell.buttonItem.onClick -= OnClickItem;
 			}
 			if (view_.buttonGoogleAward != null)
 			{
@@ -684,18 +684,18 @@ namespace Simulation
 		{
 			// Mission 9 uses cell 0 and mission 10 uses cell 1 on the Extra tab. The loop stops at
 			// the first uncleared one it finds.
-			foreach (SimJsonEventMissionItemData current in SimParamManager.jsonMission.eventMission.mission)
+			foreach (SimJsonEventMissionItemData mission in SimParamManager.jsonMission.eventMission.mission)
 			{
-				if (current.missionId == 9 && !current.isClear && missionType_ == MissionType.Extra)
+				if (mission.missionId == 9 && !mission.isClear && missionType_ == MissionType.Extra)
 				{
 					Vector2 pos = new Vector2(0f, -30f);
 					WaitCommand(SimUIManager.tutorialArrow, SimUIManager.tutorialArrow.cmdCreateAsChild, view_.cells[0].transform, true, pos);
 					return;
 				}
-				if (current.missionId == 10 && !current.isClear && missionType_ == MissionType.Extra)
+				if (mission.missionId == 10 && !mission.isClear && missionType_ == MissionType.Extra)
 				{
-					Vector2 pos2 = new Vector2(0f, -30f);
-					WaitCommand(SimUIManager.tutorialArrow, SimUIManager.tutorialArrow.cmdCreateAsChild, view_.cells[1].transform, true, pos2);
+					Vector2 pos = new Vector2(0f, -30f);
+					WaitCommand(SimUIManager.tutorialArrow, SimUIManager.tutorialArrow.cmdCreateAsChild, view_.cells[1].transform, true, pos);
 					return;
 				}
 			}
@@ -711,8 +711,8 @@ namespace Simulation
 			this.tabChangeLock_ = false;
 			// A menuLimit entry with id 10 locks the Daily tab. An empty Normal list disables the
 			// Normal tab instead. In either case the selected tab moves off the disabled one.
-			foreach (var current in SimParamManager.jsonHome.menuLimit) {
-				if (current.menuId == 10) {
+			foreach (var menuLimit in SimParamManager.jsonHome.menuLimit) {
+				if (menuLimit.menuId == 10) {
 					tabChangeLock_ = true;
 				}
 			}
@@ -805,15 +805,15 @@ namespace Simulation
 			// Builds text like "Group\n\nItemA 3\nItemB 1\n". Each line is the item name, a space,
 			// then its amount.
 			string text = itemGroup.groupName + "\n\n";
-			foreach (SimJsonRewardData current in itemGroup.itemList)
+			foreach (SimJsonRewardData reward in itemGroup.itemList)
 			{
 				text = string.Concat(new string[]
 				{
 					text,
-					SimItemUtil.GetItemName(current.itemId),
+					SimItemUtil.GetItemName(reward.itemId),
 					" "
 				});
-				text += SimItemUtil.GetItemNum(current.itemId, current.num);
+				text += SimItemUtil.GetItemNum(reward.itemId, reward.num);
 				text += "\n";
 			}
 			return text;
