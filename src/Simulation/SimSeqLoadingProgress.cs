@@ -141,8 +141,8 @@ namespace Simulation
 			}
 			if (requests_ != null)
 			{
-				SysResourceRequest[] array = requests_;
-				foreach (SysResourceRequest sysResourceRequest in array)
+				SysResourceRequest[] requests = requests_;
+				foreach (SysResourceRequest sysResourceRequest in requests)
 				{
 					sysResourceRequest.UnloadAsset();
 				}
@@ -240,10 +240,10 @@ namespace Simulation
 				SysDownloader.InitializeDownloadFileInfo(SysBuildSettingUtil.installTargetPath);
 				if (assetFiles_ != null)
 				{
-					string[] array = assetFiles_;
-					foreach (string filename3 in array)
+					string[] assetFiles = assetFiles_;
+					foreach (string filename in assetFiles)
 					{
-						SysContentsDownloader downloadInfo = SysSingletonBase<SysContentsManager>.instance.GetDownloadInfo(filename3);
+						SysContentsDownloader downloadInfo = SysSingletonBase<SysContentsManager>.instance.GetDownloadInfo(filename);
 						// Asset and single files only need to reach Created, while preload entries
 						// below need Downloaded. Each downloader is updated once right away and is
 						// tracked only if it is still short of its target.
@@ -260,45 +260,45 @@ namespace Simulation
 				}
 				if (singleFiles_ != null)
 				{
-					string[] array2 = singleFiles_;
-					foreach (string filename2 in array2)
+					string[] singleFiles = singleFiles_;
+					foreach (string filename in singleFiles)
 					{
-						SysContentsDownloader sysContentsDownloader = SysSingletonBase<SysContentsManager>.instance.FindDownloader(filename2);
-						if (sysContentsDownloader != null && sysContentsDownloader.state < SysContentsDownloader.State.Created)
+						SysContentsDownloader downloader = SysSingletonBase<SysContentsManager>.instance.FindDownloader(filename);
+						if (downloader != null && downloader.state < SysContentsDownloader.State.Created)
 						{
-							sysContentsDownloader.requestCreate = true;
-							sysContentsDownloader.Update();
-							if (sysContentsDownloader.state < SysContentsDownloader.State.Created)
+							downloader.requestCreate = true;
+							downloader.Update();
+							if (downloader.state < SysContentsDownloader.State.Created)
 							{
-								downloaders_.Add(sysContentsDownloader);
+								downloaders_.Add(downloader);
 							}
 						}
 					}
 				}
 				if (preloadSingleFiles_ != null)
 				{
-					string[] array3 = preloadSingleFiles_;
-					foreach (string text in array3)
+					string[] preloadSingleFiles = preloadSingleFiles_;
+					foreach (string preloadFile in preloadSingleFiles)
 					{
 						// Copied to a local so each lambda captures that iteration's name.
-						string filename = text;
-						SysContentsDownloader sysContentsDownloader2 = SysSingletonBase<SysContentsManager>.instance.downloaders.Find((SysContentsDownloader p) => p.bindfileInfo.bindFilename == filename);
+						string filename = preloadFile;
+						SysContentsDownloader bindDownloader = SysSingletonBase<SysContentsManager>.instance.downloaders.Find((SysContentsDownloader p) => p.bindfileInfo.bindFilename == filename);
 						// A preload name that matches no bind file is skipped; the files bound to
 						// it are queued one by one.
-						if (sysContentsDownloader2 == null)
+						if (bindDownloader == null)
 						{
 							continue;
 						}
-						foreach (SysContentsFileInfo fileInfo in sysContentsDownloader2.bindfileInfo.fileInfos)
+						foreach (SysContentsFileInfo fileInfo in bindDownloader.bindfileInfo.fileInfos)
 						{
-							SysContentsDownloader sysContentsDownloader3 = SysSingletonBase<SysContentsManager>.instance.FindDownloader(fileInfo.filename);
-							if (sysContentsDownloader3 != null && sysContentsDownloader3.state < SysContentsDownloader.State.Downloaded)
+							SysContentsDownloader downloader = SysSingletonBase<SysContentsManager>.instance.FindDownloader(fileInfo.filename);
+							if (downloader != null && downloader.state < SysContentsDownloader.State.Downloaded)
 							{
-								sysContentsDownloader3.requestDownload = true;
-								sysContentsDownloader3.Update();
-								if (sysContentsDownloader3.state < SysContentsDownloader.State.Downloaded)
+								downloader.requestDownload = true;
+								downloader.Update();
+								if (downloader.state < SysContentsDownloader.State.Downloaded)
 								{
-									downloaders_.Add(sysContentsDownloader3);
+									downloaders_.Add(downloader);
 								}
 							}
 						}
@@ -306,25 +306,25 @@ namespace Simulation
 				}
 				if (tags_ != null)
 				{
-					string[] array4 = tags_;
-					foreach (string text2 in array4)
+					string[] tags = tags_;
+					foreach (string tag in tags)
 					{
 						// Null or empty tags are skipped rather than passed to the tag lookup.
-						if (text2.IsNullOrEmpty())
+						if (tag.IsNullOrEmpty())
 						{
 							continue;
 						}
-						SysContentsDownloader[] downloadersByTag = SysContentsManager.GetDownloadersByTag(text2).ToArray();
-						SysContentsDownloader[] array5 = downloadersByTag;
-						foreach (SysContentsDownloader sysContentsDownloader4 in array5)
+						SysContentsDownloader[] downloadersByTag = SysContentsManager.GetDownloadersByTag(tag).ToArray();
+						SysContentsDownloader[] tagDownloaders = downloadersByTag;
+						foreach (SysContentsDownloader downloader in tagDownloaders)
 						{
-							if (sysContentsDownloader4 != null && sysContentsDownloader4.state < SysContentsDownloader.State.Created)
+							if (downloader != null && downloader.state < SysContentsDownloader.State.Created)
 							{
-								sysContentsDownloader4.requestCreate = true;
-								sysContentsDownloader4.Update();
-								if (sysContentsDownloader4.state < SysContentsDownloader.State.Created)
+								downloader.requestCreate = true;
+								downloader.Update();
+								if (downloader.state < SysContentsDownloader.State.Created)
 								{
-									downloaders_.Add(sysContentsDownloader4);
+									downloaders_.Add(downloader);
 								}
 							}
 						}
@@ -332,24 +332,24 @@ namespace Simulation
 				}
 				if (preloadTags_ != null)
 				{
-					string[] array6 = preloadTags_;
-					foreach (string text3 in array6)
+					string[] preloadTags = preloadTags_;
+					foreach (string tag in preloadTags)
 					{
-						if (text3.IsNullOrEmpty())
+						if (tag.IsNullOrEmpty())
 						{
 							continue;
 						}
-						SysContentsDownloader[] downloadersByTag2 = SysContentsManager.GetDownloadersByTag(text3).ToArray();
-						SysContentsDownloader[] array7 = downloadersByTag2;
-						foreach (SysContentsDownloader sysContentsDownloader5 in array7)
+						SysContentsDownloader[] downloadersByTag = SysContentsManager.GetDownloadersByTag(tag).ToArray();
+						SysContentsDownloader[] tagDownloaders = downloadersByTag;
+						foreach (SysContentsDownloader downloader in tagDownloaders)
 						{
-							if (sysContentsDownloader5 != null && sysContentsDownloader5.state < SysContentsDownloader.State.Downloaded)
+							if (downloader != null && downloader.state < SysContentsDownloader.State.Downloaded)
 							{
-								sysContentsDownloader5.requestDownload = true;
-								sysContentsDownloader5.Update();
-								if (sysContentsDownloader5.state < SysContentsDownloader.State.Downloaded)
+								downloader.requestDownload = true;
+								downloader.Update();
+								if (downloader.state < SysContentsDownloader.State.Downloaded)
 								{
-									downloaders_.Add(sysContentsDownloader5);
+									downloaders_.Add(downloader);
 								}
 							}
 						}
@@ -506,23 +506,23 @@ namespace Simulation
 			// the bar shows 2.5 / 4 = 62%. States not listed add nothing. This is only called when
 			// at least one downloader is still unfinished, so num is never zero here.
 			float num = downloaders_.Count;
-			float num2 = 0f;
+			float progressSum = 0f;
 			foreach (SysContentsDownloader downloader in downloaders_)
 			{
 				switch (downloader.state)
 				{
 				case SysContentsDownloader.State.Downloading:
-					num2 += Mathf.Clamp01(downloader.request.progress);
+					progressSum += Mathf.Clamp01(downloader.request.progress);
 					break;
 				case SysContentsDownloader.State.Downloaded:
 				case SysContentsDownloader.State.Decompress:
 				case SysContentsDownloader.State.Decompress2:
 				case SysContentsDownloader.State.Created:
-					num2 += 1f;
+					progressSum += 1f;
 					break;
 				}
 			}
-			setProgress_(num2 / num);
+			setProgress_(progressSum / num);
 			// Tapping during the download advances to the next tip.
 			if (SimTouch.isTouchBegin)
 			{
@@ -565,12 +565,12 @@ namespace Simulation
 				{
 					// Fisher–Yates shuffle: picks j in [i, num - 1], which gives a uniform
 					// permutation.
-					int num2 = (int)(random.NextDouble() * (double)(num - i) + (double)i);
-					if (i != num2)
+					int j = (int)(random.NextDouble() * (double)(num - i) + (double)i);
+					if (i != j)
 					{
 						SimJsonTipsBaseData simJsonTipsBaseData = tipsBaseDatas_[i];
-						tipsBaseDatas_[i] = tipsBaseDatas_[num2];
-						tipsBaseDatas_[num2] = simJsonTipsBaseData;
+						tipsBaseDatas_[i] = tipsBaseDatas_[j];
+						tipsBaseDatas_[j] = simJsonTipsBaseData;
 					}
 				}
 			}
