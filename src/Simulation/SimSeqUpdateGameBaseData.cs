@@ -135,66 +135,66 @@ namespace Simulation
 				// overwrites the earlier entry.
 				SimParamManager.jsonQuestBaseDatas.Clear ();
 				foreach (SimJsonWorldBaseData worldBase in SimParamManager.jsonGameBaseData.worldBase) {
-					foreach (SimJsonQuestBaseData jsonBase in worldBase.questBase) {
-						SimParamManager.jsonQuestBaseDatas [jsonBase.questId] = jsonBase;
-						SimParamManager.AddQuestKind (jsonBase.questId, new SimQuestKind {
+					foreach (SimJsonQuestBaseData questBase in worldBase.questBase) {
+						SimParamManager.jsonQuestBaseDatas [questBase.questId] = questBase;
+						SimParamManager.AddQuestKind (questBase.questId, new SimQuestKind {
 							questType = 1,
 							worldId = worldBase.worldId
 						});
 					}
 				}
-				foreach (SimJsonQuestBaseData jsonBase2 in SimParamManager.jsonGameBaseData.gachaQuestData) {
-					SimParamManager.jsonQuestBaseDatas [jsonBase2.questId] = jsonBase2;
-					SimParamManager.AddQuestKind (jsonBase2.questId, new SimQuestKind {
+				foreach (SimJsonQuestBaseData questBase in SimParamManager.jsonGameBaseData.gachaQuestData) {
+					SimParamManager.jsonQuestBaseDatas [questBase.questId] = questBase;
+					SimParamManager.AddQuestKind (questBase.questId, new SimQuestKind {
 						questType = 2
 					});
 				}
-				foreach (SimJsonQuestBaseData jsonBase2 in SimParamManager.jsonGameBaseData.eventQuestData) {
-					SimParamManager.jsonQuestBaseDatas [jsonBase2.questId] = jsonBase2;
-					SimParamManager.AddQuestKind (jsonBase2.questId, new SimQuestKind {
+				foreach (SimJsonQuestBaseData questBase in SimParamManager.jsonGameBaseData.eventQuestData) {
+					SimParamManager.jsonQuestBaseDatas [questBase.questId] = questBase;
+					SimParamManager.AddQuestKind (questBase.questId, new SimQuestKind {
 						questType = 3
 					});
 				}
-				foreach (SimJsonQuestBaseData jsonBase2 in SimParamManager.jsonGameBaseData.compeQuestData) {
-					SimParamManager.jsonQuestBaseDatas [jsonBase2.questId] = jsonBase2;
-					SimParamManager.AddQuestKind (jsonBase2.questId, new SimQuestKind {
+				foreach (SimJsonQuestBaseData questBase in SimParamManager.jsonGameBaseData.compeQuestData) {
+					SimParamManager.jsonQuestBaseDatas [questBase.questId] = questBase;
+					SimParamManager.AddQuestKind (questBase.questId, new SimQuestKind {
 						questType = 5
 					});
 				}
-				foreach (SimJsonQuestBaseData jsonBase2 in SimParamManager.jsonGameBaseData.adventQuestData) {
-					SimParamManager.jsonQuestBaseDatas [jsonBase2.questId] = jsonBase2;
-					SimParamManager.AddQuestKind (jsonBase2.questId, new SimQuestKind {
+				foreach (SimJsonQuestBaseData questBase in SimParamManager.jsonGameBaseData.adventQuestData) {
+					SimParamManager.jsonQuestBaseDatas [questBase.questId] = questBase;
+					SimParamManager.AddQuestKind (questBase.questId, new SimQuestKind {
 						questType = 6
 					});
 				}
-				foreach (SimJsonQuestBaseData jsonBase2 in SimParamManager.jsonGameBaseData.gvgQuestData) {
-					SimParamManager.jsonQuestBaseDatas [jsonBase2.questId] = jsonBase2;
-					SimParamManager.AddQuestKind (jsonBase2.questId, new SimQuestKind {
+				foreach (SimJsonQuestBaseData questBase in SimParamManager.jsonGameBaseData.gvgQuestData) {
+					SimParamManager.jsonQuestBaseDatas [questBase.questId] = questBase;
+					SimParamManager.AddQuestKind (questBase.questId, new SimQuestKind {
 						questType = 7
 					});
 				}
-				foreach (SimJsonQuestBaseData jsonBase2 in SimParamManager.jsonGameBaseData.towerQuestData) {
-					SimParamManager.jsonQuestBaseDatas [jsonBase2.questId] = jsonBase2;
-					SimParamManager.AddQuestKind (jsonBase2.questId, new SimQuestKind {
+				foreach (SimJsonQuestBaseData questBase in SimParamManager.jsonGameBaseData.towerQuestData) {
+					SimParamManager.jsonQuestBaseDatas [questBase.questId] = questBase;
+					SimParamManager.AddQuestKind (questBase.questId, new SimQuestKind {
 						questType = 8
 					});
 				}
-				foreach (SimJsonQuestBaseData jsonBase2 in SimParamManager.jsonGameBaseData.regionQuestData) {
-					SimParamManager.jsonQuestBaseDatas [jsonBase2.questId] = jsonBase2;
-					SimParamManager.AddQuestKind (jsonBase2.questId, new SimQuestKind {
+				foreach (SimJsonQuestBaseData questBase in SimParamManager.jsonGameBaseData.regionQuestData) {
+					SimParamManager.jsonQuestBaseDatas [questBase.questId] = questBase;
+					SimParamManager.AddQuestKind (questBase.questId, new SimQuestKind {
 						questType = 9
 					});
 				}
 				// PvP quests are given the same questType, 5, as the compe quests.
-				foreach (SimJsonQuestBaseData jsonBase2 in SimParamManager.jsonGameBaseData.pvpQuestData) {
-					SimParamManager.jsonQuestBaseDatas [jsonBase2.questId] = jsonBase2;
-					SimParamManager.AddQuestKind (jsonBase2.questId, new SimQuestKind {
+				foreach (SimJsonQuestBaseData questBase in SimParamManager.jsonGameBaseData.pvpQuestData) {
+					SimParamManager.jsonQuestBaseDatas [questBase.questId] = questBase;
+					SimParamManager.AddQuestKind (questBase.questId, new SimQuestKind {
 						questType = 5
 					});
 				}
-				foreach (SimJsonQuestBaseData jsonBase2 in SimParamManager.jsonGameBaseData.contestQuestData) {
-					SimParamManager.jsonQuestBaseDatas [jsonBase2.questId] = jsonBase2;
-					SimParamManager.AddQuestKind (jsonBase2.questId, new SimQuestKind {
+				foreach (SimJsonQuestBaseData questBase in SimParamManager.jsonGameBaseData.contestQuestData) {
+					SimParamManager.jsonQuestBaseDatas [questBase.questId] = questBase;
+					SimParamManager.AddQuestKind (questBase.questId, new SimQuestKind {
 						questType = 11
 					});
 				}
