@@ -234,13 +234,13 @@ namespace DRAROTEC
 				GUILayout.Space( 20.0f );
 				GUILayout.BeginVertical();
 				j = 0;
-				foreach( var info2 in info.info.waitingCommands )
+				foreach( var waitingInfo in info.info.waitingCommands )
 				{
 					GUILayout.Label( "[" + j + "]" );
 					j++;
-					GUILayout.Label( " ClassName : '" + info2.className + "'" );
-					GUILayout.Label( " CommandName : '" + info2.commandName + "'" );
-					GUILayout.Label( " Phase : '" + info2.phase + "'" );
+					GUILayout.Label( " ClassName : '" + waitingInfo.className + "'" );
+					GUILayout.Label( " CommandName : '" + waitingInfo.commandName + "'" );
+					GUILayout.Label( " Phase : '" + waitingInfo.phase + "'" );
 				}
 				GUILayout.EndVertical();
 				GUILayout.EndHorizontal();
@@ -347,13 +347,13 @@ namespace DRAROTEC
 
 				str += " Waiting " + info.info.waitingCommands.Count + " Classes\n";
 				j = 0;
-				foreach( var info2 in info.info.waitingCommands )
+				foreach( var waitingInfo in info.info.waitingCommands )
 				{
 					str += "[" + j + "]\n";
 					j++;
-					str += " ClassName : '" + info2.className + "'\n";
-					str += " CommandName : '" + info2.commandName + "'\n";
-					str += " Phase : '" + info2.phase + "'\n";
+					str += " ClassName : '" + waitingInfo.className + "'\n";
+					str += " CommandName : '" + waitingInfo.commandName + "'\n";
+					str += " Phase : '" + waitingInfo.phase + "'\n";
 				}
 
 				str += "\n";
