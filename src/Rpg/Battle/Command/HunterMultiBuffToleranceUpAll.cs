@@ -57,9 +57,9 @@ namespace Rpg.Battle.Command {
       // its previous values.
       if(dataSize < Marshal.SizeOf(typeof(Packet)))
         return;
-      var p2 = (Packet)Marshal.PtrToStructure(dataPtr, typeof(Packet));
+      var receivePacket = (Packet)Marshal.PtrToStructure(dataPtr, typeof(Packet));
 
-      packet = p2;
+      packet = receivePacket;
       IsDirty = true;
     }
 
