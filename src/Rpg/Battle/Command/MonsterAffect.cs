@@ -82,9 +82,9 @@ namespace Rpg.Battle.Command {
     public void OnReceive(BattleMaster battleMaster, int dataSize, ref IntPtr dataPtr) {
       if(dataSize < Marshal.SizeOf(typeof(Packet)))
         return;
-      var p2 = (Packet)Marshal.PtrToStructure(dataPtr, typeof(Packet));
+      var receivePacket = (Packet)Marshal.PtrToStructure(dataPtr, typeof(Packet));
 
-      packet = p2;
+      packet = receivePacket;
       IsDirty = true;
     }
 
