@@ -333,7 +333,7 @@ namespace Simulation
 					continue;
 				}
 
-				SimJsonMonsterSkillLvupGearData data = Array.Find (SimParamManager.jsonGameBaseData.monsterSkillLvupGear, p2 => p2.id == gearBaseData.skillLvup);
+				SimJsonMonsterSkillLvupGearData data = Array.Find (SimParamManager.jsonGameBaseData.monsterSkillLvupGear, lvupGear => lvupGear.id == gearBaseData.skillLvup);
 				if (data == null) {
 					continue;
 				}
