@@ -141,8 +141,7 @@ namespace Simulation
 			}
 			if (requests_ != null)
 			{
-				SysResourceRequest[] requests = requests_;
-				foreach (SysResourceRequest sysResourceRequest in requests)
+				foreach (SysResourceRequest sysResourceRequest in requests_)
 				{
 					sysResourceRequest.UnloadAsset();
 				}
@@ -240,8 +239,7 @@ namespace Simulation
 				SysDownloader.InitializeDownloadFileInfo(SysBuildSettingUtil.installTargetPath);
 				if (assetFiles_ != null)
 				{
-					string[] assetFiles = assetFiles_;
-					foreach (string filename in assetFiles)
+					foreach (string filename in assetFiles_)
 					{
 						SysContentsDownloader downloadInfo = SysSingletonBase<SysContentsManager>.instance.GetDownloadInfo(filename);
 						// Asset and single files only need to reach Created, while preload entries
@@ -260,8 +258,7 @@ namespace Simulation
 				}
 				if (singleFiles_ != null)
 				{
-					string[] singleFiles = singleFiles_;
-					foreach (string filename in singleFiles)
+					foreach (string filename in singleFiles_)
 					{
 						SysContentsDownloader downloader = SysSingletonBase<SysContentsManager>.instance.FindDownloader(filename);
 						if (downloader != null && downloader.state < SysContentsDownloader.State.Created)
@@ -277,8 +274,7 @@ namespace Simulation
 				}
 				if (preloadSingleFiles_ != null)
 				{
-					string[] preloadSingleFiles = preloadSingleFiles_;
-					foreach (string preloadFile in preloadSingleFiles)
+					foreach (string preloadFile in preloadSingleFiles_)
 					{
 						// Copied to a local so each lambda captures that iteration's name.
 						string filename = preloadFile;
@@ -306,8 +302,7 @@ namespace Simulation
 				}
 				if (tags_ != null)
 				{
-					string[] tags = tags_;
-					foreach (string tag in tags)
+					foreach (string tag in tags_)
 					{
 						// Null or empty tags are skipped rather than passed to the tag lookup.
 						if (tag.IsNullOrEmpty())
@@ -315,8 +310,7 @@ namespace Simulation
 							continue;
 						}
 						SysContentsDownloader[] downloadersByTag = SysContentsManager.GetDownloadersByTag(tag).ToArray();
-						SysContentsDownloader[] tagDownloaders = downloadersByTag;
-						foreach (SysContentsDownloader downloader in tagDownloaders)
+						foreach (SysContentsDownloader downloader in downloadersByTag)
 						{
 							if (downloader != null && downloader.state < SysContentsDownloader.State.Created)
 							{
@@ -332,16 +326,14 @@ namespace Simulation
 				}
 				if (preloadTags_ != null)
 				{
-					string[] preloadTags = preloadTags_;
-					foreach (string tag in preloadTags)
+					foreach (string tag in preloadTags_)
 					{
 						if (tag.IsNullOrEmpty())
 						{
 							continue;
 						}
 						SysContentsDownloader[] downloadersByTag = SysContentsManager.GetDownloadersByTag(tag).ToArray();
-						SysContentsDownloader[] tagDownloaders = downloadersByTag;
-						foreach (SysContentsDownloader downloader in tagDownloaders)
+						foreach (SysContentsDownloader downloader in downloadersByTag)
 						{
 							if (downloader != null && downloader.state < SysContentsDownloader.State.Downloaded)
 							{
