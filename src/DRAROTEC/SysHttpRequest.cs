@@ -48,7 +48,7 @@ namespace DRAROTEC
 		private bool isCanceled_;
 		private int receivedLength_;
 		private int decompressedLength_;
-		private bool useSecureRequest_;
+		private bool useSecureRequest_ = true;
 		private bool usePostMethod_;
 		private int timeoutTime_ = -1;
 		private string result_;
