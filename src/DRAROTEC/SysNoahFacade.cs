@@ -113,10 +113,10 @@ namespace DRAROTEC
                         {
                             case DeviceOrientation.Portrait:
                             case DeviceOrientation.PortraitUpsideDown:
-                                return Noah.Orientation.LANDSCAPE;
+                                return Noah.Orientation.PORTRAIT;
                             case DeviceOrientation.LandscapeLeft:
                             case DeviceOrientation.LandscapeRight:
-                                return Noah.Orientation.PORTRAIT;
+                                return Noah.Orientation.LANDSCAPE;
                         }
                         break;
                 }
