@@ -434,6 +434,25 @@ namespace Game.Tests
 			finally { Context.matchAddr = match; Context.loginAddr = login; }
 		}
 
+		// Logged in at the login server (no matching server): the login polled again after its success still answers Ok.
+		[Fact]
+		public void ALoginPolledAgainAfterItsSuccessStillAnswersOk()
+		{
+			bool useMatchSrv = Context.useMatchSrv;
+			Context.useMatchSrv = false;
+			try
+			{
+				using (Client client = new Client())
+				{
+					Assert.True(client.Initialize());
+					DispatchUntil(() => client.IsJoinedDistributor, client);
+					Assert.IsType<LoginEx>(client.Connector);
+					Assert.Equal((int)Connector.Status.Ok, client.Connector.Execute());
+				}
+			}
+			finally { Context.useMatchSrv = useMatchSrv; }
+		}
+
 		[Fact]
 		public void SendingOnAClosedConnectionFails()
 		{

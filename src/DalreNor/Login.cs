@@ -137,7 +137,7 @@ namespace DalreNor {
         }
 
         public void Dispose() {
-            // Called even when handle is zero or was already freed after a response.
+            // Called even when handle is zero.
             Dorbetor.Sphingo.spcsFreeLoginResponse(handle);
             if (workPtr != IntPtr.Zero) {
                 Utils.Free(workPtr);
@@ -176,6 +176,7 @@ namespace DalreNor {
             if (response.result != 0) {
                 Utils.Log("Login Failure !");
                 Dorbetor.Sphingo.spcsFreeLoginResponse(handle);
+                handle = IntPtr.Zero;
                 return Phase.Error;
             }
 
@@ -190,8 +191,9 @@ namespace DalreNor {
                 }
             }
 
-            // Handle is not cleared after the free, so later polls and Dispose still use it.
+            // Cleared after the free, so later polls stop and Dispose does not free it again.
             Dorbetor.Sphingo.spcsFreeLoginResponse(handle);
+            handle = IntPtr.Zero;
             return Phase.Success;
         }
 
@@ -395,6 +397,7 @@ namespace DalreNor {
             if (response.result != 0) {
                 Utils.Log("Login Failure !");
                 Dorbetor.Sphingo.spcsFreeLoginResponse(handle);
+                handle = IntPtr.Zero;
                 return Phase.Error;
             }
 
@@ -409,6 +412,7 @@ namespace DalreNor {
             }
 
             Dorbetor.Sphingo.spcsFreeLoginResponse(handle);
+            handle = IntPtr.Zero;
             return Phase.Success;
         }
 
