@@ -453,6 +453,36 @@ namespace Game.Tests
 			finally { Context.useMatchSrv = useMatchSrv; }
 		}
 
+		// Of two guests in the host's lobby, data sent to one reaches that one alone.
+		[Fact]
+		public void DataSentToOneUserOfTheLobbyReachesThatUserAlone()
+		{
+			using (Client host = new Client())
+			using (Client guest = new Client())
+			using (Client other = new Client())
+			{
+				Client[] all = { host, guest, other };
+				bool done = false;
+				Client.CbCmdResponse next = (SPE_SPCL_CMD cmdNo, ref SPS_RECV_RES_UNION response, ref IntPtr dataPtr) => done = true;
+				Action<Func<bool>> step = ask => { done = false; Assert.True(ask()); DispatchUntil(() => done, all); };
+				foreach (Client c in all) Assert.True(c.Initialize());
+				DispatchUntil(() => all.All(c => c.IsJoinedDistributor), all);
+				step(() => host.CreateLobby(next));
+				step(() => host.JoinLobby(host.LobbySPID, next));
+				step(() => host.SetAttribute(host.LobbySPID, 0x80000000u, next));
+				step(() => guest.JoinLobby(host.LobbySPID, next));
+				step(() => other.JoinLobby(host.LobbySPID, next));
+
+				var got = new List<(Client, uint)>();
+				guest.SetDataResponse(7, (int size, ref IntPtr p) => got.Add((guest, (uint)Marshal.ReadInt32(p))), false);
+				other.SetDataResponse(7, (int size, ref IntPtr p) => got.Add((other, (uint)Marshal.ReadInt32(p))), false);
+				Assert.True(host.SendDataToLobbyUser(guest.UserSPID, Context.appUseChList[0], 7, 42u, sizeof(uint)));
+				DispatchUntil(() => got.Count > 0, all);
+				for (int i = 0; i < 5; i++) foreach (Client c in all) c.Dispatch();
+				Assert.Equal(new[] { (guest, 42u) }, got);
+			}
+		}
+
 		[Fact]
 		public void SendingOnAClosedConnectionFails()
 		{

@@ -593,7 +593,7 @@ namespace DalreNor
 
             // Sends to exactly one target user, which is why the count is 1.
             SphingoDef.SPE_RETCODE res = Sphingo.spcsSendGameDataToUsers(
-                handle, destSPID, chno, targetSPID, 1, sendPtr, dataSize);
+                handle, destSPID, chno, new uint[] { targetSPID }, 1, sendPtr, dataSize);
             if (res != SphingoDef.SPE_RETCODE.SPE_OK)
             {
                 Utils.Log("Error : spcsSendGameDataToUsers() " + Sphingo.spcsGetLastErr());

@@ -586,7 +586,7 @@ namespace DalreNor
 			}
 
 			// パケット送信
-			SphingoDef.SPE_RETCODE	rc = Sphingo.spcsSendGameDataToUsers(handle, destSPID, chno, targetSPID, 1,
+			SphingoDef.SPE_RETCODE	rc = Sphingo.spcsSendGameDataToUsers(handle, destSPID, chno, new uint[] { targetSPID }, 1,
 																		sendPtr, dataSize);
 			if(rc != SphingoDef.SPE_RETCODE.SPE_OK){
 				Utils.Log ("Error : spcsSendGameDataToUsers() " + Sphingo.spcsGetLastErr());

@@ -72,13 +72,13 @@ namespace Dorbetor
 			SphingoDef.SPE_MULTICAST_MODE mmode){ return spSendGameData(hdl, destSPID, chno, data, length, mmode);}
 
 		/// <summary>
-		/// userSPIDs is a single uint passed by value, not an array. numUsers is forwarded exactly
-		/// as given.
+		/// userSPIDs is the list of target users, of which the first numUsers are read. numUsers
+		/// is forwarded exactly as given.
 		/// </summary>
 		public static SphingoDef.SPE_RETCODE spcsSendGameDataToUsers(System.IntPtr hdl,
 			uint destSPID,
 			int chno,
-			uint userSPIDs,
+			uint[] userSPIDs,
 			int numUsers,
 			System.IntPtr data,
 			int length){ return spSendGameDataToUsers(hdl, destSPID, chno, userSPIDs, numUsers, data, length);}
@@ -89,7 +89,7 @@ namespace Dorbetor
 		public static SphingoDef.SPE_RETCODE spcsPutGameDataToUsers(System.IntPtr hdl,
 			uint destSPID,
 			int chno,
-			uint userSPIDs,
+			uint[] userSPIDs,
 			int numUsers,
 			System.IntPtr data,
 			int length){ return spPutGameDataToUsers(hdl, destSPID, chno, userSPIDs, numUsers, data, length);}
@@ -729,7 +729,7 @@ namespace Dorbetor
 		public static extern unsafe SphingoDef.SPE_RETCODE spSendGameDataToUsers(System.IntPtr hdl,
 			uint destSPID,
 			int chno,
-			uint userSPIDs,
+			[In]uint[] userSPIDs,
 			int numUsers,
 			System.IntPtr data,
 			int length);
@@ -738,7 +738,7 @@ namespace Dorbetor
 		public static extern unsafe SphingoDef.SPE_RETCODE spPutGameDataToUsers(System.IntPtr hdl,
 			uint destSPID,
 			int chno,
-			uint userSPIDs,
+			[In]uint[] userSPIDs,
 			int numUsers,
 			System.IntPtr data,
 			int length);

@@ -1274,10 +1274,10 @@ SP_API int spSendGameData(void *hdl, uint32_t dest, int chno, const void *data, 
 SP_API int spPutGameData(void *hdl, uint32_t dest, int chno, const void *data, int length, int mmode) {
 	return send_data(hdl, dest, chno, data, length, mmode, NULL, 0);
 }
-/* The callers pass the one target user by value with numUsers 1. */
-SP_API int spSendGameDataToUsers(void *hdl, uint32_t dest, int chno, uint32_t userSPID, int numUsers, const void *data, int length) {
-	if (numUsers != 1) { LOCK(); RET(fail(ERR_INVALID_VALUE)); }
-	return send_data(hdl, dest, chno, data, length, 1, &userSPID, 1);
+/* The target users are a list of numUsers SPIDs. */
+SP_API int spSendGameDataToUsers(void *hdl, uint32_t dest, int chno, const uint32_t *userSPIDs, int numUsers, const void *data, int length) {
+	if (numUsers < 1 || !userSPIDs) { LOCK(); RET(fail(!userSPIDs ? ERR_NULL_POINTER : ERR_INVALID_VALUE)); }
+	return send_data(hdl, dest, chno, data, length, 1, userSPIDs, numUsers);
 }
 
 /* ---- what the callers poll ---- */
