@@ -12,38 +12,39 @@ namespace Dorbetor.SphingoDef
 	{
 		
 		/// <summary>
-		/// Raw pointer view of the same slot that the delegates below share.
+		/// Raw pointer view of the same slot that the callbacks below share.
 		/// </summary>
 		[System.Runtime.InteropServices.FieldOffsetAttribute(0)]
 		public System.IntPtr typical_func;
 		
 		/// <summary>
-		/// The cmd_funcN field has the three-argument type, while _cmd_funcN has the two-argument
-		/// one. Which of them is read decides the signature the native side gets.
+		/// Each callback is held as a function pointer of the delegate type below of its name:
+		/// cmd_funcN of the three-argument SPS_CH_LIST_u_cmd_func, while _cmd_funcN of the
+		/// two-argument one.
 		/// </summary>
 		[System.Runtime.InteropServices.FieldOffsetAttribute(0)]
-		public SPS_CH_LIST_u_cmd_func cmd_funcN;
+		public System.IntPtr cmd_funcN;
 		
 		[System.Runtime.InteropServices.FieldOffsetAttribute(0)]
-		public SPS_CH_LIST_u_cmd_funcN _cmd_funcN;
+		public System.IntPtr _cmd_funcN;
 		
 		[System.Runtime.InteropServices.FieldOffsetAttribute(0)]
-		public SPS_CH_LIST_u_evt_func _evt_func;
+		public System.IntPtr _evt_func;
 		
 		[System.Runtime.InteropServices.FieldOffsetAttribute(0)]
-		public SPS_CH_LIST_u_chat_func _chat_func;
+		public System.IntPtr _chat_func;
 		
 		[System.Runtime.InteropServices.FieldOffsetAttribute(0)]
-		public SPS_CH_LIST_u_un_chat_func _un_chat_func;
+		public System.IntPtr _un_chat_func;
 		
 		[System.Runtime.InteropServices.FieldOffsetAttribute(0)]
-		public SPS_CH_LIST_u_user_ch_func _user_ch_func;
+		public System.IntPtr _user_ch_func;
 		
 		[System.Runtime.InteropServices.FieldOffsetAttribute(0)]
-		public SPS_CH_LIST_u_login_func _login_func;
+		public System.IntPtr _login_func;
 		
 		[System.Runtime.InteropServices.FieldOffsetAttribute(0)]
-		public SPS_CH_LIST_u_loginevt_func _loginevt_func;
+		public System.IntPtr _loginevt_func;
 	}
 
     /// <summary>
