@@ -228,6 +228,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void BurnEnhancementAbilityBurnsTheMonster()
+		{
+			setUp_();
+			master_.MonsterCommon.Initialize(4, 10000, 1, false);
+			// A gear ability of affect id 56 (burn enhancement), sure to hit, as the hunter's ability set makes it.
+			var ability = new HunterAbilityBehaviour(GearType.Weapon, new SimJsonAbilityBaseData { affectId1 = 56, affectRate = 100, affectTime = 10, param1 = 30 });
+			ability.Affect1(new HunterAbilityContext(0), master_, hunter_, monster_, 0);
+			CommandQueue.CommandBase queued;
+			while ((queued = master_.Dequeue()) != null) ((IBattleCommand)queued).Apply(master_);
+			Assert.True(monster_.Condition.Check(Monster.ConditionFactor.Burn));
+			Assert.False(monster_.Condition.Check(Monster.ConditionFactor.Regeneration));
+		}
+
+		[Fact]
 		public void PoisonTicksEachSecondAndExpires()
 		{
 			setUp_();

@@ -68,7 +68,7 @@ namespace Rpg.Battle.Ability
 					AffectCondition(battleMaster, hunter, monster, Monster.ConditionFactor.Shock, roulette, baseData.affectRate, effectValue, baseData.param2, baseData.affectTime);
 					break;
 				case 56:	// 화상 부여 효과 강화
-					AffectCondition(battleMaster, hunter, monster, Monster.ConditionFactor.Regeneration, roulette, baseData.affectRate, effectValue, baseData.param2, baseData.affectTime);
+					AffectCondition(battleMaster, hunter, monster, Monster.ConditionFactor.Burn, roulette, baseData.affectRate, effectValue, baseData.param2, baseData.affectTime);
 					break;
 				// 152 is grouped with the plain conditions even though its number lies past the
 				// BreakPassive range.
