@@ -607,6 +607,30 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AGearsDetailWithOneAttributeAttackAndDefenceOfItsMoncoreRunsWithoutAnError()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				ReplyGears(server, 5);
+				StartHome(server, 1000);
+				// The sword's monster's moncore: its hunting skill, a fire attack and a fire defence, one of each, so no weaker one is
+				// left to cycle.
+				SimParamManager.jsonGameBaseData.abilityMoncoreBase = new[] { GameDef.MONCORE_EFFECT_STATUS_UP_FIRE_ATTACK, GameDef.MONCORE_EFFECT_STATUS_UP_FIRE_DEFENSE }
+					.Select(effect => new SimJsonAbilityMoncoreBaseData { monsterId = 1300000025, effect_type = GameDef.MONCORE_EFFECT_BUFFSTATUS, effect_id = effect, level_max = 15 })
+					.Append(new SimJsonAbilityMoncoreBaseData { monsterId = 1300000025, effect_type = GameDef.MONCORE_EFFECT_MONSTERBURST, name = "Howl", detail = "Roars", level_max = 15 }).ToArray();
+				SimSortMemorize.Save(new SimSortInfo { occasion = SimSortOccasion.GearSelect });
+				ToGearMenu(SimEquipGearCellType.Gear_Box, 2);
+				SimUIIconGalleryGear box = Object.FindObjectOfType<SimUIIconGalleryGear>();
+				Tap(() => Enumerable.Range(0, 3).Select(box.FindIcon).First(i => i.gearIcon.gearData.uniqueId == 11).button, () => Object.FindObjectOfType<SimUIDetailGearProfile>() != null);
+
+				// Past the icons' two seconds, no error is shown.
+				float shown = Time.time;
+				RunUntil(() => Time.time > shown + 3);
+				Assert.False(SysDebugDisplayManager.show);
+			}
+		}
+
+		[Fact]
 		public void AwakeningRefusesTooLittleGoldOrSoulsSendsTheAwakeningAndShowsTheNewAbility()
 		{
 			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))

@@ -20,7 +20,7 @@ namespace Simulation {
 
 		/// <summary>
 		/// Passing null hides the sprite and stops the rotation. Passing an empty list keeps it
-		/// visible, but the modulo in IconSwitching would then divide by zero.
+		/// visible but leaves its sprite as it is.
 		/// </summary>
 		public void SetupIconData(List<MoncoreAttributeData> dataList) {
 			attributeDataList_ = dataList;
@@ -32,7 +32,7 @@ namespace Simulation {
 		}
 
 		private void IconSwitching() {
-			if (attributeDataList_ == null) return;
+			if (attributeDataList_ == null || attributeDataList_.Count == 0) return;
 
 			timeCounter_ += Time.deltaTime;
 
