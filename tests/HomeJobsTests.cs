@@ -26,13 +26,13 @@ namespace Game.Tests
 
 		static void Reply(GameServer.Server server, string path, string fields) { Reply(server, path, _ => fields); }
 
-		// The base data the jobs read: the level tables, two monsters, a gear and two materials (ids of kind 101).
+		// The base data the jobs read: the level tables, two monsters (and one not bred yet), a gear and two materials (ids of kind 101).
 		static readonly string levelCalc = "[{'growth':0,'param':[1,1,0.1,0]},{'growth':1,'param':[1,1,0.2,0]}]";
 		static readonly string baseData = J("{'levelBaseData':{'playerLevel':[0,100,200,400],'limitLevelMax3':[10,15,20],"
 			+ "'gearLevel3':[0,100,200,300,400,500,600,700,800,900,1000],'gearExp3':[10,20,30,40,50,60,70,80,90,100],"
 			+ "'monsterLevelExp3':[" + string.Join(",", Enumerable.Range(0, 32).Select(level => level * 100)) + "],"
 			+ "'power':" + levelCalc + ",'critical':" + levelCalc + ",'hp':" + levelCalc + ",'attack':" + levelCalc + ",'defence':" + levelCalc + "},"
-			+ "'monster':[{'monsterId':1300000025,'name':'Wolf','property':1},{'monsterId':1300000026,'name':'Bird','property':2}],"
+			+ "'monster':[{'monsterId':1300000025,'name':'Wolf','property':1},{'monsterId':1300000026,'name':'Bird','property':2},{'monsterId':1300000027,'name':'Crab','property':3}],"
 			+ "'gearBase':[{'id':1010005001,'name':'Sword','rarity':3,'type':1,'exp':100,'monsterId':1300000025,'purpose':1,'categoryId':1,'gvgPotentialIds':[71,72],"
 			+ "'orbSlotInfo':[" + string.Join(",", Enumerable.Repeat("{'orbSlotRarity':-1}", 8)) + "],"
 			+ "'awake':[{},{'gold':400,'abilityName':'Keen edge','recipe':[{'itemId':1500000001,'num':2},{'itemId':1500000002,'num':1}]},"
@@ -378,7 +378,8 @@ namespace Game.Tests
 					+ (sent.Contains("start") && !told && (told = true) ? ended : "") + "]");
 				Reply(server, "explore/ExploreInfo.do", "'data':{'exploreId':71,'title':'Area 71','needTime':3600,'monsterMax':2,'successRate':[0,0,0],'monsters':[]},'reward':[],'bonus':[]");
 				string monster = "{'id':ID,'level':5,'position':-1,'successRate':[10,20],'monster':{'monsterId':ID}}";
-				Reply(server, "explore/ExploreMonsterList.do", "'monsters':[" + monster.Replace("ID", "1300000025") + "," + monster.Replace("ID", "1300000026") + "]");
+				// The crab, first, has no breeding data: it is not listed.
+				Reply(server, "explore/ExploreMonsterList.do", "'monsters':[" + monster.Replace("ID", "1300000027") + "," + monster.Replace("ID", "1300000025") + "," + monster.Replace("ID", "1300000026") + "]");
 				Reply(server, "explore/ExploreMonsterSet.do", f => { sent = "set " + f["exploreId"] + " " + f["monsterIds"]; return "'res':0"; });
 				Reply(server, "explore/ExploreStart.do", f => { sent += " start " + f["exploreId"]; return "'res':0"; });
 				StartHome(server, 1000);

@@ -226,8 +226,8 @@ namespace Simulation
         private void OnPressIcon(int buttonNo)
         {
             // buttonNo is a gallery index, which follows the filtered itemDatas_ in the view, not
-            // this unfiltered list, so the two can differ.
-            MaterialGearCheck(monsterList_.monsters[buttonNo]);
+            // this unfiltered list, so the monster is taken from the gallery's data.
+            MaterialGearCheck(view_.iconGallery.datas[buttonNo].breedData);
             Refresh();
         }
         private void OnPressSortButton(int buttonNo)
