@@ -16,6 +16,8 @@ namespace Simulation {
 
 		SimUIHunterModel hunterModel_;
 
+		SysResourceRequest[] requests_;
+
 		/// <summary>
 		/// Call only after cmdCreate has finished; both profileFront_ and hunterModel_ are set
 		/// there.
@@ -33,16 +35,24 @@ namespace Simulation {
         }
         
 		public override void cmdCreate() {
-			// Phase 0 and 1 both start loading; phase 2 reports completion on the next step.
+			// Phase 0 starts loading, phase 1 waits for both loads; phase 2 reports completion on the next step.
 			switch(phase){
 				case 0:
+					requests_ = new SysResourceRequest[] {
+						SysResourceLoader.Load("Assets/Sim Assets/Interfaces/Prefabs/Option/SimOptionProfileFront.prefab", SysResourceLoadType.Async),
+						SysResourceLoader.Load("Assets/Sim Assets/Interfaces/Prefabs/Option/SimOptionProfileBack.prefab", SysResourceLoadType.Async),
+					};
+					goto case 1;
 				case 1:
 					phase = 1;
-					// Loads and instantiates the front prefab, then looks up its profile component
-					// among its children.
-					goProfileOptionParts_ = SysUIPanelManager.Instantiate2d(panelId,SysUIAnchorType.CenterScale,SysResourceLoader.Load("Assets/Sim Assets/Interfaces/Prefabs/Option/SimOptionProfileFront.prefab", SysResourceLoadType.Async).prefab);
+					if (!requests_[0].isDone || !requests_[1].isDone) {
+						return;
+					}
+					// Instantiates the front prefab, then looks up its profile component among its
+					// children.
+					goProfileOptionParts_ = SysUIPanelManager.Instantiate2d(panelId,SysUIAnchorType.CenterScale,requests_[0].prefab);
 					profileFront_ = goProfileOptionParts_.GetComponentInChildren<SimOptionProfileFront>();
-					goProfileOptionPartsBack_ = SysUIPanelManager.Instantiate2d(panelId,SysUIAnchorType.CenterScale,SysResourceLoader.Load("Assets/Sim Assets/Interfaces/Prefabs/Option/SimOptionProfileBack.prefab", SysResourceLoadType.Async).prefab);
+					goProfileOptionPartsBack_ = SysUIPanelManager.Instantiate2d(panelId,SysUIAnchorType.CenterScale,requests_[1].prefab);
 					hunterModel_ = goProfileOptionPartsBack_.GetComponentInChildren<SimUIHunterModel>();
 					phase ++;
 					break;

@@ -20,21 +20,29 @@ namespace Simulation {
 		}
 
 		/// <summary>
-		/// Phase 0 loads the prefab, phase 1 reports completion.
+		/// Phase 0 starts loading the prefab, phase 1 waits for it, phase 2 reports completion.
 		/// </summary>
 		public override void cmdCreate()
 		{
 			switch(phase){
 			
 			case 0:
-				SoundOptionParts = SysUIPanelManager.Instantiate2d(panelId,SysUIAnchorType.CenterScale,SysResourceLoader.Load("Assets/Sim Assets/Interfaces/Prefabs/Option/SimOptionSound.prefab", SysResourceLoadType.Async).prefab);
+				requests_ = new SysResourceRequest[] { SysResourceLoader.Load("Assets/Sim Assets/Interfaces/Prefabs/Option/SimOptionSound.prefab", SysResourceLoadType.Async) };
+				goto case 1;
+
+			case 1:
+				phase = 1;
+				if (!requests_[0].isDone) {
+					return;
+				}
+				SoundOptionParts = SysUIPanelManager.Instantiate2d(panelId,SysUIAnchorType.CenterScale,requests_[0].prefab);
 				// The component must be on the prefab's root object, not a child.
 				optionSound_ = SoundOptionParts.GetComponent<SimOptionSound>();
 				phase ++;
 				break;
 
             
-			case 1:
+			case 2:
 				Done();
 				break;
 			}

@@ -10,6 +10,8 @@ namespace Simulation{
 		GameObject goOptionWeaponTutorial_;
 
 		SimOptionWeaponTutorial weaponTutorial_;
+
+		SysResourceRequest request_;
 		public SimOptionWeaponTutorial weaponTutorial {
 			get{
 				return weaponTutorial_;
@@ -23,12 +25,17 @@ namespace Simulation{
 
 		public override void cmdCreate()
 		{
-			// Phases 0 and 1 load the prefab; phase 2 reports completion.
+			// Phase 0 starts loading the prefab, phase 1 waits for it; phase 2 reports completion.
 			switch(phase){
 			case 0:
+				request_ = SysResourceLoader.Load("Assets/Sim Assets/Interfaces/Prefabs/Option/SimOptionWeaponTutorial.prefab", SysResourceLoadType.Async);
+				goto case 1;
 			case 1:
 				phase = 1;
-				goOptionWeaponTutorial_ = SysUIPanelManager.Instantiate2d(panelId, SysUIAnchorType.CenterScale, SysResourceLoader.Load("Assets/Sim Assets/Interfaces/Prefabs/Option/SimOptionWeaponTutorial.prefab", SysResourceLoadType.Async).prefab);
+				if (!request_.isDone) {
+					return;
+				}
+				goOptionWeaponTutorial_ = SysUIPanelManager.Instantiate2d(panelId, SysUIAnchorType.CenterScale, request_.prefab);
 				weaponTutorial_ = goOptionWeaponTutorial_.GetComponentInChildren<SimOptionWeaponTutorial>();
 				phase ++;
 				break;
