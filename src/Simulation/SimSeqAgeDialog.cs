@@ -43,6 +43,7 @@ namespace Simulation {
 			:base() {
 			// 初期化.
 			initialize_();
+			SysUIPanelManager.PushRaycastPriority(SysLayerUtil.LayerIdFromPanelId(panelId_));
 		}
 
 		/// <summary>
@@ -59,8 +60,7 @@ namespace Simulation {
 		// 解放.
 		protected override void OnDestroy() {
 			release_();
-			// Pops a raycast priority that this class never pushes itself, so the push must happen
-			// elsewhere for each dialog.
+			// Pops the raycast priority pushed in the constructor.
 			SysUIPanelManager.PopRaycastPriority(SysLayerUtil.LayerIdFromPanelId(panelId_));
 		}
 
