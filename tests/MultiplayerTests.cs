@@ -483,6 +483,17 @@ namespace Game.Tests
 			}
 		}
 
+		// Two calls that fail, one after the other: the error history reads both, the latest first.
+		[Fact]
+		public void TheErrorHistoryHoldsTheLastTwoErrorsLatestFirst()
+		{
+			Assert.Equal(SPE_RETCODE.SPE_ERR, Dorbetor.Sphingo.spcsSetLoginTimeout(0));
+			Assert.Equal(SPE_RETCODE.SPE_ERR, Dorbetor.Sphingo.spcsSetRsaPublicKey(IntPtr.Zero, 0, null));
+			int[] hist = new int[2];
+			Dorbetor.Sphingo.spcsGetLastErrHist(ref hist, 2);
+			Assert.Equal(new[] { (int)SPE_ERRCODE.SPE_ERR_NULL_POINTER, (int)SPE_ERRCODE.SPE_ERR_INVALID_VALUE }, hist);
+		}
+
 		[Fact]
 		public void SendingOnAClosedConnectionFails()
 		{

@@ -254,11 +254,10 @@ namespace Dorbetor
 		/// </summary>
 		public static SphingoDef.SPE_ERRCODE spcsGetLastErr(){ return spGetLastErr();}
 		/// <summary>
-		/// pout is passed to the native side by reference to the managed array, and histnum is
-		/// forwarded unchanged.
+		/// pout's elements are filled by the native side, and histnum is forwarded unchanged.
 		/// </summary>
 		public static void spcsGetLastErrHist(ref int[] pout,
-			int histnum){ spGetLastErrHist(ref pout, histnum);}
+			int histnum){ spGetLastErrHist(pout, histnum);}
 		//##////////////////////////////////////////////////////
 		//! SPHINGO-N初期化
 		public static SphingoDef.SPE_RETCODE spcsInit(System.IntPtr work,
@@ -940,10 +939,10 @@ namespace Dorbetor
 		public static extern unsafe SphingoDef.SPE_ERRCODE spGetLastErr();
 
 		/// <summary>
-		/// The managed array reference is passed by ref, not as a pinned element buffer.
+		/// The array is passed as a pointer to its first element, and the codes written are copied back.
 		/// </summary>
 		[DllImport(SPHINGO_DLL_NAME, CallingConvention = CallingConvention.Cdecl, EntryPoint = "spGetLastErrHist")]
-		public static extern unsafe void spGetLastErrHist(ref int[] pout,
+		public static extern unsafe void spGetLastErrHist([MarshalAs(UnmanagedType.LPArray), Out]int[] pout,
 			int histnum);
 
 		[DllImport(SPHINGO_DLL_NAME, CallingConvention = CallingConvention.Cdecl, EntryPoint = "spInit")]

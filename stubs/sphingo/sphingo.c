@@ -637,6 +637,12 @@ SP_API int spSetRsaPublicKey(void *work, int worksize, const uint8_t *pubkey) {
 	RET(SPE_OK);
 }
 SP_API int spGetLastErr(void) { LOCK(); RET(G.lasterr); }
+/* The last histnum error codes, latest first (8 are kept). */
+SP_API void spGetLastErrHist(int32_t *pOut, int histnum) {
+	LOCK();
+	for (int i = 0; pOut && i < histnum && i < 8; i++) pOut[i] = G.errhist[i];
+	UNLOCK();
+}
 
 /* ---- helpers that fill the connection parameters ---- */
 SP_API int spSetWorkInfo(void *Work, int Worksize, int LBufNum, int Heapsize, SPS_INIT_CONNECTION *p) {
