@@ -40,8 +40,8 @@ namespace DRAROTEC
         static bool noahUnavailable = false;
 
         /// <summary>
-        /// Counts every Connect over this object's lifetime, including reconnects on resume and on
-        /// a debug switch. The retry limit compares against this total.
+        /// Counts the Connects since Start or the latest resume, including reconnects on a debug
+        /// switch. The retry limit compares against this total.
         /// </summary>
         int connectCount = 0;
         /// <summary>
@@ -345,7 +345,8 @@ namespace DRAROTEC
 
         public void OnApplicationPause(bool flag)
         {
-            // Pausing closes the banner and suspends the SDK. Resuming resumes it and reconnects.
+            // Pausing closes the banner and suspends the SDK. Resuming resumes it and reconnects,
+            // counting the attempts afresh.
             // Results are cleared both ways, so Connected reads false until the new callback
             // arrives.
             if (flag)
@@ -358,6 +359,7 @@ namespace DRAROTEC
             {
                 InitResultStatus();
                 Noah.Instance.Resume();
+                connectCount = 0;
                 instance.Connect();
             }
         }
