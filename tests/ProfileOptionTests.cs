@@ -214,7 +214,11 @@ namespace Game.Tests
 				until_(() => Host.Program.Screen().Any(l => l.Contains("Chapter 1")) && cell(0) != null);
 				tap_(cell(0));
 				until_(() => Host.Program.Screen().Any(l => l.Contains("Dusk")) && cell(1) != null);
+				// The talk of a scenario played gives back the prefabs it loaded.
+				Func<int> balloonUsers = () => { var r = DRAROTEC.SysResourceLoader.Load("Assets/Common Assets/Interfaces/Prefabs/Talk/SimTalkBalloonLarge.prefab"); r.UnloadAsset(); return r.refCount; };
+				int users = balloonUsers();
 				play(1);
+				Assert.Equal(users, balloonUsers());
 
 				// The events' prologue plays its scenario too.
 				tap_(SimUIManager.menuTitle.buttonBack);

@@ -486,6 +486,22 @@ public class SimCtrlTalk : SysCommandExecuter
 			// GetPlanes still hold the destroyed planes.
 			planes_ = new List<SimCtrlTalkPlane>();
 		}
+
+		// Assets are unloaded after the objects built from them have been destroyed.
+		if(requests_ != null)
+		{
+			for(int i=0;i<(int)ResourceType.Num;i++)
+			{
+				requests_[i].UnloadAsset();
+			}
+			requests_ = null;
+		}
+
+		if(requestPuppet_ != null)
+		{
+			requestPuppet_.UnloadAsset();
+			requestPuppet_ = null;
+		}
 		
 		if(panelId_ != DRAROTEC.SysUIPanelId.None)
 		{
