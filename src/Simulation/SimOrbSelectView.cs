@@ -224,7 +224,10 @@ public override void cmdCreate(){
 		  SetupSellOrbList();
 	  }
 	  
-    
+    orbList_ = SysUIPanelManager.
+      Instantiate2d(panelId, SysUIAnchorType.Center, requests_[(int)ResourceType.ScrollView].prefab).
+      GetComponent<SimUIOrbList>();
+    orbList_.Initialize(SysUIPanelManager.GetPanel(panelId), panelId);
     
     tabGear_ = SysUIPanelManager.
       Instantiate2d(panelId, SysUIAnchorType.Top, requests_[(int)ResourceType.EquipTab].prefab).
