@@ -180,8 +180,8 @@ namespace Simulation
 					homeRanking_.wrapContent.cellNum = cellNum;
 					homeRanking_.wrapContent.SortBasedOnScrollMovement();
 					
-					// Subscribed once here and removed in release_ only when the top buttons
-					// exist, which they do whenever this subscription was made.
+					// Subscribed once here and removed in release_, whether or not the top
+					// buttons are still there.
 					SimParamManager.onBadgeData += OnBadgeData;
 					// Applies the current badge state at once instead of waiting for the next
 					// change event.
@@ -270,8 +270,8 @@ namespace Simulation
 			if( topButtons_ != null ){
 				Destroy( topButtons_.gameObject );
 				topButtons_ = null;
-				SimParamManager.onBadgeData -= OnBadgeData;
 			}
+			SimParamManager.onBadgeData -= OnBadgeData;
 			
 			// Assets are unloaded after the objects built from them have been destroyed.
 			if( requests_ != null ){
