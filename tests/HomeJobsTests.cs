@@ -187,6 +187,26 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AMaterialAtItsLevelCapGivesTheExpOfTheLastLevelInTheTable()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				// The Cap (a head gear) as material at level 10, its level cap, with no exp of its own: it gives the table's last exp, 100.
+				Reply(server, "equip/GetEquipData.do", "'gear':[{'id':1010005001,'uniqueId':11,'level':5},{'id':1020005001,'uniqueId':15,'level':10}]");
+				StartHome(server, 1000);
+
+				Tap(() => Object.FindObjectOfType<SimUIMenuButtons>().buttonEquip, () => Object.FindObjectOfType<SimUICellText>() != null);
+				Tap(() => Object.FindObjectsOfType<SimUICellText>().First(c => c.button.buttonNo == (int)SimEquipCellType.Gear_Strengs).button,
+					() => Object.FindObjectOfType<SimUIIconGalleryGear>()?.FindIcon(0) != null);
+				Tap(() => Object.FindObjectOfType<SimUIIconGalleryGear>().FindIcon(0).button, () => Object.FindObjectOfType<SimUIEquipMaterialGear>() != null);
+				Tap(() => Object.FindObjectOfType<SimUIEquipMaterialGear>().materialGearButton[0], () => Object.FindObjectOfType<SimUIEquipStrengthMaterial>() != null && Newest<SimUIIconGalleryGear>().FindIcon(1) != null);
+				SimUIEquipStrengthMaterial picked = Object.FindObjectOfType<SimUIEquipStrengthMaterial>();
+				Tap(() => Newest<SimUIIconGalleryGear>().FindIcon(1).button, () => picked.needGoldLabel.text == "1500");
+				Assert.Equal("100", picked.gainedExpLabel.text);
+			}
+		}
+
+		[Fact]
 		public void PresentsReceivedOneThenAllLeaveTheBoxEmptyAndTheirDialogsClose()
 		{
 			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))

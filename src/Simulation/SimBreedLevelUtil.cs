@@ -236,8 +236,8 @@ namespace Simulation
 				return baseDtata.breedExp;
 			}
 			int setLimitLvel = SimGearLevelUtil.getLimitLevelMax (baseDtata, baseDtata.exceedLimitMax);
-			// Levels above the cap are clamped to one below the cap, not to the cap itself.
-			if (level > setLimitLvel) {
+			// Levels at or above the cap are clamped to one below the cap, not to the cap itself.
+			if (level >= setLimitLvel) {
 				level = setLimitLvel - 1;
 			}
 			switch (baseDtata.rarity) {

@@ -416,9 +416,9 @@ return	answerLevel;
             }
 
             int limit = getLimitLevelMax(baseDtata, baseDtata.exceedLimitMax);
-            // Clamped to one below the cap at the highest exceed limit so the index stays inside
-            // the table.
-            if (level > limit) {
+            // Clamped to one below the cap at the highest exceed limit, from the cap up, so the
+            // index stays inside the table.
+            if (level >= limit) {
                 // リミット超えないようにlimit-1
                 level = limit -1;
             }
