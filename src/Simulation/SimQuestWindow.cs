@@ -199,6 +199,7 @@ namespace Simulation {
             case 200 :
                 // 遺跡画面へ切り替え.
                 phase = 200;
+                removeCallback_();
                 view_.Base.gameObject.SetActive(false);
                 view_.Ruins.gameObject.SetActive(true);
                 view_.Ruins.animeOpen.PlayForward("common_window_01");
