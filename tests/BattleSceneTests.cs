@@ -272,5 +272,27 @@ namespace Game.Tests
 				Assert.False(SimParamManager.soloBattleResult.isWin);
 			}
 		}
+
+		[Fact]
+		public void MultiplayerRetireConfirmedWithYesRetiresTheBattle()
+		{
+			using (new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				BattleMaster master = StartBattle(BattleText.Replace("\"hp\":300,\"power\":50", "\"hp\":300000,\"power\":3000"));
+				Run(master, 1800, () => UnityEngine.Object.FindObjectOfType<ContinueDialog>() != null);
+				// The continue refused; then, as in a room whose other hunter has not decided, the return confirmed.
+				Click<ContinueDialog>("cancelButton");
+				Run(master, 60, () => false);
+				typeof(RpgNegotiator).GetProperty("IsMultiPlay").SetValue(master.Negotiator, true);
+				((System.Collections.Generic.List<uint>)typeof(RpgNegotiator).GetField("roomUserList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(master.Negotiator)).Add(99);
+				Click<ContinueDialog>("okButton");
+				// The notice of the waiting room: retiring, and Yes to its confirmation.
+				Run(master, 60, () => false);
+				Click<ContinueDialog>("okButton");
+				SimRootRun.yes_();
+				Run(master, 60, () => master.IsAbort);
+				Assert.True(master.IsAbort);
+			}
+		}
 	}
 }

@@ -138,9 +138,8 @@ namespace Rpg.Battle
                         // the wait leaves it unread.
                         if (retireDialog.request.isDone) {
                             Simulation.SimSeqMessageDialog.Result result = (Simulation.SimSeqMessageDialog.Result)retireDialog.request.result;
-                            // Retire runs on any result other than Yes; a Yes shows the notice
-                            // again.
-                            if (result != Simulation.SimSeqMessageDialog.Result.Yes) {
+                            // Retire runs on Yes; any other result shows the notice again.
+                            if (result == Simulation.SimSeqMessageDialog.Result.Yes) {
                                 battleMaster.Retire();
                                 isLoop = false;
                             }
