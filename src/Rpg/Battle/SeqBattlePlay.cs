@@ -58,7 +58,7 @@ namespace Rpg.Battle
 			// closes that dialog instead of offering to quit.
 			if ( UnityEngine.Application.platform == RuntimePlatform.Android ) {
 				if ( exitDialog == null ) {
-					if ( Input.GetKey( KeyCode.Home ) || Input.GetKey( KeyCode.Escape ) ) {
+					if ( Input.GetKeyDown( KeyCode.Home ) || Input.GetKeyDown( KeyCode.Escape ) ) {
 						if ( this.IsOpenedDialog ) {
 							this.CloseMenuDialog();
 						} else {
