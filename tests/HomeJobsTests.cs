@@ -385,6 +385,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TrialBattleOfTheFirstDeckChoiceTakesTheTeamWithoutAskingAPosition()
+		{
+			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))
+			{
+				ReplyGears(server, 5);
+				Reply(server, "breed/GetBreedMonsterData.do", "'mainId':1300000025,'breedData':[{'id':1300000025,'level':5,'exp':100,'name':'Wolfy'},{'id':1300000026,'level':3,'exp':10}],'exceedText':'','rewardText':''");
+				StartHome(server, 5000);
+
+				// The main monster's trial battle: the deck dialog's first choice (the team), as it opens, confirmed with OK.
+				Tap(() => Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name.StartsWith("SimMainBreed")), () => Object.FindObjectOfType<SimUIMonsterProfileBreed>() != null);
+				Tap(() => Object.FindObjectOfType<SimUIMonsterProfileBreed>().buttonTest, () => Object.FindObjectOfType<SimUIMonsterTrialDeckDialog>() != null);
+				Tap(() => Object.FindObjectsOfType<SimUIButton>().FirstOrDefault(b => b.name == "_buttonOK" && b.onClick != null),
+					() => SimParamManager.callOtherScene.callFrom == SimCallFrom.BreedMonster || Object.FindObjectOfType<SimUIMonsterTrialOnceDialog>() != null);
+				Assert.Null(Object.FindObjectOfType<SimUIMonsterTrialOnceDialog>());
+			}
+		}
+
+		[Fact]
 		public void ExploreSendsTheMonstersPickedStartsAndShowsTheResultWhenItEnds()
 		{
 			using (var server = new GameServer.Server(GameServer.Server.PortFromBuildSetting()))

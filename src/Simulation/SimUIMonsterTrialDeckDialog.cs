@@ -4,8 +4,8 @@ using UnityEngine;
 
 namespace Simulation {
 /// <summary>
-/// Result codes of the deck dialog. Buttons are numbered from 0 by order, so a selected first
-/// button reports None (0).
+/// Result codes of the deck dialog. The buttons report Button1 and on, in order; None is no
+/// choice.
 /// </summary>
 public class SimTrialDialogResult {
 	public const int None = 0;
@@ -51,8 +51,8 @@ public class SimUIMonsterTrialDeckDialog : MonoBehaviour {
 	public void BeginAcceptButtonPress() {
 		isAccept_ = true;
 		int num = 0;
-		// Each button's number is its array index, so OnPressSort can look up its row and
-		// OnPressOK can report it.
+		// Each button's number is its array index, so OnPressSort can look up its row; OnPressOK
+		// reports it from Button1.
 		foreach(SimTrialOnceInfo trial in _buttonSelect){
 			trial.button.buttonNo = num;
 			trial.button.onClick += OnPressSort;
@@ -108,7 +108,7 @@ public class SimUIMonsterTrialDeckDialog : MonoBehaviour {
 			// The first active mark decides the result. If none were active, result_ would keep
 			// its old value.
 			if(trial.check.activeSelf){
-				result_ = trial.button.buttonNo;
+				result_ = trial.button.buttonNo + SimTrialDialogResult.Button1;
 				break;
 			}
 		}
