@@ -217,6 +217,31 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TowerResetShowsTheCurrentFloorAndTheBestFloorEachByItsLine()
+		{
+			var sent = new List<Dictionary<string, string>>();
+			using (GameServer.Server server = server_(sent))
+			{
+				server.replies["/socialsv/game/quest/TowerQuestList.do"] = _ => """
+					{"res":0,"msg":"","stat":0,"questData":[
+						{"towerQuestId":61,"title":"Sky Tower","isSatisfied":true,"enableReset":true,"floor":2,"bestFloor":3,"questData":{"questId":102}},
+						{"towerQuestId":62,"title":"Deep Tower","isSatisfied":true,"questData":{"questId":103}}]}
+					""";
+				startSimRoot_(0, SimCallFrom.Title);
+				homeQuestButton_(SimQuestType.Tower);
+				Func<int, SimUITowerQuestCell> tower = id => cells_<SimUITowerQuestCell>(c => c.button).FirstOrDefault(c => c.jsonData.towerQuestId == id);
+				until_(() => tower(61) != null);
+				// Made-up lines of the text table (it ships empty) for the floor now and the best floor.
+				DRAROTEC.SysTextData.AddJson("""{"tower_dialog_lock_message_1":"Now [arg 0]F","tower_dialog_lock_message_2":"Best [arg 0]F"}""");
+
+				tap_(tower(61).buttonReset);
+				until_(() => shown_<SimUITowerReset>()?.buttonReset.onPressOn != null);
+				Assert.Contains("_labelScore1: Now 2F", Host.Program.Screen());
+				Assert.Contains("_labelScore2: Best 3F", Host.Program.Screen());
+			}
+		}
+
+		[Fact]
 		public void RuinsOpenTheChosenPageAndRefuseAQuestWithNoTriesLeft()
 		{
 			var sent = new List<Dictionary<string, string>>();

@@ -47,9 +47,7 @@ namespace Simulation
 
 		public void Setup( SimJsonTowerQuestData questData )
 		{
-			// The same text key is used with floor and with bestFloor, so both lines have the same
-			// format.
-			_labelScore1.text = SysTextData.GetText( "tower_dialog_lock_message_2", questData.floor );
+			_labelScore1.text = SysTextData.GetText( "tower_dialog_lock_message_1", questData.floor );
 			_labelScore2.text = SysTextData.GetText( "tower_dialog_lock_message_2", questData.bestFloor );
 			_labelMessage3.text = SysTextData.GetText( "tower_dialog_lock_message_3", questData.floor );
 		}
