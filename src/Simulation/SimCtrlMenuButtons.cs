@@ -369,11 +369,11 @@ namespace Simulation
 				goResources_ = null;
 				menuButtons_ = null;
 				isAcceptTap_ = false;
-
-				// Unsubscribed only when the object existed, matching where the subscription is
-				// made in cmdCreate.
-				SimParamManager.onBadgeData -= OnBadgeData;
 			}
+
+			// Unsubscribed whether or not the object is still there (a scene's teardown may
+			// destroy it first).
+			SimParamManager.onBadgeData -= OnBadgeData;
 
 			if(resRequest_ != null)
 			{

@@ -138,8 +138,8 @@ namespace Simulation {
 				freeButton_ = SysUIPanelManager.Instantiate2d(panelId, SysUIAnchorType.TopRight,
 						requests_[(int)ResourceType.FreeButton].prefab).GetComponent<SimUIButton>();
 
-				// The handler is subscribed once here and removed in release_ together with the
-				// scroll view, so the subscription lives exactly as long as goScrollView_.
+				// The handler is subscribed once here and removed in release_, whether or not the
+				// scroll view is still there.
 				SimParamManager.onBadgeData += OnBadgeData;
 				// Applies the current badge data at once instead of waiting for the next change
 				// event.
@@ -179,8 +179,8 @@ namespace Simulation {
 			if(goScrollView_ != null){
 				Destroy(goScrollView_); goScrollView_ = null;
 				scrollView_ = null;
-				SimParamManager.onBadgeData -= OnBadgeData;
 			}
+			SimParamManager.onBadgeData -= OnBadgeData;
 
 			if(tab_ != null){ Destroy(tab_.gameObject); tab_ = null; }
 

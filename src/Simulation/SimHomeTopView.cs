@@ -437,12 +437,9 @@ namespace Simulation
 
         protected void release_()
         {
-            // Unsubscribing is keyed on topButtons_ because the handler is added only after the
-            // buttons are created in cmdCreate.
-            if (topButtons_ != null)
-            {
-                SimParamManager.onBadgeData -= OnBadgeData;
-            }
+            // Unsubscribed whether or not the top buttons are still there; removing a handler
+            // that was never added does nothing.
+            SimParamManager.onBadgeData -= OnBadgeData;
 
             if (leadButtons_ != null)
             {
